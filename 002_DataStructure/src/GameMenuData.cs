@@ -1,0 +1,116 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.CompilerServices;
+
+namespace DataStructure
+{
+    [Serializable]
+    public class GameMenuData
+    {
+        private FileName backPic;
+        public AvgButtonIndex[] ButtonsEx
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return buttonsEx;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                buttonsEx = value;
+            }
+        }
+        private AvgButton[] buttons;
+        private AvgButtonIndex[] buttonsEx;
+        private int[] bIndex;
+        public FileName BackPic
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return this.backPic;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                this.backPic = value;
+            }
+        }
+        public AvgButton[] Buttons
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return this.buttons;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                this.buttons = value;
+            }
+        }
+        public int[] BIndex
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return this.bIndex;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                this.bIndex = value;
+            }
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public GameMenuData(AvgButton[] btns)
+        {
+            this.backPic = new FileName(FileName.DEF_TYPE, "delete/App032");
+            this.buttons = btns;
+            // Six fixed indices; buttons must hold at least six entries or the loop below throws
+            // IndexOutOfRange.
+            bIndex = new int[] { 26, 27, 28, 29, 30, 31 };
+            buttonsEx = new AvgButtonIndex[bIndex.Length];
+            for (int i = 0; i < bIndex.Length; i++)
+            {
+                // Each extended button takes the position of the matching plain button, pairing
+                // bIndex[i] with buttons[i].
+                buttonsEx[i] = new AvgButtonIndex(bIndex[i], buttons[i].X, buttons[i].Y);
+            }
+        }
+        
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public GameMenuData(ReadData read)
+        {
+            // The leading int is the record length that ReadObj uses to cut out the nested
+            // FileName block.
+            backPic = new FileName(read.ReadObj(read.ReadInt()));
+            int len2 = read.ReadInt();
+            buttonsEx = new AvgButtonIndex[len2];
+            for (int i = 0; i < len2; i++)
+            {
+                buttonsEx[i] = new AvgButtonIndex(read.ReadObj(read.ReadInt()));
+            }
+            // buttons is never read back, so after loading only buttonsEx and these fixed indices
+            // are set and Buttons is null.
+            bIndex = new int[] { 26, 27, 28, 29, 30, 31 };
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public byte[] writeData()
+        {
+            List<byte> temp = new List<byte>();
+            temp.AddRange(backPic.writeData());
+            WriteData.writeInt(temp, buttonsEx.Length);
+            for (int i = 0; i < buttonsEx.Length; i++)
+            {
+                temp.AddRange(buttonsEx[i].writeData());
+            }
+            // Inserts the body length at offset 0, giving the length-prefixed block that readers
+            // take with ReadObj(ReadInt()).
+            WriteData.writeInt(temp, temp.Count, 0);
+            return WriteData.listToByte(temp);
+        }
+    }
+}

@@ -1,0 +1,818 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Runtime.CompilerServices;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Text;
+using Material.Data;
+using Material.Proxy.Properties;
+using Support;
+
+namespace Material.Proxy
+{
+	/// <summary>
+	/// Static helpers shared by the client UI; none of them keep state except the lazily built
+	/// pixel-format table.
+	/// </summary>
+	public class UiFunctions
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static SizeF GetStringSize(Graphics g, string msg, Font font)
+		{
+			return g.MeasureString(msg, font);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static int GetResolutionWidth()
+		{
+			// Resolution must look like "width*height". With any other number of parts the
+			// fallback is 960x540. A non-numeric part makes Convert.ToInt32 throw.
+			string[] array = GlobalInfo.Resolution.Split(new char[]
+			{
+				'*'
+			});
+			bool flag = array.Length == 2;
+			int result;
+			if (flag)
+			{
+				result = Convert.ToInt32(array[0]);
+			}
+			else
+			{
+				result = 960;
+			}
+			return result;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static int GetResolutionHeight()
+		{
+			string[] array = GlobalInfo.Resolution.Split(new char[]
+			{
+				'*'
+			});
+			bool flag = array.Length == 2;
+			int result;
+			if (flag)
+			{
+				result = Convert.ToInt32(array[1]);
+			}
+			else
+			{
+				result = 540;
+			}
+			return result;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static bool CheckMusicType(string type)
+		{
+			return type == StringTable.Get(3142) || type == StringTable.Get(3152) || type == StringTable.Get(3160);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static string GetBase64ToString(string base64)
+		{
+			byte[] bytes = Convert.FromBase64String(base64);
+			string result = Encoding.UTF8.GetString(bytes);
+			bytes = null;
+			return result;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static string SetStringToBase64(string content)
+		{
+			byte[] bytes = Encoding.UTF8.GetBytes(content);
+			string result = Convert.ToBase64String(bytes);
+			bytes = null;
+			return result;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static string GetMusicTimeStr(int timeSeconds)
+		{
+			string result = StringTable.Get(3174);
+			TimeSpan timeSpan = new TimeSpan(0, 0, timeSeconds);
+			// Only Minutes and Seconds are used, so whole hours drop out: 3725 seconds shows as 5
+			// minutes and 5 seconds.
+			result = string.Format(string.Format(StringTable.Get(3188), timeSpan.Minutes) + StringTable.Get(3204) + string.Format(StringTable.Get(3188), timeSpan.Seconds), new object[0]);
+			return result;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static void SendMessage(string msg, InteractType type)
+		{
+			// Datagram layout: 4-byte type, 4-byte payload length, then UTF-8 payload, using
+			// BitConverter's machine byte order. Type 2 with "hi" gives 10 bytes: 4 + 4 + 2. The
+			// receiver must read the fields in this order.
+			byte[] bytes = BitConverter.GetBytes((int)type);
+			byte[] bytes2 = Encoding.UTF8.GetBytes(msg);
+			byte[] bytes3 = BitConverter.GetBytes(bytes2.Length);
+			List<byte> list = new List<byte>();
+			list.AddRange(bytes);
+			list.AddRange(bytes3);
+			list.AddRange(bytes2);
+			byte[] array = list.ToArray();
+			int port = Convert.ToInt32(Resources.LocalPort);
+			IPAddress address = IPAddress.Parse(Resources.LocalIP);
+			IPEndPoint remoteEP = new IPEndPoint(address, port);
+			UdpClient udpClient = new UdpClient();
+			// Any send error is discarded, so the caller cannot tell whether the datagram left.
+			try
+			{
+				udpClient.Send(array, array.Length, remoteEP);
+			}
+			catch (Exception)
+			{
+			}
+			finally
+			{
+				list.Clear();
+				list = null;
+				bytes3 = null;
+				bytes2 = null;
+				bytes = null;
+				array = null;
+				// Closed in finally so the socket is released even when Send throws.
+				udpClient.Close();
+				udpClient = null;
+				address = null;
+				remoteEP = null;
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static void SaveCategorySelectStatus(int firstCategoryID, int secondCategoryID, int thirdCategoryID)
+		{
+			string tempPath = Path.GetTempPath();
+			string value = StringTable.Get(3210);
+			string value2 = StringTable.Get(3226);
+			string text = tempPath + value;
+			string path = text + value2;
+			bool flag = !Directory.Exists(text);
+			if (flag)
+			{
+				Directory.CreateDirectory(text);
+			}
+			// LoadCategorySelectStatus splits the decoded text on ',' and int.Parses each piece.
+			// This format must therefore produce comma-separated integers in first, second, third
+			// order.
+			string value3 = string.Format(StringTable.Get(3266), firstCategoryID, secondCategoryID, thirdCategoryID);
+			string s = UiFunctions.SetStringToBase64(value3);
+			byte[] bytes = Encoding.UTF8.GetBytes(s);
+			// FileMode.Create truncates, so no bytes from an older, longer save remain.
+			Stream stream = File.Open(path, FileMode.Create, FileAccess.Write);
+			stream.Write(bytes, 0, bytes.Length);
+			stream.Close();
+			stream.Dispose();
+			stream = null;
+			bytes = null;
+			s = null;
+			value3 = null;
+			path = null;
+			text = null;
+			value2 = null;
+			value = null;
+			tempPath = null;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static int[] LoadCategorySelectStatus()
+		{
+			string tempPath = Path.GetTempPath();
+			string value = StringTable.Get(3210);
+			string value2 = StringTable.Get(3226);
+			string text = tempPath + value;
+			string text2 = text + value2;
+			// Returns null when nothing was ever saved; callers must handle that.
+			bool flag = !File.Exists(text2);
+			int[] result;
+			if (flag)
+			{
+				result = null;
+			}
+			else
+			{
+				Stream stream = File.Open(text2, FileMode.Open, FileAccess.Read);
+				byte[] array = new byte[stream.Length];
+				stream.Read(array, 0, array.Length);
+				stream.Close();
+				stream.Dispose();
+				string @base = Encoding.UTF8.GetString(array);
+				string base64ToString = GetBase64ToString(@base);
+				string[] array2 = base64ToString.Split(new char[]
+				{
+					','
+				});
+				int[] array3 = new int[array2.Length];
+				for (int i = 0; i < array2.Length; i++)
+				{
+					// Malformed content throws here; there is no catch.
+					array3[i] = int.Parse(array2[i]);
+				}
+				stream = null;
+				array2 = null;
+				base64ToString = null;
+				@base = null;
+				array = null;
+				text2 = null;
+				text = null;
+				value2 = null;
+				value = null;
+				tempPath = null;
+				result = array3;
+			}
+			return result;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static void CreateDirectory(string path)
+		{
+			bool flag = !Directory.Exists(path);
+			if (flag)
+			{
+				Directory.CreateDirectory(path);
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static string GetNewNamePath(string oldPath)
+		{
+			string result = oldPath;
+			bool flag = File.Exists(oldPath);
+			if (flag)
+			{
+				int num = 1;
+				// Tries the base name with counter 1, 2, 3 and so on plus the extension, and keeps
+				// the first name not on disk. A path that does not exist yet comes back unchanged.
+				string str = UiFunctions.GetFilePath(oldPath) + StringTable.Get(178) + UiFunctions.GetFileNameEx(oldPath);
+				string endFile = UiFunctions.GetEndFile(oldPath);
+				string text;
+				for (;;)
+				{
+					text = str + StringTable.Get(3292) + num.ToString() + StringTable.Get(3298) + endFile;
+					bool flag2 = !File.Exists(text);
+					if (flag2)
+					{
+						break;
+					}
+					num++;
+				}
+				str = null;
+				endFile = null;
+				result = text;
+			}
+			return result;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static string GetEndFile(string file)
+		{
+			// With no match LastIndexOf gives -1, and +1 turns that into 0, so the whole string is
+			// returned.
+			return file.Substring(file.LastIndexOf(StringTable.Get(3298)) + 1);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static string GetFilePath(string file)
+		{
+			// With no separator the directory part is the empty string.
+			bool flag = file.LastIndexOf(StringTable.Get(178)) < 0;
+			string result;
+			if (flag)
+			{
+				result = string.Empty;
+			}
+			else
+			{
+				result = file.Substring(0, file.LastIndexOf(StringTable.Get(178)));
+			}
+			return result;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static string GetFileName(string file)
+		{
+			bool flag = file == null || file == "";
+			string result;
+			if (flag)
+			{
+				result = string.Empty;
+			}
+			else
+			{
+				result = file.Substring(file.LastIndexOf(StringTable.Get(178)) + 1);
+			}
+			return result;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static string GetFileNameEx(string file)
+		{
+			string result;
+			try
+			{
+				// Any exception from the substring arithmetic gives an empty name.
+				result = UiFunctions.GetFileName(file).Substring(0, UiFunctions.GetFileName(file).LastIndexOf(UiFunctions.GetEndFile(file)) - 1);
+			}
+			catch (Exception)
+			{
+				result = string.Empty;
+			}
+			return result;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static void SaveHashtableToFile(string filePath, Hashtable gidsTable)
+		{
+			FileStream fileStream = new FileStream(filePath, FileMode.Create);
+			BinaryFormatter binaryFormatter = new BinaryFormatter();
+			binaryFormatter.Serialize(fileStream, gidsTable);
+			binaryFormatter = null;
+			fileStream.Dispose();
+			fileStream.Close();
+			fileStream = null;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static Hashtable GetHashtableFromFile(string filePath)
+		{
+			FileStream fileStream = new FileStream(filePath, FileMode.Open);
+			BinaryFormatter binaryFormatter = new BinaryFormatter();
+			// The binder limits deserialization to Hashtable, object, string, primitives, decimal,
+			// DateTime, Guid and arrays of these. Any other type stored by SaveHashtableToFile
+			// makes this load throw SerializationException.
+			binaryFormatter.Binder = new HashtableBinder();
+			Hashtable result = binaryFormatter.Deserialize(fileStream) as Hashtable;
+			binaryFormatter = null;
+			fileStream.Dispose();
+			fileStream.Close();
+			fileStream = null;
+			return result;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static string GetStringByLength(string msg, int length, bool isDot = false)
+		{
+			int num = 0;
+			string text = string.Empty;
+			bool flag = msg == null;
+			string result;
+			if (flag)
+			{
+				result = string.Empty;
+			}
+			else
+			{
+				int length2 = msg.Length;
+				while (msg.Length > 0)
+				{
+					bool flag2 = num > length;
+					if (flag2)
+					{
+						break;
+					}
+					string text2 = msg.Substring(0, 1);
+					// Width is counted in Encoding.Default bytes, so under a double-byte ANSI code
+					// page a wide character counts 2 and an ASCII one counts 1.
+					byte[] bytes = Encoding.Default.GetBytes(text2);
+					bool flag3 = bytes != null;
+					if (flag3)
+					{
+						num += bytes.Length;
+					}
+					text += text2;
+					msg = msg.Remove(0, 1);
+				}
+				// The suffix is added only when isDot is set and characters were actually cut.
+				bool flag4 = isDot && text.Length < length2;
+				if (flag4)
+				{
+					result = text + StringTable.Get(3304);
+				}
+				else
+				{
+					result = text;
+				}
+			}
+			return result;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static bool ByteToFile(string file, byte[] bytes)
+		{
+			bool result;
+			try
+			{
+				// Any I/O failure returns false instead of throwing; FileShare.Read lets other
+				// readers open the file during the write.
+				FileStream fileStream = new FileStream(file, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.Read);
+				fileStream.Write(bytes, 0, bytes.Length);
+				fileStream.Dispose();
+				fileStream.Close();
+				fileStream = null;
+				result = true;
+			}
+			catch
+			{
+				result = false;
+			}
+			return result;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static string GetSaveFloder(string type)
+		{
+			string text = GlobalInfo.ProjectRootDirectory;
+			if (type == StringTable.Get(3312))
+			{
+				text += StringTable.Get(702);
+			}
+			else if (type == StringTable.Get(3324))
+			{
+				text += StringTable.Get(626);
+			}
+			else if (type == StringTable.Get(3152))
+			{
+				text += StringTable.Get(554);
+			}
+			else if (type == StringTable.Get(3142))
+			{
+				text += StringTable.Get(530);
+			}
+			else if (type == StringTable.Get(3160))
+			{
+				text += StringTable.Get(576);
+			}
+			else if (type == StringTable.Get(3348))
+			{
+				text += StringTable.Get(766);
+			}
+			else
+			{
+				text = string.Empty;
+			}
+			// Known types end with the separator so a file name can be appended directly. Unknown
+			// types return an empty string with no separator.
+			bool flag = text != "";
+			if (flag)
+			{
+				text += StringTable.Get(178);
+			}
+			return text;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static Image GetCacheImage(string md5)
+		{
+			Image result = null;
+			// The cache file name is the md5 string itself; a missing file returns null.
+			string text = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + StringTable.Get(3358) + md5;
+			bool flag = File.Exists(text);
+			if (flag)
+			{
+				result = UiFunctions.GetImage(text);
+			}
+			else
+			{
+				result = null;
+			}
+			return result;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static Bitmap GetBytesToBitmap(byte[] bytes)
+		{
+			bool flag = bytes == null;
+			Bitmap result;
+			if (flag)
+			{
+				result = null;
+			}
+			else
+			{
+				Bitmap bitmap = null;
+				MemoryStream memoryStream = new MemoryStream(bytes);
+				try
+				{
+					bitmap = (Bitmap)Image.FromStream(memoryStream);
+				}
+				catch (Exception)
+				{
+					bitmap = null;
+				}
+				finally
+				{
+					memoryStream.Dispose();
+					memoryStream.Close();
+					memoryStream = null;
+				}
+				result = bitmap;
+			}
+			return result;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static Image GetImage(string path)
+		{
+			bool flag = !File.Exists(path);
+			if (flag)
+			{
+				path = UiFunctions.SetFileName(path);
+				bool flag2 = !File.Exists(UiFunctions.SetFileName(path));
+				if (flag2)
+				{
+					return null;
+				}
+			}
+			Stream stream = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read);
+			BinaryReader binaryReader = new BinaryReader(stream);
+			byte[] array2;
+			Image image;
+			try
+			{
+				// The first 6 bytes are read as ASCII and matched against two signatures. A
+				// matching file returns null before any decoding.
+				byte[] array = binaryReader.ReadBytes(6);
+				string @string = Encoding.ASCII.GetString(array);
+				bool flag3 = @string == StringTable.Get(3396) || @string == StringTable.Get(3412);
+				if (flag3)
+				{
+					return null;
+				}
+				// Rewind so the decoder sees the stream from byte 0, not after the 6 probe bytes.
+				stream.Seek(0L, SeekOrigin.Begin);
+				Image image2 = Image.FromStream(stream);
+				// Graphics.FromImage cannot draw into these formats, so the image is redrawn into
+				// a 32bpp ARGB copy that later drawing code can use.
+				bool flag4 = UiFunctions.CheckPixelFormatIndexed(image2.PixelFormat);
+				if (flag4)
+				{
+					Bitmap bitmap = new Bitmap(image2.Width, image2.Height, PixelFormat.Format32bppArgb);
+					Graphics graphics = Graphics.FromImage(bitmap);
+					try
+					{
+						graphics.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
+						graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
+						graphics.CompositingQuality = System.Drawing.Drawing2D.CompositingQuality.HighQuality;
+						graphics.DrawImage(image2, 0, 0, image2.Width, image2.Height);
+					}
+					finally
+					{
+						bool flag5 = graphics != null;
+						if (flag5)
+						{
+							graphics.Dispose();
+						}
+					}
+					return bitmap;
+				}
+				image = image2;
+			}
+			catch (Exception)
+			{
+				// Any decode failure yields null rather than an exception.
+				image = null;
+			}
+			finally
+			{
+				array2 = null;
+				binaryReader.Dispose();
+				binaryReader = null;
+				bool flag6 = stream != null;
+				if (flag6)
+				{
+					stream.Dispose();
+					stream.Close();
+					stream = null;
+				}
+			}
+			return image;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private static string SetFileName(string filename)
+		{
+			bool flag = filename == null;
+			string result;
+			if (flag)
+			{
+				result = string.Empty;
+			}
+			else
+			{
+				bool flag2 = filename.LastIndexOf(StringTable.Get(3298)) == 3;
+				if (flag2)
+				{
+					result = filename;
+				}
+				else
+				{
+					string[] array = new string[]
+					{
+						StringTable.Get(3428),
+						StringTable.Get(3440),
+						StringTable.Get(3452)
+					};
+					string[] array2 = array;
+					// Candidate extensions are tried in order and the first existing file wins. If
+					// none exists the name comes back as given.
+					for (int i = 0; i < array2.Length; i++)
+					{
+						string text = array2[i];
+						bool flag3 = File.Exists(filename + text);
+						if (flag3)
+						{
+							array = null;
+							return filename + text;
+						}
+					}
+					array = null;
+					result = filename;
+				}
+			}
+			return result;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private static bool CheckPixelFormatIndexed(PixelFormat imgPixelFormat)
+		{
+			// The table is built on first use and reused after that.
+			bool flag = UiFunctions._indexedPixelFormats == null || UiFunctions._indexedPixelFormats.Length == 0;
+			if (flag)
+			{
+				// Not only indexed formats: every entry is one Graphics.FromImage refuses.
+				UiFunctions._indexedPixelFormats = new PixelFormat[]
+				{
+					PixelFormat.Undefined,
+					PixelFormat.DontCare,
+					PixelFormat.Format16bppArgb1555,
+					PixelFormat.Format1bppIndexed,
+					PixelFormat.Format4bppIndexed,
+					PixelFormat.Format8bppIndexed
+				};
+			}
+			PixelFormat[] indexedPixelFormats = UiFunctions._indexedPixelFormats;
+			for (int i = 0; i < indexedPixelFormats.Length; i++)
+			{
+				PixelFormat pixelFormat = indexedPixelFormats[i];
+				bool flag2 = pixelFormat.Equals(imgPixelFormat);
+				if (flag2)
+				{
+					return true;
+				}
+			}
+			return false;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static bool SaveImageJpg(Image image, string path)
+		{
+			bool result;
+			try
+			{
+				// The parent directory is created first. Failure at any step, including the save,
+				// returns false.
+				UiFunctions.CreateDirectory(UiFunctions.GetFilePath(path));
+				image.Save(path, ImageFormat.Jpeg);
+				result = true;
+			}
+			catch
+			{
+				result = false;
+			}
+			return result;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static bool SaveImagePng(Image image, string path)
+		{
+			bool result;
+			try
+			{
+				UiFunctions.CreateDirectory(UiFunctions.GetFilePath(path));
+				image.Save(path, ImageFormat.Png);
+				result = true;
+			}
+			catch
+			{
+				result = false;
+			}
+			return result;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static Bitmap ZoomBitmapEX(Image img, int width, int height)
+		{
+			bool flag = img == null;
+			Bitmap result;
+			if (flag)
+			{
+				result = null;
+			}
+			else
+			{
+				// An image smaller than the box on both sides is returned as the same instance,
+				// not a copy.
+				bool flag2 = img.Width < width && img.Height < height;
+				if (flag2)
+				{
+					result = (Bitmap)img;
+				}
+				else
+				{
+					// Example: 800x600 into 400x400 gives num 0.5 and num2 about 0.667.
+					// 800*0.5=400 and 600*0.5=300 both fit, so the result is 400x300.
+					float num = (float)width / (float)img.Width;
+					float num2 = (float)height / (float)img.Height;
+					bool flag3 = (int)((float)img.Width * num) <= width && (int)((float)img.Height * num) <= height;
+					if (flag3)
+					{
+						result = UiFunctions.ZoomBitmap(img, num);
+					}
+					else
+					{
+						result = UiFunctions.ZoomBitmap(img, num2);
+					}
+				}
+			}
+			return result;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private static Bitmap ZoomBitmap(Image img, float f)
+		{
+			Bitmap result;
+			try
+			{
+				// Scales below 0.001 return null instead of a near-empty bitmap.
+				bool flag = img == null || f < 0.001f;
+				if (flag)
+				{
+					result = null;
+				}
+				else
+				{
+					// Images 1 pixel wide or high come back unchanged.
+					bool flag2 = img.Width <= 1 || img.Height <= 1;
+					if (flag2)
+					{
+						result = (Bitmap)img;
+					}
+					else
+					{
+						// Sizes are truncated: 333 * 0.5 gives 166.
+						int num = (int)((float)img.Width * f);
+						int num2 = (int)((float)img.Height * f);
+						Bitmap bitmap = new Bitmap(num, num2);
+						Graphics graphics = Graphics.FromImage(bitmap);
+						graphics.DrawImage(img, 0, 0, num, num2);
+						graphics.Dispose();
+						graphics = null;
+						result = bitmap;
+					}
+				}
+			}
+			catch (Exception)
+			{
+				// On any drawing failure the source image is returned unscaled.
+				result = (Bitmap)img;
+			}
+			return result;
+		}
+
+		private static PixelFormat[] _indexedPixelFormats;
+
+		private sealed class HashtableBinder : SerializationBinder
+		{
+			public override Type BindToType(string assemblyName, string typeName)
+			{
+				// throwOnError is false, so an unresolvable name comes back null and is rejected
+				// below with the type name as the message.
+				Type type = Type.GetType(typeName + ", " + assemblyName, false);
+				if (type == null || !IsAllowed(type))
+				{
+					throw new SerializationException(typeName);
+				}
+				return type;
+			}
+
+			private static bool IsAllowed(Type type)
+			{
+				if (type.IsArray)
+				{
+					// Arrays are judged by their element type, recursively, so jagged arrays of
+					// allowed types also pass.
+					return IsAllowed(type.GetElementType());
+				}
+				return type == typeof(Hashtable) || type == typeof(object) || type == typeof(string) || type.IsPrimitive || type == typeof(decimal) || type == typeof(DateTime) || type == typeof(Guid);
+			}
+		}
+	}
+}

@@ -1,0 +1,83 @@
+using System.CodeDom.Compiler;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Drawing;
+using System.Globalization;
+using System.Resources;
+using System.Runtime.CompilerServices;
+
+namespace Material.UI.Search.Properties
+{
+	[GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
+	[DebuggerNonUserCode]
+	internal class Resources
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal Resources()
+		{
+		}
+
+		[EditorBrowsable(EditorBrowsableState.Advanced)]
+		internal static ResourceManager ResourceManager
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				bool flag = object.ReferenceEquals(Resources.resourceMan, null);
+				if (flag)
+				{
+					ResourceManager resourceManager = new ResourceManager("Material.UI.Search.Properties.Resources", typeof(Resources).Assembly);
+					Resources.resourceMan = resourceManager;
+				}
+				return Resources.resourceMan;
+			}
+		}
+
+		[EditorBrowsable(EditorBrowsableState.Advanced)]
+		internal static CultureInfo Culture
+		{
+			get
+			{
+				return Resources.resourceCulture;
+			}
+			set
+			{
+				Resources.resourceCulture = value;
+			}
+		}
+
+		internal static Bitmap fangdajing
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				object @object = Resources.ResourceManager.GetObject("fangdajing", Resources.resourceCulture);
+				return (Bitmap)@object;
+			}
+		}
+
+		internal static Bitmap sou_moren
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				object @object = Resources.ResourceManager.GetObject("sou_moren", Resources.resourceCulture);
+				return (Bitmap)@object;
+			}
+		}
+
+		internal static Bitmap sou_输入时
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				object @object = Resources.ResourceManager.GetObject("sou_输入时", Resources.resourceCulture);
+				return (Bitmap)@object;
+			}
+		}
+
+		private static ResourceManager resourceMan;
+
+		private static CultureInfo resourceCulture;
+	}
+}

@@ -1,0 +1,279 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Runtime.CompilerServices;
+using System.Threading;
+using Material.Data;
+using Material.Proxy;
+using btFy13pd5uf4WC4h18;
+using Material.UI.Search.Properties;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+
+namespace Material.UI.Search
+{
+	public class SearchPanel : UserControl
+	{
+		private sealed class SearchCountState
+		{
+			public string type;
+
+			public SearchPanel owner;
+
+			public Category category;
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			public int QueryCount()
+			{
+				Category category = this.category;
+				int result;
+				if (category == null)
+				{
+					result = 0;
+				}
+				else
+				{
+					// Each query replaces the owner's shared _execEnter, so a count and a list
+					// query running at once overwrite each other's field; each call only uses the
+					// value it just stored.
+					this.owner._execEnter = ExecEnter.Create();
+					this.owner._execEnter.QueryFuncHandle.SearchGoodsCountUrlTemplate = GlobalInfo.AppBaseUrl + GlobalInfo.AppUrlInfo.SearchGoodsCount;
+					this.owner._execEnter.QueryFuncHandle.ToolVersion = GlobalInfo.Version;
+					// Reads SearchText.Text from the thread-pool thread that Task.Run uses, not
+					// the UI thread, so the text is whatever the box holds when the task runs, not
+					// when the search was asked for.
+					result = this.owner._execEnter.QueryFuncHandle.SearchGoodsCount(this.owner.SearchText.Text, this.category, this.type, GlobalInfo.CurrentUserInfo.UID, GlobalInfo.CurrentUserInfo.SessionID);
+				}
+				return result;
+			}
+		}
+
+		private sealed class SearchListState
+		{
+			public string type;
+
+			public int countOfOnePage;
+
+			public int pageIndex;
+
+			public SearchPanel owner;
+
+			public Category category;
+
+			public List<object> objectList;
+
+			public List<Goods> goodsList;
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			public List<object> QueryList()
+			{
+				Category category = this.category;
+				List<object> result;
+				// A null category gives null here, while QueryCount gives 0, so callers must check
+				// the list result for null.
+				if (category == null)
+				{
+					result = null;
+				}
+				else
+				{
+					this.owner._execEnter = ExecEnter.Create();
+					this.owner._execEnter.QueryFuncHandle.SearchGoodsListUrlTemplate = GlobalInfo.AppBaseUrl + GlobalInfo.AppUrlInfo.SearchGoodsList;
+					this.owner._execEnter.QueryFuncHandle.ToolVersion = GlobalInfo.Version;
+					// Only the page selected by countOfOnePage and pageIndex is fetched, so a
+					// caller walks the results by raising pageIndex, not by calling once.
+					this.goodsList = this.owner._execEnter.QueryFuncHandle.SearchGoodsList(this.owner.SearchText.Text, this.category, this.type, this.countOfOnePage, this.pageIndex, GlobalInfo.CurrentUserInfo.UID, GlobalInfo.CurrentUserInfo.SessionID);
+					// Copies the typed goods into the untyped list the caller receives; an empty
+					// page yields an empty list, not null.
+					for (int num = 0; num < this.goodsList.Count; num++)
+					{
+						this.objectList.Add(this.goodsList[num]);
+					}
+					result = this.objectList;
+				}
+				return result;
+			}
+		}
+
+		private Material.Proxy.ExecEnter _execEnter;
+
+		private MouseEventHandler m;
+
+		private IContainer components;
+
+		public TextBox SearchText;
+
+		public Panel panelSearch;
+
+		public Panel panel1;
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public SearchPanel()
+		{
+			this.components = null;
+			this.InitializeComponent();
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public Task<int> SearchGoodsCount(object categoryObject, string type)
+		{
+			SearchPanel.SearchCountState countState = new SearchPanel.SearchCountState();
+			countState.type = type;
+			countState.owner = this;
+			// A categoryObject that is not a Category throws InvalidCastException here, on the
+			// calling thread, before any task starts.
+			countState.category = (Category)categoryObject;
+			return Task.Run<int>(new Func<int>(countState.QueryCount));
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public Task<List<object>> SearchGoodsList(object categoryObject, string type, int countOfOnePage, int pageIndex)
+		{
+			SearchPanel.SearchListState listState = new SearchPanel.SearchListState();
+			listState.type = type;
+			listState.countOfOnePage = countOfOnePage;
+			listState.pageIndex = pageIndex;
+			listState.owner = this;
+			listState.category = (Category)categoryObject;
+			listState.objectList = new List<object>();
+			return Task.Run<List<object>>(new Func<List<object>>(listState.QueryList));
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void SearchText_Leave(object sender, EventArgs e)
+		{
+			// Restores the unfocused look that InitializeComponent sets, so the two must stay in
+			// step.
+			this.panel1.BackgroundImage = Resources.sou_moren;
+			this.SearchText.BackColor = Color.FromArgb(89, 97, 104);
+			this.SearchText.ForeColor = Color.Black;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void searchText_Enter(object sender, EventArgs e)
+		{
+			this.panel1.BackgroundImage = Resources.sou_输入时;
+			this.SearchText.BackColor = Color.FromArgb(180, 195, 207);
+			this.SearchText.ForeColor = Color.Black;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void OnPanelSearch(object sender, MouseEventArgs e)
+		{
+			// Copies the delegate first so a handler removed on another thread between the check
+			// and the call cannot leave it null.
+			MouseEventHandler mouseEventHandler = this.m;
+			if (mouseEventHandler != null)
+			{
+				mouseEventHandler(sender, e);
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void panelSearch_MouseClick(object sender, MouseEventArgs e)
+		{
+			this.OnPanelSearch(sender, e);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void SearchText_KeyDown(object sender, KeyEventArgs e)
+		{
+			if (e.KeyCode == Keys.Return)
+			{
+				// Enter reuses the magnifier click path with a null sender and null
+				// MouseEventArgs, so SearchMouseClickEvent handlers must not read either argument.
+				this.panelSearch_MouseClick(null, null);
+			}
+		}
+
+		public event MouseEventHandler SearchMouseClickEvent
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			add
+			{
+				// Lock-free add: retries Combine until no other thread changed the handler list
+				// between read and swap.
+				MouseEventHandler mouseEventHandler = this.m;
+				MouseEventHandler mouseEventHandler2;
+				do
+				{
+					mouseEventHandler2 = mouseEventHandler;
+					MouseEventHandler value2 = (MouseEventHandler)Delegate.Combine(mouseEventHandler2, value);
+					mouseEventHandler = Interlocked.CompareExchange<MouseEventHandler>(ref this.m, value2, mouseEventHandler2);
+				}
+				while (mouseEventHandler != mouseEventHandler2);
+			}
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			remove
+			{
+				MouseEventHandler mouseEventHandler = this.m;
+				MouseEventHandler mouseEventHandler2;
+				do
+				{
+					mouseEventHandler2 = mouseEventHandler;
+					MouseEventHandler value2 = (MouseEventHandler)Delegate.Remove(mouseEventHandler2, value);
+					mouseEventHandler = Interlocked.CompareExchange<MouseEventHandler>(ref this.m, value2, mouseEventHandler2);
+				}
+				while (mouseEventHandler != mouseEventHandler2);
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && this.components != null)
+			{
+				this.components.Dispose();
+			}
+			base.Dispose(disposing);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void InitializeComponent()
+		{
+			this.SearchText = new TextBox();
+			this.panelSearch = new Panel();
+			this.panel1 = new Panel();
+			this.panel1.SuspendLayout();
+			this.SuspendLayout();
+			this.SearchText.BackColor = Color.FromArgb(89, 97, 104);
+			this.SearchText.BorderStyle = BorderStyle.None;
+			this.SearchText.ForeColor = Color.Black;
+			this.SearchText.Location = new Point(9, 6);
+			this.SearchText.Name = kgbOBx7BanbFa22Hp9.ol99ukmDA(64);
+			this.SearchText.Size = new Size(146, 14);
+			this.SearchText.TabIndex = 0;
+			this.SearchText.Enter += new EventHandler(this.searchText_Enter);
+			this.SearchText.KeyDown += new KeyEventHandler(this.SearchText_KeyDown);
+			this.SearchText.Leave += new EventHandler(this.SearchText_Leave);
+			this.panelSearch.BackColor = Color.Transparent;
+			this.panelSearch.BackgroundImage = Resources.fangdajing;
+			this.panelSearch.Cursor = Cursors.Hand;
+			this.panelSearch.Location = new Point(158, 6);
+			this.panelSearch.Margin = new Padding(0);
+			this.panelSearch.Name = kgbOBx7BanbFa22Hp9.ol99ukmDA(88);
+			this.panelSearch.Size = new Size(16, 16);
+			this.panelSearch.TabIndex = 2;
+			this.panelSearch.MouseClick += new MouseEventHandler(this.panelSearch_MouseClick);
+			this.panel1.BackgroundImage = Resources.sou_moren;
+			this.panel1.Controls.Add(this.SearchText);
+			this.panel1.Controls.Add(this.panelSearch);
+			this.panel1.Dock = DockStyle.Fill;
+			this.panel1.Location = new Point(0, 0);
+			this.panel1.Margin = new Padding(0);
+			this.panel1.Name = kgbOBx7BanbFa22Hp9.ol99ukmDA(114);
+			this.panel1.Size = new Size(182, 27);
+			this.panel1.TabIndex = 3;
+			this.AutoScaleDimensions = new SizeF(6f, 12f);
+			this.AutoScaleMode = AutoScaleMode.Font;
+			this.BackColor = Color.Transparent;
+			this.Controls.Add(this.panel1);
+			this.Name = kgbOBx7BanbFa22Hp9.ol99ukmDA(130);
+			this.Size = new Size(182, 27);
+			this.panel1.ResumeLayout(false);
+			this.panel1.PerformLayout();
+			this.ResumeLayout(false);
+		}
+	}
+}
