@@ -1,0 +1,21 @@
+#!/bin/bash
+# Builds every part in the build into out/ (with the native Win32 stand-in and the stand-in programs of stubs/);
+# "./build.sh test" then runs the tests under Mono in Xvfb and prints "N passed, N failed".
+set -e
+cd "$(dirname "$0")"
+mkdir -p out
+if ls stubs/win32/*.c >/dev/null 2>&1; then gcc -shared -fPIC -O2 -o out/libwin32stub.so stubs/win32/*.c; fi
+dotnet build MelvoBex.slnx -c Release -nologo -v q
+[ "$1" = test ] || exit 0
+export MONO_IOMAP=all
+runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
+set +e
+(cd out && xvfb-run -a -s "-screen 0 1600x1000x24" mono "$runner" Tests.dll -xml ../test-results.xml -parallel none -noshadow)
+rc=$?
+python3 - <<'PY'
+import xml.etree.ElementTree as E
+a = E.parse("test-results.xml").getroot().find("assembly")
+n = lambda k: int(a.get(k) or 0)
+print(f"{n('passed')} passed, {n('failed') + n('errors')} failed")
+PY
+exit $rc
