@@ -34,12 +34,12 @@ namespace MelvoBex.Control.SystemData {
             this.label4 = new System.Windows.Forms.Label();
             this.gbPic = new System.Windows.Forms.GroupBox();
             this.pictureBox2 = new System.Windows.Forms.PictureBox();
-            this.textButton2 = new MelvoBex.Root.TextButton();
+            this.textButton2 = new MelvoBex.Control.SystemData.TextButton();
             this.pictureBox1 = new System.Windows.Forms.PictureBox();
-            this.textButton1 = new MelvoBex.Root.TextButton();
+            this.textButton1 = new MelvoBex.Control.SystemData.TextButton();
             this.groupBox2 = new System.Windows.Forms.GroupBox();
             this.pictureBox3 = new System.Windows.Forms.PictureBox();
-            this.dataList = new MelvoBex.Root.DataList(this.components);
+            this.dataList = new MelvoBex.Control.SystemData.DataList(this.components);
             this.属性.SuspendLayout();
             this.gbPic.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox2)).BeginInit();
@@ -139,7 +139,7 @@ namespace MelvoBex.Control.SystemData {
             this.textButton2.openType = 1;
             this.textButton2.Size = new System.Drawing.Size(150, 22);
             this.textButton2.TabIndex = 7;
-            this.textButton2.TextSetOver += new MelvoBex.Root.TextButton.TextSetOverEvent(this.textButton2_TextSetOver);
+            this.textButton2.TextSetOver += new MelvoBex.Control.SystemData.TextButton.TextSetOverEvent(this.textButton2_TextSetOver);
             // 
             // pictureBox1
             // 
@@ -160,7 +160,7 @@ namespace MelvoBex.Control.SystemData {
             this.textButton1.openType = 1;
             this.textButton1.Size = new System.Drawing.Size(150, 22);
             this.textButton1.TabIndex = 5;
-            this.textButton1.TextSetOver += new MelvoBex.Root.TextButton.TextSetOverEvent(this.textButton1_TextSetOver);
+            this.textButton1.TextSetOver += new MelvoBex.Control.SystemData.TextButton.TextSetOverEvent(this.textButton1_TextSetOver);
             // 
             // groupBox2
             // 
@@ -203,10 +203,10 @@ namespace MelvoBex.Control.SystemData {
             this.dataList.Size = new System.Drawing.Size(193, 395);
             this.dataList.TabIndex = 0;
             this.dataList.TextLength = 0;
-            this.dataList.copyEvent += new MelvoBex.Root.DataList.CopyEvent(this.dataList_copyEvent);
-            this.dataList.cutEvent += new MelvoBex.Root.DataList.CutEvent(this.dataList_cutEvent);
-            this.dataList.pasteEvent += new MelvoBex.Root.DataList.PasteEvent(this.dataList_pasteEvent);
-            this.dataList.delEvent += new MelvoBex.Root.DataList.DelEvent(this.dataList_delEvent);
+            this.dataList.copyEvent += new MelvoBex.Control.SystemData.DataList.CopyEvent(this.dataList_copyEvent);
+            this.dataList.cutEvent += new MelvoBex.Control.SystemData.DataList.CutEvent(this.dataList_cutEvent);
+            this.dataList.pasteEvent += new MelvoBex.Control.SystemData.DataList.PasteEvent(this.dataList_pasteEvent);
+            this.dataList.delEvent += new MelvoBex.Control.SystemData.DataList.DelEvent(this.dataList_delEvent);
             this.dataList.SelectedIndexChanged += new System.EventHandler(this.dataList_SelectedIndexChanged);
             // 
             // Button
