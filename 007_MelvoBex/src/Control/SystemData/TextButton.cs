@@ -131,10 +131,14 @@ namespace MelvoBex.Control.SystemData
                     }
                 case 2:
                     {
-                        MusicDialog d = new MusicDialog(fileIn, textEX, 100);
+                        int volume;
+                        if (returns == null || returns.Length < 2 || !int.TryParse(returns[1], out volume)) volume = 100;
+                        MusicDialog d = new MusicDialog(fileIn, textEX, volume);
                         d.ShowDialog();
                         if (!d.ok) return false;
-                        return setFile(d.selectNamePath ?? "");
+                        setFile(d.selectNamePath ?? "");
+                        returns = new string[] { d.selectNamePath ?? "", d.volume.ToString() };
+                        return true;
                     }
                 case 3:
                     {
