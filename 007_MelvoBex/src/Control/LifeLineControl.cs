@@ -848,7 +848,7 @@ TempVar.Pdata.System.FontSize));
                 else
                 {
                     Game_Message.drawTextFont(g, charStr, font, color,
-                        new PointF(orgin, y),OpenMSGBorder:-1);
+                        new PointF(orgin, y),fontstyle:-1);
                     orgin += hight.Width; //记录下次起始点
                 }
             }

@@ -628,7 +628,7 @@ namespace MelvoBex.Control_F
                             }
                             else
                             {
-                                string[] time = ResourcesList_F.GetSongTime(ps).Split(':');
+                                string[] time = GetSongTime(ps).Split(':');
                                 // Converts "m:ss" to milliseconds for the refresh timer: "3:25"
                                 // gives (3 × 60 + 25) × 1000 = 205000. A length of 0:00 falls back
                                 // to 500 ms.

@@ -2063,8 +2063,8 @@ namespace MelvoBex.Control.SystemData
                 chaAttributes.HalfMakedImage.Y = chaAttributes.BgImage.Y;
                 // Any earlier composite is deleted before the new one is written, so each call
                 // overwrites the previous output.
-                if (File.Exists(path))
-                    File.Delete(path);
+                if (System.IO.File.Exists(path))
+                    System.IO.File.Delete(path);
                 Bitmap bitmap = new Bitmap(bgImageView.bitmap.Width, bgImageView.bitmap.Height);
                 g = Graphics.FromImage(bitmap);
                 g.Clear(Color.Transparent);

@@ -92,7 +92,7 @@ namespace MelvoBex.Control.SystemData
             this.SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.EnableNotifyMessage | ControlStyles.DoubleBuffer | ControlStyles.OptimizedDoubleBuffer, true);
             this.UpdateStyles();
         }
-        protected override void OnNotifyMessage(Message m)
+        protected override void OnNotifyMessage(System.Windows.Forms.Message m)
         {
             // 0x14 is WM_ERASEBKGND. With OptimizedDoubleBuffer and AllPaintingInWmPaint set,
             // filtering it here keeps the notification from reaching the base handler, so rows are

@@ -1813,17 +1813,17 @@ namespace MelvoBex.Control.SystemData
 
             if (_bgImageView != null)
             {
-                _bgImageView.draw(g, 0u, 0u, 0u, 0u);
+                _bgImageView.draw(g, 0, 0, 0, 0);
             }
 
             if (_etImageView != null)
             {
-                _etImageView.draw(g, 0u, 0u, 0u, 0u);
+                _etImageView.draw(g, 0, 0, 0, 0);
             }
 
             if (_etNameInfo != null)
             {
-                _etNameInfo.draw(g, 0u, 0u, 0u, 0u);
+                _etNameInfo.draw(g, 0, 0, 0, 0);
             }
 
             if (_fcImageViewList != null && _fcImageViewList.Count > 0)
@@ -1832,14 +1832,14 @@ namespace MelvoBex.Control.SystemData
                 {
                     if (_fcImageViewList[i] != null)
                     {
-                        _fcImageViewList[i].draw(g, 0u, 0u, 0u, 0u);
+                        _fcImageViewList[i].draw(g, 0, 0, 0, 0);
                     }
                 }
             }
 
             if (_sfcImageView != null)
             {
-                _sfcImageView.draw(g, 0u, 0u, 0u, 0u);
+                _sfcImageView.draw(g, 0, 0, 0, 0);
             }
 
             if (_fcImageInfoList != null && _fcImageInfoList.Count > 0)
@@ -1848,7 +1848,7 @@ namespace MelvoBex.Control.SystemData
                 {
                     if (_fcImageInfoList[i] != null)
                     {
-                        _fcImageInfoList[i].draw(g, 0u, 0u, 0u, 0u);
+                        _fcImageInfoList[i].draw(g, 0, 0, 0, 0);
                     }
                 }
             }
@@ -1859,24 +1859,24 @@ namespace MelvoBex.Control.SystemData
                 {
                     if (_fcNameInfoList[i] != null)
                     {
-                        _fcNameInfoList[i].draw(g, 0u, 0u, 0u, 0u);
+                        _fcNameInfoList[i].draw(g, 0, 0, 0, 0);
                     }
                 }
             }
 
             if (_fbgImageView != null)
             {
-                _fbgImageView.draw(g, 0u, 0u, 0u, 0u);
+                _fbgImageView.draw(g, 0, 0, 0, 0);
             }
 
             if (_etFavourInfo != null)
             {
-                _etFavourInfo.draw(g, 0u, 0u, 0u, 0u);
+                _etFavourInfo.draw(g, 0, 0, 0, 0);
             }
 
             if (_cbtnImageView != null)
             {
-                _cbtnImageView.draw(g, 0u, 0u, 0u, 0u);
+                _cbtnImageView.draw(g, 0, 0, 0, 0);
             }
 
             g.Dispose();

@@ -119,8 +119,8 @@ namespace MelvoBex.Control.SystemData {
                 FileClass.BulidDir(FileClass.getFilePath(filePath));
 
                 //如果目标图片已存在，则删除
-                if(File.Exists(filePath)) {
-                    File.Delete(filePath);
+                if(System.IO.File.Exists(filePath)) {
+                    System.IO.File.Delete(filePath);
                 }
 
                 //开始拼图

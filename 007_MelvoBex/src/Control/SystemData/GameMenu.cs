@@ -30,8 +30,8 @@ namespace MelvoBex.Control.SystemData
         public CheckBox checkBox7;
         private GroupBox groupBox3;
         public PictureBox picBox;
-        private Button btnPreview;
-        private Button btnRenew;
+        private System.Windows.Forms.Button btnPreview;
+        private System.Windows.Forms.Button btnRenew;
         public CheckBox chbFree;
         public GroupBox gbSingleXY;
         public NumericUpDown singleY;
@@ -202,7 +202,7 @@ namespace MelvoBex.Control.SystemData
             this.checkBox3 = new CheckBox();
             this.checkBox5 = new CheckBox();
             this.groupBox3 = new GroupBox();
-            this.btnPreview = new Button();
+            this.btnPreview = new System.Windows.Forms.Button();
             this.picBox = new PictureBox();
             this.gbAll = new GroupBox();
             this.span = new NumericUpDown();
@@ -211,7 +211,7 @@ namespace MelvoBex.Control.SystemData
             this.startY = new NumericUpDown();
             this.label5 = new Label();
             this.label4 = new Label();
-            this.btnRenew = new Button();
+            this.btnRenew = new System.Windows.Forms.Button();
             this.chbFree = new CheckBox();
             this.gbSingleXY = new GroupBox();
             this.singleY = new NumericUpDown();

@@ -321,7 +321,7 @@ namespace MelvoBex.Control.SystemData
 
         public void setBackPic(string path)
         {
-            data.BackPic = new FileName(EventClass.getUIFrom(path), path.getSubFileName());
+            data.BackPic = new FileName(EventClass.getUIFrom(path), FileClass.getSubFileName(path));
             imageGame = ImageClass.SpeedLoadImage("UI", data.BackPic.name);
             main.picBox.Refresh();
             SystemWin.setApp(true);

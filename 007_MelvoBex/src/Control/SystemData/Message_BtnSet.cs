@@ -33,8 +33,8 @@ namespace MelvoBex.Control.SystemData
         public CheckBox checkBox5;
         public CheckBox checkBox3;
         public CheckBox checkBox4;
-        public Button btnOk;
-        public Button btnCancel;
+        public System.Windows.Forms.Button btnOk;
+        public System.Windows.Forms.Button btnCancel;
         public ImageButton[] imageButtons = new ImageButton[6];
         private static DataStructure.TalkData tempData;
         private DataStructure.TalkData beforeData;  //还原按钮的备份

@@ -23,7 +23,7 @@ namespace MelvoBex.Control.SystemData
         private Label label4;
         private Label label3;
         private GroupBox groupBox3;
-        private Button browser;
+        private System.Windows.Forms.Button browser;
         private GroupBox groupBox4;
         private Label label7;
         private Label label6;
@@ -169,7 +169,7 @@ namespace MelvoBex.Control.SystemData
             this.t_ox = new NumericUpDown();
             this.label2 = new Label();
             this.groupBox3 = new GroupBox();
-            this.browser = new Button();
+            this.browser = new System.Windows.Forms.Button();
             this.mainPic = new PictureBox();
             this.groupBox4 = new GroupBox();
             this.buttonIndex = new TextButton();

@@ -21,7 +21,7 @@ namespace MelvoBex.Control.SystemData
         private Label label5;
         private Label label4;
         private GroupBox groupBox5;
-        private Button btnPreview;
+        private System.Windows.Forms.Button btnPreview;
         public TextButton txtBtnBackPic;
         public TextButton txtBtnBarMove;
         public TextButton txtBtnBarBack;
@@ -51,7 +51,7 @@ namespace MelvoBex.Control.SystemData
         public CheckBox chbAutoOff;
         public TextButton txtBtnAutoOff;
         public CheckBox chbFull;
-        private Button btnReset;
+        private System.Windows.Forms.Button btnReset;
         private IContainer components = null;
 
         public SystemMenuWin()
@@ -195,9 +195,9 @@ namespace MelvoBex.Control.SystemData
             this.label5 = new Label();
             this.label4 = new Label();
             this.groupBox5 = new GroupBox();
-            this.btnPreview = new Button();
+            this.btnPreview = new System.Windows.Forms.Button();
             this.pictureBox1 = new PictureBox();
-            this.btnReset = new Button();
+            this.btnReset = new System.Windows.Forms.Button();
             this.groupBox1.SuspendLayout();
             this.groupBox2.SuspendLayout();
             this.groupBox3.SuspendLayout();

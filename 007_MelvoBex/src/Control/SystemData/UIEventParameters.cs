@@ -287,4 +287,25 @@ namespace MelvoBex.Control.SystemData
             set { _currentExtractName = value; }
         }
     }
+    /// <summary>
+    /// The game strings the character attribute screen writes: the portrait's name, each
+    /// attribute's name, the value/maximum separator and the money name.
+    /// </summary>
+    public class AttString
+    {
+        public StringEventCommandParameter HalfName;
+        public StringEventCommandParameter Bar;
+        public StringEventCommandParameter MoneyName;
+        public List<StringEventCommandParameter> AttNameItem = new List<StringEventCommandParameter>();
+    }
+
+    /// <summary>
+    /// Which picture a favour page picker sets.
+    /// </summary>
+    public enum ImageType { BackImage, ExtractImage, FaceImage, SelectFaceImage, FavourBackImage, FavourDrogImage, CloseButtonImage }
+
+    /// <summary>
+    /// Which picture an attribute page picker sets.
+    /// </summary>
+    public enum AttImageType { AttImage, BackImage, HalfImage, NameImage, VarBarBackImage, VarBarDragImage, CloseButtonImage }
 }
