@@ -50,14 +50,14 @@ namespace MelvoBex
         private static int MaxThreadNumber = 16;
         private static int NotifyMsgID = 0x777;
         
-        private MelvoBex UForm;
+        private MainWindow UForm;
         
         private string OpenPath;
         private IntPtr h;
         private ToolGuide toolGuide1;
         private Point RmAmP = new Point();
 
-        public MelvoBex_F(MelvoBex main,string p)
+        public MelvoBex_F(MainWindow main,string p)
         {
             UForm = main;
             OpenPath = p;

@@ -25,7 +25,7 @@ namespace MelvoBex
                 // An empty path, whether from the command line or the saved setting, reaches the
                 // constructor as null.
                 string path = args.Length > 0 ? args[0] : Root.ProjectClass.getBeforeProjectPath();
-                MelvoBex maker = new MelvoBex(path.Length > 0 ? path : null);
+                MainWindow maker = new MainWindow(path.Length > 0 ? path : null);
                 // If the constructor sets m_exit, the message loop never starts.
                 if (!maker.m_exit)
                 {

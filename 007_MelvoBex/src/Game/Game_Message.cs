@@ -102,6 +102,13 @@ namespace MelvoBex.Game
             text = Regex.Replace(text, @"\\n", "");
             text = Regex.Replace(text, @"\\[Cc]\[(?<1>([0-9]+,[0-9]+,[0-9]+))]", "");
         }
+        /// <summary>
+        /// The text with an empty line after it, for a text export with a blank line between texts.
+        /// </summary>
+        public static string oppositeString(ref string text)
+        {
+            return text + Environment.NewLine;
+        }
         public static string MsgVarToShow(string text)
         {
             string s = text;

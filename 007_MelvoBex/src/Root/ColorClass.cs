@@ -54,6 +54,7 @@ namespace MelvoBex.Root
         public static System.Drawing.Color 刀片菜单_图像音乐 = System.Drawing.Color.PapayaWhip;
         public static System.Drawing.Color 刀片菜单_画面效果 = System.Drawing.Color.LightCyan;
         public static System.Drawing.Color 刀片菜单_游戏流程 = System.Drawing.Color.Honeydew;
+        public static System.Drawing.Color 刀片菜单_作品流程 = 刀片菜单_游戏流程;
 
         //列表颜色
         public static System.Drawing.Color 列表_消息类=SetColorBlack(刀片菜单_消息,150);

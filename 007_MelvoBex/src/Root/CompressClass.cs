@@ -128,7 +128,7 @@ namespace MelvoBex.Root
         private static Boolean isMusic(EventCommand emd)
         {
             if (emd == null) return false;
-            return emd.Code == 501 || emd.Code == 504 || emd.Code == 502 || emd.Code == 503;
+            return (int)emd.Code == 501 || (int)emd.Code == 504 || (int)emd.Code == 502 || (int)emd.Code == 503;
         }
 
         public static void CommpressFile()

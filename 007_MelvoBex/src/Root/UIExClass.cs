@@ -1,4 +1,4 @@
-using MelvoBex.DataStructure;
+using DataStructure;
 using MelvoBex.Dialog._1;
 using MelvoBex.Dialog._13;
 using System;

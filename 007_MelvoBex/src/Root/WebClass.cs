@@ -963,6 +963,19 @@ namespace MelvoBex.Root
                 rethash[item.Key] = JPropertyToObj(item.Value, typeof(string));
             return rethash;    //返回
         }
+
+        /// <summary>
+        /// A value of a parsed JSON table (a JToken, or a plain value) as the given type; objects
+        /// and arrays become their JSON text when a string is asked for. Null stays null.
+        /// </summary>
+        public static object JPropertyToObj(object value, Type type)
+        {
+            JToken token = value as JToken;
+            if (value == null || (token != null && token.Type == JTokenType.Null)) return null;
+            if (type == typeof(string))
+                return token == null ? value.ToString() : token.Type == JTokenType.String ? (string)token : token.ToString(Newtonsoft.Json.Formatting.None);
+            return token != null ? token.ToObject(type) : Convert.ChangeType(value, type);
+        }
         #endregion
         #region jsonItemToHash
         public static List<Hashtable> jsonItemToHash(string datatext, bool isTrimspace = true)

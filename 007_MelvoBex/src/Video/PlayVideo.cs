@@ -23,8 +23,8 @@ namespace MelvoBex.Video
     public class PlayVideo : Form
     {
         public EventCommand main_evet;
-        private Button btnClose;
-        private Button btnOk;
+        private System.Windows.Forms.Button btnClose;
+        private System.Windows.Forms.Button btnOk;
         private GroupBox groupBox1;
         private Label label1;
         public TextButton txtBtnVideo;
@@ -116,7 +116,7 @@ namespace MelvoBex.Video
             // already relative passes through unchanged and str + str2 still rebuilds the full
             // path.
             string str2 = (this.txtBtnVideo.returns == null) ? "" : this.txtBtnVideo.returns[0].Replace(str, "");
-            if ((this.txtBtnVideo.returns == null) || (!File.Exists(str + str2)))
+            if ((this.txtBtnVideo.returns == null) || (!System.IO.File.Exists(str + str2)))
             {
                 MessageBox.Show("请选择要播放的视频。", "提示");
             }
@@ -1154,7 +1154,7 @@ namespace MelvoBex.Video
         private void txtBtnVideo_TextSetOver(object sender, EventArgs e)
         {
             string filepath = txtBtnVideo.TextEX;
-            if (!File.Exists(filepath))
+            if (!System.IO.File.Exists(filepath))
                 return;
             string dir = Path.GetDirectoryName(filepath);
             string name = Path.GetFileName(filepath);
