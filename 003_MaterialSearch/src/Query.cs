@@ -39,7 +39,7 @@ namespace Material.Search
             {
                 using (var http = new HttpClient())
                 {
-                    result = http.GetHttpContent(url, ref retCode);
+                    result = http.GetHttpContent(url, out retCode);
                 }
 
                 // Any status other than 200 is logged and gives a count of 0, the same as no
@@ -106,7 +106,7 @@ namespace Material.Search
             {
                 using (var http = new HttpClient())
                 {
-                    result = http.GetHttpContent(url, ref retCode);
+                    result = http.GetHttpContent(url, out retCode);
                 }
 
                 if (retCode != 200)

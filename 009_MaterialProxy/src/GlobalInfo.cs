@@ -220,18 +220,18 @@ namespace Material.Proxy
                 _xmlConfig.LoadXml(_configContent);
                 _xmlConfigRootElement = _xmlConfig.DocumentElement;
 
-                _version = GetContentFromBase64(GetConfigValue("project_version"));
+                _version = GetContentFromBase64(GetConfigValue("version"));
                 _resolution = GetContentFromBase64(GetConfigValue("Resolution"));
-                _projectRootDirectory = GetContentFromBase64(GetConfigValue("root/ProjectRootDirectory"));
+                _projectRootDirectory = GetContentFromBase64(GetConfigValue("ProjectRootDirectory"));
 
-                _isUserExist = GetContentFromBase64(GetConfigValue("root/userInfo/IsUserExist")) == "true";
-                _currentUserInfo.UserName = GetContentFromBase64(GetConfigValue("root/userInfo/UserName"));
-                _currentUserInfo.Password = GetContentFromBase64(GetConfigValue("root/userInfo/Password"));
-                _currentUserInfo.UID = GetContentFromBase64(GetConfigValue("root/userInfo/UID"));
-                _currentUserInfo.SessionID = GetContentFromBase64(GetConfigValue("root/userInfo/SessionID"));
-                _currentUserInfo.FaceFullPath = GetContentFromBase64(GetConfigValue("root/userInfo/FaceFullPath"));
-                _currentUserInfo.IsRemember = GetContentFromBase64(GetConfigValue("root/userInfo/IsRemember")) == "true";
-                _currentUserInfo.IsAuto = GetContentFromBase64(GetConfigValue("root/userInfo/IsAuto")) == "true";
+                _isUserExist = GetContentFromBase64(GetConfigValue("userInfo/IsUserExist")) == "true";
+                _currentUserInfo.UserName = GetContentFromBase64(GetConfigValue("userInfo/UserName"));
+                _currentUserInfo.Password = GetContentFromBase64(GetConfigValue("userInfo/Password"));
+                _currentUserInfo.UID = GetContentFromBase64(GetConfigValue("userInfo/UID"));
+                _currentUserInfo.SessionID = GetContentFromBase64(GetConfigValue("userInfo/SessionID"));
+                _currentUserInfo.FaceFullPath = GetContentFromBase64(GetConfigValue("userInfo/FaceFullPath"));
+                _currentUserInfo.IsRemember = GetContentFromBase64(GetConfigValue("userInfo/IsRemember")) == "true";
+                _currentUserInfo.IsAuto = GetContentFromBase64(GetConfigValue("userInfo/IsAuto")) == "true";
 
                 _xmlConfigRootElement = null;
                 _xmlConfig = null;

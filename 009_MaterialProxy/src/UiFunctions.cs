@@ -76,6 +76,26 @@ namespace Material.Proxy
 			return type == StringTable.Get(3142) || type == StringTable.Get(3152) || type == StringTable.Get(3160);
 		}
 
+		// The three picture type codes are the hidden ones GetSaveFloder tests besides the music
+		// codes.
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static string GetBasicCateName()
+		{
+			return StringTable.Get(3312);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static string GetModelCateName()
+		{
+			return StringTable.Get(3324);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static string GetBackgroundCateName()
+		{
+			return StringTable.Get(3348);
+		}
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static string GetBase64ToString(string base64)
 		{
