@@ -122,6 +122,16 @@ namespace Material.Common
         #endregion
         #region 获取Json对象
         /// <summary>
+        /// 将Json值转换为指定类型的对象
+        /// </summary>
+        /// <param name="token">JSON值(JToken)</param>
+        /// <param name="t">目标类型</param>
+        /// <returns></returns>
+        public static object GetJsonObject(object token, System.Type t)
+        {
+            return token == null ? null : ((JToken)token).ToObject(t);
+        }
+        /// <summary>
         /// 获取Hashtable对象 - 对象属性名作为Key，属性值作为Value
         /// </summary>
         /// <param name="jsonObj">JSON对象</param>

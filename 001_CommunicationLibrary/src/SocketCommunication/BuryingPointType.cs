@@ -8,8 +8,10 @@ namespace CommunicationLibrary.SocketCommunication
 		/// </summary>
 		ToolLogin = 100,
 		ToolRegist,
+		注册打开 = ToolRegist,
 		ToolNewProject,
 		ToolGameRelease,
+		BP_103 = ToolGameRelease,
 		ToolNoneData,
 		ToolLogout,
 		ToolReLogin,

@@ -18,10 +18,10 @@ namespace CommunicationLibrary.SocketCommunication
             this.actId = BuryingPointType.ToolNoneData;
             // Ten slots, all null until set; callers index into this fixed-size array.
             this.Parameters = new string[10];
-            // Stored as an int flag: 0 means not logged in.
-            this.IsLogin = 0;
-            // 1 means success, so failures must set this to 0 explicitly.
-            this.IsSuccess = 1;
+            // false means not logged in.
+            this.IsLogin = false;
+            // true means success, so failures must set this to false explicitly.
+            this.IsSuccess = true;
         }
 
         /// <summary>
@@ -37,14 +37,19 @@ namespace CommunicationLibrary.SocketCommunication
         /// <summary>
         /// 登录
         /// </summary>
-        public int IsLogin { get; set; }
+        public bool IsLogin { get; set; }
 
         public int UserId { get; set; }
 
-        public int IsSuccess { get; set; }
+        public bool IsSuccess { get; set; }
         /// <summary>
         /// 工具版本
         /// </summary>
         public string ToolVersion { get; set; }
+
+        /// <summary>
+        /// 开始时间
+        /// </summary>
+        public DateTime StartTime { get; set; }
     }
 }

@@ -271,7 +271,7 @@ namespace CommunicationLibrary.SocketCommunication
                 tmpStrBuilder.Append("\"" + CommonTools.MD5Encrypt(tmpSignStrBuilder.ToString()) + "\"");
 
                 CommonTools.WriteCommunicationLog("准备通信");
-                tmpStrBuilder.Append("}");
+                tmpStrBuilder.Append("}}");
                 // The length prefix is the JSON text's character count written as decimal digits
                 // in front of the text, with no separator. For example, a 120-character JSON body
                 // goes out as "120{...}". The count is taken before UTF-8 encoding, so for
@@ -329,7 +329,7 @@ namespace CommunicationLibrary.SocketCommunication
                 tmpStrBuilder.Append("\"sign\":");
                 tmpSignStrBuilder.Append(GlobalParams.SendMsgDataRandStr);
                 tmpStrBuilder.Append("\"" + CommonTools.MD5Encrypt(tmpSignStrBuilder.ToString() )+ "\"");
-                tmpStrBuilder.Append("}");
+                tmpStrBuilder.Append("}}");
 
                 SendMsg(Encoding.UTF8.GetBytes(tmpStrBuilder.Length + tmpStrBuilder.ToString()));
                 sendIndex += 1;
