@@ -65,8 +65,8 @@ namespace Material.User
             UserInfo userInfo = new UserInfo();
             userInfo.UserName = userName;
             userInfo.Password = password;
-            userInfo.UID = JsonHelper.GetJsonObject(data["uid"], typeof(string)).ToString();
-            userInfo.SessionID = JsonHelper.GetJsonObject(data["sessionid"], typeof(string)).ToString();
+            userInfo.UID = Convert.ToString(JsonHelper.GetJsonObject(data["uid"], typeof(string)));
+            userInfo.SessionID = Convert.ToString(JsonHelper.GetJsonObject(data["sessionid"], typeof(string)));
             userInfo.FaceFullPath = string.Empty;
             return userInfo;
         }
