@@ -19,6 +19,8 @@ namespace Material.User
         private string _signInUrlTemplate;
         private string _userFaceUrlTemplate;
         private Timer _sessionLeaseTimer;
+        private int _sessionLeaseInterval;
+        private readonly object _sessionLeaseLock = new object();
 
         public event EventHandler SessionLeaseLost;
 
@@ -108,17 +110,25 @@ namespace Material.User
         /// <summary>会话监测：定时重新登录以续期</summary>
         public void MonitorSessionLease(UserInfo userInfo, int interval)
         {
-            ReleaseSessionLease();
-            _sessionLeaseTimer = new Timer(RenewSessionLease, userInfo, interval, interval);
+            lock (_sessionLeaseLock)
+            {
+                ReleaseSessionLease();
+                _sessionLeaseInterval = interval;
+                // One renewal at a time: the next one is scheduled when this one has succeeded.
+                _sessionLeaseTimer = new Timer(RenewSessionLease, userInfo, interval, Timeout.Infinite);
+            }
         }
 
         /// <summary>释放会话监测</summary>
         public void ReleaseSessionLease()
         {
-            if (_sessionLeaseTimer != null)
+            lock (_sessionLeaseLock)
             {
-                _sessionLeaseTimer.Dispose();
-                _sessionLeaseTimer = null;
+                if (_sessionLeaseTimer != null)
+                {
+                    _sessionLeaseTimer.Dispose();
+                    _sessionLeaseTimer = null;
+                }
             }
         }
 
@@ -134,6 +144,13 @@ namespace Material.User
             }
             userInfo.UID = renewed.UID;
             userInfo.SessionID = renewed.SessionID;
+            lock (_sessionLeaseLock)
+            {
+                if (_sessionLeaseTimer != null)
+                {
+                    _sessionLeaseTimer.Change(_sessionLeaseInterval, Timeout.Infinite);
+                }
+            }
         }
 
         #region 用户模块属性
