@@ -135,6 +135,7 @@ namespace Tests.CommunicationLibrary
             File.Delete(log);
             up.Dispose();
             Assert.Contains("Upload happen error", File.ReadAllText(log));
+            File.Delete(log);
         }
     }
 }
