@@ -1,11 +1,12 @@
-// The editor's (007) Win32 calls under Mono, through the stand-in of stubs/win32 that App.config maps, as
-// MelvoBex.exe.config does for the editor. Until 007 builds, each test declares the DllImport as its caller does;
-// SharedMemory is 007's own class.
+// The Win32 calls under Mono, through the stand-in of stubs/win32. Until the editor (007) builds, its calls are
+// declared here as its callers declare them, mapped by App.config as MelvoBex.exe.config maps them; SharedMemory is
+// 007's own class, and shell32 goes through Material.Common's Utils and its Material.Common.dll.config.
 using System;
 using System.IO;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
+using Material.Common;
 using MelvoBex.Root;
 using Xunit;
 
@@ -31,8 +32,6 @@ namespace Tests.Win32
         static extern IntPtr CreateDC(string lpszDriver, string lpszDevice, string lpszOutput, IntPtr lpInitData);
         [DllImport("gdi32.dll")]
         static extern int GetDeviceCaps(IntPtr hDC, int nIndex);
-        [DllImport("Shell32.dll", EntryPoint = "ShellExecute")]
-        static extern IntPtr ShellExecute(IntPtr hwnd, string lpOperation, string lpFile, string lpParameters, string lpDirectory, int nShowCmd);
 
         [Fact]
         public void User32_HotKeysDragAndMessagesOfTheEditorWindowReturn()
@@ -70,10 +69,11 @@ namespace Tests.Win32
             try
             {
                 Environment.SetEnvironmentVariable("PATH", dir + ":" + path);
-                Assert.True((long)ShellExecute(IntPtr.Zero, "open", "http://tool.example/frame?version_id=63", null, null, 1) > 32);
-                Assert.True((long)ShellExecute(IntPtr.Zero, "open", dir + "\\Pack\\P_Android", null, null, 1) > 32);
+                Utils.JumpTo6RWeb(63, IntPtr.Zero);
+                Utils.OpenNetwork(dir + "\\Pack\\P_Android", IntPtr.Zero);
                 for (int i = 0; i < 50 && (!File.Exists(log) || File.ReadAllLines(log).Length < 2); i++) Thread.Sleep(100);
-                Assert.Equal(new[] { "http://tool.example/frame?version_id=63", dir + "/Pack/P_Android" }, File.ReadAllLines(log));
+                Assert.Contains("http://tool.example/Home/Normal/frame?version_id=63", File.ReadAllLines(log));
+                Assert.Contains(dir + "/Pack/P_Android", File.ReadAllLines(log));
             }
             finally
             {
