@@ -12,7 +12,7 @@ namespace CommunicationLibrary.UploadGameMap
         /// 服务器地址：程序配置 appSettings 的 THE_LOGIN_HOST，默认本机
         /// </summary>
         public static readonly string THE_LOGIN_HOST = ConfigurationManager.AppSettings["THE_LOGIN_HOST"] ?? "http://127.0.0.1:8765/";
-        public const string THE_POST_URL = "gamemap/upload";
+        public const string THE_POST_URL = "game_map/upload";
 
         public const string DATA_DENGROUS = "1001";
         public const string DATA_STRUCE_VALUE = "1.0";
