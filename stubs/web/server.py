@@ -395,7 +395,9 @@ def put_sign(r):
 @route("o_req_get_sign.php", session=False)
 def get_sign(r):
     name = unhex(r.q.get("filename"))
-    if r.q.get("shared") == "1":
+    if r.q.get("content_md5"):   # RENVALOR's AsyncCacheTask: a store file by its md5
+        h = r.q["content_md5"].lower()
+    elif r.q.get("shared") == "1":
         h = name.lower()
     else:
         uid = r.session_uid()
