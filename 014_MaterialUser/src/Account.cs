@@ -13,7 +13,8 @@ namespace Material.User
     public class Account : IUser
     {
         /// <summary>
-        /// SignIn template: {0} user name, {1} password. UserFace template: {0} uid, {1} session ID.
+        /// SignIn template: {0} user name, {1} password, both as hex of their UTF-8 bytes (Utils.ToHex).
+        /// UserFace template: {0} uid, {1} session ID.
         /// </summary>
         private string _toolVersion;
         private string _signInUrlTemplate;
@@ -29,7 +30,7 @@ namespace Material.User
         /// <summary>登录</summary>
         public UserInfo SignIn(string userName, string password)
         {
-            string url = string.Format(_signInUrlTemplate, Uri.EscapeDataString(userName), Uri.EscapeDataString(password));
+            string url = string.Format(_signInUrlTemplate, Utils.ToHex(userName), Utils.ToHex(password));
             string content;
             int ret;
             try
@@ -56,7 +57,7 @@ namespace Material.User
                 return null;
             }
 
-            // {"code":1,"data":{"uid":…,"sessionid":…}}; any other code is a refused sign-in.
+            // {"code":1,"data":{"uid":…,"session_id":…}}; any other code is a refused sign-in.
             Hashtable keyValueTable = JsonHelper.GetKeyValueTable(content);
             if ((int)JsonHelper.GetJsonObject(keyValueTable["code"], typeof(int)) != 1)
             {
@@ -68,7 +69,7 @@ namespace Material.User
             userInfo.UserName = userName;
             userInfo.Password = password;
             userInfo.UID = Convert.ToString(JsonHelper.GetJsonObject(data["uid"], typeof(string)));
-            userInfo.SessionID = Convert.ToString(JsonHelper.GetJsonObject(data["sessionid"], typeof(string)));
+            userInfo.SessionID = Convert.ToString(JsonHelper.GetJsonObject(data["session_id"], typeof(string)));
             userInfo.FaceFullPath = string.Empty;
             return userInfo;
         }

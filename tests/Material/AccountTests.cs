@@ -26,8 +26,9 @@ namespace Tests.Material
         [Fact]
         public void SignIn_GivesTheSession_AndTheFaceIsSaved()
         {
-            using (var http = new LocalHttp((r, b) => r.Url.AbsolutePath.EndsWith("get_face") ? (200, "face of " + r.QueryString["uid"])
-                : r.QueryString["password"] == "p w" ? (200, "{\"code\":1,\"data\":{\"uid\":501,\"sessionid\":\"sess1\"}}")
+            using (var http = new LocalHttp((r, b) => r.Url.AbsolutePath.EndsWith("get_user_face") ? (200, "face of " + r.QueryString["uid"])
+                : r.QueryString["username"] == "E5B08FE6988E" && r.QueryString["password"] == "702077"
+                    ? (200, "{\"code\":1,\"data\":{\"uid\":501,\"session_id\":\"sess1\"}}")
                 : (200, "{\"code\":0,\"msg\":\"wrong password\"}")))
             {
                 Account account = Account(http);
@@ -40,7 +41,7 @@ namespace Tests.Material
                 Assert.Equal("501", user.UID);
                 Assert.Equal("sess1", user.SessionID);
                 Assert.Equal("face of 501", File.ReadAllText(face));
-                Assert.EndsWith("get_face?uid=501&sessionid=sess1", http.Requests.Last().Path);
+                Assert.EndsWith("get_user_face?uid=501&sessionid=sess1", http.Requests.Last().Path);
                 File.Delete(face);
             }
         }
@@ -50,7 +51,7 @@ namespace Tests.Material
         {
             int signIns = 0;
             using (var http = new LocalHttp((r, b) => Interlocked.Increment(ref signIns) <= 2
-                ? (200, "{\"code\":1,\"data\":{\"uid\":\"502\",\"sessionid\":\"renewed" + signIns + "\"}}") : (403, "")))
+                ? (200, "{\"code\":1,\"data\":{\"uid\":\"502\",\"session_id\":\"renewed" + signIns + "\"}}") : (403, "")))
             {
                 Account account = Account(http);
                 UserInfo user = new UserInfo { UserName = "小明", Password = "pw", UID = "502", SessionID = "old" };

@@ -185,7 +185,7 @@ namespace Tests.Material
             string content = "file " + Guid.NewGuid();
             string md5 = Utils.GetStrMd5(Encoding.UTF8.GetBytes(content));
             LocalHttp http = null;
-            http = new LocalHttp((r, b) => r.Url.AbsolutePath.EndsWith("get_file_server")
+            http = new LocalHttp((r, b) => r.Url.AbsolutePath.EndsWith("get_file_host")
                 ? (200, "{\"Content\":\"" + http.Url + "files\"}")
                 : r.Url.AbsolutePath == "/files/" + md5.Substring(0, 2) + "/" + md5 ? (200, content) : (404, ""));
             using (http)

@@ -7,7 +7,7 @@ namespace Material.Proxy.Properties
 	/// </summary>
 	internal class Resources
 	{
-		internal static string BaseUrl { get { return "http://127.0.0.1:8090"; } }
+		internal static string BaseUrl { get { return "http://127.0.0.1:8765/material"; } }
 		internal static string Version { get { return "1.0.0"; } }
 		internal static string Resolution { get { return "960*540"; } }
 		internal static string LocalIP { get { return "127.0.0.1"; } }
@@ -25,9 +25,9 @@ namespace Material.Proxy.Properties
 		internal static string GoodsByRelated { get { return "/tool/goods_related_goods/get_goods_related_list?uid={0}&sessionid={1}&gid={2}"; } }
 		internal static string GoodsByResource { get { return "/oapi_goods_resource.php?gid={0}&sessionid={1}&op=2"; } }
 		internal static string UpdateResDownCount { get { return "/oapi_goods_resource.php?sessionid={0}&op=5&rid={1}"; } }
-		internal static string SignIn { get { return "/tool/user/sign_in?username={0}&password={1}"; } }
-		internal static string UserFace { get { return "/tool/user/get_face?uid={0}&sessionid={1}"; } }
-		internal static string MiniOss { get { return "/tool/mini_oss/get_file_server"; } }
-		internal static string DownloadGoods { get { return "/files/material"; } }
+		internal static string SignIn { get { return "/o_login.php?username={0}&password={1}"; } }
+		internal static string UserFace { get { return "/get_user_face?uid={0}&sessionid={1}"; } }
+		internal static string MiniOss { get { return "/get_file_host"; } }
+		internal static string DownloadGoods { get { return "/shareres"; } }
 	}
 }
