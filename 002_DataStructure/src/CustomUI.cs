@@ -30,14 +30,26 @@ namespace DataStructure
 		private int index;
 		//滑动滚动条(进度条)的时候，滚动条右侧的变量的最大值(为0的时候就是默认100),上限:100(设定的话会变成百分比)
 		private int maxVar;
-		//控件类型
+		//控件类型 (the names after each kind are the ones the editor's forms give it)
 		public enum controlType
 		{
 			按钮,//目前支持控制开关
 			字符串,//目前支持输出所有类型显示/输出数字
 			变量,//目前支持编辑数字类型
 			图片,//目前支持使用变量来替换
-			拖拽条//滚动条/滑动滚动条（暂不支持）、进度条
+			拖拽条,//滚动条/滑动滚动条（暂不支持）、进度条
+			动画,
+			圆形进度条,
+			check_box,
+			Input,
+			HotPoint,
+			Button = 按钮, button = 按钮, 按键 = 按钮, ImageButton = 按钮, event_button = 按钮, ShineButton = 按钮,
+			String = 字符串, str = 字符串, Text = 字符串, 文字 = 字符串, string2 = 字符串,
+			Var = 变量, 数值 = 变量, IntHeft = 变量, 数值滚动文本 = 变量,
+			Image = 图片, image = 图片, Pic = 图片, Picture = 图片, Graph = 图片, 自定义图片 = 图片, sImage = 图片, TextLabel = 图片,
+			Bar = 拖拽条, ValueBar = 拖拽条, valueBar = 拖拽条, 数值条 = 拖拽条, 条状进度条 = 拖拽条,
+			animation = 动画,
+			Checkbox = check_box, StateButton = check_box
 		}
 		public controlType Type { get => type; set => type = value; }
 		public bool IsUserString { get => isUserString; set => isUserString = value; }

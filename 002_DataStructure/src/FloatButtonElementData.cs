@@ -77,7 +77,11 @@ namespace DataStructure
         /// </summary>
         public enum controlType
         {
-            图片, 字符串, 变量数值, 数值条
+            图片, 字符串, 变量数值, 数值条,
+            Pic = 图片, Image = 图片, img = 图片,
+            Str = 字符串, String = 字符串, textOrBtn = 字符串,
+            Var = 变量数值,
+            Bar = 数值条, IconImage = 数值条
         }
     }
 }

@@ -405,12 +405,16 @@ namespace DataStructure
         /// <summary>
         /// 素材库
         /// 网盘
+        /// web and game name the online material library; the editor's other names are the
+        /// project's own files, which take the default type.
         /// </summary>
         [Serializable]
         public enum typeF
         {
             素材库 = 1,
-            网盘 = 2
+            网盘 = 2,
+            web = 素材库, game = 素材库,
+            DEFAULT = 网盘, other = 网盘, sys = 网盘, UIC = 网盘, Graphics = 网盘, Image = 网盘, Button = 网盘, 按钮选项 = 网盘
         }
 
         /// <summary>

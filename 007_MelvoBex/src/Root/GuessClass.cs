@@ -1,6 +1,6 @@
 using DataStructure;
 using DataStructure.MoveCommand;
-using DataStructure.StoryTree;
+using static DataStructure.StoryTree;
 using System.Collections.Generic;
 
 namespace MelvoBex.Root

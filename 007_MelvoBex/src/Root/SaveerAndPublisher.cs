@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using DataStructure;
-using DataStructure.ORGAnimationFormat;
+using static DataStructure.ORGAnimationFormat;
 using RENVALOR;
 using System.Collections.Generic;
 using Action = DataStructure.ORGAnimationFormat.Action;
