@@ -51,9 +51,8 @@ namespace DataStructure
         public ChaAttributes ChaAttributes { get; set; }
         public CustomUIGood Cuigs { get; set; }
         /// <summary>
-        /// Values of the page's variables and strings while it is previewed; not saved.
+        /// Values of the page's variables and strings while it is previewed; not in writeData.
         /// </summary>
-        [NonSerialized]
         public Hashtable VarHash, StrHash;
 
         public CustomUIData(customUIType type)
