@@ -32,7 +32,7 @@ namespace MelvoBex.Dialog._2
         private Control.SystemData.Message message1;
         private TabPage button;
         private Control.SystemData.Main main1;
-        private Title title1;
+        private Control.SystemData.Title title1;
         private PlayBack playBakc1;
         private SystemMenuWin systemMenu1;
         private TabPage gameMenu;

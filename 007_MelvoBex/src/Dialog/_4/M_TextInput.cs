@@ -13,6 +13,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using Button = System.Windows.Forms.Button;
 
 namespace MelvoBex.Dialog._4
 {
