@@ -13,6 +13,12 @@ using System.Drawing.Drawing2D;
 
 namespace MelvoBex.AnimationMaker
 {
+    /// <summary>
+    /// What the mouse is over on the preview: the drawn play or edit button, an action arrow, or
+    /// nothing.
+    /// </summary>
+    public enum ClickEnable { PlayButton, EditButton, MoveaboutButton, NoButton }
+
     public partial class MainAnimationControl : UserControl
     {
         /// <summary>

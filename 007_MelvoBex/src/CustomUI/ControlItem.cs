@@ -157,7 +157,7 @@ namespace MelvoBex.CustomUI
         private void DrawPic(Graphics g)
         {
             DrawTite(g, "图片");
-            g.DrawString(data.IsUserString ? "字符串[" + GetStringStrEx((int)data.StringIndex) + "]号指定图片" : Root.FileClass.getStringByLength(data.ImagePath1, 16, true), new Font("宋体", 9), new SolidBrush(Color.Black), new Point(70, 6));
+            g.DrawString(data.IsUserString ? "字符串[" + GetStringStrEx((int)data.StringIndex) + "]号指定图片" : MelvoBex.Root.FileClass.getStringByLength(data.ImagePath1, 16, true), new Font("宋体", 9), new SolidBrush(Color.Black), new Point(70, 6));
             DrawPoint(g);
         }
 
@@ -213,8 +213,8 @@ namespace MelvoBex.CustomUI
         {
             // An index past the end falls back to the first variable. The list must hold at least
             // one entry. Example: index 12 gives "013:" plus entry 12.
-            index = (index < Root.TempVar.Pdata.GameVar.Data.Count) ? index : 0;
-            return String.Format("{0:D3}", index + 1) + ":" + Root.TempVar.Pdata.GameVar.Data[index];
+            index = (index < MelvoBex.Root.TempVar.Pdata.GameVar.Data.Count) ? index : 0;
+            return String.Format("{0:D3}", index + 1) + ":" + MelvoBex.Root.TempVar.Pdata.GameVar.Data[index];
         }
 
         /// <summary>
@@ -225,8 +225,8 @@ namespace MelvoBex.CustomUI
         private String GetButtonStr(int index)
         {
             // Same fallback as GetVarStr, applied to the button list.
-            index = (index < Root.TempVar.Pdata.System.Buttons.Count) ? index : 0;
-            return String.Format("{0:D3}", index + 1) + ":" + Root.TempVar.Pdata.System.Buttons[index];
+            index = (index < MelvoBex.Root.TempVar.Pdata.System.Buttons.Count) ? index : 0;
+            return String.Format("{0:D3}", index + 1) + ":" + MelvoBex.Root.TempVar.Pdata.System.Buttons[index];
         }
 
         /// <summary>
@@ -236,8 +236,8 @@ namespace MelvoBex.CustomUI
         /// <returns></returns>
         private String GetStringStr(int index)
         {
-            index = (index < Root.TempVar.Pdata.GameStr.Data.Count) ? index : 0;
-            return String.Format("{0:D3}", index + 1) + ":" + Root.TempVar.Pdata.GameStr.Data[index];
+            index = (index < MelvoBex.Root.TempVar.Pdata.GameStr.Data.Count) ? index : 0;
+            return String.Format("{0:D3}", index + 1) + ":" + MelvoBex.Root.TempVar.Pdata.GameStr.Data[index];
         }
 
         /// <summary>

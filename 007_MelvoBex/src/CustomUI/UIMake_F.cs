@@ -65,7 +65,7 @@ namespace MelvoBex.CustomUI
         private List<ViewportBitmap> viewList;//商品图像容器
         private ViewportBitmap[] btnTipList;//保存提示描述按钮
         public CustomUIGood cuigs;//商城数据
-        CustomUIGoodItem cuitem;//商品数据
+        CustomUIGoodItem cuitem = new CustomUIGoodItem(0, 0, 0, 0, 0);//商品数据
         Hashtable btnHash;//保存按钮对象
         Hashtable chbHash;//保存复选框对象
         Hashtable xyHt;//商品X,Y值容器
@@ -1159,7 +1159,7 @@ namespace MelvoBex.CustomUI
                         // Paths from the file are rejected when they resolve outside the project
                         // Graphics folder, for example through "..".
                         if (!isInGraphicsDir(path)) continue;
-                        if (File.Exists(path))
+                        if (System.IO.File.Exists(path))
                         {
                             if (FileClass.GetMD5HashFromFile(path) != FileClass.GetMD5HashFromByte(imageData[i]))
                             {
@@ -1187,7 +1187,7 @@ namespace MelvoBex.CustomUI
         //图片转为字节数据
         public void imageToByte(String path)
         {
-            if (File.Exists(TempVar.ProjectPath + "\\Graphics\\" + path))
+            if (System.IO.File.Exists(TempVar.ProjectPath + "\\Graphics\\" + path))
             {
                 filePath.Add(path);
                 String[] fileArr = path.Split('\\');
@@ -1214,7 +1214,7 @@ namespace MelvoBex.CustomUI
             Boolean isSame = false;//是否重复
             string mypath = TempVar.ProjectPath + "\\Graphics\\" + path;
             if (!isInGraphicsDir(mypath)) return;
-            if (File.Exists(mypath))
+            if (System.IO.File.Exists(mypath))
             {
                 if (FileClass.GetMD5HashFromFile(mypath) != FileClass.GetMD5HashFromByte(imageData))
                 {
@@ -1399,7 +1399,7 @@ namespace MelvoBex.CustomUI
         //制作空按钮
         private void kongBitmap(String path)
         {
-            if (!File.Exists(TempVar.ProjectPath + path))
+            if (!System.IO.File.Exists(TempVar.ProjectPath + path))
             {
                 Bitmap bitmap = new Bitmap(1, 1);
                 ImageClass.SaveImagePng(bitmap, TempVar.ProjectPath + path);

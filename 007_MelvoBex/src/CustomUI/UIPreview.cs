@@ -182,7 +182,7 @@ namespace MelvoBex.CustomUI
                 // The grid shows 1-based numbers. Variable 0 appears as 1.
                 nItem.ShowIndex = index + 1;
                 // The index must lie within the project's variable list, or this indexer fails.
-                nItem.VarName = Root.TempVar.Pdata.GameVar.Data[index].Name;
+                nItem.VarName = MelvoBex.Root.TempVar.Pdata.GameVar.Data[index].Name;
                 nItem.Value = mainUIData.VarHash[index].ToString();
                 this.dataList.Add(nItem);
             }
@@ -193,7 +193,7 @@ namespace MelvoBex.CustomUI
                 nItem.Type = "字符串";
                 nItem.VarIndex = index;
                 nItem.ShowIndex = index + 1;
-                nItem.VarName = Root.TempVar.Pdata.GameStr.Data[index].Name;
+                nItem.VarName = MelvoBex.Root.TempVar.Pdata.GameStr.Data[index].Name;
                 nItem.Value = mainUIData.StrHash[index].ToString();
                 this.dataList.Add(nItem);
             }

@@ -31,8 +31,8 @@ namespace MelvoBex.FloatButton {
         private NumericUpDown nudX;
         private Label label8;
         private NumericUpDown nudY;
-        private Button btnOK;
-        private Button btnCancel;
+        private System.Windows.Forms.Button btnOK;
+        private System.Windows.Forms.Button btnCancel;
         public TextButton tbxValueCurrentImage;
         public TextButton tbxValueBackImage;
         private System.ComponentModel.IContainer components=null;
@@ -112,8 +112,8 @@ namespace MelvoBex.FloatButton {
             nudX=new NumericUpDown();
             label8=new Label();
             nudY=new NumericUpDown();
-            btnOK=new Button();
-            btnCancel=new Button();
+            btnOK=new System.Windows.Forms.Button();
+            btnCancel=new System.Windows.Forms.Button();
             groupBox2.SuspendLayout();
             groupBox1.SuspendLayout();
             groupBox3.SuspendLayout();

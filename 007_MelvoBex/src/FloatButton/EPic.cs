@@ -25,8 +25,8 @@ namespace MelvoBex.FloatButton {
         /// </summary>
         public bool isOk=false;
 
-        private Button button2;
-        private Button button1;
+        private System.Windows.Forms.Button button2;
+        private System.Windows.Forms.Button button1;
         private GroupBox groupBox1;
         private TextButton textButton2;
         private TextButton textButton1;
@@ -103,8 +103,8 @@ namespace MelvoBex.FloatButton {
         }
 
         private void InitializeComponent() {
-            button2=new Button();
-            button1=new Button();
+            button2=new System.Windows.Forms.Button();
+            button1=new System.Windows.Forms.Button();
             groupBox1=new GroupBox();
             textButton2=new TextButton();
             textButton1=new TextButton();

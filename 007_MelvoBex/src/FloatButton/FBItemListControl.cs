@@ -42,13 +42,13 @@ namespace MelvoBex.FloatButton {
 		{
 			for(int i=0;i<this.Controls.Count;i++)
 			{
-				Control c = this.Controls[i];
+				System.Windows.Forms.Control c = this.Controls[i];
 				((FBItemElement)c).IsSelect = false;
 			}
 			for (int i = 0; i < this.Controls.Count; i++)
 			{
 				
-				Control c = this.Controls[i];
+				System.Windows.Forms.Control c = this.Controls[i];
 				if (((FBItemElement)c).ElementInfo == itemData)
 				{
 					_SelectedIndex = i;
