@@ -390,11 +390,11 @@ namespace MelvoBex.AnimationMaker
                 if (errorBitmap2 != null)
                     g.DrawImage(errorBitmap2, 0, 0, errorBitmap2.Width, errorBitmap2.Height);
                 if (errorBitmap != null)
-                    errorBitmap.Save(TempVar.ProjectPath + "\\Graphics\\Oafs\\" + oaf.Name + "_容错.png", ImageFormat.Png);
+                    ImageClass.SaveImagePng(errorBitmap, TempVar.ProjectPath + "\\Graphics\\Oafs\\" + oaf.Name + "_容错.png");
                 else
                 {
                     errorBitmap = Properties.Resources.加载失败;
-                    errorBitmap.Save(TempVar.ProjectPath + "\\Graphics\\Oafs\\" + oaf.Name + "_容错.png", ImageFormat.Png);
+                    ImageClass.SaveImagePng(errorBitmap, TempVar.ProjectPath + "\\Graphics\\Oafs\\" + oaf.Name + "_容错.png");
                 }
                 if (errorBitmap != null)
                     errorBitmap.Dispose();

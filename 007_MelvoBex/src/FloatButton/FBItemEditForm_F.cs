@@ -298,7 +298,7 @@ namespace MelvoBex.FloatButton
 						else
 						{
 							image = ImageClass.loadImage(tf.Image);
-							if(image != null)e.Graphics.DrawImage(Image.FromFile(tf.Image),new Point(tf.X,tf.Y));
+							if(image != null)e.Graphics.DrawImage(image,new Point(tf.X,tf.Y));
 						}
 						break;
 						
