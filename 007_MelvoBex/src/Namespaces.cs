@@ -12,6 +12,7 @@ namespace DataStructure.MoveCommand { }
 namespace MelvoBex.Code { }
 namespace MelvoBex.Ctrl { }
 namespace MelvoBex.Dialog_class { }
+namespace MelvoBex.Dialog._9._2 { }
 namespace MelvoBex.Dialog_F.Partner { }
 namespace MelvoBex.Editor { }
 namespace MelvoBex.Forms { }
