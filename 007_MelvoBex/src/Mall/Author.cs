@@ -1,5 +1,5 @@
 using System;
-using MelvoBex.Mall_New.MallClassNew;
+using static MelvoBex.Mall_New.MallClassNew;
 using System.Windows.Forms;
 using System.Drawing;
 using MelvoBex.Root;

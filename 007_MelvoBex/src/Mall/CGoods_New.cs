@@ -7,7 +7,7 @@ using System.Runtime.InteropServices;
 
 //新素材
 using MelvoBex.Mall_New;
-using MelvoBex.Mall_New.MallClassNew;
+using static MelvoBex.Mall_New.MallClassNew;
 
 namespace MelvoBex.Mall
 {

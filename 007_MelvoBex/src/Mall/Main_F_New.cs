@@ -245,7 +245,7 @@ namespace MelvoBex.Mall
             }
 
             int j = 0;
-            foreach (Control obj in main.panel_Title2.Controls)
+            foreach (System.Windows.Forms.Control obj in main.panel_Title2.Controls)
             {
                 // This cast assumes panel_Title2 holds only Labels: names and separators.
                 Label l = (Label)obj;
@@ -266,7 +266,7 @@ namespace MelvoBex.Mall
             {
                 int x = 0;
                 x = locationX - 896;
-                foreach (Control obj in main.panel_Title2.Controls)
+                foreach (System.Windows.Forms.Control obj in main.panel_Title2.Controls)
                 {
                     Label l = (Label)obj;
                     l.Location = new Point(l.Location.X - x, 10);

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections;
 using System.Windows.Forms;
-using MallClass;
+using static MelvoBex.Mall.MallClass;
 using RENVALOR;
 using RENVALOR.AsyncTask;
 using MelvoBex.Root;

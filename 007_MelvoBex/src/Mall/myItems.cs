@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
-using MallClass;
+using static MelvoBex.Mall.MallClass;
 using RENVALOR.AsyncTask;
 using MelvoBex.Root;
 using MelvoBex.LoadForm;

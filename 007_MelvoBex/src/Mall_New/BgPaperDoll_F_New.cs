@@ -9,7 +9,7 @@ using RENVALOR.AsyncTaskEvent;
 using System.Collections;
 using MelvoBex.Root;
 using MelvoBex.Mall;
-using MallClassNew;
+using static MelvoBex.Mall_New.MallClassNew;
 using MelvoBex.Mall_New;
 using Newtonsoft.Json;
 

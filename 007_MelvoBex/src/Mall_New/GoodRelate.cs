@@ -6,7 +6,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using MelvoBex.Mall;
-using MelvoBex.Mall.Main_F_New;
+using static MelvoBex.Mall.Main_F_New;
 using MelvoBex.Properties;
 using MelvoBex.Root;
 using DataStructure;
