@@ -434,6 +434,24 @@ namespace MelvoBex.Control.EventList
         public static double ShockScale = 1.15;
     }
 
+    /// <summary>
+    /// One row of the simple event list: the scene's pictures (V_data, the full state after the
+    /// row), the row's events in fixed slots (EventList, see EventListEasy2_F.getArrayIndex), the
+    /// tabs drawn for them, and what the slots cannot hold: the bodies of the row's branches
+    /// (Blocks, by slot) and other events kept in order (Rest). A row made of events the simple
+    /// mode cannot show (an "ORG-N-T" part of the map) keeps them all in Rest with IsOther set.
+    /// </summary>
+    [Serializable]
+    public class EasyItem
+    {
+        public ViewData V_data = new ViewData();
+        public EventCommand[] EventList = new EventCommand[EventListEasy2_F.SIZE];
+        public List<EventTab> EventTabs = new List<EventTab>();
+        public Dictionary<int, List<EventCommand>> Blocks = new Dictionary<int, List<EventCommand>>();
+        public List<EventCommand> Rest = new List<EventCommand>();
+        public bool IsOther = false;
+    }
+
     [Serializable]
     public class EventTab
     {
