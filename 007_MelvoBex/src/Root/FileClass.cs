@@ -921,8 +921,8 @@ namespace MelvoBex.Root
                 else
                 {
                     // Paths outside the project root are returned as full paths, because Replace
-                    // finds nothing to remove.
-                    fileList.Add(f.Replace(TempVar.ProjectPath + "\\", ""));
+                    // finds nothing to remove. Mono lists with '/', the code's paths use a backslash.
+                    fileList.Add(f.Replace('/', '\\').Replace(TempVar.ProjectPath.Replace('/', '\\') + "\\", ""));
                 }
             }
         }

@@ -37,20 +37,24 @@ namespace MelvoBex.Root
         /// </summary>
         public static bool IsNeedMakeData = false;
         /// <summary>
-        /// Port the material browser (mtrl.exe) sends its datagrams to (CommunicateRun).
+        /// Port the material browser (mtrl.exe) sends its datagrams to (CommunicateRun); Material.Proxy's LocalPort.
         /// </summary>
-        public static int CommunicatePort = 9527;
+        public static int CommunicatePort = 10088;
         private static bool unSave = false;
         private static Size maxBitmapSize = new Size(0, 0);
 
         #region 工程
         /// <summary>
-        /// The project file opened when the editor last closed, "" if none.
+        /// The project to open at this start, "" if none: the copy a save-as made (SaveOtherPro
+        /// writes it as nextOpenPorject), once.
         /// </summary>
         public static string getBeforeProjectPath()
         {
-            object path = new RegistryUser().readREG("beforeProject");
-            return path != null && File.Exists(path.ToString()) ? path.ToString() : "";
+            RegistryUser reg = new RegistryUser();
+            object path = reg.readREG("nextOpenPorject");
+            if (path == null || path.ToString() == "") return "";
+            reg.writeREG("nextOpenPorject", "");
+            return File.Exists(path.ToString()) ? path.ToString() : "";
         }
 
         /// <summary>
@@ -128,7 +132,6 @@ namespace MelvoBex.Root
             Menu_F.setToolEnabled();
             MakeClass.ClearRecord();
             MakeClass.InitInitialMap(TempVar.Pdata.Story_tree.List, EventClass.GetMapID(), TempVar.Pdata.Story_tree.Select_map_index);
-            new RegistryUser().writeREG("beforeProject", TempVar.ProjectPath + "\\" + ProjectFile);
             setText(false);
         }
 
@@ -149,7 +152,6 @@ namespace MelvoBex.Root
             form.resourcesPlane.list.Items.Clear();
             form.setProjectActive(false);
             Menu_F.setToolEnabled();
-            new RegistryUser().writeREG("beforeProject", "");
             setText(true);
         }
 

@@ -1,0 +1,82 @@
+using System;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+using MelvoBex;
+using MelvoBex.Root;
+
+namespace Tests.MelvoBex
+{
+    /// <summary>
+    /// The editor's main window (created as Program.Main does, not shown, so that its start-up
+    /// does not reach the network) on a UI thread of its own; tests run their steps there.
+    /// </summary>
+    internal static class EditorHost
+    {
+        public static MainWindow Window;
+        private static Control marshal;
+
+        static EditorHost()
+        {
+            ManualResetEvent ready = new ManualResetEvent(false);
+            Thread ui = new Thread(() =>
+            {
+                marshal = new Control();
+                marshal.CreateControl();
+                Window = new MainWindow(null);
+                Window.CreateControl();
+                ready.Set();
+                Application.Run();
+            }) { IsBackground = true };
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.Start();
+            ready.WaitOne();
+        }
+
+        /// <summary>
+        /// Runs the steps on the UI thread (modal windows they open pump its messages).
+        /// </summary>
+        public static void Run(Action steps)
+        {
+            Exception error = null;
+            marshal.Invoke(new MethodInvoker(() =>
+            {
+                try { steps(); }
+                catch (Exception e) { error = e; }
+            }));
+            if (error != null) throw new Exception("UI thread: " + error.Message, error);
+        }
+
+        /// <summary>
+        /// A new project in a fresh folder (ProjectClass.bulidProject, as the new-project window
+        /// calls it), shown in the window; its folder is returned.
+        /// </summary>
+        public static string NewProject(string name)
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "melvobex-" + Guid.NewGuid().ToString("N"), name);
+            if (TempVar.Pdata != null) ProjectClass.projectClose();
+            if (!ProjectClass.bulidProject(dir, name, 0, false, null)) throw new Exception("bulidProject failed");
+            ProjectClass.projectInit();
+            return dir;
+        }
+
+        /// <summary>
+        /// Presses the given button of the next message box (or closes the next modal window).
+        /// </summary>
+        public static void Answer(DialogResult answer)
+        {
+            System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 200 };
+            t.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms)
+                    if (f != Window && f.Visible && f.Modal)
+                    {
+                        t.Stop();
+                        f.DialogResult = answer;
+                        return;
+                    }
+            };
+            t.Start();
+        }
+    }
+}

@@ -1,0 +1,166 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Windows.Forms;
+using DataStructure;
+using MelvoBex.Control_F;
+using MelvoBex.Dialog._11;
+using MelvoBex.Root;
+using Xunit;
+
+namespace Tests.MelvoBex
+{
+    /// <summary>
+    /// The editor's project jobs (issue 15), run through its own classes in its main window.
+    /// </summary>
+    [Collection("editor")]
+    public class ProjectTests
+    {
+        private static EventCommand text(string s)
+        {
+            return new EventCommand(EventCommand.EventID.xs显示文章, 0, new[] { "", "", s });
+        }
+
+        [Fact]
+        public void Start_WithoutProject_ShowsTheEmptyWorkspace_AndOpensASaveAsCopyOnce()
+        {
+            EditorHost.Run(() =>
+            {
+                Assert.Same(EditorHost.Window, TempVar.MainForm);
+                if (TempVar.Pdata != null) ProjectClass.projectClose();
+                Assert.False(EditorHost.Window.MainPanel.Visible);
+                Assert.Equal("MelvoBex " + ProjectClass.ToolVersion, EditorHost.Window.Text);
+
+                // Program.Main opens the copy a save-as made, at the next start only.
+                string dir = EditorHost.NewProject("起始");
+                ProjectClass.projectClose();
+                new RegistryUser().writeREG("nextOpenPorject", dir + "\\avgEditor.pelrazoO");
+                Assert.Equal(dir + "\\avgEditor.pelrazoO", ProjectClass.getBeforeProjectPath());
+                Assert.Equal("", ProjectClass.getBeforeProjectPath());
+            });
+        }
+
+        [Fact]
+        public void NewProject_MakesTheFolderWithItsData()
+        {
+            EditorHost.Run(() =>
+            {
+                string dir = EditorHost.NewProject("新游戏");
+                Assert.True(File.Exists(Path.Combine(dir, "avgEditor.pelrazoO")));
+                Assert.True(Directory.Exists(Path.Combine(dir, "Graphics", "Background")));
+                ProjectMain saved = (ProjectMain)ProjectClass.loadEntity(Path.Combine(dir, "Data", "Story.data"));
+                Assert.Equal("新游戏", saved.Story_tree.ProjectName);
+                Assert.Equal(960, saved.Screen_hash.Width);
+                Assert.Equal("Config", new ReadData(Path.Combine(dir, "Data", "Game.bin")).ReadMs());
+                Assert.Equal("新游戏", EditorHost.Window.storyTree.treeView1.Nodes[0].Text);
+                Assert.True(EditorHost.Window.MainPanel.Visible);
+            });
+        }
+
+        [Fact]
+        public void OpenProject_FromItsFile_AndFromTheRecentList()
+        {
+            EditorHost.Run(() =>
+            {
+                string dir = EditorHost.NewProject("再打开");
+                TempVar.Pdata.Story_tree.List[0].List.Add(text("第一句"));
+                Assert.True(ProjectClass.saveProject());
+                Menu_F.InsertNewNode("再打开", TempVar.ProjectPath);
+                ProjectClass.projectClose();
+
+                // As the command line gives it (MelvoBex_F.init → SaveProBar → openProject).
+                ProjectClass.openProject(dir + "/avgEditor.pelrazoO");
+                Assert.Equal(dir, TempVar.ProjectPath);
+                Assert.Equal("第一句", TempVar.Pdata.Story_tree.List[0].List[0].Parameter[2]);
+                ProjectClass.projectClose();
+
+                List<string> paths;
+                List<string> names = Menu_F.loadRecentProjectNames(out paths);
+                Assert.Equal("再打开", names[0]);
+                Menu_F.OpenRecentFile(0, names[0], paths[0]);
+                Assert.NotNull(TempVar.Pdata);
+                Assert.Equal("再打开", TempVar.Pdata.Story_tree.ProjectName);
+            });
+        }
+
+        [Fact]
+        public void EditAndSave_MarksTheTitleAndWritesTheData()
+        {
+            EditorHost.Run(() =>
+            {
+                string dir = EditorHost.NewProject("保存");
+                TempVar.Pdata.Story_tree.List[0].List.Add(text("改了"));
+                ProjectClass.setUnSaveText();
+                Assert.True(ProjectClass.isProjectUnSave());
+                Assert.StartsWith("*保存", EditorHost.Window.Text);
+
+                Assert.True(ProjectClass.saveProject());
+                Assert.False(ProjectClass.isProjectUnSave());
+                Assert.StartsWith("保存", EditorHost.Window.Text);
+                ProjectMain saved = (ProjectMain)ProjectClass.loadEntity(Path.Combine(dir, "Data", "Story.data"));
+                Assert.Equal("改了", saved.Story_tree.List[0].List[0].Parameter[2]);
+            });
+        }
+
+        [Fact]
+        public void SaveAs_CopiesTheProjectAndWorksOnTheCopy()
+        {
+            EditorHost.Run(() =>
+            {
+                string dir = EditorHost.NewProject("另存");
+                string copy = Path.Combine(Path.GetDirectoryName(dir), "另存 - 副本");
+                // Menu_F.saveOtherProject after the folder dialog.
+                new SaveOtherPro(1, new object[] { FileClass.getFileList(TempVar.Pdata.Project_path, false), copy }).ShowDialog();
+                Assert.Equal(copy, TempVar.ProjectPath);
+                Assert.True(File.Exists(Path.Combine(copy, "avgEditor.pelrazoO")));
+                Assert.True(File.Exists(Path.Combine(copy, "Data", "Story.data")));
+                Assert.Equal(copy + "\\avgEditor.pelrazoO", ProjectClass.getBeforeProjectPath());
+            });
+        }
+
+        [Fact]
+        public void Close_AsksAboutUnsavedChanges_AndCancelKeepsTheProject()
+        {
+            EditorHost.Run(() =>
+            {
+                EditorHost.NewProject("关闭");
+                Assert.True(ProjectClass.showQuestion());
+
+                ProjectClass.setUnSaveText();
+                EditorHost.Answer(DialogResult.Cancel);
+                Menu_F.closeProject();
+                Assert.NotNull(TempVar.Pdata);
+
+                EditorHost.Answer(DialogResult.No);
+                Menu_F.closeProject();
+                Assert.Null(TempVar.Pdata);
+                Assert.False(EditorHost.Window.MainPanel.Visible);
+            });
+        }
+
+        [Fact]
+        public void UndoAndRedo_PutTheEventListBack()
+        {
+            EditorHost.Run(() =>
+            {
+                EditorHost.NewProject("撤销");
+                MapInfo map = EditorHost.Window.storyTree.function.getSelectMapInfo();
+                int id = map.Id;
+                map.List.Add(text("一"));
+                MakeClass.AddRecord(map, id);
+                map.List.Add(text("二"));
+                MakeClass.AddRecord(map, id);
+
+                MakeClass.BackStep();
+                List<EventCommand> list = TempVar.Pdata.Story_tree.List.Find(m => m.Id == id).List;
+                Assert.Single(list);
+                MakeClass.BackStep();
+                Assert.Empty(TempVar.Pdata.Story_tree.List.Find(m => m.Id == id).List);
+                MakeClass.NextStep();
+                MakeClass.NextStep();
+                list = TempVar.Pdata.Story_tree.List.Find(m => m.Id == id).List;
+                Assert.Equal(new[] { "一", "二" }, list.ConvertAll(e => e.Parameter[2]));
+                Assert.Same(EditorHost.Window.storyTree.function.getSelectMapInfo(), TempVar.Pdata.Story_tree.List.Find(m => m.Id == id));
+            });
+        }
+    }
+}
