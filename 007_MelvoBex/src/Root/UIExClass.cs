@@ -639,7 +639,7 @@ namespace MelvoBex.Root
         }
 
 
-        public static void makeEvent(CustomUIData mainData, EventCommand.EventID code, Int32 deep, Int32 paraCount, String msg, String msgc = "", Int32 index = 0, Int32 indexc = 0, Int32 var = 0)
+        public static void makeEvent(CustomUIData mainData, EventCommand.EventID code, Int32 deep = 0, Int32 paraCount = 1, String msg = "", String msgc = "", Int32 index = 0, Int32 indexc = 0, Int32 var = 0)
         {
             String[] param = new String[paraCount];
             if (code == EventCommand.EventID.if2)
@@ -741,7 +741,7 @@ namespace MelvoBex.Root
             if (comm != null) mainData.LoadEvent.Add(comm);
         }
 
-        public static void makeEvent(CustomUIItem Rdata, EventCommand.EventID code, Int32 deep, Int32 paraCount, String msg, String msgc = "", Int32 index = 0, Int32 indexc = 0, Int32 var = 0)
+        public static void makeEvent(CustomUIItem Rdata, EventCommand.EventID code, Int32 deep = 0, Int32 paraCount = 1, String msg = "", String msgc = "", Int32 index = 0, Int32 indexc = 0, Int32 var = 0)
         {
             String[] param = new String[paraCount];
             if (code == EventCommand.EventID.if2)
