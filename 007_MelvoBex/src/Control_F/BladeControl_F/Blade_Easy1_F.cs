@@ -62,7 +62,7 @@ namespace MelvoBex.Control_F.BladeControl_F
                 // This is reached only when the row changed or isChange forces a refresh.
                 beforeSelectIndex = eventList.SelectedIndex;
                 //获取当前简易整合事件
-                EventList.EasyItem item = eventList.function.getEasy(eventList.SelectedIndex);
+                Control.EventList.EasyItem item = eventList.function.getEasy(eventList.SelectedIndex);
                 //图片修改
                 setText(main.btnLeft, item.V_data == null ? false : !(item.V_data.halfL.file_name == ""));
                 setText(main.btnRight, item.V_data == null ? false : !(item.V_data.halfR.file_name == ""));
@@ -251,7 +251,7 @@ namespace MelvoBex.Control_F.BladeControl_F
             List<int> eventIndexArr = eventList.function.getSelectIndex();
             for (int i = 0; i < eventIndexArr.Count; i++)
             {
-                EventList.EasyItem item = eventList.function.getEasy(eventIndexArr[i]);
+                Control.EventList.EasyItem item = eventList.function.getEasy(eventIndexArr[i]);
                 if (code == EventCommand.EventID.BGM_start)
                 {
                     item.EventList[eventList.function.getArrayIndex(EventCommand.EventID.BGM_start)] = null;
