@@ -70,7 +70,7 @@ namespace MelvoBex.Control_F
         /// </summary>
         public EventCommand indexToTagEvent(int row)
         {
-            if (row < 0 || row >= main.Items.Count) return null;
+            if (row < 0 || row >= main.Items.Count || !(main.Items[row] is itemEx)) return null;
             return (EventCommand)((itemEx)main.Items[row]).Tag;
         }
 

@@ -1,0 +1,103 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using DataStructure;
+using MelvoBex.Control.SystemData;
+using MelvoBex.Control_F;
+using MelvoBex.Dialog._2;
+using MelvoBex.Root;
+using Xunit;
+using static DataStructure.EventCommand;
+
+namespace Tests.MelvoBex.Controls
+{
+    /// <summary>
+    /// The scene preview, the game settings tabs and the menu commands of the main window
+    /// (issue 7).
+    /// </summary>
+    [Collection("editor")]
+    public class WindowPartTests
+    {
+        private static EventCommand picture(EventID code, string no, string file, int x)
+        {
+            return new EventCommand(code, 0, new[] { no, file, "0", x + "", "0", "100", "100", "255", "0", "", "2" });
+        }
+
+        [Fact]
+        public void ScenePreview_ShowsThePicturesUpToTheSelectedEvent()
+        {
+            EditorHost.Run(() =>
+            {
+                List<EventCommand> list = new List<EventCommand>
+                {
+                    picture(EventID.xs显示图片, "2", "Background\\a.png", 0),
+                    picture(EventID.xs显示图片, "3", "Half\\b.png", 10),
+                    picture(EventID.yd移动图片, "3", "Half\\b.png", 40),
+                    new EventCommand(EventID.dc淡出图片, 0, new[] { "2", "" })
+                };
+                Assert.Equal(new[] { 2, 3 }, GameScene_F.getPictures(list, 2).Keys.ToArray());
+                Assert.Equal(10, GameScene_F.getPictures(list, 2)[3].x);
+                Assert.Equal(40, GameScene_F.getPictures(list, 3)[3].x);
+                Assert.Equal(new[] { 3 }, GameScene_F.getPictures(list, 4).Keys.ToArray());
+
+                // In the window the preview follows the advanced list's selection.
+                MapInfo map = EventListTests.showMap(true);
+                map.List.AddRange(list);
+                TempVar.MainForm.eventPanel.eventListHard.function.setTag(map.List, true);
+                TempVar.MainForm.eventPanel.eventListHard.function.selectItems(0);
+                Assert.NotNull(GameScene_F.GetSceneImage());
+                Assert.Equal(TempVar.Pdata.Screen_hash.Width, GameScene_F.GetSceneImage().Width);
+            });
+        }
+
+        [Fact]
+        public void SettingsTabs_ShowTheDataAndSaveWhatIsChanged()
+        {
+            EditorHost.Run(() =>
+            {
+                EditorHost.NewProject("设置");
+                SystemWin win = new SystemWin(0);
+                win.Show();
+                Title title = win.Controls.Find("title1", true).OfType<Title>().Single();
+                Assert.Equal(SystemWin.systemData.Title.ButtonsEx[0].X, (int)title.startX.Value);
+                title.startX.Value += 7;
+
+                win.tabControl1.SelectedIndex = 2;
+                Message message = win.Controls.Find("message1", true).OfType<Message>().Single();
+                Assert.Same(SystemWin.systemData.Talk, message.tempData);
+
+                win.tabControl1.SelectedIndex = 6;
+                File file = win.Controls.Find("file1", true).OfType<File>().Single();
+                Assert.Equal(SystemWin.systemData.Sldata.Max, (int)file.nudMaxSave.Value);
+                file.nudMaxSave.Value = 3;
+
+                win.tabControl1.SelectedIndex = 7;
+                SystemMenuWin menu = win.Controls.Find("systemMenu1", true).OfType<SystemMenuWin>().Single();
+                menu.chbFull.Checked = false;
+
+                int x = SystemWin.systemData.Title.ButtonsEx[0].X;
+                ((System.Windows.Forms.Button)win.Controls.Find("btnOk", true)[0]).PerformClick();
+                Assert.Equal(x, TempVar.Pdata.System.Title.ButtonsEx[0].X);
+                Assert.Equal(3, TempVar.Pdata.System.Sldata.Max);
+                Assert.Equal(0, TempVar.Pdata.System.SystemMenu.FullScreenEx.Index);
+            });
+        }
+
+        [Fact]
+        public void MenuAndToolbar_CommandsReachTheirHandlers()
+        {
+            EditorHost.Run(() =>
+            {
+                MapInfo map = EventListTests.showMap(true);
+                ToolStripMenuItem changeM = (ToolStripMenuItem)TempVar.MainForm.mainMenuBar1.Items.Find("changeM", true)[0];
+                changeM.PerformClick();
+                Assert.False(map.IsHard);
+                Assert.True(TempVar.MainForm.eventPanel.eventListEasy2.Visible);
+
+                bool style = TempVar.showStyle;
+                TempVar.MainForm.mainToolsBar1.Items.Find("size", true)[0].PerformClick();
+                Assert.NotEqual(style, TempVar.showStyle);
+            });
+        }
+    }
+}
