@@ -407,7 +407,7 @@ namespace MelvoBex.Root
                     }
                 case EventID.dk打开指定网页:
                     {
-                        Dialog._6.M_OpenUrl d = new Dialog._6.M_OpenUrl(deep);
+                        Dialog._6.M_OpenUrl d = new Dialog._6.M_OpenUrl(ec, deep);
                         d.ShowDialog();
                         return d.OK ? d.mainEC : null;
                     }
