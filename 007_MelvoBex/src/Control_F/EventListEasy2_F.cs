@@ -293,7 +293,8 @@ namespace MelvoBex.Control_F
 
         /// <summary>
         /// Applies a picture event to a row's pictures: a show puts the file on its layer (with a
-        /// fade-in when shown at opacity 0), a move changes place and opacity, a clear empties it.
+        /// fade-in when shown at opacity 0), a move changes place and opacity, a clear or a fade
+        /// out empties it.
         /// </summary>
         private static void setPicture(ViewData vd, int layer, EventCommand ec)
         {
@@ -310,9 +311,15 @@ namespace MelvoBex.Control_F
                 vd.setViewDataPic(layer, new P_Item(p[1], x, y, op == 0 ? 255 : op, p[8] == "1", op == 0));
             else if (item.file_name == p[1])
             {
+                // A fade to nothing empties the layer (a show after it puts the next picture).
+                if (op == 0)
+                {
+                    vd.setViewDataPic(layer, new P_Item());
+                    return;
+                }
                 item.x = x;
                 item.y = y;
-                if (op > 0) item.opacity = op;
+                item.opacity = op;
                 item.mirror = p[8] == "1";
             }
         }
@@ -322,7 +329,8 @@ namespace MelvoBex.Control_F
         /// </summary>
         public void C_dataToTag()
         {
-            if (map == null) return;
+            // No rows shown (the list was cleared) leaves the map as it is.
+            if (map == null || main.Items.Count == 0) return;
             List<EventCommand> list = new List<EventCommand>();
             ViewData prev = null;
             for (int r = 0; r < main.Items.Count; r++)
