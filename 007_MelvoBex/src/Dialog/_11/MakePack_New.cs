@@ -19,6 +19,8 @@ using MelvoBex.Dialog_F.Partner;
 
 namespace MelvoBex.Dialog._11
 {
+    using Control = System.Windows.Forms.Control;
+
     public partial class MakePack_New : Form
     {
         public MakePack_New_F function;

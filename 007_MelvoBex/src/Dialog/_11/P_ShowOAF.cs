@@ -6,6 +6,7 @@ using MelvoBex.Control.SystemData;
 using MelvoBex.Root;
 using DataStructure;
 using MelvoBex.AnimationMaker;
+using File = System.IO.File;
 
 namespace MelvoBex.Dialog._11
 {

@@ -207,6 +207,25 @@ namespace MelvoBex.Dialog._11
                 }
             }
         }
+        /// <summary>
+        /// Takes the animation's frames for the painter, then saves (isSave) or opens openFile
+        /// (isInite) on a worker thread; SaveSetBar/SaveSetBar1 close the window when it is done.
+        /// </summary>
+        private void SaveProBar_Load(object sender, EventArgs e)
+        {
+            System.Drawing.Imaging.FrameDimension frames = new System.Drawing.Imaging.FrameDimension(image.Image.FrameDimensionsList[0]);
+            for (int i = 0; i < im.Length; i++)
+            {
+                image.Image.SelectActiveFrame(frames, i);
+                im[i] = new Bitmap(image.Image);
+            }
+            lblShow_Save.Text = isInite ? "玩命加载中." : "正在保存……";
+            if (!isSave && !isInite) return;
+            thread = new Thread(isSave ? new ThreadStart(saveProject) : new ThreadStart(loadProject));
+            thread.IsBackground = true;
+            thread.Start();
+        }
+
         private void Save_Closed(object sender, FormClosedEventArgs e)
         {
             // Read by SaveSetBar and SaveSetBar1 before they call CloseAllThread.

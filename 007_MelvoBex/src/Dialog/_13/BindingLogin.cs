@@ -508,7 +508,7 @@ namespace MelvoBex.Dialog._13
 
         void aft_DownNetFiles_eventError(TaskEvent t)
         {
-            AsyncFetchurlTask aft = (t as TaskEventFetchurl).Task;
+            AsyncFetchurlTask aft = (AsyncFetchurlTask)(t as TaskEventFetchurl).Task;
             object[] obj = (object[])aft.Tag;
             if (obj == null || obj.Length < 4) return;
             int errorCount = Convert.ToInt32(obj[0]);

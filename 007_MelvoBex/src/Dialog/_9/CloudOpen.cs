@@ -12,6 +12,8 @@ using RENVALOR.AsyncTaskEvent;
 
 namespace MelvoBex.Dialog._9
 {
+    using Control = System.Windows.Forms.Control;
+
     public class CloudOpen : Form
     {
         private int searchIndex = 0;
@@ -51,7 +53,7 @@ namespace MelvoBex.Dialog._9
 
         private void CloudOpen_Load(object sender, EventArgs e)
         {
-            this.cloudProjceItem1.SetParent((Form)this);
+            this.cloudProjceItem1.SetParent(this);
             AsyncFetchurlTaskCloud fetchurlTaskCloud = new AsyncFetchurlTaskCloud();
             fetchurlTaskCloud.eventError += new TaskEventHandler(this.aftDownProjectCount_eventError);
             fetchurlTaskCloud.eventSuccess += new TaskEventHandler(this.aftDownProjectCount_eventSuccess);

@@ -8,13 +8,14 @@ using MelvoBex.Root;
 using DataStructure;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Runtime.Serialization;
-using RENVALORAsyncTask = RENVALOR.AsyncTask;
 using MelvoBex.Dialog._1;
 using MelvoBex.Dialog._11;
 using System.Threading;
 
 namespace MelvoBex.Dialog._9
 {
+    using RENVALORAsyncTask = RENVALOR.AsyncTask;
+
     public partial class DownPro : Form
     {
         public bool isOk = false;

@@ -788,15 +788,15 @@ namespace MelvoBex.Dialog_F._11 {
             string strURL = MakePack_New.baseUrl;
             try {
                 if (!hadBook) {
-                    List<Dialog._10.AuditInfo.SortObject> list = new List<Dialog._10.AuditInfo.SortObject>();
-                    list.Add(new Dialog._10.AuditInfo.SortObject("action", "add_book_game"));
-                    list.Add(new Dialog._10.AuditInfo.SortObject("uid", TempVar.uInfo.UID.ToString()));
-                    list.Add(new Dialog._10.AuditInfo.SortObject("gindex", gindex.ToString()));
-                    list.Add(new Dialog._10.AuditInfo.SortObject("bookid", index.ToString()));
+                    List<Dialog._11.MakePack_New.SortObject> list = new List<Dialog._11.MakePack_New.SortObject>();
+                    list.Add(new Dialog._11.MakePack_New.SortObject("action", "add_book_game"));
+                    list.Add(new Dialog._11.MakePack_New.SortObject("uid", TempVar.uInfo.UID.ToString()));
+                    list.Add(new Dialog._11.MakePack_New.SortObject("gindex", gindex.ToString()));
+                    list.Add(new Dialog._11.MakePack_New.SortObject("bookid", index.ToString()));
 
                     // The signature is the md5 of the sorted key=value pairs. It must be built
                     // from the same four values as the query string below.
-                    list.Sort(new Dialog._10.AuditInfo.SortComparer());
+                    list.Sort(new Dialog._11.MakePack_New.SortComparer());
                     string sortStr = "";
                     for (int i = 0; i < list.Count; i++) {
                         if (i != 0)
@@ -805,18 +805,18 @@ namespace MelvoBex.Dialog_F._11 {
                             sortStr += list[i].Key + "=" + list[i].Value;
                     }
                     string param = "action=add_book_game&uid=" + TempVar.uInfo.UID + "&gindex=" + gindex + "&bookid=" + index;
-                    string postUrl = strURL + param + "&sign=" + Dialog._10.AuditInfo.makeMd5(sortStr);
+                    string postUrl = strURL + param + "&sign=" + Dialog._11.MakePack_New.makeMd5(sortStr);
                     string result = WebClass.requestURL(postUrl);
                     System.Collections.Hashtable ht = WebClass.jsonToHash(result);
                 }
                 else {
-                    List<Dialog._10.AuditInfo.SortObject> list = new List<Dialog._10.AuditInfo.SortObject>();
-                    list.Add(new Dialog._10.AuditInfo.SortObject("action", "edit_book_game"));
-                    list.Add(new Dialog._10.AuditInfo.SortObject("uid", TempVar.uInfo.UID.ToString()));
-                    list.Add(new Dialog._10.AuditInfo.SortObject("gindex", gindex.ToString()));
-                    list.Add(new Dialog._10.AuditInfo.SortObject("bookid", index.ToString()));
+                    List<Dialog._11.MakePack_New.SortObject> list = new List<Dialog._11.MakePack_New.SortObject>();
+                    list.Add(new Dialog._11.MakePack_New.SortObject("action", "edit_book_game"));
+                    list.Add(new Dialog._11.MakePack_New.SortObject("uid", TempVar.uInfo.UID.ToString()));
+                    list.Add(new Dialog._11.MakePack_New.SortObject("gindex", gindex.ToString()));
+                    list.Add(new Dialog._11.MakePack_New.SortObject("bookid", index.ToString()));
 
-                    list.Sort(new Dialog._10.AuditInfo.SortComparer());
+                    list.Sort(new Dialog._11.MakePack_New.SortComparer());
                     string sortStr = "";
                     for (int i = 0; i < list.Count; i++) {
                         if (i != 0)
@@ -825,7 +825,7 @@ namespace MelvoBex.Dialog_F._11 {
                             sortStr += list[i].Key + "=" + list[i].Value;
                     }
                     string param = "action=edit_book_game&uid=" + TempVar.uInfo.UID + "&gindex=" + gindex + "&bookid=" + index;
-                    string postUrl = strURL + param + "&sign=" + Dialog._10.AuditInfo.makeMd5(sortStr);
+                    string postUrl = strURL + param + "&sign=" + Dialog._11.MakePack_New.makeMd5(sortStr);
                     string result = WebClass.requestURL(postUrl);
                     System.Collections.Hashtable ht = WebClass.jsonToHash(result);
                 }
@@ -884,7 +884,7 @@ namespace MelvoBex.Dialog_F._11 {
                 try {
                     // A gindex that is not an integer, or a failed audit query, counts as status
                     // 0, so tags are still sent.
-                    auditStatus = Dialog._10.AuditInfo.CheckAudited(Convert.ToInt32(temp));
+                    auditStatus = Dialog._11.MakePack_New.CheckAudited(Convert.ToInt32(temp));
                 }
                 catch {
                     auditStatus = 0;
@@ -952,7 +952,7 @@ namespace MelvoBex.Dialog_F._11 {
                     }
 
 
-                    string signGet = Dialog._10.AuditInfo.makeMd5(sortStr);
+                    string signGet = Dialog._11.MakePack_New.makeMd5(sortStr);
                     string postUrl = strURL + param + t1Builder.ToString() + "&sign=" + signGet;
 
                     string result = WebClass.requestURL(postUrl);
@@ -1006,7 +1006,7 @@ namespace MelvoBex.Dialog_F._11 {
                 }
 
 
-                string signGet = Dialog._10.AuditInfo.makeMd5(sortStr);
+                string signGet = Dialog._11.MakePack_New.makeMd5(sortStr);
                 string postUrl = strURL + param + "&sign=" + signGet;
 
                 string result = WebClass.requestURL(postUrl);

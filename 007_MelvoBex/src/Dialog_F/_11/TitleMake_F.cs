@@ -13,6 +13,8 @@ using MelvoBex.Dialog._11;
 using MelvoBex.Root;
 using DataStructure;
 using TitleTool;
+using TextButton = MelvoBex.Control.SystemData.TextButton;
+using File = System.IO.File;
 
 namespace MelvoBex.Dialog_F._11
 {

@@ -53,7 +53,7 @@ namespace MelvoBex.Dialog_F._2
 
         public void selectOk()
         {
-            ResourcesPlane.CloseMusic();
+            MelvoBex.Control.ResourcesPlane.CloseMusic();
             main.ok = true;
             main.Close();
         }

@@ -779,7 +779,7 @@ namespace MelvoBex.Dialog_F._8
                             wr.WriteLine(rember2);
                         }
 
-                        int isAudit = AuditInfo.CheckAudited(Convert.ToInt32(gameindex));
+                        int isAudit = Dialog._11.MakePack_New.CheckAudited(Convert.ToInt32(gameindex));
                         // Tags are sent only when CheckAudited returns something other than 2, 3
                         // or -6.
                         if (isAudit != 2 && isAudit != 3 && isAudit != -6)
@@ -823,15 +823,15 @@ namespace MelvoBex.Dialog_F._8
                         }
 
                         //创建签名
-                        List<AuditInfo.SortObject> signTemp = new List<AuditInfo.SortObject>();
-                        signTemp.Add(new AuditInfo.SortObject("action", "put_tags"));
-                        signTemp.Add(new AuditInfo.SortObject("uid", TempVar.uInfo.UID.ToString()));
-                        signTemp.Add(new AuditInfo.SortObject("gindex", tag_gindex.ToString()));
-                        signTemp.Add(new AuditInfo.SortObject("tags", sb.ToString()));
-                        // The key/value pairs are ordered by AuditInfo.SortComparer before
+                        List<Dialog._11.MakePack_New.SortObject> signTemp = new List<Dialog._11.MakePack_New.SortObject>();
+                        signTemp.Add(new Dialog._11.MakePack_New.SortObject("action", "put_tags"));
+                        signTemp.Add(new Dialog._11.MakePack_New.SortObject("uid", TempVar.uInfo.UID.ToString()));
+                        signTemp.Add(new Dialog._11.MakePack_New.SortObject("gindex", tag_gindex.ToString()));
+                        signTemp.Add(new Dialog._11.MakePack_New.SortObject("tags", sb.ToString()));
+                        // The key/value pairs are ordered by Dialog._11.MakePack_New.SortComparer before
                         // joining, so the signed string does not depend on the order in which they
                         // were added.
-                        signTemp.Sort(new AuditInfo.SortComparer());
+                        signTemp.Sort(new Dialog._11.MakePack_New.SortComparer());
 
                         string md5_sign = "";
                         for (int i = 0; i < signTemp.Count; i++)
@@ -842,7 +842,7 @@ namespace MelvoBex.Dialog_F._8
 
                         // The url carries md5_tags as it is, while the sign uses the per-character
                         // encoded version built above.
-                        var baseURL = baseMD5_URL + md5_temp + md5_tags+ "&sign=" + AuditInfo.makeMd5(md5_sign);
+                        var baseURL = baseMD5_URL + md5_temp + md5_tags+ "&sign=" + Dialog._11.MakePack_New.makeMd5(md5_sign);
                             var baseMD5_output = WebClass.requestURL(baseURL);
 
                             Hashtable tagBaseResult_Hash = WebClass.jsonToHash(baseMD5_output);
@@ -884,13 +884,13 @@ namespace MelvoBex.Dialog_F._8
             string base_URL = @"http://www.games.example/api/tool?";
             try
             {
-                List<AuditInfo.SortObject> tempList = new List<AuditInfo.SortObject>();
-                tempList.Add(new AuditInfo.SortObject("action", "del_game_tags"));
-                tempList.Add(new AuditInfo.SortObject("uid", TempVar.uInfo.UID.ToString()));
-                tempList.Add(new AuditInfo.SortObject("gindex", gindex.ToString()));
+                List<Dialog._11.MakePack_New.SortObject> tempList = new List<Dialog._11.MakePack_New.SortObject>();
+                tempList.Add(new Dialog._11.MakePack_New.SortObject("action", "del_game_tags"));
+                tempList.Add(new Dialog._11.MakePack_New.SortObject("uid", TempVar.uInfo.UID.ToString()));
+                tempList.Add(new Dialog._11.MakePack_New.SortObject("gindex", gindex.ToString()));
                 // The signature is built the same way as for put_tags: the pairs are sorted,
                 // joined as key=value with '&', and then hashed with makeMd5.
-                tempList.Sort(new AuditInfo.SortComparer());
+                tempList.Sort(new Dialog._11.MakePack_New.SortComparer());
 
                 string md5_sign = "";
                 for (int i = 0; i < tempList.Count; i++)
@@ -901,7 +901,7 @@ namespace MelvoBex.Dialog_F._8
                 }
                 string body = "action=del_game_tags&uid=" + TempVar.uInfo.UID + "&gindex=" + gindex;
 
-                string fullURL = base_URL + body + "&sign=" + AuditInfo.makeMd5(md5_sign);
+                string fullURL = base_URL + body + "&sign=" + Dialog._11.MakePack_New.makeMd5(md5_sign);
 
                 string outJson = WebClass.requestURL(fullURL);
 
@@ -1005,7 +1005,7 @@ namespace MelvoBex.Dialog_F._8
                 for (int j = 0; j < maps[i].List.Count; j++)
                 {
                     //若有剧情跳转，则检测下一个地图
-                    if (maps[i].List[j].Code == 206)
+                    if ((int)maps[i].List[j].Code == 206)
                     {
                         break;
                     }
