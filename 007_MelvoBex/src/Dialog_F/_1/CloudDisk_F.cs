@@ -310,7 +310,7 @@ namespace MelvoBex.Dialog_F._1
                     }
                 }
 
-                main.FileData.DataSource = new BindingCollection<FileData>(fds);
+                main.FileData.DataSource = new _5.SearchResult_F.BindingCollection<FileData>(fds);
             }
             catch { }
         }
@@ -351,7 +351,7 @@ namespace MelvoBex.Dialog_F._1
                     mBind.Add(new mission(tempTask));
                 }
 
-                main.missionData.DataSource = new BindingCollection<mission>(mBind);
+                main.missionData.DataSource = new _5.SearchResult_F.BindingCollection<mission>(mBind);
                 //绑定行标签
                 int i = 0;
                 foreach (mission m in mBind)
@@ -400,7 +400,7 @@ namespace MelvoBex.Dialog_F._1
                 {
                     mBind.Add(new mission(ut));
                 }
-                main.missionData.DataSource = new BindingCollection<mission>(mBind);
+                main.missionData.DataSource = new _5.SearchResult_F.BindingCollection<mission>(mBind);
                 //绑定行标签
                 int i = 0;
                 foreach (mission m in mBind)

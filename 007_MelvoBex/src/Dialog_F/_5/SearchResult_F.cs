@@ -96,7 +96,7 @@ namespace MelvoBex.Dialog_F._5
                 }
             #endregion
             }
-        private class BindingCollection<T> : BindingList<T>
+        public class BindingCollection<T> : BindingList<T>
             {
             #region IBindingList - override the BindingList
 
