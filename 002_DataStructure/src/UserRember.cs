@@ -15,6 +15,10 @@ namespace DataStructure
         public int BeforeStrIndex;
         public int LineNum;
         public bool Height;
+        /// <summary>
+        /// The speed of new dialogues (M_TextInput), 2 = normal.
+        /// </summary>
+        public int Speed = 2;
         public bool faceIsLeft = true;
         public List<string> BottomPicList = new List<string>();
         public List<FileName> nameList = new List<FileName>();

@@ -61,8 +61,8 @@ namespace MelvoBex
 
         private void MainWindow_Load(object sender, EventArgs e)
         {
-            function.activeForm(false);
             function.init();
+            if (TempVar.Pdata == null) function.activeForm(false);
             function.ShowVersion();
             function.addToolGuide();
             if (TempVar.UserTR.OpenGirl) function.OrangeGirlInit();
@@ -139,6 +139,7 @@ namespace MelvoBex
             // 
             this.toolStripContainer1.Dock = DockStyle.Fill;
             this.toolStripContainer1.Name = "toolStripContainer1";
+            this.toolStripContainer1.Size = new Size(1264, 760);
             this.toolStripContainer1.TopToolStripPanel.Controls.Add(this.mainToolsBar1);
             this.toolStripContainer1.TopToolStripPanel.Controls.Add(this.mainMenuBar1);
             this.toolStripContainer1.ContentPanel.Controls.Add(this.MainPanel);
@@ -151,6 +152,7 @@ namespace MelvoBex
             // 
             this.MainPanel.Dock = DockStyle.Fill;
             this.MainPanel.Name = "MainPanel";
+            this.MainPanel.Size = new Size(1264, 700);
             this.MainPanel.Controls.Add(this.splitContainer1);
             this.splitContainer1.Dock = DockStyle.Fill;
             this.splitContainer1.Name = "splitContainer1";
@@ -224,6 +226,7 @@ namespace MelvoBex
             this.KeyUp += new KeyEventHandler(this.MainWindow_KeyUp);
             this.FormClosing += new FormClosingEventHandler(this.MainWindow_FormClosing);
             this.ResumeLayout(false);
+            this.PerformLayout();
         }
     }
 }

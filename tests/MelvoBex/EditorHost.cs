@@ -4,12 +4,14 @@ using System.Threading;
 using System.Windows.Forms;
 using MelvoBex;
 using MelvoBex.Root;
+using RENVALOR;
 
 namespace Tests.MelvoBex
 {
     /// <summary>
     /// The editor's main window (created as Program.Main does, not shown, so that its start-up
-    /// does not reach the network) on a UI thread of its own; tests run their steps there.
+    /// does not reach the network) on a UI thread of its own; tests run their steps there. The
+    /// async task manager reports to it unless another test bound it first.
     /// </summary>
     internal static class EditorHost
     {
@@ -25,6 +27,8 @@ namespace Tests.MelvoBex
                 marshal.CreateControl();
                 Window = new MainWindow(null);
                 Window.CreateControl();
+                // As MelvoBex_F.init: finished tasks report to the window (once per process).
+                AsyncTaskManager.Instance().InitFromMainHandle(16, 0x777, Window.Handle, WebClass.getBaseUrl());
                 ready.Set();
                 Application.Run();
             }) { IsBackground = true };

@@ -437,11 +437,11 @@ namespace MelvoBex.Root
         }
 
         /// <summary>
-        /// Whether the condition can be edited in the condition dialog (it has its parameters).
+        /// Whether a condition (its fields) can be edited in the condition dialog: it has its fields.
         /// </summary>
-        public static bool IsCanEdit(EventCommand ec)
+        public static bool IsCanEdit(string[] conditionPars)
         {
-            return ec != null && ec.Parameter != null && ec.Parameter.Length > 0;
+            return conditionPars != null && conditionPars.Length > 0;
         }
 
         /// <summary>

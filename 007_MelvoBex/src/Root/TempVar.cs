@@ -29,7 +29,10 @@ namespace MelvoBex.Root
         /// The signed-in user, null when signed out.
         /// </summary>
         public static UserInfo uInfo;
-        public static UserFileManager Files;
+        /// <summary>
+        /// The cloud disk's queues; signing in makes a new one.
+        /// </summary>
+        public static UserFileManager Files = new UserFileManager();
         /// <summary>
         /// Settings saved in Tool.000 (MelvoBex_F.ToolUserRemberInit).
         /// </summary>
