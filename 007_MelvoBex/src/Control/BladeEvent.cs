@@ -331,7 +331,8 @@ namespace MelvoBex.Control
 				}
 			}else
 			{
-				for (int i = MoveIndex + 1; i < ButtonList.Length; i++)
+				// On the first call (MoveIndex -1) the opened tab itself stays on the left.
+				for (int i = Math.Max(MoveIndex, index) + 1; i < ButtonList.Length; i++)
 				{
 					ButtonList[i].moveStart(this.pictureBox1.Width - bladeWeight * (ButtonList.Length - i));
 				}
