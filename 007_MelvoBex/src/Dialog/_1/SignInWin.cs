@@ -35,6 +35,16 @@ namespace MelvoBex.Dialog._1
             function = new SignInWin_F(this, init);
         }
 
+        /// <summary>
+        /// Signing in hides the window while the server answers, which ends ShowDialog as on Windows;
+        /// under Mono the owner window gets its input back only when DialogResult is set.
+        /// </summary>
+        protected override void SetVisibleCore(bool value)
+        {
+            if (!value && Modal) DialogResult = DialogResult.Cancel;
+            base.SetVisibleCore(value);
+        }
+
         private void SignInWin_Load(object sender, EventArgs e)
         {
             function.init();
