@@ -676,6 +676,9 @@ namespace MelvoBex.Control_F
         public void initContronls(bool isChange)
         {
             if (TempVar.MainForm == null || TempVar.MainForm.eventSetPanel == null) return;
+            // The simple-mode blades act on the selected rows, so they work while a row is selected.
+            TempVar.EventButtonIsEnable = main.SelectedIndices.Count > 0;
+            TempVar.MainForm.eventSetPanel.eventEasy.setEnable();
             foreach (System.Windows.Forms.Control c in TempVar.MainForm.eventSetPanel.eventEasy.bladeEvent1.panel1.Controls)
             {
                 if (c is Blade_Easy1) ((Blade_Easy1)c).function.init(isChange);
