@@ -141,9 +141,8 @@ namespace MelvoBex
             this.toolStripContainer1.Name = "toolStripContainer1";
             this.toolStripContainer1.Size = new Size(1264, 760);
             this.toolStripContainer1.TopToolStripPanel.Controls.Add(this.mainToolsBar1);
-            this.toolStripContainer1.TopToolStripPanel.Controls.Add(this.mainMenuBar1);
             this.toolStripContainer1.ContentPanel.Controls.Add(this.MainPanel);
-            this.mainMenuBar1.Dock = DockStyle.None;
+            this.mainMenuBar1.Dock = DockStyle.Top;
             this.mainMenuBar1.Name = "mainMenuBar1";
             this.mainToolsBar1.Dock = DockStyle.None;
             this.mainToolsBar1.Name = "mainToolsBar1";
@@ -215,6 +214,7 @@ namespace MelvoBex
             // 
             this.ClientSize = new Size(1264, 760);
             this.Controls.Add(this.toolStripContainer1);
+            this.Controls.Add(this.mainMenuBar1);
             this.KeyPreview = true;
             this.MainMenuStrip = this.mainMenuBar1;
             this.Name = "MainWindow";
