@@ -22,6 +22,7 @@ namespace MelvoBex.CustomUI
         private ControlList list;
         private CustomUIItem data;
         private bool isNew;
+        private bool isChoice;
 
         private GroupBox gbContent;
         private RadioButton rdoMain;
@@ -107,7 +108,7 @@ namespace MelvoBex.CustomUI
         /// </summary>
         private void showRows(string main, int mainType, string var, string image2, string max)
         {
-            bool choice = mainType == 4 || (var != null && image2 == null);
+            bool choice = isChoice = mainType == 4 || (var != null && image2 == null);
             rdoMain.Visible = choice;
             lblMain.Visible = !choice;
             rdoMain.Text = lblMain.Text = main;
@@ -144,7 +145,7 @@ namespace MelvoBex.CustomUI
 
         private void radio_CheckedChanged(object sender, EventArgs e)
         {
-            if (rdoMain.Visible)
+            if (isChoice)
             {
                 tbMain.Enabled = rdoMain.Checked;
                 tbVar.Enabled = rdoVar.Checked;

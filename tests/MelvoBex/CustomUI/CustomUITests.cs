@@ -1,0 +1,172 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using DataStructure;
+using MelvoBex.AnimationMaker;
+using MelvoBex.CustomUI;
+using MelvoBex.FloatButton;
+using MelvoBex.Root;
+using Xunit;
+using static DataStructure.EventCommand;
+
+namespace Tests.MelvoBex.CustomUI
+{
+    /// <summary>
+    /// The three editors of issue 8, driven as a user drives them: the custom screen page and its
+    /// screen editor, the float button editor, and the animation editor.
+    /// </summary>
+    [Collection("editor")]
+    public class CustomUITests
+    {
+        /// <summary>
+        /// Runs act on the next visible window of type T (a modal window the steps are about to
+        /// open).
+        /// </summary>
+        internal static void OnModal<T>(Action<T> act) where T : Form
+        {
+            Timer t = new Timer { Interval = 100 };
+            t.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms)
+                    if (f is T && f.Visible)
+                    {
+                        t.Stop();
+                        t.Dispose();
+                        act((T)f);
+                        return;
+                    }
+            };
+            t.Start();
+        }
+
+        internal static void Ok(Form f)
+        {
+            ((Button)f.AcceptButton).PerformClick();
+        }
+
+        [Fact]
+        public void CustomScreen_ComponentsAndEventsMadeInTheEditor_AreSavedIntoTheProject()
+        {
+            EditorHost.Run(() =>
+            {
+                string dir = EditorHost.NewProject("界面");
+                MainForm page = new MainForm();
+                page.Show();
+                OnModal<EditForm>(edit =>
+                {
+                    OnModal<WButton>(Ok);
+                    new WButton(edit.controlList1, null).ShowDialog();
+                    OnModal<WPic>(Ok);
+                    new WPic(edit.controlList1, null).ShowDialog();
+                    OnModal<WString>(Ok);
+                    new WString(edit.controlList1, null).ShowDialog();
+                    OnModal<WVar>(Ok);
+                    new WVar(edit.controlList1, null).ShowDialog();
+                    // The button's click events, as its 编辑事件 button edits them.
+                    WEvent we = new WEvent(edit.mainData.ControlList[0].EventList);
+                    we.Show();
+                    we.eventListHard1.function.addEvent(new EventCommand(EventID.RefreshUi, 0, new[] { "" }, 0, 0), 0);
+                    we.button3.PerformClick();
+                    Ok(edit);
+                });
+                page.btnEdit.PerformClick();
+                page.Close();
+                Assert.True(ProjectClass.saveProject());
+
+                ProjectClass.openProject(dir);
+                CustomUIData ui = TempVar.Pdata.System.CUIList[0];
+                Assert.Equal(new[] { CustomUIItem.controlType.按钮, CustomUIItem.controlType.图片, CustomUIItem.controlType.字符串, CustomUIItem.controlType.变量 },
+                    ui.ControlList.Select(i => i.Type).ToArray());
+                Assert.Equal(EventID.RefreshUi, ui.ControlList[0].EventList.Single().Code);
+            });
+        }
+
+        [Fact]
+        public void CustomScreen_ExportedAsOuiex_ImportsAsANewScreen()
+        {
+            EditorHost.Run(() =>
+            {
+                string dir = EditorHost.NewProject("导出");
+                CustomUIData ui = TempVar.Pdata.System.CUIList[0];
+                ui.Name = "菜单";
+                CustomUIItem button = new CustomUIItem(CustomUIItem.controlType.按钮) { Index = 2, X = 30, Y = 40 };
+                button.EventList.Add(new EventCommand(EventID.UnCallUi, 0, new[] { "" }, 0, 0));
+                ui.ControlList.Add(button);
+                string file = Path.Combine(dir, "菜单.ouiex");
+                Assert.True(new UIExClass().MakerUI(file, ui, new List<int>(), new List<string>()));
+
+                TempVar.Pdata.System.CUIList.Add(new CustomUIData(CustomUIData.customUIType.自制UI));
+                int index = TempVar.Pdata.System.CUIList.Count - 1;
+                Assert.True(new UIExClass().LoadUI(file, ref index, false));
+                CustomUIData read = TempVar.Pdata.System.CUIList[index];
+                Assert.Equal("菜单", read.Name);
+                Assert.Equal(30, read.ControlList.Single().X);
+                Assert.Equal(EventID.UnCallUi, read.ControlList.Single().EventList.Single().Code);
+            });
+        }
+
+        [Fact]
+        public void FloatButton_AddedWithAnElement_IsWrittenToTheProject()
+        {
+            EditorHost.Run(() =>
+            {
+                EditorHost.NewProject("悬浮");
+                FBEditForm form = new FBEditForm();
+                form.Show();
+                OnModal<FBItemEditForm>(edit =>
+                {
+                    OnModal<EStr>(Ok);
+                    edit.function.Btn_AddStr_Click(null, EventArgs.Empty);
+                    edit.textBox1.Text = "菜单";
+                    edit.numericUpDownTotalX.Value = 10;
+                    edit.function.btnOk_Click(null, EventArgs.Empty);
+                });
+                form.AddControl(null, EventArgs.Empty);
+                Ok(form);
+                FloatButtonData fb = TempVar.Pdata.System.FBtnList.Single();
+                Assert.Equal("菜单", fb.Name);
+                Assert.Equal(10, fb.X);
+                Assert.Equal(FloatButtonElementData.controlType.Str, fb.ElementList.Single().Type);
+            });
+        }
+
+        [Fact]
+        public void Animation_MadeOfImages_IsSavedAsOafAndOafxAndOpensAgain()
+        {
+            EditorHost.Run(() =>
+            {
+                string dir = EditorHost.NewProject("动画");
+                // An action of two frames, as the action editor adds images.
+                ORGAnimationFormat oaf = new ORGAnimationFormat();
+                OAFSaveAndUploaHelper helper = new OAFSaveAndUploaHelper();
+                List<byte[]> frames = new List<byte[]>();
+                foreach (System.Drawing.Color c in new[] { System.Drawing.Color.Red, System.Drawing.Color.Blue })
+                {
+                    System.Drawing.Bitmap b = new System.Drawing.Bitmap(8, 8);
+                    using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(b)) g.Clear(c);
+                    frames.Add(ImageClass.BitmapToBytes(b, true));
+                }
+                oaf.AddAction("动作1", frames, new List<int> { 3, 5 });
+                helper.AddAction("动作1", frames, new List<int> { 3, 5 });
+                ManualForm mf = new ManualForm(oaf, helper);
+                mf.Show();
+                mf.txbName.Text = "眨眼";
+                EditorHost.Answer(DialogResult.OK);
+                ((Button)mf.Controls.Find("btnSave", true)[0]).PerformClick();
+                Assert.True(mf.isEnd);
+
+                string file = dir + "\\Graphics\\Oafs\\眨眼.oaf";
+                ORGAnimationFormat read = new ORGAnimationFormat(file);
+                Assert.Equal("眨眼", read.Name);
+                Assert.Equal(new[] { 3, 5 }, read.Actions.Single().Frames.Select(f => f.Waitframe).ToArray());
+                Assert.Equal(frames[1], read.GetImageBytes(0, 1));
+                OAFSaveAndUploaHelper readx = new OAFSaveAndUploaHelper();
+                readx.InitOAFData(File.ReadAllBytes(file + "x"));
+                Assert.Equal("眨眼", readx.Name);
+                Assert.Equal(2, readx.Actions.Single().Frames.Count);
+            });
+        }
+    }
+}
