@@ -44,6 +44,18 @@ namespace MelvoBex.Control
             CheckBox mirror = Check(this, "镜像", 135, 70, null), fade = Check(this, "淡入", 200, 70, null);
             mirror.Checked = p.mirror;
             fade.Checked = p.fade;
+            // A portrait put on an empty layer stands on the bottom edge, at the left, the right or
+            // the middle of the screen.
+            if (!isBack && p.file_name == "") file.TextSetOver += (s, e) =>
+            {
+                if (file.returns == null || file.returns[0] == "") return;
+                System.Drawing.Image img = ImageClass.loadImage(file.returns[0]);
+                if (img == null) return;
+                int w = TempVar.Pdata.Screen_hash.Width, h = TempVar.Pdata.Screen_hash.Height;
+                x.Value = style == 3 ? 0 : style == 4 ? w - img.Width : (w - img.Width) / 2;
+                y.Value = h - img.Height;
+                img.Dispose();
+            };
             Btn(this, "清除", 8, 125, (s, e) => { isOk = true; Close(); });
             Btn(this, "确定", 135, 125, (s, e) =>
             {
