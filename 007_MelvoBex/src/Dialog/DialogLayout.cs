@@ -60,6 +60,21 @@ namespace MelvoBex.Dialog
             form.Text = title;
             form.ResumeLayout(false);
             form.PerformLayout();
+            FitRadios(form);
+        }
+
+        /// <summary>
+        /// Gives every auto-sized radio button under root the size of its text, as Windows does:
+        /// Mono keeps a RadioButton at its default 104 x 24 even with AutoSize set, so two options
+        /// side by side cover each other.
+        /// </summary>
+        public static void FitRadios(System.Windows.Forms.Control root)
+        {
+            foreach (System.Windows.Forms.Control c in root.Controls)
+            {
+                if (c is RadioButton && c.AutoSize) c.Size = c.GetPreferredSize(Size.Empty);
+                FitRadios(c);
+            }
         }
     }
 }

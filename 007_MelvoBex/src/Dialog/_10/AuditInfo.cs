@@ -36,6 +36,7 @@ namespace MelvoBex.Dialog._10
         {
             gameUrl = url;
             InitializeComponent();
+            MelvoBex.Dialog.DialogLayout.FitRadios(this);
             cboWorlds.Items.Add("无");
             cboActivity.Items.Add("无");
             loadTags();

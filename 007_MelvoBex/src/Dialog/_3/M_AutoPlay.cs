@@ -25,6 +25,7 @@ namespace MelvoBex.Dialog._3
         public M_AutoPlay(EventCommand eCmd, int indent)
         {
             InitializeComponent();
+            MelvoBex.Dialog.DialogLayout.FitRadios(this);
             function = new M_AutoPlay_F(this);
             function.init(eCmd, indent);
         }

@@ -49,6 +49,7 @@ namespace MelvoBex.Dialog._4
         public P_PictureMove(EventCommand eCmd, int deep, Hashtable picList, bool isAdd)
         {
             InitializeComponent();
+            MelvoBex.Dialog.DialogLayout.FitRadios(this);
             hash = picList;
             function = new E_PictureMove_F(this);
             function.init(eCmd, deep, isAdd);

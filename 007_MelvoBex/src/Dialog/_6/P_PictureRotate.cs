@@ -45,6 +45,7 @@ namespace MelvoBex.Dialog._6
         public P_PictureRotate(EventCommand eCmd, int deep, Hashtable picList)
         {
             InitializeComponent();
+            MelvoBex.Dialog.DialogLayout.FitRadios(this);
             hash = picList;
             function = new P_PictureRotate_F(this);
             function.init(eCmd, deep);

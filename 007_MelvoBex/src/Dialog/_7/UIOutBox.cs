@@ -41,6 +41,7 @@ namespace MelvoBex.Dialog._7
         public UIOutBox()
         {
             InitializeComponent();
+            MelvoBex.Dialog.DialogLayout.FitRadios(this);
             function = new UIOutBox_F(this);
         }
 
