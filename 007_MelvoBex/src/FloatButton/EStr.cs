@@ -68,6 +68,10 @@ namespace MelvoBex.FloatButton {
                 Main.StrIndex=textButton1.returns[0];
                 Main.StrName=textButton1.returns[1];
             }
+            if(Main.ElementInfo!=null) {
+                Main.ElementInfo.X=Main.X;
+                Main.ElementInfo.Y=Main.Y;
+            }
             isOk=true;
             Close();
         }
