@@ -20,21 +20,26 @@ namespace Tests.MelvoBex
 
         static EditorHost()
         {
+            // The UI thread must not touch this class's statics while this constructor waits for it.
             ManualResetEvent ready = new ManualResetEvent(false);
+            Control m = null;
+            MainWindow w = null;
             Thread ui = new Thread(() =>
             {
-                marshal = new Control();
-                marshal.CreateControl();
-                Window = new MainWindow(null);
-                Window.CreateControl();
+                m = new Control();
+                m.CreateControl();
+                w = new MainWindow(null);
+                w.CreateControl();
                 // As MelvoBex_F.init: finished tasks report to the window (once per process).
-                AsyncTaskManager.Instance().InitFromMainHandle(16, 0x777, Window.Handle, WebClass.getBaseUrl());
+                AsyncTaskManager.Instance().InitFromMainHandle(16, 0x777, w.Handle, WebClass.getBaseUrl());
                 ready.Set();
                 Application.Run();
             }) { IsBackground = true };
             ui.SetApartmentState(ApartmentState.STA);
             ui.Start();
             ready.WaitOne();
+            marshal = m;
+            Window = w;
         }
 
         /// <summary>

@@ -27,7 +27,8 @@ namespace Tests.MelvoBex
             {
                 Assert.Same(EditorHost.Window, TempVar.MainForm);
                 if (TempVar.Pdata != null) ProjectClass.projectClose();
-                Assert.False(EditorHost.Window.MainPanel.Visible);
+                Assert.False(TempVar.Opening);
+                Assert.Empty(EditorHost.Window.storyTree.treeView1.Nodes);
                 Assert.Equal("MelvoBex " + ProjectClass.ToolVersion, EditorHost.Window.Text);
 
                 // Program.Main opens the copy a save-as made, at the next start only.
@@ -52,7 +53,8 @@ namespace Tests.MelvoBex
                 Assert.Equal(960, saved.Screen_hash.Width);
                 Assert.Equal("Config", new ReadData(Path.Combine(dir, "Data", "Game.bin")).ReadMs());
                 Assert.Equal("新游戏", EditorHost.Window.storyTree.treeView1.Nodes[0].Text);
-                Assert.True(EditorHost.Window.MainPanel.Visible);
+                Assert.True(TempVar.Opening);
+                Assert.StartsWith("新游戏 - ", EditorHost.Window.Text);
             });
         }
 
@@ -133,7 +135,7 @@ namespace Tests.MelvoBex
                 EditorHost.Answer(DialogResult.No);
                 Menu_F.closeProject();
                 Assert.Null(TempVar.Pdata);
-                Assert.False(EditorHost.Window.MainPanel.Visible);
+                Assert.Empty(EditorHost.Window.storyTree.treeView1.Nodes);
             });
         }
 
