@@ -9,7 +9,7 @@ namespace MelvoBex
 {
     /// <summary>
     /// The editor's main window: story tree and resource list on the left, scene preview above the
-    /// event list in the middle, user panel and event blades on the right. MelvoBex_F drives it.
+    /// event blades in the middle, user panel and event list on the right. MelvoBex_F drives it.
     /// </summary>
     public class MainWindow : Form
     {
@@ -174,36 +174,37 @@ namespace MelvoBex
             this.resourcesPlane.Dock = DockStyle.Fill;
             this.resourcesPlane.Name = "resourcesPlane";
             // 
-            // splitContainer2: middle column | 346 pixels for the blades (MelvoBex_F.init)
+            // splitContainer2: middle column | 346 pixels for the user panel and the event list (MelvoBex_F.init)
             // 
             this.splitContainer2.Dock = DockStyle.Fill;
             this.splitContainer2.Name = "splitContainer2";
             this.splitContainer2.Size = new Size(1030, 700);
             this.splitContainer2.SplitterDistance = 684;
             this.splitContainer2.Panel1.Controls.Add(this.splitContainer4);
-            this.splitContainer2.Panel2.Controls.Add(this.eventSetPanel);
+            this.splitContainer2.Panel2.Controls.Add(this.eventPanel);
             this.splitContainer2.Panel2.Controls.Add(this.userPanel);
             this.userPanel.Dock = DockStyle.Top;
             this.userPanel.Name = "userPanel";
-            this.eventSetPanel.Dock = DockStyle.Fill;
-            this.eventSetPanel.Name = "eventSetPanel";
+            this.eventPanel.Dock = DockStyle.Fill;
+            this.eventPanel.Name = "eventPanel";
             // 
-            // splitContainer4: scene preview above the event list
+            // splitContainer4: scene preview above the strip of event blades (118 pixels)
             // 
             this.splitContainer4.Dock = DockStyle.Fill;
+            this.splitContainer4.FixedPanel = FixedPanel.Panel2;
             this.splitContainer4.Orientation = Orientation.Horizontal;
             this.splitContainer4.Name = "splitContainer4";
             this.splitContainer4.Size = new Size(684, 700);
-            this.splitContainer4.SplitterDistance = 400;
+            this.splitContainer4.SplitterDistance = 578;
             this.splitContainer4.Panel1.Controls.Add(this.panel2);
-            this.splitContainer4.Panel2.Controls.Add(this.eventPanel);
+            this.splitContainer4.Panel2.Controls.Add(this.eventSetPanel);
             this.panel2.Dock = DockStyle.Fill;
             this.panel2.Name = "panel2";
             this.panel2.Controls.Add(this.gameScene1);
             this.gameScene1.Dock = DockStyle.Fill;
             this.gameScene1.Name = "gameScene1";
-            this.eventPanel.Dock = DockStyle.Fill;
-            this.eventPanel.Name = "eventPanel";
+            this.eventSetPanel.Dock = DockStyle.Fill;
+            this.eventSetPanel.Name = "eventSetPanel";
             // 
             // timer1
             // 

@@ -24,6 +24,7 @@ namespace MelvoBex
                 
                 // An empty path, whether from the command line or the saved setting, reaches the
                 // constructor as null.
+                Dialog.MonoInput.Install();
                 string path = args.Length > 0 ? args[0] : Root.ProjectClass.getBeforeProjectPath();
                 MainWindow maker = new MainWindow(path.Length > 0 ? path : null);
                 // If the constructor sets m_exit, the message loop never starts.

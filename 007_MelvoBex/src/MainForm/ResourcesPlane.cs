@@ -29,10 +29,12 @@ namespace MelvoBex.Control
         }
 
         /// <summary>
-        /// Shows the first folder of the open project.
+        /// Shows the first folder of the open project, with the cloud packs (their catalogue is read
+        /// now: the list is made before the server settings are).
         /// </summary>
         public void init()
         {
+            if (list.rf != null) list.rf.InitCloudResourceData();
             if (folder.SelectedIndex == 0) folder_SelectedIndexChanged(folder, EventArgs.Empty);
             else folder.SelectedIndex = 0;
         }

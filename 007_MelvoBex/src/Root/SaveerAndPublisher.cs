@@ -253,7 +253,6 @@ namespace MelvoBex.Root
                 Header = System.Text.Encoding.Default.GetBytes("OAIF00");
             }
             oafFileByteList.AddRange(Header);
-            WriteData.writeInt(oafFileByteList, desccount);
             if (Description == null) {
                 Description = new System.Collections.Hashtable();
                 if (TempVar.uInfo != null && !string.IsNullOrEmpty(TempVar.uInfo.NickName)) {
@@ -262,6 +261,7 @@ namespace MelvoBex.Root
                     Description.Add("Author", @"示例工坊");
                 }
             }
+            WriteData.writeInt(oafFileByteList, Description.Count);
             foreach (var item in Description.Keys) {
                 WriteData.writeString(oafFileByteList, item.ToString());
                 WriteData.writeString(oafFileByteList, Description[item].ToString());
