@@ -503,6 +503,7 @@ namespace MelvoBex.Control_F
                     if ((int)ec.Code / 100 == 5) text += par == "" ? "停止" : FileClass.getFileName(par);
                     else if (ec.Code == EventID.tq天气 && ec.Parameter.Length > 1) text += ec.Parameter[1];
                     else if (ec.Code == EventID.dd等待 || ec.Code == EventID.zd震动) text += par;
+                    text = text.TrimEnd(':');
                 }
                 tabs.Add(new EventTab(text, ec));
             }
@@ -515,6 +516,8 @@ namespace MelvoBex.Control_F
             EasyItem item = getEasy(e.Index);
             Graphics g = e.Graphics;
             Rectangle r = e.Bounds;
+            // Mono hands every row of one paint the same Graphics, and getBitmapMin leaves its clip set.
+            g.SetClip(r);
             bool select = (e.State & DrawItemState.Selected) == DrawItemState.Selected;
             g.FillRectangle(new SolidBrush(select ? Color.FromArgb(255, 200, 120) : e.Index % 2 == 0 ? Color.White : Color.FromArgb(250, 246, 236)), r);
             g.DrawLine(Pens.LightGray, r.X, r.Bottom - 1, r.Right, r.Bottom - 1);

@@ -494,6 +494,9 @@ namespace MelvoBex.Control_F
             EventCommand ec = indexToTagEvent(e.Index);
             if (ec == null) return;
             Graphics g = e.Graphics;
+            // Mono hands every row of one paint the same Graphics: keep each row's drawing (and
+            // any clip it leaves) to its own bounds.
+            g.SetClip(e.Bounds);
             bool select = (e.State & DrawItemState.Selected) == DrawItemState.Selected;
             g.FillRectangle(select ? Brushes.Orange : Brushes.White, e.Bounds);
             int x = (main.Showmini ? 72 : 2) + ec.Indent * 16;
