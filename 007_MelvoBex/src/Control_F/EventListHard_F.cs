@@ -392,6 +392,9 @@ namespace MelvoBex.Control_F
             main.TopIndex = top;
             isSelectIng = false;
             CtrlSelect = ShiftSelect = false;
+            if (TempVar.MainForm != null && TempVar.MainForm.eventSetPanel != null)
+                foreach (System.Windows.Forms.Control c in TempVar.MainForm.eventSetPanel.eventHard.bladeEvent1.panel1.Controls)
+                    if (c is MelvoBex.Control.BladeControl.BladeLogic && c.Visible) ((MelvoBex.Control.BladeControl.BladeLogic)c).updateBreak();
         }
 
         /// <summary>
@@ -458,7 +461,8 @@ namespace MelvoBex.Control_F
                     return "：" + getEventName(ec.Code);
                 case EventID.an按钮分歧内容:
                 case EventID.fz分支选项内容:
-                    return "：[" + par(0) + "]的场合";
+                    // Parameter {id, text}: the option's text names it.
+                    return "：[" + (par(1) != "" ? par(1) : par(0)) + "]的场合";
                 case EventID.xs显示图片:
                 case EventID.yd移动图片:
                 case EventID.xs显示动态图片:

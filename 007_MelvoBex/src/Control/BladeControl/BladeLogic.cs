@@ -31,7 +31,15 @@ namespace MelvoBex.Control.BladeControl
             Size = new Size(382, 119);
             Paint += (s, e) => e.Graphics.FillRectangle(new SolidBrush(ColorClass.刀片菜单_逻辑), 0, 0, Width + 1, Height);
             // 中断循环 is offered only inside a loop.
-            VisibleChanged += (s, e) => { if (Visible && TempVar.Pdata != null) Controls["button8"].Enabled = function.canBreak(); };
+            VisibleChanged += (s, e) => { if (Visible) updateBreak(); };
+        }
+
+        /// <summary>
+        /// 中断循环 follows the selected row of the advanced list (inside a loop or not).
+        /// </summary>
+        public void updateBreak()
+        {
+            if (TempVar.Pdata != null) Controls["button8"].Enabled = function.canBreak();
         }
     }
 }
