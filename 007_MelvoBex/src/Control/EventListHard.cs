@@ -275,8 +275,10 @@ namespace MelvoBex.Control
                 else
                 {
                     // Clicking the item that is already selected returns early, which leaves
-                    // isSelectIng set to true until a later plain click clears it.
-                    if (IndexFromPoint(e.X, e.Y) == SelectedIndex) return;
+                    // isSelectIng set to true until a later plain click clears it. (Mono has
+                    // already selected the clicked row alone before this runs, so a lone
+                    // selected row goes on to select its block.)
+                    if (IndexFromPoint(e.X, e.Y) == SelectedIndex && SelectedIndices.Count > 1) return;
                     SelectedItem = null;
                     try
                     {

@@ -166,7 +166,7 @@ namespace MelvoBex.Control_F
         public void update(EventCommand ec, bool isUI)
         {
             EventCommand old = indexToTagEvent(main.SelectedIndex);
-            if (old == null || Noselect(old)) return;
+            if (old == null || old.Code == EventID.tj添加项 || Noselect(old)) return;
             ec = ec ?? EventClass.updateData(old, isUI);
             if (ec == null) return;
             int index = tag.IndexOf(old);
@@ -242,12 +242,12 @@ namespace MelvoBex.Control_F
         }
 
         /// <summary>
-        /// A single selected row that cannot be edited, copied or deleted on its own: the empty
-        /// rows and a block's middle and end rows.
+        /// A single selected row that cannot be edited, copied or deleted on its own: a block's
+        /// middle and end rows. (An empty row takes pastes.)
         /// </summary>
         public bool Noselect(EventCommand ec)
         {
-            return ec.Code == EventID.tj添加项 || isBlockPart(ec.Code);
+            return isBlockPart(ec.Code);
         }
 
         /// <summary>
