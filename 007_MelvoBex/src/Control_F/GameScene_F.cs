@@ -94,8 +94,8 @@ namespace MelvoBex.Control_F
         {
             int x, y, zx, zy, op;
             if (p.Length > 4 && int.TryParse(p[3], out x) && int.TryParse(p[4], out y)) { v.x = x; v.y = y; }
-            if (p.Length > 6 && int.TryParse(p[5], out zx) && int.TryParse(p[6], out zy) && v.getBitmap() != null)
-                v.setWH(v.getBitmap().Width * zx / 100, v.getBitmap().Height * zy / 100);
+            if (p.Length > 6 && int.TryParse(p[5], out zx) && int.TryParse(p[6], out zy))
+                v.setWH(zx, zy);
             if (p.Length > 7 && int.TryParse(p[7], out op)) v.Opacity = op;
             if (p.Length > 8) v.Mirror = p[8] == "1";
         }
