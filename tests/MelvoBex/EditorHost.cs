@@ -70,15 +70,17 @@ namespace Tests.MelvoBex
         }
 
         /// <summary>
-        /// Presses the given button of the next message box (or closes the next modal window).
+        /// Presses the given button of the next message box shown within ten seconds.
         /// </summary>
         public static void Answer(DialogResult answer)
         {
             System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 200 };
+            int ticks = 0;
             t.Tick += (s, e) =>
             {
+                if (++ticks > 50) t.Stop();
                 foreach (Form f in Application.OpenForms)
-                    if (f != Window && f.Visible && f.Modal)
+                    if (f.Visible && f.Modal && f.GetType().DeclaringType == typeof(MessageBox))
                     {
                         t.Stop();
                         f.DialogResult = answer;
