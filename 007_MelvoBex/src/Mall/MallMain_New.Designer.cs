@@ -716,7 +716,10 @@ namespace MelvoBex.Mall
             // MallMain_New
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            // No font scaling: the table columns of the title bar and of the category list have absolute widths,
+            // which Mono does not scale with the controls in them (its default font is wider than the designer's),
+            // so the close button would fall outside its column. At the designer's font both give the same layout.
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(29)))), ((int)(((byte)(32)))), ((int)(((byte)(35)))));
             this.ClientSize = new System.Drawing.Size(1098, 717);
             this.Controls.Add(this.tableLayoutPanel_Content);

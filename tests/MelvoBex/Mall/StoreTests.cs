@@ -115,11 +115,14 @@ namespace Tests.MelvoBex.Mall
                 MallMain_New store = Open();
                 ChooseTop(store, "背景");
                 Until(() => Goods(store).Contains("天空"));
-                Assert.Equal(12, store.pGoods_New1.Items.Count);
-                // Page labels: 首 < 1 2 > 尾.
+                // 全部 of 场景 holds 天空 and 街景1..12; a page is as many as the grid shows.
+                string[] all = new[] { "天空" }.Concat(Enumerable.Range(1, 12).Select(i => "街景" + i)).ToArray();
+                int size = store.pGoods_New1.MAX_PAGE;
+                Assert.Equal(all.Take(size), Goods(store));
+                // Page labels: 首 < 1 2 … > 尾.
                 Label two = store.panel_Package.Controls.OfType<Label>().First(l => l.Text == "2");
                 Click(two);
-                Until(() => Goods(store).SequenceEqual(new[] { "街景12" }));
+                Until(() => Goods(store).SequenceEqual(all.Skip(size).Take(size)));
                 Assert.Equal(1, store.function.PageIndex);
                 Close(store);
             });
