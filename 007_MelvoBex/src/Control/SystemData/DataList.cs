@@ -202,7 +202,8 @@ namespace MelvoBex.Control.SystemData
             Items.Clear();
             foreach (AvgButton b in list)
             {
-                Items.Add(b.ToString());
+                // A button row shows its name (AvgButton has no ToString of its own).
+                Items.Add(b.Name);
             }
         }
        
