@@ -89,6 +89,8 @@ namespace Tests.MelvoBex.Controls
                 list.function.copy();
                 list.function.delEvent();
                 list.function.selectItems(list.Items.Count - 1);
+                // The empty last row takes pastes (its menu keeps 粘贴).
+                Assert.False(list.function.Noselect(list.function.indexToTagEvent(list.Items.Count - 1)));
                 list.function.paste();
                 Assert.Equal(new[] { "改", "", "", "", "一" }, map.List.Select(e => e.Parameter.Length > 2 ? e.Parameter[2] : "").ToArray());
 

@@ -2,12 +2,16 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using DataStructure;
+using MelvoBex.Control.BladeControl;
 using MelvoBex.Control.SystemData;
 using MelvoBex.Control_F;
 using MelvoBex.Dialog._2;
 using MelvoBex.Root;
 using Xunit;
 using static DataStructure.EventCommand;
+using Title = MelvoBex.Control.SystemData.Title;
+using Message = MelvoBex.Control.SystemData.Message;
+using File = MelvoBex.Control.SystemData.File;
 
 namespace Tests.MelvoBex.Controls
 {
@@ -84,18 +88,49 @@ namespace Tests.MelvoBex.Controls
         }
 
         [Fact]
+        public void PicturePage_ShowZoomsMovesAndOffersRotate()
+        {
+            EditorHost.Run(() =>
+            {
+                EventListTests.showMap(true);
+                string file = TempVar.ProjectPath + "\\Graphics\\Half\\zoom.png";
+                using (System.Drawing.Bitmap b = new System.Drawing.Bitmap(200, 100)) ImageClass.SaveImagePng(b, file);
+                EventCommand show = picture(EventID.xs显示图片, "3", "Half\\zoom.png", 0);
+                show.Parameter[5] = "50";
+                show.Parameter[6] = "200";
+                List<EventCommand> list = new List<EventCommand> { show, picture(EventID.yd移动图片, "3", "Half\\zoom.png", 70) };
+                // Zoom is in percent of the picture's own size.
+                Assert.Equal(100, GameScene_F.getPictures(list, 1)[3].width);
+                Assert.Equal(200, GameScene_F.getPictures(list, 1)[3].height);
+                Assert.Equal(70, GameScene_F.getPictures(list, 2)[3].x);
+
+                using (Form host = new Form())
+                {
+                    BladePic page = new BladePic();
+                    host.Controls.Add(page);
+                    host.Show();
+                    System.Windows.Forms.Control rotate = page.Controls.Find("button8", true).Single();
+                    Assert.Equal("旋转图片", rotate.Text);
+                    Assert.True(rotate.Visible);
+                }
+                DataList buttons = new DataList();
+                buttons.InitList(TempVar.Pdata.System.Buttons);
+                Assert.Equal(TempVar.Pdata.System.Buttons[0].Name, buttons.Items[0]);
+            });
+        }
+
+        [Fact]
         public void MenuAndToolbar_CommandsReachTheirHandlers()
         {
             EditorHost.Run(() =>
             {
                 MapInfo map = EventListTests.showMap(true);
-                ToolStripMenuItem changeM = (ToolStripMenuItem)TempVar.MainForm.mainMenuBar1.Items.Find("changeM", true)[0];
-                changeM.PerformClick();
+                TempVar.MainForm.mainMenuBar1.changeM.PerformClick();
                 Assert.False(map.IsHard);
-                Assert.True(TempVar.MainForm.eventPanel.eventListEasy2.Visible);
+                Assert.False(TempVar.Pdata.HardMode);
 
                 bool style = TempVar.showStyle;
-                TempVar.MainForm.mainToolsBar1.Items.Find("size", true)[0].PerformClick();
+                TempVar.MainForm.mainToolsBar1.Items["size"].PerformClick();
                 Assert.NotEqual(style, TempVar.showStyle);
             });
         }
