@@ -30,8 +30,10 @@ namespace Tests.MelvoBex
                 m.CreateControl();
                 w = new MainWindow(null);
                 w.CreateControl();
-                // As MelvoBex_F.init: finished tasks report to the window (once per process).
+                // As MelvoBex_F.init: finished tasks report to the window (once per process), the
+                // tool's settings are loaded.
                 AsyncTaskManager.Instance().InitFromMainHandle(16, 0x777, w.Handle, WebClass.getBaseUrl());
+                w.function.ToolUserRemberInit();
                 ready.Set();
                 Application.Run();
             }) { IsBackground = true };
