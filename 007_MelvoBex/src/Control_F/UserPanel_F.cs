@@ -18,7 +18,10 @@ namespace MelvoBex.Control_F
         private UserPanel main;
         private List<UserClass.Achievement> missions = new List<UserClass.Achievement>();
         private int moveIndex = -1;
-        private const int rowTop = 24, rowHeight = 20, left = 92;
+        private const int rowHeight = 20;
+        // The rows sit right of the face and under the name, wherever the (auto-scaled) designer put them.
+        private int left { get { return main.pictureBox1.Right + 5; } }
+        private int rowTop { get { return main.UserName.Bottom + 5; } }
 
         public UserPanel_F(UserPanel panel)
         {
