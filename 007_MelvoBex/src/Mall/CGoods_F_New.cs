@@ -13,7 +13,8 @@ using MelvoBex.Mall_New;
 namespace MelvoBex.Mall {
     /// <summary>
     /// Logic of the new store's resource list (CGoods_New): CGoods_F of the old store for
-    /// MallClassNew resources, with the store's no_pic and download record.
+    /// MallClassNew resources of the goods item CGoods_New shows (main.good), with the store's
+    /// no_pic and download record.
     /// </summary>
     public class CGoods_F_New {
         /// <summary>
@@ -264,7 +265,7 @@ namespace MelvoBex.Mall {
                 ac.Tag = "f_small";
                 ac.eventSuccess += ac_eventSuccess;
                 ac.eventError += ac_eventError;
-                var good = TempVar.MallNew.GetGoodById(GID);
+                var good = main.good;
                 if (good == null || TempVar.uInfo == null)
                     return false;
                 ac.load(TempVar.uInfo.SessionId, good.Base_url.Split('|')[0], (uint)GID, "s", false);
@@ -769,7 +770,7 @@ namespace MelvoBex.Mall {
                         SetOUIForm(Root.ImageClass.ZoomBitmapEX((Image)s_images[key], 640, 360));
                         return;
                     }
-                    var good = TempVar.MallNew.GetGoodById(GID);
+                    var good = main.good;
                     ac.load(TempVar.uInfo.SessionId, good.Base_url.Split('|')[0], (uint)GID, "s", true);
                     return;
                 }
