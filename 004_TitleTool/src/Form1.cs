@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using TitleTool.Controls;
@@ -1943,7 +1944,9 @@ namespace TitleTool
 		/// <summary>
 		/// Loads a template and rebuilds the tree. AddNode puts new root nodes on top, so the order
 		/// here gives: non-floating layers at the bottom, then the portrait, text and button
-		/// groups, then floating layers on top.
+		/// groups, then floating layers on top. The group loops walk copies of the member lists:
+		/// under Mono, AddNode ending the previous label edit pumps messages, and the canvas
+		/// repaint sorts those lists.
 		/// </summary>
 		private void btnImport_Click(object sender, EventArgs e)
 		{
@@ -1974,7 +1977,7 @@ namespace TitleTool
 					pictureBoxEx1.Tdc.HalfGroup.Visible = true;
 					pictureBoxEx1.Tdc.HalfGroup.Parent = pictureBoxEx1;
 					AddNode(pictureBoxEx1.Tdc.HalfGroup, isSelect: true);
-					pictureBoxEx1.Tdc.HalfGroup.Members.ForEach(delegate(ItemContainer ivg)
+					pictureBoxEx1.Tdc.HalfGroup.Members.ToList().ForEach(delegate(ItemContainer ivg)
 					{
 						ivg.Parent = pictureBoxEx1;
 						AddNode(ivg, isSelect: false, isclearSelect: false);
@@ -1991,13 +1994,13 @@ namespace TitleTool
 					// Each member is selected as it is added so its own members nest under it. A
 					// non-group member stays selected, and AddNode then inserts into that member's
 					// parent, which is the same group.
-					foreach (ItemContainer ivg2 in pictureBoxEx1.Tdc.FontGroup.Members)
+					foreach (ItemContainer ivg2 in pictureBoxEx1.Tdc.FontGroup.Members.ToList())
 					{
 						ivg2.Parent = pictureBoxEx1;
 						AddNode(ivg2, isSelect: true);
 						if (ivg2 is ImageViewGroupEx)
 						{
-							((ImageViewGroupEx)ivg2).Members.ForEach(delegate(ItemContainer ivg)
+							((ImageViewGroupEx)ivg2).Members.ToList().ForEach(delegate(ItemContainer ivg)
 							{
 								ivg.Parent = pictureBoxEx1;
 								AddNode(ivg, isSelect: false, isclearSelect: false);
@@ -2014,13 +2017,13 @@ namespace TitleTool
 					pictureBoxEx1.Tdc.BtnGroup.Visible = true;
 					pictureBoxEx1.Tdc.BtnGroup.Parent = pictureBoxEx1;
 					TreeNode btnNode = AddNode(pictureBoxEx1.Tdc.BtnGroup, isSelect: true);
-					foreach (ItemContainer ivg3 in pictureBoxEx1.Tdc.BtnGroup.Members)
+					foreach (ItemContainer ivg3 in pictureBoxEx1.Tdc.BtnGroup.Members.ToList())
 					{
 						ivg3.Parent = pictureBoxEx1;
 						AddNode(ivg3, isSelect: true);
 						if (ivg3 is ImageViewGroupEx)
 						{
-							((ImageViewGroupEx)ivg3).Members.ForEach(delegate(ItemContainer ivg)
+							((ImageViewGroupEx)ivg3).Members.ToList().ForEach(delegate(ItemContainer ivg)
 							{
 								ivg.Parent = pictureBoxEx1;
 								AddNode(ivg, isSelect: false, isclearSelect: false);
@@ -2339,6 +2342,12 @@ namespace TitleTool
 
 		private void treeView1_AfterLabelEdit(object sender, NodeLabelEditEventArgs e)
 		{
+			// The node takes the edited label only after this event; it is e.Label, null when the
+			// edit is cancelled.
+			if (e.Label != null)
+			{
+				e.Node.Text = e.Label;
+			}
 			ItemContainer item = e.Node.Tag as ItemContainer;
 			TreeNode node = e.Node;
 			if (item != null)

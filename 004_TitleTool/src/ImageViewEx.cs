@@ -171,17 +171,18 @@ namespace TitleTool
         #endregion
         #region 方法
         /// <summary>
-        /// Builds a view of the given bitmap and attaches it to parent. When isfloat is set, the
-        /// size is fitted to the bitmap's aspect ratio.
+        /// Builds a view of the given bitmap and attaches it to parent. A layer with clickRelease
+        /// floats free of the canvas (IsFloat): its size is fitted to the bitmap's aspect ratio,
+        /// and it is moved and sized on its own.
         /// </summary>
         public ImageViewEx(int width
             , int height
             , Bitmap bitmap
             , Control parent
-            , bool isfloat
+            , bool clickRelease = false
             )
         {
-            Init(width, height, bitmap, parent, isfloat);
+            Init(width, height, bitmap, parent, clickRelease);
         }
         /// <summary>
         /// 有么有图像

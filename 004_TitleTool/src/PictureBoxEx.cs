@@ -399,9 +399,9 @@ namespace TitleTool
         /// 反序列化保存的文件为图层
         /// </summary>
         /// <param name="path"></param>
-        /// <param name="isCanChange">槽位中的组件是否可以修改</param>
+        /// <param name="ImportAll">槽位中的组件是否可以修改</param>
         /// <returns></returns>
-        public bool DeserializeChildren(string path, bool isCanChange = true)
+        public bool DeserializeChildren(string path, bool ImportAll = true)
         {
             Stream stream = new FileStream(path, FileMode.Open, FileAccess.Read);
             try
@@ -411,7 +411,7 @@ namespace TitleTool
 
                 List<ImageView> list = (List<ImageView>)binaryFormatter.Deserialize(stream);  //反序列化读取对象 
                 if (Childrens != null) Childrens.Clear();
-                List<ItemContainer> li = GetItemContainers(list, ref tdc, isCanChange);
+                List<ItemContainer> li = GetItemContainers(list, ref tdc, ImportAll);
                 li.ForEach(ic => Childrens.Add(ic));
                 this.Refresh();
 

@@ -74,7 +74,7 @@ namespace TitleTool.Controls
                 Rectangle r = e.Bounds;
                 // Each entry is drawn in its own typeface so the list works as a preview.
                 LogFont lgFond = new LogFont(name, 18);
-                Font font = Font.FromLogFont(lgFond);
+                Font font = lgFond.ToFont();
                 //绘制字符到applicationsListBox  
                 e.Graphics.DrawString(name, font, new System.Drawing.SolidBrush(Color.Black), new PointF(r.X + 20, r.Y + 5));
             }
