@@ -10,10 +10,14 @@ dotnet build MelvoBex.slnx -c Release -nologo -v q
 export MONO_IOMAP=all
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 set +e
+rm -f test-results.xml
 (cd out && xvfb-run -a -s "-screen 0 1600x1000x24" mono "$runner" Tests.dll -xml ../test-results.xml -parallel none -noshadow)
 rc=$?
 python3 - <<'PY'
 import xml.etree.ElementTree as E
+import os
+if not os.path.exists("test-results.xml"):
+    raise SystemExit("0 passed, 1 failed (the test run ended without results)")
 a = E.parse("test-results.xml").getroot().find("assembly")
 n = lambda k: int(a.get(k) or 0)
 print(f"{n('passed')} passed, {n('failed') + n('errors')} failed")
