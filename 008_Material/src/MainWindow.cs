@@ -1353,6 +1353,9 @@ namespace Material {
             this.Controls.Add(_loadingBar);
             _musicPlayList.BringToFront();
             _loadingBar.BringToFront();
+            // Attached once the bars it lays out exist: the auto-scaling in InitializeComponent can already
+            // resize the window (under Mono the default font differs from the designer's).
+            this.Resize += new System.EventHandler(this.MainWindow_Resize);
         }
 
         /// <summary>
@@ -1723,7 +1726,6 @@ namespace Material {
             this.Text = "";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.MainWindow_FormClosing);
             this.Load += new System.EventHandler(this.MainWindow_Load);
-            this.Resize += new System.EventHandler(this.MainWindow_Resize);
             this.tlpMain.ResumeLayout(false);
             this.tlpGoodsAndResource.ResumeLayout(false);
             this.scrSplit.Panel1.ResumeLayout(false);

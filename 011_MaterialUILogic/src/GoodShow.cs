@@ -39,7 +39,7 @@ namespace Material.UI.Logic
         /// <summary>
         /// 显示物品
         /// </summary>
-        public Task Inite(List<object> goodsObject, object categoryObject, int selectGid)
+        public Task Inite(List<object> goodsObject, object categoryObject, int selectGid = -1)
         {
             string type;
             _gid = selectGid;

@@ -134,6 +134,10 @@ namespace Material.UI.Logic
          _imgBtns[0] = new ImageButton(imageDown, 0, 0, true, false);
          _imgBtns[1] = new ImageButton(imageLeft, 0, 0, true, false);
          _imgBtns[2] = new ImageButton(imageRight, 0, 0, true, false);
+
+         // Attached once the buttons it places exist: the auto-scaling in InitializeComponent can already
+         // resize the panel (under Mono the default font differs from the designer's).
+         this.flpanelAll.SizeChanged += new EventHandler(this.flpanelAll_SizeChanged);
       }
 
       /// <summary>
@@ -261,8 +265,8 @@ namespace Material.UI.Logic
             if (doll == null) {
                var item = new Hashtable();
                item.Add(size, new ItemEx(res.ID.ToString(), res.Md5ByResource));
-               // The part id must be numeric because it becomes the layer slot.
-               doll = new DollItem(Convert.ToInt32(partId), partName, item);
+               // The body is part 0: its layer slot 20 is the canvas the other parts are drawn on.
+               doll = new DollItem(0, partName, item);
             } else {
                doll.Hash[size] = new ItemEx(res.ID.ToString(), res.Md5ByResource);
             }
@@ -1348,7 +1352,6 @@ namespace Material.UI.Logic
          this.flpanelAll.Name = "flpanelAll";
          this.flpanelAll.Size = new Size(286, 545);
          this.flpanelAll.TabIndex = 0;
-         this.flpanelAll.SizeChanged += new EventHandler(this.flpanelAll_SizeChanged);
          // 
          // panelName
          // 
