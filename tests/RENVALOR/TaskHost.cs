@@ -26,9 +26,10 @@ namespace Tests.RENVALOR
         public const string Sign = "OSS test:c2lnbg==";
         public static readonly byte[] Raw = { 0, 1, 2, 0xEF, 0xFF, 0x80 };
         public static readonly string Date = DateTime.UtcNow.ToString("R");
-        public static readonly TaskHost Instance = new TaskHost();
+        private static TaskHost instance;
+        // Made after the class is initialised: the UI thread runs this constructor's steps.
+        public static TaskHost Instance { get { lock (typeof(TaskHost)) return instance ?? (instance = new TaskHost()); } }
 
-        public readonly Thread UiThread;
         public Form Main;
         public readonly string Root;
         public readonly Dictionary<string, byte[]> Objects = new Dictionary<string, byte[]>();
@@ -59,17 +60,14 @@ namespace Tests.RENVALOR
             new Thread(() => { while (true) { HttpListenerContext c = listener.GetContext(); ThreadPool.QueueUserWorkItem(_ => Serve(c)); } }) { IsBackground = true }.Start();
             MiniOSS.OSS_HOST = "127.0.0.1:" + port + "/oss";
 
-            ManualResetEvent ready = new ManualResetEvent(false);
-            UiThread = new Thread(() =>
+            Tests.Common.Ui.Run(() =>
             {
                 Main = new MainWindow();
+                Main.Show();
                 AsyncTaskManager.Instance().InitFromMainHandle(4, NotifyMsgID, Main.Handle, Root + "api/");
-                Main.Load += (s, e) => ready.Set();
-                Application.Run(Main);
-            }) { IsBackground = true };
-            UiThread.SetApartmentState(ApartmentState.STA);
-            UiThread.Start();
-            ready.WaitOne();
+            });
+            // The manager is bound once per process: another host may have bound it first.
+            MiniOSS.API_BASE_URL = Root + "api/";
         }
 
         public string Url(string path)
@@ -153,7 +151,7 @@ namespace Tests.RENVALOR
         {
             lock (this)
             {
-                AllOnUiThread &= Thread.CurrentThread == TaskHost.Instance.UiThread;
+                AllOnUiThread &= Thread.CurrentThread == Tests.Common.Ui.Thread;
                 Events.Add(t);
                 Monitor.PulseAll(this);
             }

@@ -36,19 +36,22 @@ namespace Tests.Win32
         [Fact]
         public void User32_HotKeysDragAndMessagesOfTheEditorWindowReturn()
         {
-            using (var form = new Form())
+            Tests.Common.Ui.Run(() =>
             {
-                // MelvoBex_F.init registers Ctrl+1..5; FMessage unregisters them when another window is in front.
-                for (int id = 8001; id <= 8005; id++) RegisterHotKey(form.Handle, id, 2, Keys.D1 + id - 8001);
-                Assert.NotEqual(form.Handle, GetForegroundWindow());
-                for (int id = 8001; id <= 8005; id++) UnregisterHotKey(form.Handle, id);
-                // The drag of a borderless form (MallMain_New, MC, MakePack_New), TextMessage's WM_SETREDRAW,
-                // FMessage's WM_DESTROY and the guide's step before its window handle is known.
-                Assert.True(ReleaseCapture());
-                SendMessage(form.Handle, 11, 0, IntPtr.Zero);
-                SendMessage((int)form.Handle, 0x0002, 0, 0);
-                PostMessage(0u, 1026, 0, 0u);
-            }
+                using (var form = new Form())
+                {
+                    // MelvoBex_F.init registers Ctrl+1..5; FMessage unregisters them when another window is in front.
+                    for (int id = 8001; id <= 8005; id++) RegisterHotKey(form.Handle, id, 2, Keys.D1 + id - 8001);
+                    Assert.NotEqual(form.Handle, GetForegroundWindow());
+                    for (int id = 8001; id <= 8005; id++) UnregisterHotKey(form.Handle, id);
+                    // The drag of a borderless form (MallMain_New, MC, MakePack_New), TextMessage's WM_SETREDRAW,
+                    // FMessage's WM_DESTROY and the guide's step before its window handle is known.
+                    Assert.True(ReleaseCapture());
+                    SendMessage(form.Handle, 11, 0, IntPtr.Zero);
+                    SendMessage((int)form.Handle, 0x0002, 0, 0);
+                    PostMessage(0u, 1026, 0, 0u);
+                }
+            });
         }
 
         [Fact]
