@@ -1,46 +1,35 @@
 using System;
 using System.IO;
-using System.Threading;
 using System.Windows.Forms;
 using MelvoBex;
 using MelvoBex.Root;
 using RENVALOR;
+using Tests.Common;
 
 namespace Tests.MelvoBex
 {
     /// <summary>
     /// The editor's main window (created as Program.Main does, not shown, so that its start-up
-    /// does not reach the network) on a UI thread of its own; tests run their steps there. The
-    /// async task manager reports to it unless another test bound it first.
+    /// does not reach the network) on the test run's UI thread (Tests.Common.Ui); tests run their
+    /// steps there. The async task manager reports to it unless another test bound it first.
     /// </summary>
     internal static class EditorHost
     {
         public static MainWindow Window;
-        private static Control marshal;
 
         static EditorHost()
         {
             // The UI thread must not touch this class's statics while this constructor waits for it.
-            ManualResetEvent ready = new ManualResetEvent(false);
-            Control m = null;
             MainWindow w = null;
-            Thread ui = new Thread(() =>
+            Ui.Run(() =>
             {
-                m = new Control();
-                m.CreateControl();
                 w = new MainWindow(null);
                 w.CreateControl();
                 // As MelvoBex_F.init: finished tasks report to the window (once per process), the
                 // tool's settings are loaded.
                 AsyncTaskManager.Instance().InitFromMainHandle(16, 0x777, w.Handle, WebClass.getBaseUrl());
                 w.function.ToolUserRemberInit();
-                ready.Set();
-                Application.Run();
-            }) { IsBackground = true };
-            ui.SetApartmentState(ApartmentState.STA);
-            ui.Start();
-            ready.WaitOne();
-            marshal = m;
+            });
             Window = w;
         }
 
@@ -49,13 +38,7 @@ namespace Tests.MelvoBex
         /// </summary>
         public static void Run(Action steps)
         {
-            Exception error = null;
-            marshal.Invoke(new MethodInvoker(() =>
-            {
-                try { steps(); }
-                catch (Exception e) { error = e; }
-            }));
-            if (error != null) throw new Exception("UI thread: " + error.Message, error);
+            Ui.Run(steps);
         }
 
         /// <summary>
