@@ -87,7 +87,7 @@ namespace MelvoBex.Dialog._1
             c.Name = name;
             c.DataPropertyName = name;
             c.HeaderText = header;
-            c.Width = width;
+            if (width >= c.MinimumWidth) c.Width = width;
             c.Visible = visible;
             return c;
         }

@@ -92,6 +92,9 @@ namespace MelvoBex.Dialog._10
             this.panel2.Controls.Add(this.progressBar1);
             this.panel2.Controls.Add(this.lblMsg);
             this.panel2.Visible = false;
+            // Sized before their children are added, so that the right-anchored buttons keep their
+            // distance from the right edge when the panels are docked.
+            this.panel1.Size = new Size(875, 600);
             this.panel1.Dock = DockStyle.Fill;
             this.panel1.Controls.Add(this.panel2);
             this.panel1.Controls.Add(this.messageInput2_Setp_21);
@@ -115,8 +118,8 @@ namespace MelvoBex.Dialog._10
             this.btnCancel.Size = new Size(80, 25);
             this.btnCancel.Text = "取消";
             this.btnCancel.Click += new EventHandler(this.btnCancel_Click);
+            this.panelButtons.Size = new Size(875, 40);
             this.panelButtons.Dock = DockStyle.Bottom;
-            this.panelButtons.Height = 40;
             this.panelButtons.Controls.AddRange(new System.Windows.Forms.Control[] { this.btnOpen, this.btnSave, this.btnNextStep, this.btnCancel });
             this.AutoScaleDimensions = new SizeF(6F, 12F);
             this.AutoScaleMode = AutoScaleMode.Font;

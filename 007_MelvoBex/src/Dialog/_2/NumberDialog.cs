@@ -22,7 +22,7 @@ namespace MelvoBex.Dialog._2
         {
             InitializeComponent();
             this.num = num;
-            nudNum.Value = num;
+            nudNum.Value = Math.Max(nudNum.Minimum, Math.Min(nudNum.Maximum, num));
         }
 
         private void btnOk_Click(object sender, EventArgs e)

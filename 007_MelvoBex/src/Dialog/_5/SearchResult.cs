@@ -44,7 +44,7 @@ namespace MelvoBex.Dialog._5
             c.Name = name;
             c.DataPropertyName = property;
             c.HeaderText = header;
-            c.Width = width;
+            if (width >= c.MinimumWidth) c.Width = width;
             c.Visible = visible;
             return c;
         }

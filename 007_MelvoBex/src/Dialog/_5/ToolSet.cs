@@ -18,6 +18,7 @@ namespace MelvoBex.Dialog._5
 
         public ToolSet()
         {
+            if (TempVar.UserTR == null) TempVar.UserTR = new DataStructure.UseToolRember();
             DataStructure.UseToolRember u = TempVar.UserTR;
             chbOpenGirl = new CheckBox() { AutoSize = true, Location = new Point(14, 14), Text = "显示橙娘助手", Checked = u.OpenGirl };
             chbAutoUpdate = new CheckBox() { AutoSize = true, Location = new Point(14, 40), Text = "启动时检查更新", Checked = u.AutoUpdate };
@@ -35,6 +36,7 @@ namespace MelvoBex.Dialog._5
 
         private void btnOk_Click(object sender, EventArgs e)
         {
+            if (TempVar.UserTR == null) TempVar.UserTR = new DataStructure.UseToolRember();
             DataStructure.UseToolRember u = TempVar.UserTR;
             if (u.OpenGirl != chbOpenGirl.Checked)
             {

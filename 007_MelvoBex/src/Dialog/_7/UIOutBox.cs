@@ -52,9 +52,9 @@ namespace MelvoBex.Dialog._7
         }
 
         private void btnSelectPath_Click(object sender, EventArgs e) { function.selectPath(); }
-        private void picType_CheckedChanged(object sender, EventArgs e) { function.selectPicType(); }
+        private void picType_CheckedChanged(object sender, EventArgs e) { if (function != null) function.selectPicType(); }
         private void btnSelectPic_Click(object sender, EventArgs e) { function.selectPic(); }
-        private void preview_CheckedChanged(object sender, EventArgs e) { if (((RadioButton)sender).Checked) function.getPreviewBitmap(); }
+        private void preview_CheckedChanged(object sender, EventArgs e) { if (function != null && ((RadioButton)sender).Checked) function.getPreviewBitmap(); }
         private void btnAddList_Click(object sender, EventArgs e) { function.addListClick(); }
         private void btnOk_Click(object sender, EventArgs e) { function.outUI(); }
         private void btnCancel_Click(object sender, EventArgs e) { Close(); }

@@ -701,8 +701,10 @@ namespace MelvoBex.Dialog_F._11 {
                 }
                 else if (ec.Code == EventCommand.EventID.People) {
                     // A People command with no text id, or a negative one, is given the next
-                    // TextIndex. Running the check therefore changes project data.
-                    if (ec.Parameter[18] == "" || Convert.ToInt32(ec.Parameter[18]) < 0) {
+                    // TextIndex. Running the check therefore changes project data. Plain
+                    // dialogues (nine fields, as the batch import writes them) have no id field.
+                    int textId;
+                    if (ec.Parameter.Length > 18 && (!int.TryParse(ec.Parameter[18], out textId) || textId < 0)) {
                         ec.Parameter[18] = TempVar.Pdata.TextIndex.ToString();
                         TempVar.Pdata.TextIndex++;
                     }
