@@ -139,7 +139,7 @@ namespace Tests.MelvoBex.Mall
                 store.txtSearchText.Text = "街景1";
                 store.function.searchGoods();
                 Until(() => store.lblShowText.Text == "【街景1】 搜索结果");
-                Assert.Equal(new[] { "街景1", "街景10", "街景11", "街景12" }, Goods(store));
+                Assert.Equal(new[] { "街景1", "街景10", "街景11", "街景12" }.Take(store.pGoods_New1.MAX_PAGE), Goods(store));
                 Close(store);
             });
         }
