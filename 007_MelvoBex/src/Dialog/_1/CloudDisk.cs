@@ -63,6 +63,11 @@ namespace MelvoBex.Dialog._1
         private void ReStart_Click(object sender, EventArgs e) { function.reStart(); }
         private void ReStartAll_Click(object sender, EventArgs e) { function.reStartAll(); }
 
+        private void grid_LayoutChanged(object sender, EventArgs e)
+        {
+            panelGrid.PerformLayout();
+        }
+
         private void panelProgress_Paint(object sender, PaintEventArgs e)
         {
             function.drawProgress(e.Graphics);
@@ -155,6 +160,12 @@ namespace MelvoBex.Dialog._1
             this.pictureBox2.Visible = false;
             this.panelGrid.Location = new Point(136, 0);
             this.panelGrid.Size = new Size(520, 370);
+            // The list shown is docked to fill the panel when the view changes; Mono lays the panel
+            // out again only when asked, so each change of a grid's dock or visibility asks.
+            this.FileData.DockChanged += new EventHandler(this.grid_LayoutChanged);
+            this.FileData.VisibleChanged += new EventHandler(this.grid_LayoutChanged);
+            this.missionData.DockChanged += new EventHandler(this.grid_LayoutChanged);
+            this.missionData.VisibleChanged += new EventHandler(this.grid_LayoutChanged);
             this.panelGrid.Controls.Add(this.FileData);
             this.panelGrid.Controls.Add(this.missionData);
             this.panelGrid.Controls.Add(this.pictureBox2);

@@ -1257,7 +1257,11 @@ namespace MelvoBex.Dialog._11
             // MakePack_New
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            // No font scaling: the rounded outlines of the publish button, message box and tag
+            // panel are cut from the controls' designer sizes in the constructor, which Mono's wider
+            // default font would enlarge afterwards (the button then looked cut off). At the
+            // designer's font both give the same layout.
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.BackColor = System.Drawing.Color.FromArgb(247, 248, 250);
             this.ClientSize = new System.Drawing.Size(685, 680);
             this.Controls.Add(this.panel_TabSelect);
