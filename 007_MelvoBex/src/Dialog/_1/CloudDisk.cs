@@ -65,6 +65,12 @@ namespace MelvoBex.Dialog._1
 
         private void grid_LayoutChanged(object sender, EventArgs e)
         {
+            // Mono gives a control docked again its size from before the first dock (a grid's
+            // 240 x 150) and fills the panel only at the next change of size, so the size is
+            // changed here and the layout fills it.
+            DataGridView g = (DataGridView)sender;
+            if (g.Visible && g.Dock == DockStyle.Fill)
+                g.Size = new Size(Math.Max(1, panelGrid.ClientSize.Width - 1), panelGrid.ClientSize.Height);
             panelGrid.PerformLayout();
         }
 
@@ -160,8 +166,7 @@ namespace MelvoBex.Dialog._1
             this.pictureBox2.Visible = false;
             this.panelGrid.Location = new Point(136, 0);
             this.panelGrid.Size = new Size(520, 370);
-            // The list shown is docked to fill the panel when the view changes; Mono lays the panel
-            // out again only when asked, so each change of a grid's dock or visibility asks.
+            // The list shown is docked to fill the panel when the view changes (see grid_LayoutChanged).
             this.FileData.DockChanged += new EventHandler(this.grid_LayoutChanged);
             this.FileData.VisibleChanged += new EventHandler(this.grid_LayoutChanged);
             this.missionData.DockChanged += new EventHandler(this.grid_LayoutChanged);
