@@ -79,6 +79,13 @@ namespace MelvoBex.Dialog._2
             CanOpen = true;
 
             InitializeComponent();
+            // The 鉴赏 pages (CG, BGM) and the attribute page keep the designer's 748 x 442 while
+            // their tab pages grow with the form's font scaling (under Mono about 1.17), which cut
+            // their right side off; they follow their tab page instead.
+            panelCGBGM.Dock = DockStyle.Fill;
+            attributesPage1.Dock = DockStyle.Fill;
+            panelCGBGM.Resize += new EventHandler(panelCGBGM_Resize);
+            panelCGBGM_Resize(panelCGBGM, EventArgs.Empty);
 
             // Null and empty both count as "no entry code": the checkbox, text box and check
             // button start disabled.
@@ -552,6 +559,12 @@ namespace MelvoBex.Dialog._2
                 components.Dispose();
             }
             base.Dispose(disposing);
+        }
+
+        private void panelCGBGM_Resize(object sender, EventArgs e)
+        {
+            foreach (System.Windows.Forms.Control c in new System.Windows.Forms.Control[] { cg1, bgm1 })
+                c.Size = new Size(Math.Max(1, panelCGBGM.ClientSize.Width - c.Left), Math.Max(1, panelCGBGM.ClientSize.Height - c.Top));
         }
 
         private void InitializeComponent()

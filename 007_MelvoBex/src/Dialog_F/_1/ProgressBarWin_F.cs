@@ -109,6 +109,9 @@ namespace MelvoBex.Dialog_F._1
         public void setBar(int value, string msg)
         {
 
+            // A window closed before the copy ends takes no more reports (Invoke would throw on the
+            // copying thread).
+            if (main.IsDisposed || !main.IsHandleCreated) return;
             if (main.progressBar1.InvokeRequired)
             {
                 //此线程并不是UI线程必须要调用控件的Invoke方法执行指定代理  
@@ -116,7 +119,8 @@ namespace MelvoBex.Dialog_F._1
                 Flush d = new Flush(this.setBar);
                 // Invoke blocks until the UI thread has applied the update, so the updates stay in
                 // step order.
-                main.progressBar1.Invoke(d, new Object[] { value, msg });
+                try { main.progressBar1.Invoke(d, new Object[] { value, msg }); }
+                catch (InvalidOperationException) { }
             }
             else
                 addBar(value, msg);
@@ -149,10 +153,12 @@ namespace MelvoBex.Dialog_F._1
         /// </summary>
         private void closeThis()
         {
+            if (main.IsDisposed || !main.IsHandleCreated) return;
             if (main.InvokeRequired)
             {
                 FlushClose d = new FlushClose(closeThis);
-                main.Invoke(d);
+                try { main.Invoke(d); }
+                catch (InvalidOperationException) { }
             }
             else
             {
