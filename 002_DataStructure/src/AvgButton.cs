@@ -44,6 +44,11 @@ namespace DataStructure
             WriteData.writeInt(list, list.Count, 0);
             return WriteData.listToByte(list);
         }
+
+        public override string ToString()
+        {
+            return Name;
+        }
     }
 
     /// <summary>

@@ -18,7 +18,7 @@ namespace DataStructure
         public enum customUIType
         {
             高级UI = 0,
-            自制UI = 1,
+            自制UI = 高级UI,
             CustomUI = 自制UI,
             CUI类型_初始化 = 自制UI,
             自制UI_萌萌 = 2,

@@ -109,6 +109,16 @@ namespace MelvoBex.AnimationMaker
             Close();
         }
 
+        /// <summary>
+        /// A closed modal window is not disposed, so its timer would go on ticking over an
+        /// animation the caller edits afterwards.
+        /// </summary>
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            timerPlay.Stop();
+            base.OnFormClosed(e);
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && components != null)

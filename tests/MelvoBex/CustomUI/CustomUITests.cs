@@ -64,10 +64,14 @@ namespace Tests.MelvoBex.CustomUI
                     new WString(edit.controlList1, null).ShowDialog();
                     OnModal<WVar>(Ok);
                     new WVar(edit.controlList1, null).ShowDialog();
-                    // The button's click events, as its 编辑事件 button edits them.
+                    // The button's click events, as its 编辑事件 button edits them: a double click on
+                    // the list picks 刷新UI画面 in the event selector.
                     WEvent we = new WEvent(edit.mainData.ControlList[0].EventList);
                     we.Show();
-                    we.eventListHard1.function.addEvent(new EventCommand(EventID.RefreshUi, 0, new[] { "" }, 0, 0), 0);
+                    we.eventListHard1.SelectedIndex = 0;
+                    OnModal<WEventSelect>(select => ((Button)select.Controls.Find("button6", true)[0]).PerformClick());
+                    typeof(System.Windows.Forms.Control).GetMethod("OnMouseDoubleClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                        .Invoke(we.eventListHard1, new object[] { new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0) });
                     we.button3.PerformClick();
                     Ok(edit);
                 });
