@@ -15,22 +15,33 @@ namespace Tests.MelvoBex
     /// </summary>
     internal static class EditorHost
     {
-        public static MainWindow Window;
+        private static readonly object gate = new object();
+        private static MainWindow window;
 
-        static EditorHost()
+        /// <summary>
+        /// Made on first use (not in a static constructor, which would wait for the UI thread while
+        /// holding this type's initialisation).
+        /// </summary>
+        public static MainWindow Window
         {
-            // The UI thread must not touch this class's statics while this constructor waits for it.
-            MainWindow w = null;
-            Ui.Run(() =>
+            get
             {
-                w = new MainWindow(null);
-                w.CreateControl();
-                // As MelvoBex_F.init: finished tasks report to the window (once per process), the
-                // tool's settings are loaded.
-                AsyncTaskManager.Instance().InitFromMainHandle(16, 0x777, w.Handle, WebClass.getBaseUrl());
-                w.function.ToolUserRemberInit();
-            });
-            Window = w;
+                lock (gate)
+                {
+                    if (window == null)
+                        Ui.Run(() =>
+                        {
+                            MainWindow w = new MainWindow(null);
+                            w.CreateControl();
+                            // As MelvoBex_F.init: finished tasks report to the window (once per
+                            // process), the tool's settings are loaded.
+                            AsyncTaskManager.Instance().InitFromMainHandle(16, 0x777, w.Handle, WebClass.getBaseUrl());
+                            w.function.ToolUserRemberInit();
+                            window = w;
+                        });
+                    return window;
+                }
+            }
         }
 
         /// <summary>
@@ -38,6 +49,7 @@ namespace Tests.MelvoBex
         /// </summary>
         public static void Run(Action steps)
         {
+            GC.KeepAlive(Window);
             Ui.Run(steps);
         }
 

@@ -377,12 +377,12 @@ namespace MelvoBex.Root
         }
 
         /// <summary>
-        /// The cover (Graphics\Other\title.jpg): the title screen as the game shows it.
+        /// The cover (Graphics\System\web.jpg, what publishing uploads): the title screen as the game shows it.
         /// </summary>
         public static void makeTitleJPG()
         {
             Bitmap bp = getSysBitmap(TempVar.Pdata.System.Title.TitlePic.name, TempVar.Pdata.System.Title.ButtonsEx, "Background");
-            ImageClass.SaveImageJpg(bp, TempVar.ProjectPath + "\\Graphics\\Other\\title.jpg");
+            ImageClass.SaveImageJpg(bp, TempVar.ProjectPath + "\\Graphics\\System\\web.jpg");
         }
         #endregion
 
