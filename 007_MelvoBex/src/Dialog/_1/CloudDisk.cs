@@ -63,6 +63,17 @@ namespace MelvoBex.Dialog._1
         private void ReStart_Click(object sender, EventArgs e) { function.reStart(); }
         private void ReStartAll_Click(object sender, EventArgs e) { function.reStartAll(); }
 
+        private void grid_LayoutChanged(object sender, EventArgs e)
+        {
+            // Mono gives a control docked again its size from before the first dock (a grid's
+            // 240 x 150) and fills the panel only at the next change of size, so the size is
+            // changed here and the layout fills it.
+            DataGridView g = (DataGridView)sender;
+            if (g.Visible && g.Dock == DockStyle.Fill)
+                g.Size = new Size(Math.Max(1, panelGrid.ClientSize.Width - 1), panelGrid.ClientSize.Height);
+            panelGrid.PerformLayout();
+        }
+
         private void panelProgress_Paint(object sender, PaintEventArgs e)
         {
             function.drawProgress(e.Graphics);
@@ -155,6 +166,11 @@ namespace MelvoBex.Dialog._1
             this.pictureBox2.Visible = false;
             this.panelGrid.Location = new Point(136, 0);
             this.panelGrid.Size = new Size(520, 370);
+            // The list shown is docked to fill the panel when the view changes (see grid_LayoutChanged).
+            this.FileData.DockChanged += new EventHandler(this.grid_LayoutChanged);
+            this.FileData.VisibleChanged += new EventHandler(this.grid_LayoutChanged);
+            this.missionData.DockChanged += new EventHandler(this.grid_LayoutChanged);
+            this.missionData.VisibleChanged += new EventHandler(this.grid_LayoutChanged);
             this.panelGrid.Controls.Add(this.FileData);
             this.panelGrid.Controls.Add(this.missionData);
             this.panelGrid.Controls.Add(this.pictureBox2);
