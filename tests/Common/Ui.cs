@@ -14,6 +14,9 @@ namespace Tests.Common
     {
         public static readonly Thread Thread;
         static readonly Control marshal;
+        // An exception that a handler threw inside the message loop. Without a ThreadException handler
+        // Mono answers it with Application.Exit: every window of every test closes and this thread's loop ends.
+        static Exception thrown;
 
         static Ui()
         {
@@ -21,6 +24,7 @@ namespace Tests.Common
             var ready = new ManualResetEvent(false);
             var t = new Thread(() =>
             {
+                Application.ThreadException += (s, e) => thrown = thrown ?? e.Exception;
                 m = new Control();
                 m.CreateControl();
                 ready.Set();
@@ -33,6 +37,10 @@ namespace Tests.Common
             Thread = t;
         }
 
+        /// <summary>
+        /// Runs the steps on the UI thread; fails with what they threw, or else with what a handler threw
+        /// in the message loop since the last steps.
+        /// </summary>
         public static void Run(Action steps)
         {
             Exception error = null;
@@ -40,6 +48,8 @@ namespace Tests.Common
             {
                 try { steps(); }
                 catch (Exception e) { error = e; }
+                error = error ?? thrown;
+                thrown = null;
             }));
             if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
         }

@@ -39,6 +39,8 @@ namespace Tests.MaterialUI
         public readonly string ProjectRoot = Path.Combine(Path.GetTempPath(), "matui-" + Guid.NewGuid().ToString("N"));
         public MainWindow Window;
         private readonly Dictionary<string, byte[]> _files = new Dictionary<string, byte[]>();
+        // The windows of other tests on the shared UI thread (the task manager's bound window among them) stay open.
+        private readonly List<Form> _formsBefore = Application.OpenForms.Cast<Form>().ToList();
 
         public static void Run(Action<Browser> test)
         {
@@ -321,7 +323,7 @@ namespace Tests.MaterialUI
                 count = Paths().Count;
                 for (int i = 0; i < 30; i++) Pump();
             }
-            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+            foreach (Form form in Application.OpenForms.Cast<Form>().Except(_formsBefore).ToList())
             {
                 form.Dispose();
             }
