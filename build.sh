@@ -11,8 +11,11 @@ export MONO_IOMAP=all
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 set +e
 rm -f test-results.xml
-(cd out && xvfb-run -a -s "-screen 0 1600x1000x24" mono "$runner" Tests.dll -xml ../test-results.xml -parallel none -noshadow)
+# The programs keep their settings, caches and recent lists in the home folder: the tests get one of their own.
+home=$(mktemp -d)
+(cd out && HOME=$home XDG_CONFIG_HOME= XDG_DATA_HOME= xvfb-run -a -s "-screen 0 1600x1000x24" mono "$runner" Tests.dll -xml ../test-results.xml -parallel none -noshadow)
 rc=$?
+rm -rf "$home"
 python3 - <<'PY'
 import xml.etree.ElementTree as E
 import os
