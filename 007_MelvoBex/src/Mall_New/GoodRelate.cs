@@ -70,7 +70,9 @@ namespace MelvoBex.Mall_New
 
         int gid;
 
-        MallMain_New mainF = new MallMain_New();
+        // Not made here: an unseen second store would run its own start-up requests on the store's shared
+        // state (isClassify, cid, the page cache) and could end the jump this dialog starts.
+        MallMain_New mainF;
         OldGoodsItem oldItem;
 
         public bool isClick = false;
