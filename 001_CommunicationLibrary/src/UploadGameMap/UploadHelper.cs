@@ -535,8 +535,8 @@ namespace CommunicationLibrary.UploadGameMap
                     // The send runs asynchronously. Its result reaches the status only through
                     // MyWebClient_UploadDataCompleted, so exceptions caught below cover just the
                     // setup.
-                    myWebClient.UploadDataAsync(new Uri(BaseUrl), dataFinally.ToArray());
                     myWebClient.UploadDataCompleted += new UploadDataCompletedEventHandler(MyWebClient_UploadDataCompleted);
+                    myWebClient.UploadDataAsync(new Uri(BaseUrl), dataFinally.ToArray());
                 }              
             }
             catch (Exception ex)
