@@ -9,7 +9,9 @@ namespace Tests.MelvoBex.Dialogs
 {
     /// <summary>
     /// What the dialog tests do to a dialog as its user would, without showing it modally: press a
-    /// button (its Click handlers run), read a private field, wait for async replies.
+    /// button (its Click handlers run), read a private field, wait for async replies, answer the
+    /// modal windows it opens. The answering timers are disposed (stopped) by the test that made
+    /// them (using), so that none answers a later test's windows.
     /// </summary>
     internal static class DialogKit
     {
@@ -48,6 +50,18 @@ namespace Tests.MelvoBex.Dialogs
         }
 
         /// <summary>
+        /// Whether the shown (non-modal) form has been closed (under Mono a closed form may still
+        /// say Visible).
+        /// </summary>
+        public static bool Closed(Form f)
+        {
+            if (f.IsDisposed) return true;
+            foreach (Form open in Application.OpenForms)
+                if (open == f) return false;
+            return true;
+        }
+
+        /// <summary>
         /// Runs the message loop and the async tasks' replies until done() holds (20 s at most).
         /// </summary>
         public static void Until(Func<bool> done, int seconds = 20)
@@ -58,6 +72,49 @@ namespace Tests.MelvoBex.Dialogs
                 AsyncTaskManager.Instance().DispatchAll();
             }
             Assert.True(done());
+        }
+
+        /// <summary>
+        /// Answers every message box shown within the given time with the given button.
+        /// </summary>
+        public static System.Windows.Forms.Timer AnswerBoxes(DialogResult answer, int seconds = 30)
+        {
+            System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 200 };
+            int ticks = 0;
+            t.Tick += (s, e) =>
+            {
+                if (++ticks > seconds * 5) t.Stop();
+                foreach (Form f in Application.OpenForms)
+                    if (f.Visible && f.Modal && f.GetType().DeclaringType == typeof(MessageBox))
+                    {
+                        f.DialogResult = answer;
+                        return;
+                    }
+            };
+            t.Start();
+            return t;
+        }
+
+        /// <summary>
+        /// When a modal window of type T opens (within the given time), does to it what its user would.
+        /// </summary>
+        public static System.Windows.Forms.Timer OnModal<T>(Action<T> use, int seconds = 30) where T : Form
+        {
+            System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 200 };
+            int ticks = 0;
+            t.Tick += (s, e) =>
+            {
+                if (++ticks > seconds * 5) t.Stop();
+                foreach (Form f in Application.OpenForms)
+                    if (f.Visible && f.Modal && f is T)
+                    {
+                        t.Stop();
+                        use((T)f);
+                        return;
+                    }
+            };
+            t.Start();
+            return t;
         }
 
         /// <summary>

@@ -69,8 +69,8 @@ namespace Tests.MelvoBex.Dialogs
                 bad.comboBox1.SelectedIndex = 0;
                 bad.textBox1.Text = "a/b";
                 bad.textBox2.Text = dir + "2";
-                AcceptModals(5);
-                Press(bad, "btnOk");
+                using (AcceptModals(5))                // 游戏名请不要使用 …
+                    Press(bad, "btnOk");
                 Assert.False(bad.OK);
                 Assert.False(Directory.Exists(dir + "2"));
             });
@@ -101,7 +101,7 @@ namespace Tests.MelvoBex.Dialogs
                     Assert.True(d.ok);
                     Assert.Equal(second.Id, d.returnMap.Id);
                 }
-                finally { if (!d.IsDisposed) d.Close(); }
+                finally { if (!Closed(d)) d.Close(); }
             });
         }
 
@@ -114,8 +114,8 @@ namespace Tests.MelvoBex.Dialogs
                 Replace d = new Replace();
                 d.txtSearchText.Text = "moon";
                 d.txtReplace.Text = "sun";
-                AcceptModals(5);                       // 替换完成!共替换 2 处~
-                Press(d, "btnReplaceAll");
+                using (AcceptModals(5))                // 替换完成!共替换 2 处~
+                    Press(d, "btnReplaceAll");
                 Assert.Equal(new[] { "the sun is up", "no match", "sun and sun" }, map.List.Select(e => e.Parameter[2]).ToArray());
             });
         }
@@ -161,7 +161,7 @@ namespace Tests.MelvoBex.Dialogs
                     Press(d, "btnNextStep");           // the events
                     Until(() => d.ok);
                 }
-                finally { if (!d.IsDisposed) d.Close(); }
+                finally { if (!Closed(d)) d.Close(); }
                 List<EventCommand> texts = map.List.Where(e => e.Code == EventID.xs显示文章).ToList();
                 Assert.Equal(new[] { "Alice", "Bob", "" }, texts.Select(e => e.Parameter[0]).ToArray());
                 Assert.Equal(new[] { "早上好。", "你好。", "旁白。" }, texts.Select(e => e.Parameter[2]).ToArray());

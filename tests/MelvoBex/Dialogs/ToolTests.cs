@@ -1,0 +1,104 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using DataStructure;
+using MelvoBex.Dialog._11;
+using MelvoBex.Dialog._5;
+using MelvoBex.Dialog._9;
+using MelvoBex.Root;
+using Xunit;
+using static DataStructure.EventCommand;
+using static Tests.MelvoBex.Dialogs.DialogKit;
+
+namespace Tests.MelvoBex.Dialogs
+{
+    /// <summary>
+    /// The one-key tools of issue 9: text layout, batch processing, button optimising.
+    /// </summary>
+    [Collection("editor")]
+    public class ToolTests
+    {
+        [Fact]
+        public void TextLayout_DropsSpacesAndLineBreaksInEveryStory()
+        {
+            EditorHost.Run(() =>
+            {
+                MapInfo map = ProjectDialogTests.storyWith("排版", "Hello there,\\nsecond line");
+                AkeyText d = new AkeyText((List<EventCommand>)null);
+                d.Show();
+                try
+                {
+                    Field<CheckBox>(d, "chbSpace").Checked = true;
+                    Field<CheckBox>(d, "chbEnter").Checked = true;
+                    using (AnswerBoxes(DialogResult.OK))   // 确定进行一键排版？ then 优化完成~
+                    {
+                        Press(d, "btnOk");
+                        Until(() => Closed(d));
+                    }
+                }
+                finally { if (!Closed(d)) d.Close(); }
+                string text = map.List.Single(e => e.Code == EventID.xs显示文章).Parameter[2];
+                Assert.StartsWith("Hellothere,", text);   // the spaces gone; breaks come where the window needs them
+                Assert.DoesNotContain(" ", text);
+            });
+        }
+
+        [Fact]
+        public void BatchProcessing_SetsTheSpeedOfEveryDialogue()
+        {
+            EditorHost.Run(() =>
+            {
+                MapInfo map = ProjectDialogTests.storyWith("批量", "一", "二");
+                AKeyMusic d = new AKeyMusic();
+                using (OnModal<SetSpeed>(s =>
+                {
+                    Field<ComboBox>(s, "cboSpeed").SelectedIndex = 4;   // 极慢
+                    Ok(s);
+                }))
+                using (AnswerBoxes(DialogResult.OK))  // 修改语速完成~
+                    Press(d, "btnSetSpeed");
+                Assert.Equal(new[] { "4", "4" }, map.List.Select(e => e.Parameter[6]).ToArray());
+                d.Close();
+            });
+        }
+
+        [Fact]
+        public void OptimiseButtons_CutsScreenSizedButtonPicturesToTheirVisiblePart()
+        {
+            EditorHost.Run(() =>
+            {
+                string dir = EditorHost.NewProject("按钮优化");
+                AvgButton button = TempVar.Pdata.System.Buttons[0];
+                button.NoneImage.name = "start.png";
+                button.MoveImage.name = "start_on.png";
+                Directory.CreateDirectory(Path.Combine(dir, "Graphics", "Button"));
+                foreach (string name in new[] { "start.png", "start_on.png" })
+                    using (Bitmap b = new Bitmap(960, 540))
+                    {
+                        using (Graphics g = Graphics.FromImage(b)) g.FillRectangle(Brushes.Orange, 100, 400, 200, 60);
+                        b.Save(Path.Combine(dir, "Graphics", "Button", name));
+                    }
+                Akey d = new Akey(false);
+                d.Show();
+                try
+                {
+                    using (AnswerBoxes(DialogResult.Yes))  // 将对按钮素材进行一键优化，是否继续？ then 优化完成~
+                    {
+                        Press(d, "btnOk");
+                        Until(() => Closed(d));
+                    }
+                }
+                finally { if (!Closed(d)) d.Close(); }
+                using (Image cut = Image.FromFile(Path.Combine(dir, "Graphics", "Button", "start.png")))
+                {
+                    // The opaque 200 x 60 part (the cut ends at the last opaque pixel's edge or before it).
+                    Assert.InRange(cut.Width, 199, 200);
+                    Assert.InRange(cut.Height, 59, 60);
+                }
+                Assert.Equal(new[] { 100, 400 }, new[] { button.X, button.Y });
+            });
+        }
+    }
+}
