@@ -18,7 +18,6 @@ namespace MelvoBex.Editor { }
 namespace MelvoBex.Forms { }
 namespace MelvoBex.Game.GameEvent { }
 namespace MelvoBex.Init { }
-namespace MelvoBex.Interpreter { }
 namespace MelvoBex.LoadForm { }
 namespace MelvoBex.Lunch { }
 namespace MelvoBex.MainForm.Min_Panel.EventPanel { }

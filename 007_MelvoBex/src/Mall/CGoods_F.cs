@@ -676,12 +676,11 @@ namespace MelvoBex.Mall {
             b_Click(sender, e);
         }
 
-        private void appOUI(string md5) {
-            Use.Text = "使用中..";
-            Use.Enabled = false;
-            string str = TempVar.Cache.getSavePath() + md5;
-            bool s = false, e = false;
-            UIClass x = new UIClass();
+        /// <summary>
+        /// 备份当前UI：the project's UI as an .oui, with its Button, UI and System folders, in a backup folder
+        /// named by the time; true when the .oui was written.
+        /// </summary>
+        internal static bool BackupUI(UIClass x) {
             // The timestamp makes each backup folder name unique, so earlier backups are never
             // overwritten.
             string da = String.Format("{0:yyyy_MM_dd_HH-mm_ss_ffff}", DateTime.Now);
@@ -690,7 +689,7 @@ namespace MelvoBex.Mall {
             string path = TempVar.Pdata.Project_path + "\\橙光UI备份\\橙光UI备份_"+da;
             // The current Button, UI and System folders are copied into the backup only when the
             // backup .oui file was written.
-            s = e = x.MakerUI(path + ".oui", "备份", new Bitmap(960, 540), null, null);
+            bool e = x.MakerUI(path + ".oui", "备份", new Bitmap(960, 540), null, null);
             if (e) {
                 FileClass.BulidDir(path);
                 FileClass.BulidDir(path + "\\Button");
@@ -700,6 +699,16 @@ namespace MelvoBex.Mall {
                 FileClass.CopyDir(TempVar.Pdata.Project_path + "\\Graphics\\UI", path + "\\UI");
                 FileClass.CopyDir(TempVar.Pdata.Project_path + "\\Graphics\\System", path + "\\System");
             }
+            return e;
+        }
+
+        private void appOUI(string md5) {
+            Use.Text = "使用中..";
+            Use.Enabled = false;
+            string str = TempVar.Cache.getSavePath() + md5;
+            bool s = false, e = false;
+            UIClass x = new UIClass();
+            s = e = BackupUI(x);
             // After loading, the scene's message window is refreshed and the project marked
             // unsaved so the new skin shows and gets saved.
             if (x.LoadUI(str)) {

@@ -370,7 +370,7 @@ namespace MelvoBex.Mall {
         private string GetMain(string filename) {
             string[] names = filename.Split('_');
             if (main.type == "oui") {
-                //f_small_橙光mini真人版1.oui
+                //f_small_名称1.oui
                 if (names[0] == "f") return names[0];
                 else {
                     if (names.Length > 3)
@@ -408,8 +408,8 @@ namespace MelvoBex.Mall {
         private string GetKey(string filename) {
             string[] names = filename.Split('_');
             if (main.type == "oui") {
-                //f_small_橙光mini真人版1.oui
-                //xxxx_橙光mini真人版1.oui
+                //f_small_名称1.oui
+                //xxxx_名称1.oui
                 if (names.Length > 3) return names[2];
                 else return names[0] + "_" + names[1];
             } else if (names[0] == "f") {
@@ -692,24 +692,7 @@ namespace MelvoBex.Mall {
             string str = TempVar.Cache.getSavePath() + md5;
             bool s = false, e = false;
             UIClass x = new UIClass();
-            // The timestamp makes each backup folder name unique, so earlier backups are never
-            // overwritten.
-            string da = String.Format("{0:yyyy_MM_dd_HH-mm_ss_ffff}", DateTime.Now);
-            //备份
-            FileClass.BulidDir(TempVar.Pdata.Project_path + "\\橙光UI备份");
-            string path = TempVar.Pdata.Project_path + "\\橙光UI备份\\橙光UI备份_"+da;
-            // The current Button, UI and System folders are copied into the backup only when the
-            // backup .oui file was written.
-            s = e = x.MakerUI(path + ".oui", "备份", new Bitmap(960, 540), null, null);
-            if (e) {
-                FileClass.BulidDir(path);
-                FileClass.BulidDir(path + "\\Button");
-                FileClass.BulidDir(path + "\\UI");
-                FileClass.BulidDir(path + "\\System");
-                FileClass.CopyDir(TempVar.Pdata.Project_path + "\\Graphics\\Button", path + "\\Button");
-                FileClass.CopyDir(TempVar.Pdata.Project_path + "\\Graphics\\UI", path + "\\UI");
-                FileClass.CopyDir(TempVar.Pdata.Project_path + "\\Graphics\\System", path + "\\System");
-            }
+            s = e = CGoods_F.BackupUI(x);
             // After loading, the scene's message window is refreshed and the project marked
             // unsaved so the new skin shows and gets saved.
             if (x.LoadUI(str)) {

@@ -445,11 +445,11 @@ namespace MelvoBex.Root
         }
 
         /// <summary>
-        /// Video events are for signed-in users.
+        /// Video events are for inner accounts; nothing here tells one, so none is.
         /// </summary>
         public static bool CheckInner()
         {
-            return TempVar.uInfo != null;
+            return false;
         }
 
         /// <summary>

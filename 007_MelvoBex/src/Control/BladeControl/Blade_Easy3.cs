@@ -21,8 +21,7 @@ namespace MelvoBex.Control.BladeControl
         /// -1 means no button is under the mouse. 0 to 2 index BRect, ButtonImage and ButtonText.
         /// </summary>
         private int SelectIndex = -1;
-        // The button art ships as blank placeholders, so the buttons are drawn (DrawForGraphics).
-        private bool UserImageDraw = false;
+        private bool UserImageDraw = true;
         private string[] ButtonText = new string[] { "显示文本", "剧情分歧", "按钮分歧" };
         /// <summary>
         /// Last index painted by the gradient path, so it repaints only when the hovered button
@@ -207,13 +206,13 @@ namespace MelvoBex.Control.BladeControl
         {
             // Clears each button's hover state so none stays highlighted after the mouse or focus
             // goes.
-            if (ButtonImage != null) foreach (ImageButton imgB in ButtonImage) imgB.moveOff();
+            foreach (ImageButton imgB in ButtonImage) imgB.moveOff();
             this.Refresh();
         }
 
         private void Blade_Easy3_Leave(object sender, System.EventArgs e)
         {
-            if (ButtonImage != null) foreach (ImageButton imgB in ButtonImage) imgB.moveOff();
+            foreach (ImageButton imgB in ButtonImage) imgB.moveOff();
             this.Refresh();
         }
 

@@ -202,8 +202,7 @@ namespace MelvoBex.Control.SystemData
             Items.Clear();
             foreach (AvgButton b in list)
             {
-                // A button row shows its name (AvgButton has no ToString of its own).
-                Items.Add(b.Name);
+                Items.Add(b.ToString());
             }
         }
        
