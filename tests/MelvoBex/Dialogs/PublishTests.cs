@@ -1,0 +1,149 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using DataStructure;
+using MelvoBex.Control_F;
+using MelvoBex.Dialog._1;
+using MelvoBex.Dialog._11;
+using MelvoBex.Dialog._8;
+using MelvoBex.Mall;
+using MelvoBex.Root;
+using RENVALOR.OSS;
+using Tests.WebStandIn;
+using Xunit;
+using static Tests.MelvoBex.Dialogs.DialogKit;
+
+namespace Tests.MelvoBex.Dialogs
+{
+    /// <summary>
+    /// Signing in, publishing (the new and the old way) and the cloud disk, against the web
+    /// stand-in: the editor signed in through its sign-in window, a project open.
+    /// </summary>
+    [Collection("editor")]
+    public class PublishTests : IClassFixture<WebStandInFixture>
+    {
+        private readonly WebStandInFixture web;
+        private static int accounts;
+
+        public PublishTests(WebStandInFixture web)
+        {
+            this.web = web;
+        }
+
+        /// <summary>
+        /// Every service of the editor pointed at the stand-in; a new account signed in through the
+        /// sign-in window (which then loads the cloud disk's list); a project with one dialogue.
+        /// </summary>
+        private string signedInWithProject(string name)
+        {
+            string b = web.BaseUrl;
+            WebClass.BASE_URL = MiniOSS.API_BASE_URL = MiniOSS.URL = b + "api/";
+            WebClass.BASE_CG_URL = WebClass.BASE_REPORT = TempVar.base66Url = b;
+            WebClass.CLOUD_BASE_URL = TempVar.cgUrl = b.TrimEnd('/');
+            TempVar.baseurl = b + "api/tool?";
+            MiniOSS.OSS_HOST = new Uri(b).Authority + "/oss";
+            TempVar.Cache = new ResCache();
+            string phone = "1370000" + Interlocked.Increment(ref accounts).ToString("0000");
+            web.SignIn(phone, "secret");               // registers the account
+            TempVar.uInfo = null;
+
+            string dir = EditorHost.NewProject(name);
+            TempVar.Pdata.Story_tree.List[0].List.Add(new EventCommand(EventCommand.EventID.xs显示文章, 0,
+                new[] { "Alice", "255,255,255", "你好。", "", "0", "2", "2", "1", "2" }, 0, 0));
+
+            SignInWin s = new SignInWin(false) { Owner = EditorHost.Window };
+            s.Show();
+            s.tbUserName.Text = phone;
+            s.tbPassword.Text = "secret";
+            Press(s, "button1");                       // 登录
+            Until(() => TempVar.uInfo != null && Closed(s) && TempVar.Files.NetDiskFileList != null);
+            Menu_F.saveProject();
+            return dir;
+        }
+
+        [Fact]
+        public void PublishNew_UploadsTheGameAndShowsItsAddress_ThenTheCloudDiskListsAndDeletesItsFiles()
+        {
+            EditorHost.Run(() =>
+            {
+                string dir = signedInWithProject("发布");
+                string guid = TempVar.Pdata.ProjectHard.ID;
+                ImageClass.MakerBitmapFont();              // the Font folder a test run leaves
+                MakePack_New d = new MakePack_New();
+                d.Show();
+                try
+                {
+                    Until(() => !Field<Thread>(d, "checkThread").IsAlive);   // the content check
+                    using (AnswerBoxes(DialogResult.Cancel, 60))            // 没有填写作品详情，是否去立即填写？
+                    {
+                        Press(d, "lblPublish");
+                        Until(() => d.lblMessage.Text.StartsWith("发布完成"), 60);
+                    }
+                    Assert.Contains("/game/", d.lblMessage.Text);
+                }
+                finally { if (!Closed(d)) d.Close(); }
+                Assert.True(File.Exists(Path.Combine(web.DataDir, "oss", "web", guid.ToLower(), "1", "map.bin")));
+                Assert.True(File.Exists(Path.Combine(web.DataDir, "oss", "cover", guid + "_1.jpg")));
+
+                // The files the game shares (Game.bin, Story.bin, …) are now the account's cloud files.
+                CloudDisk disk = new CloudDisk(false);
+                disk.Show();
+                try
+                {
+                    Until(() => disk.FileData.Rows.Count > 0);
+                    string[] names = disk.FileData.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["showName"].Value).ToArray();
+                    Assert.Contains("bin/Game.bin", names);
+                    int before = names.Length;
+                    disk.FileData.ClearSelection();
+                    disk.FileData.Rows[Array.IndexOf(names, "bin/Game.bin")].Selected = true;
+                    using (OnModal<MessageBoxEx>(m => Press(m, "btnOk")))   // 确定删除所选文件？
+                        disk.function.Del();
+                    Until(() => disk.FileData.Rows.Count == before - 1);
+                    Assert.DoesNotContain("bin/Game.bin", disk.FileData.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["showName"].Value));
+                }
+                finally { if (!Closed(disk)) disk.Close(); }
+            });
+        }
+
+        [Fact]
+        public void PublishOld_PacksForTheWebAndShowsTheAddress()
+        {
+            EditorHost.Run(() =>
+            {
+                string dir = signedInWithProject("旧版发布");
+                string guid = TempVar.Pdata.ProjectHard.ID;
+                MakePack d = new MakePack();
+                Assert.True(d.function.IsToPackGameInit());
+                d.Show();
+                try
+                {
+                    // The project has none of its UI's pictures (no RTP copied): packing lists them and
+                    // stops; the user adds them and packs again.
+                    string[] missing = null;
+                    using (OnModal<MessageBoxEx_Big>(b => { missing = b.MessageInfo.Text.Split('\n').Where(l => l.Trim() != "").ToArray(); b.Close(); }))
+                    {
+                        Press(d.function.web, "btnStart");   // 游戏打包
+                        Until(() => missing != null);
+                    }
+                    foreach (string m in missing)
+                    {
+                        string path = Path.Combine(dir, m.Trim().Replace('\\', Path.DirectorySeparatorChar));
+                        Directory.CreateDirectory(Path.GetDirectoryName(path));
+                        if (!File.Exists(path)) using (Bitmap b = new Bitmap(4, 4)) b.Save(path, System.Drawing.Imaging.ImageFormat.Png);
+                    }
+                    using (OnModal<PackWarrayFileList>(w => Press(w, "btnGo")))   // the files and their sizes: 继续
+                    using (AnswerBoxes(DialogResult.OK, 60))
+                    {
+                        Press(d.function.web, "btnStart");
+                        Until(() => d.function.web.txtWebURL.Text.Contains("/game/"), 60);
+                    }
+                }
+                finally { if (!Closed(d)) d.Close(); }
+                Assert.True(File.Exists(Path.Combine(web.DataDir, "oss", "web", guid.ToLower(), "1", "map.bin")));
+            });
+        }
+    }
+}
