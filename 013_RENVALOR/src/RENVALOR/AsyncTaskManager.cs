@@ -18,6 +18,9 @@ namespace RENVALOR
         private static AsyncTaskManager _instance = new AsyncTaskManager();
 
         private Queue<KeyValuePair<WaitCallback, AsyncBaseTask>> _tasks = new Queue<KeyValuePair<WaitCallback, AsyncBaseTask>>();
+        // Counts the queued tasks. A semaphore, not Monitor.Wait: under Mono, Environment.Exit never returns while
+        // threads wait in Monitor.Wait, so the editor could not quit.
+        private Semaphore _queued = new Semaphore(0, int.MaxValue);
         private Queue<KeyValuePair<TaskEventHandler, TaskEvent>> _events = new Queue<KeyValuePair<TaskEventHandler, TaskEvent>>();
         private Control _main;
         private IntPtr _hwnd;
@@ -48,10 +51,8 @@ namespace RENVALOR
         public void AddTask(WaitCallback callback, AsyncBaseTask task)
         {
             lock (_tasks)
-            {
                 _tasks.Enqueue(new KeyValuePair<WaitCallback, AsyncBaseTask>(callback, task));
-                Monitor.Pulse(_tasks);
-            }
+            _queued.Release();
         }
 
         private void WorkerThread()
@@ -59,12 +60,9 @@ namespace RENVALOR
             while (true)
             {
                 KeyValuePair<WaitCallback, AsyncBaseTask> t;
+                _queued.WaitOne();
                 lock (_tasks)
-                {
-                    while (_tasks.Count == 0)
-                        Monitor.Wait(_tasks);
                     t = _tasks.Dequeue();
-                }
                 t.Key(t.Value);
             }
         }
