@@ -15,7 +15,7 @@ namespace RENVALOR.OSS
     public static class MiniOSS
     {
         public static string URL = "";                          //商城资源地址（o_load_url.php 的 orange_goods_url）
-        public static string OSS_HOST = "oss.aliyuncs.com";     //可带端口和路径前缀
+        public static string OSS_HOST = "";     //可带端口和路径前缀；由服务器的 o_load_url.php 给出
         public static List<string> OSS_LIST = new List<string>();
         public static int NOW_OSS = 0;
         public static string API_BASE_URL = "";                 //签名接口地址（AsyncTaskManager.InitFromMainHandle 设定）
