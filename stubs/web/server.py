@@ -303,7 +303,7 @@ def send_code(r):
         raise Fail(-200, "bad phone number")
     if phone in STATE["accounts"]:
         raise Fail(3, "该账号已存在")
-    code = "%06d" % secrets.randbelow(10 ** 6)
+    code = "%04d" % secrets.randbelow(10 ** 4)
     STATE["codes"][phone] = code
     save()
     os.makedirs(os.path.join(DATA, "sms"), exist_ok=True)
@@ -635,7 +635,7 @@ def cover_list(r):
 
 def cover_names():
     folder = oss_path("spec", "title")
-    return sorted(os.listdir(folder)) if os.path.isdir(folder) else []
+    return sorted(os.path.splitext(n)[0] for n in os.listdir(folder) if n.endswith(".ovg")) if os.path.isdir(folder) else []
 
 
 @route("/report/v1/index/bdlog", "oweb_log.php", "/game_map/upload", session=False)
