@@ -13,6 +13,7 @@ set +e
 rm -f test-results.xml
 # The programs keep their settings, caches and recent lists in the home folder: the tests get one of their own.
 home=$(mktemp -d)
+HOME=$home sh stubs/registry/seed.sh
 (cd out && HOME=$home XDG_CONFIG_HOME= XDG_DATA_HOME= xvfb-run -a -s "-screen 0 1600x1000x24" mono "$runner" Tests.dll -xml ../test-results.xml -parallel none -noshadow)
 rc=$?
 rm -rf "$home"

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using DataStructure;
 using MelvoBex.Control_F;
 using MelvoBex.Dialog._1;
+using MelvoBex.Dialog._10;
 using MelvoBex.Dialog._11;
 using MelvoBex.Dialog._8;
 using MelvoBex.Mall;
@@ -113,28 +114,16 @@ namespace Tests.MelvoBex.Dialogs
         {
             EditorHost.Run(() =>
             {
-                string dir = signedInWithProject("旧版发布");
+                signedInWithProject("旧版发布");
                 string guid = TempVar.Pdata.ProjectHard.ID;
                 MakePack d = new MakePack();
                 Assert.True(d.function.IsToPackGameInit());
                 d.Show();
                 try
                 {
-                    // The project has none of its UI's pictures (no RTP copied): packing lists them and
-                    // stops; the user adds them and packs again.
-                    string[] missing = null;
-                    using (OnModal<MessageBoxEx_Big>(b => { missing = b.MessageInfo.Text.Split('\n').Where(l => l.Trim() != "").ToArray(); b.Close(); }))
-                    {
-                        Press(d.function.web, "btnStart");   // 游戏打包
-                        Until(() => missing != null);
-                    }
-                    foreach (string m in missing)
-                    {
-                        string path = Path.Combine(dir, m.Trim().Replace('\\', Path.DirectorySeparatorChar));
-                        Directory.CreateDirectory(Path.GetDirectoryName(path));
-                        if (!File.Exists(path)) using (Bitmap b = new Bitmap(4, 4)) b.Save(path, System.Drawing.Imaging.ImageFormat.Png);
-                    }
                     using (OnModal<PackWarrayFileList>(w => Press(w, "btnGo")))   // the files and their sizes: 继续
+                    using (OnModal<MessageBoxEx_Big>(b => Press(b, "button2")))    // the story ends without a jump: 继续打包
+                    using (OnModal<AuditInfo>(a => Press(a, "btnOk")))            // the game's tags: 确定
                     using (AnswerBoxes(DialogResult.OK, 60))
                     {
                         Press(d.function.web, "btnStart");
