@@ -367,9 +367,10 @@ namespace MelvoBex.Control
         private void closerRainbow_Click(object sender, EventArgs e)
         {
             LogClass.AddLog(LogClass.操作类型.鼠标单击, "关闭橙光", "使用菜单关闭橙光");
-            // Application.Exit asks every open form to close. A form that cancels its FormClosing
-            // keeps the application running.
-            Application.Exit();
+            // The main window closes as from its own close box (WM_CLOSE asks about unsaved changes,
+            // then FormClosing exits). Under Mono, Environment.Exit inside Application.Exit's closing
+            // events deadlocks with the finalizer thread, which waits for Application's form list.
+            TempVar.MainForm.Close();
         }
 
         #endregion
