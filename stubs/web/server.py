@@ -538,6 +538,35 @@ def update_log(r):
     return {}
 
 
+@route("o_pkg_start.php")
+def pack(r):
+    """The old way: packs at once from the project's cloud files ({guid}/mbin/Map.bin) into web/{guid}/{ver}/."""
+    guid, ver, target = r.q["pguid"], int(r.q["ver"]), r.q.get("target", "2")
+    g, f = game(r, guid), disk(r.uid).get(guid + "/mbin/Map.bin")
+    if not f:
+        raise Fail(5, "Map.bin of the project is not on the cloud disk")
+    path = oss_path("web", ("%s/%s/map.bin" % (guid, ver)).lower())
+    os.makedirs(os.path.dirname(path), exist_ok=True)
+    with open(oss_path("shareres", f["md5"][:2] + "/" + f["md5"]), "rb") as src, open(path, "wb") as out:
+        out.write(src.read())
+    if g["gindex"] is None:
+        STATE["next_gindex"] += 1
+        g["gindex"] = STATE["next_gindex"]
+    pmode = "1" if r.q.get("type") == "1" else "0"
+    url = "http://%s/game/%s%d" % (r.host, "" if pmode == "0" else "debug/", g["gindex"])
+    g["versions"] = [v for v in g["versions"] if (v["version"], v["target"]) != (ver, target)] + [{
+        "version": ver, "target": target, "pmode": pmode, "url": url, "create_time": now(),
+        "content_md5": f["md5"], "name": STATE["projects"][guid]["name"], "check_level": 0}]
+    save()
+    return {}
+
+
+@route("o_pkg_stop.php")
+def pack_stop(r):
+    game(r, r.q["pguid"])
+    raise Fail(27, "packing is done at once and can no longer be stopped")
+
+
 @route("o_pkg_query.php")
 def publish_status(r):
     done = [v for v in STATE["games"].get(r.q.get("pguid"), {}).get("versions", []) if v["target"] == r.q.get("target")]

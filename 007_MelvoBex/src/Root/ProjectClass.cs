@@ -166,6 +166,8 @@ namespace MelvoBex.Root
             {
                 string data = TempVar.ProjectPath + "\\Data\\";
                 FileClass.BulidDir(data);
+                // A new project (null_project) gets its own id once its author is signed in.
+                if (TempVar.Pdata.ProjectHard.ID == "null_project" && TempVar.uInfo != null) TempVar.Pdata.ProjectHard.ID = Guid.NewGuid().ToString("N");
                 if (!saveEntity(data + "Story.data", TempVar.Pdata, false)) return false;
                 ProjectMain game = TempVar.Pdata;
                 if (IsNeedMakeData && TestMapID != -1)
@@ -173,9 +175,11 @@ namespace MelvoBex.Root
                     game = (ProjectMain)DeepCopy(TempVar.Pdata);
                     game.System.StartMapId = TestMapID;
                 }
-                IsNeedMakeData = false;
                 FileClass.ByteToFile(data + "Game.bin", game.writeData(GetMaxBitmapWidth(), GetMaxBitmapHeight(), game.ProjectHard.ID));
                 game.Story_tree.writeIdData(data + "Story.bin");
+                // The game data of a test or a publish includes the file list (Map.bin) that publishing uploads.
+                if (IsNeedMakeData) MakeMapbin();
+                IsNeedMakeData = false;
                 unSave = false;
                 setText(false);
                 return true;

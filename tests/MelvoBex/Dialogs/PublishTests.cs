@@ -28,6 +28,7 @@ namespace Tests.MelvoBex.Dialogs
     {
         private readonly WebStandInFixture web;
         private static int accounts;
+        private string phone;
 
         public PublishTests(WebStandInFixture web)
         {
@@ -47,7 +48,7 @@ namespace Tests.MelvoBex.Dialogs
             TempVar.baseurl = b + "api/tool?";
             MiniOSS.OSS_HOST = new Uri(b).Authority + "/oss";
             TempVar.Cache = new ResCache();
-            string phone = "1370000" + Interlocked.Increment(ref accounts).ToString("0000");
+            phone = "1370000" + Interlocked.Increment(ref accounts).ToString("0000");
             web.SignIn(phone, "secret");               // registers the account
             TempVar.uInfo = null;
 
@@ -55,14 +56,22 @@ namespace Tests.MelvoBex.Dialogs
             TempVar.Pdata.Story_tree.List[0].List.Add(new EventCommand(EventCommand.EventID.xs显示文章, 0,
                 new[] { "Alice", "255,255,255", "你好。", "", "0", "2", "2", "1", "2" }, 0, 0));
 
+            signIn(phone);
+            Menu_F.saveProject();                      // signed in: the new project gets its id
+            return dir;
+        }
+
+        /// <summary>
+        /// Signs in through the sign-in window, which then loads the cloud disk's list.
+        /// </summary>
+        private static void signIn(string phone)
+        {
             SignInWin s = new SignInWin(false) { Owner = EditorHost.Window };
             s.Show();
             s.tbUserName.Text = phone;
             s.tbPassword.Text = "secret";
             Press(s, "button1");                       // 登录
             Until(() => TempVar.uInfo != null && Closed(s) && TempVar.Files.NetDiskFileList != null);
-            Menu_F.saveProject();
-            return dir;
         }
 
         [Fact]
@@ -89,7 +98,11 @@ namespace Tests.MelvoBex.Dialogs
                 Assert.True(File.Exists(Path.Combine(web.DataDir, "oss", "web", guid.ToLower(), "1", "map.bin")));
                 Assert.True(File.Exists(Path.Combine(web.DataDir, "oss", "cover", guid + "_1.jpg")));
 
-                // The files the game shares (Game.bin, Story.bin, …) are now the account's cloud files.
+                // The files the game shares (Game.bin, Story.bin, …) are now the account's cloud files,
+                // listed once the author signs in again.
+                TempVar.uInfo = null;
+                signIn(phone);
+                Until(() => TempVar.Files.NetDiskFileList.Count > 0);
                 CloudDisk disk = new CloudDisk(false);
                 disk.Show();
                 try
@@ -116,6 +129,9 @@ namespace Tests.MelvoBex.Dialogs
             {
                 signedInWithProject("旧版发布");
                 string guid = TempVar.Pdata.ProjectHard.ID;
+                ProjectClass.TestMapID = -1;                  // as the menu's 旧版发布 does: the game data saved
+                ProjectClass.IsNeedMakeData = true;
+                Menu_F.saveProject();
                 MakePack d = new MakePack();
                 Assert.True(d.function.IsToPackGameInit());
                 d.Show();
