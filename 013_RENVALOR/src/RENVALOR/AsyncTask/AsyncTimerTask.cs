@@ -19,12 +19,13 @@ namespace RENVALOR.AsyncTask
         }
 
         /// <summary>
-        /// The timer holds one worker thread while it runs; a stop takes effect at the next tick.
+        /// The timer runs on a thread of its own, so that timers left running (one per sign-in) take no worker
+        /// from the tasks; a stop takes effect at the next tick.
         /// </summary>
         public void start(int ms)
         {
             _ms = ms;
-            AsyncTaskManager.Instance().AddTask(new WaitCallback(TaskThreadCallback), this);
+            new Thread(TaskThreadCallback) { IsBackground = true }.Start(this);
         }
 
         private void TaskThreadCallback(Object state)
