@@ -1,0 +1,142 @@
+using System;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using RENVALOR;
+using Xunit;
+
+namespace Tests.MelvoBex.Dialogs
+{
+    /// <summary>
+    /// What the dialog tests do to a dialog as its user would, without showing it modally: press a
+    /// button (its Click handlers run), read a private field, wait for async replies, answer the
+    /// modal windows it opens. The answering timers are disposed (stopped) by the test that made
+    /// them (using), so that none answers a later test's windows.
+    /// </summary>
+    internal static class DialogKit
+    {
+        /// <summary>
+        /// The form's (or control's) field of that name, public or not.
+        /// </summary>
+        public static T Field<T>(object owner, string name)
+        {
+            for (Type t = owner.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+                if (f != null) return (T)f.GetValue(owner);
+            }
+            throw new MissingFieldException(owner.GetType().Name, name);
+        }
+
+        /// <summary>
+        /// Clicks the control held in the owner's field of that name.
+        /// </summary>
+        public static void Press(object owner, string field)
+        {
+            Click(Field<Control>(owner, field));
+        }
+
+        /// <summary>
+        /// Clicks the form's accept button (its OK).
+        /// </summary>
+        public static void Ok(Form f)
+        {
+            Click((Control)f.AcceptButton);
+        }
+
+        public static void Click(Control c)
+        {
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
+        }
+
+        /// <summary>
+        /// Whether the shown (non-modal) form has been closed (under Mono a closed form may still
+        /// say Visible).
+        /// </summary>
+        public static bool Closed(Form f)
+        {
+            if (f.IsDisposed) return true;
+            foreach (Form open in Application.OpenForms)
+                if (open == f) return false;
+            return true;
+        }
+
+        /// <summary>
+        /// Runs the message loop and the async tasks' replies until done() holds (20 s at most).
+        /// </summary>
+        public static void Until(Func<bool> done, int seconds = 20)
+        {
+            for (DateTime end = DateTime.Now.AddSeconds(seconds); !done() && DateTime.Now < end; Thread.Sleep(10))
+            {
+                Application.DoEvents();
+                AsyncTaskManager.Instance().DispatchAll();
+            }
+            Assert.True(done());
+        }
+
+        /// <summary>
+        /// Answers every message box shown within the given time with the given button.
+        /// </summary>
+        public static System.Windows.Forms.Timer AnswerBoxes(DialogResult answer, int seconds = 30)
+        {
+            System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 200 };
+            int ticks = 0;
+            t.Tick += (s, e) =>
+            {
+                if (++ticks > seconds * 5) t.Stop();
+                foreach (Form f in Application.OpenForms)
+                    if (f.Visible && f.Modal && f.GetType().DeclaringType == typeof(MessageBox))
+                    {
+                        f.DialogResult = answer;
+                        return;
+                    }
+            };
+            t.Start();
+            return t;
+        }
+
+        /// <summary>
+        /// When a modal window of type T opens (within the given time), does to it what its user would.
+        /// </summary>
+        public static System.Windows.Forms.Timer OnModal<T>(Action<T> use, int seconds = 30) where T : Form
+        {
+            System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 200 };
+            int ticks = 0;
+            t.Tick += (s, e) =>
+            {
+                if (++ticks > seconds * 5) t.Stop();
+                foreach (Form f in Application.OpenForms)
+                    if (f.Visible && f.Modal && f is T)
+                    {
+                        t.Stop();
+                        use((T)f);
+                        return;
+                    }
+            };
+            t.Start();
+            return t;
+        }
+
+        /// <summary>
+        /// Closes every modal window other than the editor's that opens within the given time
+        /// (message boxes and the dialogs' own confirmations), pressing OK.
+        /// </summary>
+        public static System.Windows.Forms.Timer AcceptModals(int seconds = 30)
+        {
+            System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 200 };
+            int ticks = 0;
+            t.Tick += (s, e) =>
+            {
+                if (++ticks > seconds * 5) t.Stop();
+                foreach (Form f in Application.OpenForms)
+                    if (f.Visible && f.Modal && f != EditorHost.Window)
+                    {
+                        f.DialogResult = DialogResult.OK;
+                        return;
+                    }
+            };
+            t.Start();
+            return t;
+        }
+    }
+}
