@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using MelvoBex;
 using MelvoBex.Root;
 using RENVALOR;
+using RENVALOR.OSS;
 using Tests.Common;
 
 namespace Tests.MelvoBex
@@ -51,6 +52,18 @@ namespace Tests.MelvoBex
         {
             GC.KeepAlive(Window);
             Ui.Run(steps);
+        }
+
+        /// <summary>
+        /// Points every web service of the editor at the web stand-in at b.
+        /// </summary>
+        public static void UseWeb(string b)
+        {
+            WebClass.BASE_URL = MiniOSS.API_BASE_URL = MiniOSS.URL = b + "api/";
+            WebClass.BASE_CG_URL = WebClass.BASE_REPORT = TempVar.base66Url = b;
+            WebClass.CLOUD_BASE_URL = TempVar.cgUrl = b.TrimEnd('/');
+            TempVar.baseurl = b + "api/tool?";
+            MiniOSS.OSS_HOST = new Uri(b).Authority + "/oss";
         }
 
         /// <summary>

@@ -38,11 +38,7 @@ namespace Tests.WebStandIn
         public WebStandInTests(WebStandInFixture web)
         {
             this.web = web;
-            string b = web.BaseUrl;
-            WebClass.BASE_URL = MiniOSS.API_BASE_URL = MiniOSS.URL = b + "api/";
-            WebClass.BASE_CG_URL = WebClass.BASE_REPORT = TempVar.base66Url = b;
-            WebClass.CLOUD_BASE_URL = TempVar.cgUrl = b.TrimEnd('/');
-            MiniOSS.OSS_HOST = new Uri(b).Authority + "/oss";
+            EditorHost.UseWeb(web.BaseUrl);
         }
 
         private static string phone()

@@ -41,12 +41,7 @@ namespace Tests.MelvoBex.Dialogs
         /// </summary>
         private string signedInWithProject(string name)
         {
-            string b = web.BaseUrl;
-            WebClass.BASE_URL = MiniOSS.API_BASE_URL = MiniOSS.URL = b + "api/";
-            WebClass.BASE_CG_URL = WebClass.BASE_REPORT = TempVar.base66Url = b;
-            WebClass.CLOUD_BASE_URL = TempVar.cgUrl = b.TrimEnd('/');
-            TempVar.baseurl = b + "api/tool?";
-            MiniOSS.OSS_HOST = new Uri(b).Authority + "/oss";
+            EditorHost.UseWeb(web.BaseUrl);
             TempVar.Cache = new ResCache();
             phone = "1370000" + Interlocked.Increment(ref accounts).ToString("0000");
             web.SignIn(phone, "secret");               // registers the account

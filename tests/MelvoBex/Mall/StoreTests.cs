@@ -36,10 +36,7 @@ namespace Tests.MelvoBex.Mall
             string phone = "1390000" + Interlocked.Increment(ref accounts).ToString("0000");
             Dictionary<string, object> user = web.SignIn(phone, "secret");
             AsyncTaskManager.Instance().InitFromMainHandle(16, 0x777, EditorHost.Window.Handle, web.BaseUrl + "api/");
-            WebClass.BASE_URL = MiniOSS.API_BASE_URL = web.BaseUrl + "api/";
-            WebClass.BASE_CG_URL = web.BaseUrl;
-            TempVar.cgUrl = web.BaseUrl.TrimEnd('/');
-            MiniOSS.OSS_HOST = new Uri(web.BaseUrl).Authority + "/oss";
+            EditorHost.UseWeb(web.BaseUrl);
             TempVar.uInfo = new UserInfo(phone, "secret", Convert.ToInt32(user["uid"]), (string)user["session_id"]);
             EditorHost.NewProject("商店");
             TempVar.Cache = new ResCache();
