@@ -93,11 +93,35 @@ namespace Tests.MelvoBex.Dialogs
                 finally { if (!Closed(d)) d.Close(); }
                 using (Image cut = Image.FromFile(Path.Combine(dir, "Graphics", "Button", "start.png")))
                 {
-                    // The opaque 200 x 60 part (the cut ends at the last opaque pixel's edge or before it).
-                    Assert.InRange(cut.Width, 199, 200);
-                    Assert.InRange(cut.Height, 59, 60);
+                    Assert.Equal(new Size(200, 60), cut.Size);   // the opaque part, whole
                 }
                 Assert.Equal(new[] { 100, 400 }, new[] { button.X, button.Y });
+            });
+        }
+
+        [Fact]
+        public void ClearUnusedButtonsAndUI_DeletesOnlyThePicturesNothingUses()
+        {
+            EditorHost.Run(() =>
+            {
+                string dir = EditorHost.NewProject("清除");
+                TempVar.Pdata.System.Buttons[0].NoneImage.name = "b130.png";
+                string folder = Path.Combine(dir, "Graphics", "Button");
+                foreach (string name in new[] { "b130.png", "old.png" })
+                    using (Bitmap b = new Bitmap(160, 60)) b.Save(Path.Combine(folder, name));
+                Akey d = new Akey(true);
+                d.Show();
+                try
+                {
+                    using (AnswerBoxes(DialogResult.Yes))  // 将对多余按钮和UI素材进行一键清除，是否继续？
+                    {
+                        Press(d, "btnOk");
+                        Until(() => Closed(d));
+                    }
+                }
+                finally { if (!Closed(d)) d.Close(); }
+                Assert.True(File.Exists(Path.Combine(folder, "b130.png")));
+                Assert.False(File.Exists(Path.Combine(folder, "old.png")));
             });
         }
     }

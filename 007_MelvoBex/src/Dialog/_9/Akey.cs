@@ -420,7 +420,7 @@ namespace MelvoBex.Dialog._9
 			if(name == null || name == "")return;
 			string s = TempVar.Pdata.Project_path + "\\Graphics\\" + type + "\\" + name;
 			for (int i = 0; i < imageList.Count; i++){
-				if ( imageList[i].ToLower() == s.ToLower()){
+				if ( imageList[i].Replace('/', '\\').ToLower() == s.Replace('/', '\\').ToLower()){
 					imageList.RemoveAt(i);
 					return;
 				}
