@@ -167,5 +167,41 @@ namespace Tests.MelvoBex.Dialogs
                 Assert.Equal(new[] { "早上好。", "你好。", "旁白。" }, texts.Select(e => e.Parameter[2]).ToArray());
             });
         }
+
+        [Fact]
+        public void BatchImport_OnANewProjectStartsAt20CharactersBy2Lines()
+        {
+            EditorHost.Run(() =>
+            {
+                storyWith("首次导入");
+                MessageAllInput2 d = new MessageAllInput2();
+                d.Show();
+                try
+                {
+                    Assert.Equal(20, d.messageInput2_Setp_21.numericUpDown1.Value);
+                    Assert.Equal(2, d.messageInput2_Setp_21.numericUpDown2.Value);
+                }
+                finally { d.Close(); }
+            });
+        }
+
+        [Fact]
+        public void BatchImport_PasteWithAnEmptyClipboardPastesNothing()
+        {
+            EditorHost.Run(() =>
+            {
+                storyWith("粘贴");
+                MessageAllInput2 d = new MessageAllInput2();
+                d.Show();
+                try
+                {
+                    Clipboard.Clear();
+                    d.messageInput2_Setp_21.rtbText.Text = "旁白。";
+                    Field<ToolStripMenuItem>(d.messageInput2_Setp_21, "toolPaste").PerformClick();
+                    Assert.Equal("旁白。", d.messageInput2_Setp_21.rtbText.Text);
+                }
+                finally { d.Close(); }
+            });
+        }
     }
 }

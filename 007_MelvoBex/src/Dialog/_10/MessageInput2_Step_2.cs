@@ -70,7 +70,9 @@ namespace MelvoBex.Dialog._10
 				{
 					// Any exception in this block, including a value outside the controls' range
 					// such as getRows returning 0 under Minimum 1, falls back to 20 columns and 2
-					// rows.
+					// rows; so does a wrap width not set yet (LineNum is 0 until the dialogue
+					// editor's wrap mark is dragged).
+					if (Root.TempVar.Pdata.UserRm.LineNum == 0) throw new ArgumentOutOfRangeException("LineNum");
 					numericUpDown1.Value = Root.TempVar.Pdata.UserRm.LineNum / 2 + 1;
 					numericUpDown2.Value = getRows();
 				}
@@ -226,7 +228,7 @@ namespace MelvoBex.Dialog._10
 		private void toolPaste_Click(object sender, EventArgs e)
 		{
 			IDataObject iData = Clipboard.GetDataObject();   //利用系统剪贴板类对象获得系统粘贴板中数据  
-			if (iData.GetDataPresent(DataFormats.UnicodeText)) //当剪贴板内容为文本格式时   
+			if (iData != null && iData.GetDataPresent(DataFormats.UnicodeText)) //当剪贴板内容为文本格式时   
 			{
 				if (rtbText.SelectedText.Length == 0)
 				{
