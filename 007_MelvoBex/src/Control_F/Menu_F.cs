@@ -1143,7 +1143,7 @@ namespace MelvoBex.Control_F
 		public static void showHelpText(string name = "ORG.html")
 		{
            
-            string file = Application.StartupPath + "\\ORG.chm";
+            string file = Path.Combine(Application.StartupPath, "ORG.chm");
             
             Process p = new Process();
             

@@ -134,5 +134,15 @@ namespace Tests.MelvoBex.Controls
                 Assert.NotEqual(style, TempVar.showStyle);
             });
         }
+
+        [Fact]
+        public void HelpDocument_StartsTheHelpViewer()
+        {
+            EditorHost.Run(() =>
+            {
+                // 帮助 → 帮助文档: hh.exe with ORG.chm::ORG.html (the stand-in beside the tests)
+                Dialogs.DialogKit.Field<ToolStripMenuItem>(TempVar.MainForm.mainMenuBar1, "HelpText").PerformClick();
+            });
+        }
     }
 }
