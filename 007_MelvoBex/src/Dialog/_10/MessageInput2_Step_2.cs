@@ -72,9 +72,8 @@ namespace MelvoBex.Dialog._10
 					// such as getRows returning 0 under Minimum 1, falls back to 20 columns and 2
 					// rows; so does a wrap width not set yet (LineNum is 0 until the dialogue
 					// editor's wrap mark is dragged).
-					if (Root.TempVar.Pdata.UserRm.LineNum == 0) throw new ArgumentOutOfRangeException("LineNum");
-					numericUpDown1.Value = Root.TempVar.Pdata.UserRm.LineNum / 2 + 1;
-					numericUpDown2.Value = getRows();
+					numericUpDown1.Value = Root.TempVar.Pdata.UserRm.LineNum > 0 ? Root.TempVar.Pdata.UserRm.LineNum / 2 + 1 : 20;
+					numericUpDown2.Value = Root.TempVar.Pdata.UserRm.LineNum > 0 ? getRows() : 2;
 				}
 				catch
 				{
