@@ -795,7 +795,8 @@ namespace TitleTool
 
 		/// <summary>
 		/// Rebuilds a layer from an "ItemXK" clipboard view. It goes into the selected canvas group
-		/// if there is one, otherwise onto the canvas root. Clipboard and conversion errors are
+		/// if that group takes layers (CanAdd; the fixed text and button groups hold only groups),
+		/// otherwise onto the canvas root and the tree's root. Clipboard and conversion errors are
 		/// swallowed.
 		/// </summary>
 		private void toolPast_Click(object sender, EventArgs e)
@@ -809,13 +810,14 @@ namespace TitleTool
 					if (tiv != null)
 					{
 						TextImageEx textImg = pictureBoxEx1.getTextViewEx(tiv);
-						if (pictureBoxEx1.SelectedItem is ImageViewGroupEx)
+						if (pictureBoxEx1.SelectedItem is ImageViewGroupEx && ((ImageViewGroupEx)pictureBoxEx1.SelectedItem).CanAdd)
 						{
 							ImageViewGroupEx ivgp = (ImageViewGroupEx)pictureBoxEx1.SelectedItem;
 							ivgp.AddItem(textImg);
 						}
 						else
 						{
+							treeView1.SelectedNode = null;
 							pictureBoxEx1.AddChildren(textImg);
 						}
 						AddNode(textImg);
@@ -827,13 +829,14 @@ namespace TitleTool
 					if (tiv2 != null)
 					{
 						ImageViewEx img = pictureBoxEx1.getImageViewEx(tiv2, true, false);
-						if (pictureBoxEx1.SelectedItem is ImageViewGroupEx)
+						if (pictureBoxEx1.SelectedItem is ImageViewGroupEx && ((ImageViewGroupEx)pictureBoxEx1.SelectedItem).CanAdd)
 						{
 							ImageViewGroupEx ivgp = (ImageViewGroupEx)pictureBoxEx1.SelectedItem;
 							ivgp.AddItem(img);
 						}
 						else
 						{
+							treeView1.SelectedNode = null;
 							pictureBoxEx1.AddChildren(img);
 						}
 						AddNode(img);
@@ -1954,12 +1957,12 @@ namespace TitleTool
 			if (openFileDialog1.ShowDialog() == DialogResult.OK)
 			{
 				bool result = pictureBoxEx1.DeserializeChildren(openFileDialog1.FileName, ImportAll: true);
-				treeView1.Nodes.Clear();
 				if (!result)
 				{
 					MessageBox.Show("导入失败。", "提示");
 					return;
 				}
+				treeView1.Nodes.Clear();
 				// Non-floating image layers go first so they end up lowest in the tree.
 				pictureBoxEx1.Tdc.Imageex.ForEach(delegate(ImageViewEx ive)
 				{

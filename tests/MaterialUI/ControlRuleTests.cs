@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Material.Proxy;
@@ -75,6 +76,27 @@ namespace Tests.MaterialUI
                 Assert.Null(Get<object>(view, "_sessionUser"));
                 view.SetCurrentUserInfo(true);
                 Assert.Null(((PictureBox)Find(view, "picFace")).Image);
+            });
+        }
+
+        [Fact]
+        public void UserView_SavesTheHistory_OnAHomeWithoutItsConfigFolder()
+        {
+            Run(b =>
+            {
+                string config = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), aside = config + ".aside";
+                Directory.Move(config, aside);
+                try
+                {
+                    GlobalInfo.HistoryGoodsGidsTable["3_bgm"] = "11";
+                    new UserView().SavedHistoryGoodsGid();
+                    Assert.Equal("11", UiFunctions.GetHashtableFromFile(config + "/SE.materialGirl.goodsrecord")["3_bgm"]);
+                }
+                finally
+                {
+                    if (Directory.Exists(config)) Directory.Delete(config, true);
+                    Directory.Move(aside, config);
+                }
             });
         }
     }

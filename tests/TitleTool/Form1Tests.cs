@@ -143,6 +143,23 @@ namespace TitleToolTests
         }
 
         [Fact]
+        public void PasteOntoTheButtonGroupGoesOnTheCanvasAndPreviewWorks()
+        {
+            Driver.Run(d =>
+            {
+                d.Select(d.AddLogo(Color.Blue));
+                d.Call("toolCopy_Click");
+                var buttons = d.Group(g => g.Isbtnlist);
+                d.Select(buttons);
+                d.Call("toolPast_Click");
+                Assert.All(buttons.Members, m => Assert.IsType<ImageViewGroupEx>(m));
+                Assert.Contains(d.Tree.Nodes.Cast<TreeNode>(), n => n.Tag == d.Canvas.Childrens.Last());
+                d.Call("btnPreView_Click");
+                Assert.Single(d.Dialogs.OfType<PriviewWindow>());
+            });
+        }
+
+        [Fact]
         public void DeleteRemovesALayerButNotTheBackground()
         {
             Driver.Run(d =>
@@ -390,6 +407,20 @@ namespace TitleToolTests
                 Assert.True(logo.IsFloat);
                 Assert.Equal(ItemContainerType.Bg, d.Background.ItemType);
                 Assert.Equal(3, d.Group(g => g.Isbtnlist).Members.Count(m => ((ImageViewGroupEx)m).Members.Count == 2));
+                Assert.Contains(d.Tree.Nodes.Cast<TreeNode>(), n => n.Tag == logo);
+            });
+        }
+
+        [Fact]
+        public void AFailedImportKeepsTheLayersInTheTree()
+        {
+            Driver.Run(d =>
+            {
+                var logo = d.AddLogo(Color.Blue);
+                d.File(Driver.Png(Color.Red, 10, 10));
+                d.Call("btnImport_Click");
+                Assert.Equal("提示", d.Dialogs.Last().Text);
+                Assert.Equal(5, d.Tree.Nodes.Count);
                 Assert.Contains(d.Tree.Nodes.Cast<TreeNode>(), n => n.Tag == logo);
             });
         }

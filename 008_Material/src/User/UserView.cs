@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.IO;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Material.Data;
@@ -148,6 +149,8 @@ namespace Material.UI.User
         /// </summary>
         public void SavedHistoryGoodsGid()
         {
+            // A new home folder has no application-data folder (~/.config under Mono) yet.
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData));
             UiFunctions.SaveHashtableToFile(HistoryFile, GlobalInfo.HistoryGoodsGidsTable);
         }
 
