@@ -78,6 +78,7 @@ namespace Material.Proxy
 
 		// The three picture type codes are the hidden ones GetSaveFloder tests besides the music
 		// codes.
+		// Which is basic, model and background is assumed from that order (no string is decoded).
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static string GetBasicCateName()
 		{

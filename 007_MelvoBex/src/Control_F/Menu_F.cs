@@ -915,7 +915,7 @@ namespace MelvoBex.Control_F
                     // and the resolution is sent as "W*H", e.g. "960*540". TempVar.uInfo must not
                     // be null here.
                     string parameters = string.Format("{0} {1} {2} {3} {4} \"{5}\" {6} {7}",
-                                                                    Utils.SetStringToBase64(TempVar.uInfo.UserName),Utils.SetStringToBase64(TempVar.uInfo.PassWord),
+                                                                    TempVar.uInfo.UserName.SetStringToBase64(),TempVar.uInfo.PassWord.SetStringToBase64(),
                                                                     TempVar.uInfo.UID, TempVar.uInfo.SessionId, ProjectClass.ToolVersion,
                                                                     TempVar.Pdata.Project_path,
                                                                     string.Format("{0}*{1}", TempVar.Pdata.Screen_hash.Width, TempVar.Pdata.Screen_hash.Height),WebClass.BASE_CG_URL

@@ -1,9 +1,10 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
+using MelvoBex.Control;
 using MelvoBex.Control_F;
 
-namespace MelvoBex.Control
+namespace MelvoBex
 {
     /// <summary>
     /// The project's resource folders: a folder chooser above the resource list.

@@ -2,11 +2,12 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using DataStructure;
-using MelvoBex.Control.BladeControl;
 using MelvoBex.Control.SystemData;
 using MelvoBex.Control_F;
 using MelvoBex.Dialog._2;
+using MelvoBex.Dialog._6;
 using MelvoBex.Root;
+using Tests.MelvoBex.Dialogs;
 using Xunit;
 using static DataStructure.EventCommand;
 using Title = MelvoBex.Control.SystemData.Title;
@@ -88,11 +89,11 @@ namespace Tests.MelvoBex.Controls
         }
 
         [Fact]
-        public void PicturePage_ShowZoomsMovesAndOffersRotate()
+        public void PicturePage_ShowZoomsAndMoves_AndARotateEventIsEditedInItsDialog()
         {
             EditorHost.Run(() =>
             {
-                EventListTests.showMap(true);
+                MapInfo map = EventListTests.showMap(true);
                 string file = TempVar.ProjectPath + "\\Graphics\\Half\\zoom.png";
                 using (System.Drawing.Bitmap b = new System.Drawing.Bitmap(200, 100)) ImageClass.SaveImagePng(b, file);
                 EventCommand show = picture(EventID.xs显示图片, "3", "Half\\zoom.png", 0);
@@ -104,15 +105,13 @@ namespace Tests.MelvoBex.Controls
                 Assert.Equal(200, GameScene_F.getPictures(list, 1)[3].height);
                 Assert.Equal(70, GameScene_F.getPictures(list, 2)[3].x);
 
-                using (Form host = new Form())
-                {
-                    BladePic page = new BladePic();
-                    host.Controls.Add(page);
-                    host.Show();
-                    System.Windows.Forms.Control rotate = page.Controls.Find("button8", true).Single();
-                    Assert.Equal("旋转图片", rotate.Text);
-                    Assert.True(rotate.Visible);
-                }
+                // Rotation is reached by editing a rotate event; its dialog offers the pictures shown above it.
+                map.List.AddRange(new[] { show, new EventCommand(EventID.xz旋转图片, 0, new[] { "3", "0", "60", "0", "60", "0", "0", "", "" }) });
+                TempVar.MainForm.eventPanel.eventListHard.function.setTag(map.List, true);
+                TempVar.MainForm.eventPanel.eventListHard.function.selectItems(1);
+                using (DialogKit.OnModal<P_PictureRotate>(d => { d.nudAngle.Value = 90; DialogKit.Press(d, "btnOk"); }))
+                    TempVar.MainForm.eventPanel.eventListHard.function.update(null, false);
+                Assert.Equal("90", map.List[1].Parameter[4]);
                 DataList buttons = new DataList();
                 buttons.InitList(TempVar.Pdata.System.Buttons);
                 Assert.Equal(TempVar.Pdata.System.Buttons[0].Name, buttons.Items[0]);

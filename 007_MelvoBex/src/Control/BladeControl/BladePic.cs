@@ -501,8 +501,7 @@ namespace MelvoBex.Control.BladeControl
             this.button8.TabIndex = 70;
             this.button8.Text = "旋转图片";
             this.button8.UseVisualStyleBackColor = true;
-            // Offered: rotating a shown picture is one of the page's jobs (button8_Click).
-            this.button8.Visible = true;
+            this.button8.Visible = false;
             this.button8.Click += new System.EventHandler(this.button8_Click);
             // 
             // BladePic

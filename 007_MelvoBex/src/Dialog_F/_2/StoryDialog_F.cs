@@ -53,7 +53,7 @@ namespace MelvoBex.Dialog_F._2
 
         public void selectOk()
         {
-            MelvoBex.Control.ResourcesPlane.CloseMusic();
+            ResourcesPlane.CloseMusic();
             main.ok = true;
             main.Close();
         }

@@ -1,7 +1,7 @@
 namespace MelvoBex.Root.OtherLogin
 {
     /// <summary>
-    /// The QQ and Weibo user profiles OtherLoginHelper parses (no field of them is read).
+    /// The user profiles of third-party sign-in providers that OtherLoginHelper parses (no field is read).
     /// </summary>
     class QQUser
     {
