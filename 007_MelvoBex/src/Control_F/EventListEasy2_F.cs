@@ -76,6 +76,14 @@ namespace MelvoBex.Control_F
         }
 
         /// <summary>
+        /// A second-round value (二周目数值) is a 数值操作 on "EX|" n: it has the 二周目变量 slot.
+        /// </summary>
+        private static bool isVarEX(EventCommand ec)
+        {
+            return ec.Code == EventID.数值操作 && ec.Parameter.Length > 0 && ec.Parameter[0].StartsWith("EX|");
+        }
+
+        /// <summary>
         /// The component order (for the advanced→simple conversion, EventPanel.MakerModeEasy):
         /// the picture events first, up to 13, then the slots in their order.
         /// </summary>
@@ -268,6 +276,7 @@ namespace MelvoBex.Control_F
                 int n = 0;
                 if (ec.Code == EventID.hj呼叫游戏界面 && ec.Parameter.Length > 0) int.TryParse(ec.Parameter[0], out n);
                 int slot = getArrayIndex(ec.Code, n);
+                if (isVarEX(ec)) slot = getArrayIndex(EventID.二周目变量);
                 if (slot < COMP_START || cur.EventList[slot] != null)
                 {
                     cur.Rest.Add(ec);
@@ -399,6 +408,7 @@ namespace MelvoBex.Control_F
             int n = 0;
             if (ec.Code == EventID.hj呼叫游戏界面 && ec.Parameter.Length > 0) int.TryParse(ec.Parameter[0], out n);
             int slot = getArrayIndex(ec.Code, n);
+            if (isVarEX(ec)) slot = getArrayIndex(EventID.二周目变量);
             if (slot < COMP_START)
             {
                 if (!isDel) item.Rest.Add(ec);

@@ -13,6 +13,9 @@ namespace MelvoBex.Control
     {
         public TreeView treeView1;
         public StoryTreeView_F function;
+        public ContextMenuStrip contextMenuStrip1;
+        public ToolStripMenuItem tsmiAdd;
+        public ToolStripMenuItem tsmiRename;
         private IContainer components = null;
 
         public StoryTreeView()
@@ -31,6 +34,21 @@ namespace MelvoBex.Control
             function.beforeSelect();
         }
 
+        private void contextMenuStrip1_Opening(object sender, CancelEventArgs e)
+        {
+            function.menuOpening(e);
+        }
+
+        private void tsmiAdd_Click(object sender, EventArgs e)
+        {
+            function.addMap(true);
+        }
+
+        private void tsmiRename_Click(object sender, EventArgs e)
+        {
+            function.addMap(false);
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && (components != null))
@@ -42,7 +60,12 @@ namespace MelvoBex.Control
 
         private void InitializeComponent()
         {
+            this.components = new Container();
             this.treeView1 = new TreeView();
+            this.contextMenuStrip1 = new ContextMenuStrip(this.components);
+            this.tsmiAdd = new ToolStripMenuItem();
+            this.tsmiRename = new ToolStripMenuItem();
+            this.contextMenuStrip1.SuspendLayout();
             this.SuspendLayout();
             // 
             // treeView1
@@ -52,12 +75,26 @@ namespace MelvoBex.Control
             this.treeView1.Name = "treeView1";
             this.treeView1.BeforeSelect += new TreeViewCancelEventHandler(this.treeView1_BeforeSelect);
             this.treeView1.AfterSelect += new TreeViewEventHandler(this.treeView1_AfterSelect);
+            this.treeView1.ContextMenuStrip = this.contextMenuStrip1;
+            // 
+            // contextMenuStrip1
+            // 
+            this.contextMenuStrip1.Items.AddRange(new ToolStripItem[] { this.tsmiAdd, this.tsmiRename });
+            this.contextMenuStrip1.Name = "contextMenuStrip1";
+            this.contextMenuStrip1.Opening += new CancelEventHandler(this.contextMenuStrip1_Opening);
+            this.tsmiAdd.Name = "tsmiAdd";
+            this.tsmiAdd.Text = "新建剧情";
+            this.tsmiAdd.Click += new EventHandler(this.tsmiAdd_Click);
+            this.tsmiRename.Name = "tsmiRename";
+            this.tsmiRename.Text = "重命名";
+            this.tsmiRename.Click += new EventHandler(this.tsmiRename_Click);
             // 
             // StoryTreeView
             // 
             this.Controls.Add(this.treeView1);
             this.Name = "StoryTreeView";
             this.Size = new System.Drawing.Size(200, 300);
+            this.contextMenuStrip1.ResumeLayout(false);
             this.ResumeLayout(false);
         }
     }

@@ -1,8 +1,10 @@
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using DataStructure;
 using MelvoBex.Control;
+using MelvoBex.Dialog._1;
 using MelvoBex.Root;
 
 namespace MelvoBex.Control_F
@@ -178,6 +180,29 @@ namespace MelvoBex.Control_F
             form.eventSetPanel.Init();
             form.gameScene1.function.IsUpdate = true;
             form.gameScene1.Refresh();
+        }
+
+        /// <summary>
+        /// The tree's menu, in the main window with a project open: 重命名 only on a story.
+        /// </summary>
+        public void menuOpening(CancelEventArgs e)
+        {
+            e.Cancel = !isMainTree() || TempVar.Pdata == null || currentNode == null;
+            main.tsmiRename.Enabled = NodeMap != null;
+        }
+
+        /// <summary>
+        /// 新建剧情 under the selected node, or 重命名 of the selected story.
+        /// </summary>
+        public void addMap(bool isAdd)
+        {
+            AddMap win = new AddMap(main, isAdd);
+            win.ShowDialog();
+            if (win.isOk && !isAdd)
+            {
+                currentNode.Text = NodeMap.Name;
+                ProjectClass.setUnSaveText();
+            }
         }
 
         private bool isMainTree()

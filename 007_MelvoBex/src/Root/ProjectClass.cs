@@ -433,11 +433,13 @@ namespace MelvoBex.Root
         }
 
         /// <summary>
-        /// The row of the map's event i in the list.
+        /// The row of the map's event i in the list: in a simple-mode map one row holds several
+        /// events, so it is the last row read from the events up to i.
         /// </summary>
         public static int getItemIndex(MapInfo map, int i)
         {
-            return i;
+            if (map.IsHard) return i;
+            return TempVar.MainForm.eventPanel.eventListEasy2.function.toRows(map.List.GetRange(0, i + 1)).Count - 1;
         }
 
         /// <summary>

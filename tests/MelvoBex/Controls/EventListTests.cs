@@ -3,10 +3,13 @@ using System.Linq;
 using System.Windows.Forms;
 using DataStructure;
 using MelvoBex.Control;
+using MelvoBex.Control.BladeControl;
+using MelvoBex.Dialog._4;
 using MelvoBex.Control.EventList;
 using MelvoBex.Root;
 using Xunit;
 using static DataStructure.EventCommand;
+using static Tests.MelvoBex.Dialogs.DialogKit;
 
 namespace Tests.MelvoBex.Controls
 {
@@ -170,6 +173,26 @@ namespace Tests.MelvoBex.Controls
                 list.function.Del();
                 Assert.Equal(new[] { "A" }, texts(list));
                 Assert.Equal("A", map.List.Last().Parameter[2]);
+            });
+        }
+
+        [Fact]
+        public void SimpleList_ValueAndSecondRoundValueKeepTheirOwnSlots()
+        {
+            EditorHost.Run(() =>
+            {
+                MapInfo map = showMap(false);
+                TempVar.MainForm.eventPanel.eventListEasy2.SelectedIndex = 0;
+                Blade_Easy4 blade = new Blade_Easy4();
+                using (OnModal<L_SetVarWin>(w => Press(w, "btnOk")))
+                    blade.function.setVar();               // 数值操作
+                using (OnModal<L_SetVarWin>(w => Press(w, "btnOk")))
+                    blade.function.setVarEX();             // 二周目数值
+                Assert.Equal(new[] { "0", "EX|0" }, map.List.Where(e => e.Code == EventID.数值操作).Select(e => e.Parameter[0]).ToArray());
+                // Read back, the second-round value is in the slot its button is ticked from.
+                TempVar.MainForm.eventPanel.eventListEasy2.function.setTag(map, true);
+                Assert.Equal("EX|0", EventClass.getEventByCode(EventID.二周目变量).Parameter[0]);
+                Assert.Equal("0", EventClass.getEventByCode(EventID.数值操作).Parameter[0]);
             });
         }
 

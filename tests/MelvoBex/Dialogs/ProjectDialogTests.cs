@@ -4,6 +4,8 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using DataStructure;
+using MelvoBex.Control;
+using MelvoBex.Control_F;
 using MelvoBex.Dialog._1;
 using MelvoBex.Dialog._10;
 using MelvoBex.Dialog._2;
@@ -12,6 +14,7 @@ using MelvoBex.Root;
 using Xunit;
 using static DataStructure.EventCommand;
 using static Tests.MelvoBex.Dialogs.DialogKit;
+using EventListTests = Tests.MelvoBex.Controls.EventListTests;
 
 namespace Tests.MelvoBex.Dialogs
 {
@@ -106,6 +109,27 @@ namespace Tests.MelvoBex.Dialogs
         }
 
         [Fact]
+        public void StoryTree_MenuAddsAStoryUnderTheSelectedOneAndRenamesIt()
+        {
+            EditorHost.Run(() =>
+            {
+                MapInfo first = storyWith("剧情树");
+                StoryTreeView tree = TempVar.MainForm.storyTree;
+                using (OnModal<AddMap>(d => { d.txtName.Text = "第二章"; Ok(d); }))
+                    tree.tsmiAdd.PerformClick();           // 新建剧情
+                MapInfo added = TempVar.Pdata.Story_tree.List.Single(m => m.Name == "第二章");
+                Assert.Equal(first.Id, added.Parent_id);
+                Assert.Same(added, tree.function.getSelectMapInfo());
+
+                select(added);                             // the hidden window's tree reports no selection
+                using (OnModal<AddMap>(d => { d.txtName.Text = "终章"; Ok(d); }))
+                    tree.tsmiRename.PerformClick();        // 重命名
+                Assert.Equal("终章", added.Name);
+                Assert.Equal("终章", tree.treeView1.SelectedNode.Text);
+            });
+        }
+
+        [Fact]
         public void Replace_AllDialogueTextAndNames()
         {
             EditorHost.Run(() =>
@@ -117,6 +141,25 @@ namespace Tests.MelvoBex.Dialogs
                 using (AcceptModals(5))                // 替换完成!共替换 2 处~
                     Press(d, "btnReplaceAll");
                 Assert.Equal(new[] { "the sun is up", "no match", "sun and sun" }, map.List.Select(e => e.Parameter[2]).ToArray());
+            });
+        }
+
+        [Fact]
+        public void Replace_IsOneStepOfUndo()
+        {
+            EditorHost.Run(() =>
+            {
+                storyWith("替换撤销", "the moon is up");
+                EventClass.addEvent(new EventCommand(EventID.xs显示文章, 0, new[] { "", "255,255,255", "second", "", "0", "2", "2", "1", "2" }, 0, 0));
+                Replace d = new Replace();
+                d.txtSearchText.Text = "moon";
+                d.txtReplace.Text = "sun";
+                using (AcceptModals(5))
+                    Press(d, "btnReplaceAll");
+                Menu_F.cancel();                           // 撤销
+                string[] texts = TempVar.Pdata.Story_tree.List[0].List.Select(e => e.Parameter[2]).ToArray();
+                Assert.Contains("the moon is up", texts);
+                Assert.Contains("second", texts);
             });
         }
 
@@ -138,6 +181,31 @@ namespace Tests.MelvoBex.Dialogs
                     result.function.goToEvent();       // what a double click does
                     Assert.Same(map, TempVar.MainForm.storyTree.function.getSelectMapInfo());
                     Assert.Equal(1, TempVar.MainForm.eventPanel.eventListHard.SelectedIndex);
+                }
+                finally { result.Close(); }
+            });
+        }
+
+        [Fact]
+        public void Search_InASimpleStory_JumpsToTheRowOfTheDialogue()
+        {
+            EditorHost.Run(() =>
+            {
+                EventListTests.showMap(false);
+                EventListEasy2 list = TempVar.MainForm.eventPanel.eventListEasy2;
+                list.SelectedIndex = 0;
+                EventClass.addEvent(EventListTests.text("first line"));
+                list.function.InsertItem(0, 0);
+                EventClass.addEvent(EventListTests.text("the moon is up"));
+                Search d = new Search();
+                d.txtSearchText.Text = "moon";
+                Press(d, "btnSearch");
+                SearchResult result = Application.OpenForms.OfType<SearchResult>().Single();
+                try
+                {
+                    result.dataGridView1.CurrentCell = result.dataGridView1.Rows[0].Cells["colText"];
+                    result.function.goToEvent();
+                    Assert.Equal(1, list.SelectedIndex);   // one row holds its head and its text
                 }
                 finally { result.Close(); }
             });

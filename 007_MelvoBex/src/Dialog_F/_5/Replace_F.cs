@@ -39,6 +39,7 @@ namespace MelvoBex.Dialog_F._5
             int j;
             for (; i < mapList.Count; i++)
                 {
+                int before = count;
                 for (j = 0; j < mapList[i].List.Count; j++)
                     {
                     EventCommand.EventID id = mapList[i].List[j].Code;
@@ -81,6 +82,9 @@ namespace MelvoBex.Dialog_F._5
                             }
                         }
                     }
+                // Each map the replace changed is recorded, so one undo takes back only the replace.
+                if (count > before)
+                    MakeClass.AddRecord(mapList[i], mapList[i].Id);
                 // Leaves the map loop after the first replacement when isAll is false.
                 if (!isAll && count > 0) break;
                 }
