@@ -13,7 +13,7 @@ written to DATA/sms/<phone>.txt.
 
 Everything it keeps lives in DIR: state.json (accounts, sessions, disk, projects, games) and oss/<bucket>/<object>.
 """
-import argparse, base64, email.utils, hashlib, http.server, json, os, re, secrets, threading, time, urllib.parse
+import argparse, base64, email.utils, hashlib, http.server, json, os, re, secrets, struct, threading, time, urllib.parse, zlib
 
 HERE = os.path.dirname(os.path.abspath(__file__))
 LOCK = threading.RLock()
@@ -345,7 +345,23 @@ def keep_session(r):
 
 @route("/get_user_face", session=False)
 def face(r):
-    with open(os.path.join(HERE, "catalogue", "blank.png"), "rb") as f:
+    """The account's face, DATA/faces/<uid>.png (put your own picture there); a new account's is drawn from its
+    phone number: a 5x5 mirrored pattern in a colour of the number's md5, 80x80 pixels."""
+    acc = [a for a in STATE["accounts"].values() if str(a["uid"]) == r.q.get("uid")]
+    if not acc:
+        raise Fail(2, "no such user")
+    path = os.path.join(DATA, "faces", "%d.png" % acc[0]["uid"])
+    if not os.path.exists(path):
+        h = hashlib.md5(acc[0]["phone"].encode("utf-8")).digest()
+        bits, ink = int.from_bytes(h[3:], "big"), h[:3]
+        rows = b"".join(b"\0" + b"".join(ink if bits >> (y // 16 * 3 + min(x // 16, 4 - x // 16)) & 1 else b"\xff" * 3
+                                         for x in range(80)) for y in range(80))
+        chunk = lambda t, d: struct.pack(">I", len(d)) + t + d + struct.pack(">I", zlib.crc32(t + d))
+        os.makedirs(os.path.dirname(path), exist_ok=True)
+        with open(path, "wb") as f:
+            f.write(b"\x89PNG\r\n\x1a\n" + chunk(b"IHDR", struct.pack(">IIBBBBB", 80, 80, 8, 2, 0, 0, 0))
+                    + chunk(b"IDAT", zlib.compress(rows)) + chunk(b"IEND", b""))
+    with open(path, "rb") as f:
         return f.read()
 
 
@@ -631,6 +647,21 @@ def tool(r):
 
 
 # ---- small things the editor asks for
+def version_key(v):
+    return [int(n) if n.isdigit() else 0 for n in v.split(".")]
+
+
+@route("renvalor_version_orange.php", "/tools/version", session=False, raw=True)
+def tool_versions(r):
+    """The editor's update check: the versions newer than the one sent (cv), from DATA/oss/avg/update/versions.json
+    ([{"version": "3.0.1.0", "filename": "update.oup"}, ...]; each package beside it, served as avg/update/<filename>),
+    and srv, the newest version (the one sent when none is newer)."""
+    path = oss_path("avg", "update/versions.json")
+    known = json.load(open(path, encoding="utf-8")) if os.path.exists(path) else []
+    newer = [v for v in known if version_key(v["version"]) > version_key(r.q["cv"])]
+    return {"srv": max([r.q["cv"]] + [v["version"] for v in newer], key=version_key), "list": newer}
+
+
 @route("o_load_url.php", session=False, raw=True)
 def service_hosts(r):
     return {"orange_goods_url": "http://%s/api/" % r.host, "cloud_url": r.host, "oss_url": [r.host + "/oss"]}
@@ -667,10 +698,11 @@ def cover_names():
     return sorted(os.path.splitext(n)[0] for n in os.listdir(folder) if n.endswith(".ovg")) if os.path.isdir(folder) else []
 
 
-@route("/report/v1/index/bdlog", "oweb_log.php", "/game_map/upload", session=False)
+@route("/report/v1/index/bdlog", "oweb_log.php", "/game_map/upload", "/report/bug", session=False)
 def report(r):
+    q = dict(r.q, ei=unhex(r.q["ei"])) if "ei" in r.q else r.q   # report/bug: a crash or feedback report, hex of its XML
     with open(os.path.join(DATA, "reports.log"), "a", encoding="utf-8") as f:
-        f.write("%s %s %s %d bytes\n" % (now(), r.path, json.dumps(r.q, ensure_ascii=False)[:2000], len(r.body)))
+        f.write("%s %s %s %d bytes\n" % (now(), r.path, json.dumps(q, ensure_ascii=False)[:2000], len(r.body)))
     return {}
 
 
@@ -721,7 +753,7 @@ class Handler(http.server.BaseHTTPRequestHandler):
             with LOCK:
                 if path.startswith("/oss/"):
                     return self.object_store(path[5:])
-                if path.split("/")[1] in ("shareres", "web", "spec") and self.command in ("GET", "HEAD"):
+                if (path.split("/")[1] in ("shareres", "web", "spec") or path.startswith("/avg/update/")) and self.command in ("GET", "HEAD"):
                     return self.public_file(path[1:])
                 found = ROUTES.get(path.rsplit("/", 1)[-1] if path.endswith(".php") else path)
                 if not found:

@@ -444,7 +444,7 @@ namespace MelvoBex.Control
             }
 			
 			// 版本检查获取新版本
-            var hash = WebClass.AllHashToString(WebClass.jsonToHash(WebClass.requestURL("http://support.example/tools/version?cv=" + ProjectClass.ToolVersion)));
+            var hash = WebClass.AllHashToString(WebClass.jsonToHash(WebClass.requestURL(TempVar.base66Url + "tools/version?cv=" + ProjectClass.ToolVersion)));
 
             // The update check runs each time the Tools menu opens, not once at start-up, and the
             // menu opens only after the request and the parsing return. The cast throws

@@ -65,9 +65,8 @@ namespace MelvoBex.Control_F
         public ResourcesList_Cloud_F()
         {
             TempVar.Browsepic = new Dialog._1.BrowsePic(TempVar.MainForm.Left + 290);
-            if (!InitCloudResourceData())
-            {
-            }
+            // The packs are read by ResourcesPlane.init, once the hosts are read (WebClass.ReadUrl):
+            // the list is made with the main window, before them.
         }
 
         /// <summary>

@@ -64,6 +64,7 @@ namespace MelvoBex.Control_F
             if (TempVar.IsSigIning) return;
             new Dialog._1.SignInWin(TempVar.uInfo != null) { Owner = TempVar.MainForm }.ShowDialog();
             update(true);
+            Menu_F.setToolEnabled();
         }
 
         public void drawAll(Graphics g)

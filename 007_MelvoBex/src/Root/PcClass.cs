@@ -246,7 +246,16 @@ namespace MelvoBex.Root
             //创建ManagementObjectSearcher类的一个实例
             ManagementObjectSearcher searcher = new ManagementObjectSearcher();
             //指定要查询的信息
-            searcher.Query = new SelectQuery("Win32_PhysicalMemory ", "", new string[] { "Capacity" });
+            try
+            {
+                searcher.Query = new SelectQuery("Win32_PhysicalMemory ", "", new string[] { "Capacity" });
+            }
+            catch (NotImplementedException)
+            {   // Mono has no WMI: the total comes from kernel32's memory status.
+                MEMORYSTATUS1 status = new MEMORYSTATUS1();
+                GlobalMemoryStatus(ref status);
+                return (int)(status.dwTotalPhys / 1024 / 1024);
+            }
             //执行查询
             ManagementObjectCollection collection = searcher.Get();
 

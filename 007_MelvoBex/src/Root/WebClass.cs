@@ -473,7 +473,7 @@ namespace MelvoBex.Root
                 string r_sn = "1";
                 string r_ei = StrToHex(bug_xml);
                 string r_v_sign = r_sn + ProjectClass.ToolVersion + r_ei; //注意，这个不是对称加密，所以这个字段务必注意字符顺序
-                string url_report = "http://support.gamehub.example/report/bug?sn=" + r_sn + "&sv=" + ProjectClass.ToolVersion +
+                string url_report = BASE_REPORT + "report/bug?sn=" + r_sn + "&sv=" + ProjectClass.ToolVersion +
                     "&ei=" + r_ei + "&rt=" // 不变
                     + userTime() + //时间戳
                      "&sign=" + FileClass.GetMD5HashFromByte(Encoding.UTF8.GetBytes(r_v_sign));
@@ -519,9 +519,9 @@ namespace MelvoBex.Root
             string r_sn = "1";
             try
             {
-                requestURL("http://support.gamehub.example/report/bug?sn=" + r_sn + "&sv=" + ProjectClass.ToolVersion +
-                    "&ei=" + StrToHex(bug_xml) + "&rt=" + userTime());
-                return true;
+                // requestURL gives "" when the report did not arrive.
+                return requestURL(BASE_REPORT + "report/bug?sn=" + r_sn + "&sv=" + ProjectClass.ToolVersion +
+                    "&ei=" + StrToHex(bug_xml) + "&rt=" + userTime()) != "";
             }
             catch
             {
@@ -1031,7 +1031,7 @@ namespace MelvoBex.Root
                 //下载文件体
                 if (VersionCompare(ProjectClass.ToolVersion, ver))
                 {
-                    byte[] data = FileClass.DownFile("http://www.gamehub.example/avg/update/" + filename, 1000);
+                    byte[] data = FileClass.DownFile(TempVar.base66Url + "avg/update/" + filename, 1000);
 
 
                     #region 创建OUP文件，写回Json数据
@@ -1096,7 +1096,7 @@ namespace MelvoBex.Root
             try
             {
                 string url = "";
-                url = "http://www.gamehub.example/avg/renvalor_version_orange.php?cv=" + ProjectClass.ToolVersion;
+                url = TempVar.base66Url + "avg/renvalor_version_orange.php?cv=" + ProjectClass.ToolVersion;
                 Hashtable returnHash = jsonToHash(requestURL(url));
                 string ver = returnHash["srv"].ToString(); //引导是根据返回的srv是否比本地版本新来进行升级，
                 //srv返回的是一个最大新版本，如本地比srv高，是不需要升级的（已经在比较版本前做了判断）

@@ -608,7 +608,7 @@ namespace MelvoBex.Dialog_F._1
         
         private string getFaceURL()
         {
-            string result = "http://passport.calranor.com/user/avatar?uid=" + TempVar.uInfo.UID + "&size=big";
+            string result = WebClass.BASE_CG_URL + "get_user_face?uid=" + TempVar.uInfo.UID + "&size=big";
             return result;
         }
         private Image getFace()
