@@ -493,6 +493,7 @@ namespace MelvoBex.Control_F
             TempVar.MainForm.gameScene1.function.IsStyleChange = true;
             TempVar.MainForm.gameScene1.function.IsUpdate = true;
             TempVar.MainForm.gameScene1.function.Resize = true;
+            TempVar.MainForm.gameScene1.function.MainResize(null, null);
             TempVar.MainForm.gameScene1.Refresh();
             LogClass.AddLog(LogClass.操作类型.鼠标单击, "原始尺寸/自动适应设置",
                   TempVar.showStyle ? "原始大小" : "自动适应"

@@ -554,7 +554,7 @@ namespace MelvoBex.Control_F
 
         public void ShowTips(ResourcesList_Cloud rl, ListViewItemMouseHoverEventArgs e)
         {
-            object[] o = (object[])e.Item.Tag;
+            object[] o = e.Item.Tag as object[];
             string info = "";
 
             if (resPath.IndexOf("Audio") != -1 && isInPack)
@@ -567,7 +567,7 @@ namespace MelvoBex.Control_F
 
         public void Double()
         {
-            if (rl.SelectedItems.Count > 0)
+            if (rl.SelectedItems.Count > 0 && !(rl.SelectedItems[0].Tag is ViewItemS))
             {
                 // The last item is always the "more" entry, both in the pack list and inside a
                 // pack.
@@ -1205,7 +1205,7 @@ namespace MelvoBex.Control_F
             string path = "";
             string file = "";
             if (item == null) return;
-            if (item.Tag != null)
+            if (item.Tag is object[])
             {
                 path = ((object[])item.Tag)[1].ToString();
                 // Tag[1] is the server file name, and it is shown only inside a pack.

@@ -134,5 +134,44 @@ namespace Tests.MelvoBex.Controls
                 Assert.NotEqual(style, TempVar.showStyle);
             });
         }
+
+        [Fact]
+        public void SizeButton_OriginalSizeLaysTheSceneOutAtTheGameSize()
+        {
+            EditorHost.Run(() =>
+            {
+                EventListTests.showMap(true);
+                if (TempVar.showStyle) Menu_F.size();
+                TempVar.MainForm.mainToolsBar1.Items["size"].PerformClick();
+                // At original size the scene is the game's size, scrolled in its panel.
+                Assert.Equal(DockStyle.None, TempVar.MainForm.gameScene1.Dock);
+                Assert.Equal(TempVar.Pdata.Screen_hash.Width, TempVar.MainForm.gameScene1.Width);
+                Assert.Equal(TempVar.Pdata.Screen_hash.Height, TempVar.MainForm.gameScene1.Height);
+                TempVar.MainForm.mainToolsBar1.Items["size"].PerformClick();
+                Assert.Equal(DockStyle.Fill, TempVar.MainForm.gameScene1.Dock);
+            });
+        }
+
+        [Fact]
+        public void ResourceList_ProjectSounds_TakeThePointerAndADoubleClick()
+        {
+            EditorHost.Run(() =>
+            {
+                EventListTests.showMap(true);
+                foreach (string name in new[] { "a.wav", "b.wav" })
+                    System.IO.File.WriteAllBytes(TempVar.ProjectPath + "\\Audio\\BGS\\" + name, new byte[0]);
+                TempVar.MainForm.resourcesPlane.folder.SelectedItem = "Audio\\BGS";
+                global::MelvoBex.Control.ResourcesList_Cloud list = TempVar.MainForm.resourcesPlane.list;
+                Assert.Equal(2, list.Items.Count);
+                System.Drawing.Rectangle r = list.Items[0].Bounds;
+                list.rf.MouseMove(list, list, new MouseEventArgs(MouseButtons.None, 0, r.X + 5, r.Y + 5, 0));
+                list.rf.ShowTips(list, new ListViewItemMouseHoverEventArgs(list.Items[0]));
+                // A project file is no pack: the list stays as it is.
+                list.Items[0].Selected = true;
+                list.rf.Double();
+                Assert.False(list.rf.isInPack);
+                Assert.Equal(2, list.Items.Count);
+            });
+        }
     }
 }
