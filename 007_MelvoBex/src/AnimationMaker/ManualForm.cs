@@ -374,8 +374,9 @@ namespace MelvoBex.AnimationMaker
                 // The fallback picture is the background with the first frame of the first action
                 // drawn at its top-left corner. Actions is non-empty at this point.
                 Bitmap errorBitmap2 = ImageClass.BytesToBitmap(oaf.GetImageBytes(0, 0));
-                // Without background data, the blank base takes the first frame's size.
-                if (errorBitmap == null)
+                // Without background data (or with the 1x1 stand-in RefreshControls gives it), the
+                // blank base takes the first frame's size.
+                if (errorBitmap == null || errorBitmap.Width <= 1)
                 {
                     errorBitmap = new Bitmap(errorBitmap2.Width, errorBitmap2.Height);
                 }

@@ -387,7 +387,7 @@ namespace MelvoBex.Root
             {
                 // The project root prefix is removed before splitting. The first two segments are
                 // then dropped, e.g. "Graphics\\Face\\x.png" gives "x.png".
-                filePath = filePath.Replace(TempVar.ProjectPath + "\\", "");
+                filePath = filePath.Replace(TempVar.ProjectPath + "\\", "").Replace('/', '\\');
                 if (filePath.Contains("\\"))
                 {
                     string[] ss = filePath.Split('\\');

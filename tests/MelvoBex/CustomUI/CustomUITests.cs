@@ -2,14 +2,19 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using DataStructure;
 using MelvoBex.AnimationMaker;
+using MelvoBex.Control_F;
 using MelvoBex.CustomUI;
+using MelvoBex.Dialog._11;
 using MelvoBex.FloatButton;
 using MelvoBex.Root;
+using Tests.MelvoBex.Controls;
 using Xunit;
 using static DataStructure.EventCommand;
+using TextButton = MelvoBex.Control.SystemData.TextButton;
 
 namespace Tests.MelvoBex.CustomUI
 {
@@ -170,6 +175,66 @@ namespace Tests.MelvoBex.CustomUI
                 readx.InitOAFData(File.ReadAllBytes(file + "x"));
                 Assert.Equal("眨眼", readx.Name);
                 Assert.Equal(2, readx.Actions.Single().Frames.Count);
+            });
+        }
+
+        /// <summary>
+        /// A new show-animation dialog with Graphics\Oafs\ball.oaf (one action of one 8x8 frame)
+        /// picked in its file box as Mono's file dialog gives it: joined to the folder with '/'.
+        /// </summary>
+        private static P_ShowOAF pickBall()
+        {
+            EventListTests.showMap(true);
+            ORGAnimationFormat oaf = new ORGAnimationFormat { Name = "ball" };
+            oaf.AddAction("弹跳", new List<byte[]> { ImageClass.BitmapToBytes(new System.Drawing.Bitmap(8, 8), true) }, new List<int> { 3 });
+            oaf.Description.Add("Author", "t");
+            oaf.ToFile(TempVar.ProjectPath + "\\Graphics\\Oafs\\ball.oaf");
+            P_ShowOAF d = new P_ShowOAF(EventClass.getDeep(), 3, false);
+            d.Show();
+            TextButton box = (TextButton)d.Controls.Find("fileName", true)[0];
+            box.returns = new[] { TempVar.ProjectPath + "\\Graphics\\Oafs/ball.oaf" };
+            box.setText(box.returns[0], true);
+            ((Delegate)typeof(TextButton).GetField("TextSetOver", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box)).DynamicInvoke(box, EventArgs.Empty);
+            return d;
+        }
+
+        [Fact]
+        public void Animation_PickedForTheEvent_IsStoredUnderOafs()
+        {
+            EditorHost.Run(() =>
+            {
+                P_ShowOAF d = pickBall();
+                // (A message that no action is ticked would be answered and the event left null.)
+                EditorHost.Answer(DialogResult.OK);
+                ((Button)d.AcceptButton).PerformClick();
+                Assert.Equal("Oafs\\ball.oaf", d.main_evet.Parameter[1]);
+            });
+        }
+
+        [Fact]
+        public void Animation_SavedUnderANewNameFromTheEvent_ReloadsWithItsActionsAndShowsOnTheStage()
+        {
+            EditorHost.Run(() =>
+            {
+                P_ShowOAF d = pickBall();
+                OnModal<ManualForm>(mf =>
+                {
+                    mf.txbName.Text = "ball2";
+                    EditorHost.Answer(DialogResult.OK);
+                    ((Button)mf.Controls.Find("btnSave", true)[0]).PerformClick();
+                });
+                ((Button)d.Controls.Find("btnEdit", true)[0]).PerformClick();
+                DataGridView actions = (DataGridView)d.Controls.Find("actionsDataGrid", true)[0];
+                Assert.Equal("弹跳", actions.Rows[0].Cells[1].Value);
+                Assert.Equal("ball2.oaf", ((TextButton)d.Controls.Find("fileName", true)[0]).getShowTextEx());
+                // The fallback picture is the first frame, not a 1x1 blank.
+                using (System.Drawing.Image fallback = System.Drawing.Image.FromFile(TempVar.ProjectPath + "/Graphics/Oafs/ball2_容错.png"))
+                    Assert.Equal(8, fallback.Width);
+
+                EditorHost.Answer(DialogResult.OK);
+                ((Button)d.AcceptButton).PerformClick();
+                Assert.Equal("Oafs\\ball2.oaf", d.main_evet.Parameter[1]);
+                Assert.NotNull(GameScene_F.getPictures(new List<EventCommand> { d.main_evet }, 1)[3].bitmap);
             });
         }
     }

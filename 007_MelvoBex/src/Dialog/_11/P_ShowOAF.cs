@@ -237,6 +237,9 @@ namespace MelvoBex.Dialog._11
                     }
                 }
             }
+            // Under Mono the cell being edited (EditOnEnter) keeps its value from before the ticks,
+            // which 确定 reads; the edit is dropped.
+            actionsDataGrid.CancelEdit();
             // oaf stays null when no file is named, and editing then has nothing to open.
             if (oaf == null)
                 btnEdit.Enabled = false;
@@ -468,10 +471,11 @@ namespace MelvoBex.Dialog._11
                     actionsDataGrid.Rows[i].Cells[2].Value = "循环播放";
                 }
                 // The first action is ticked for a newly chosen file, so confirming straight away
-                // still plays something.
+                // still plays something. The edit is dropped as in cInit.
                 if (actionsDataGrid.RowCount > 0)
                 {
                     this.actionsDataGrid.Rows[0].Cells[0].Value = true;
+                    this.actionsDataGrid.CancelEdit();
                 }
                 if(oaf != null)
                     btnEdit.Enabled = true;
@@ -501,13 +505,21 @@ namespace MelvoBex.Dialog._11
 
         void mf_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // After the editor closes the file is read again from the saved parameter path, since
-            // the editor may have changed its actions.
-            if (File.Exists(TempVar.ProjectPath + @"\Graphics\" + main_evet.Parameter[1]))
+            // After a save the boxes name the saved file and its fallback picture (a renamed
+            // animation's old file is deleted). The file in the box is read again, since the
+            // editor may have changed its actions.
+            ManualForm mf = (ManualForm)sender;
+            if (mf.isEnd)
             {
-                oaf = new ORGAnimationFormat(TempVar.ProjectPath + @"\Graphics\" + main_evet.Parameter[1]);
+                fileName.returns = new string[] { TempVar.ProjectPath + @"\Graphics\Oafs\" + mf.txbName.Text + ".oaf" };
+                fileName.setText(fileName.returns[0], true);
+                errorFileName.setText(TempVar.ProjectPath + @"\Graphics\Oafs\" + mf.txbName.Text + "_容错.png", true);
+            }
+            if (File.Exists(fileName.TextEX))
+            {
+                oaf = new ORGAnimationFormat(fileName.TextEX);
                 uploadHelper = new OAFSaveAndUploaHelper();
-                uploadHelper.InitOAFData(TempVar.ProjectPath + @"\Graphics\" + main_evet.Parameter[1]);
+                uploadHelper.InitOAFData(fileName.TextEX);
             }
             else
             {
@@ -532,6 +544,7 @@ namespace MelvoBex.Dialog._11
             if (actionsDataGrid.RowCount > 0)
             {
                 this.actionsDataGrid.Rows[0].Cells[0].Value = true;
+                this.actionsDataGrid.CancelEdit();
             }
             actionsDataGrid.ShowCellToolTips = actionsDataGrid.RowCount > 1 ? true : false;
         }
