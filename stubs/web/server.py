@@ -9,11 +9,13 @@ status queries the dialogs poll. It grants nothing paid or licensed: VIP, purcha
 "not paid" / "not valid", and no text message leaves the machine: each verification code it would send is
 written to DATA/sms/<phone>.txt.
 
-    python3 stubs/web/server.py --port 8765 --data DIR
+    python3 stubs/web/server.py --port 8765 --data DIR [--tracking-port 10086]
 
 Everything it keeps lives in DIR: state.json (accounts, sessions, disk, projects, games) and oss/<bucket>/<object>.
+The editor's tracking packets come on a TCP port of their own (--tracking-port) and go, as the reports do, to
+DIR/reports.log.
 """
-import argparse, base64, email.utils, hashlib, http.server, json, os, re, secrets, threading, time, urllib.parse
+import argparse, base64, codecs, email.utils, hashlib, http.server, json, os, re, secrets, socketserver, threading, time, urllib.parse
 
 HERE = os.path.dirname(os.path.abspath(__file__))
 LOCK = threading.RLock()
@@ -758,6 +760,8 @@ class Handler(http.server.BaseHTTPRequestHandler):
     def object_store(self, rest):
         bucket, _, obj = rest.partition("/")
         obj = obj.strip("/")
+        if bucket == "ouser" and self.command in ("GET", "HEAD"):   # the editor's CloudClass: a cloud disk file, {uid}/{name}
+            return self.disk_file(*obj.split("/", 1))
         s = SIGNS.get(self.headers.get("Authorization", ""))
         if not s or s["method"] != ("GET" if self.command == "HEAD" else self.command) or s["bucket"] != bucket \
                 or s["object"] != obj or s["until"] < time.time() or not same_date(s["date"], self.headers.get("Date")):
@@ -775,6 +779,17 @@ class Handler(http.server.BaseHTTPRequestHandler):
             return self.reply(200, b"", headers=[("ETag", '"%s"' % md5(self.body))])
         self.public_file(bucket + "/" + obj)
 
+    def disk_file(self, uid, name):
+        """The file of the account's cloud disk (CloudClass signs with its own key, which is not checked here)."""
+        f = disk(uid).get(name)
+        path = f and oss_path("shareres", f["md5"][:2] + "/" + f["md5"])
+        if not f or not os.path.isfile(path):
+            return self.reply(404, b"<Error><Code>NoSuchKey</Code></Error>", "application/xml")
+        with open(path, "rb") as fh:
+            data = fh.read()
+        self.reply(200, data, "application/octet-stream", [("ETag", '"%s"' % f["md5"]), ("Last-Modified",
+                   email.utils.formatdate(time.mktime(time.strptime(f["time"], "%Y-%m-%d %H:%M:%S")), usegmt=True))])
+
     def public_file(self, rest):
         parts = rest.split("/")
         if parts[0] == "web":
@@ -790,6 +805,22 @@ class Handler(http.server.BaseHTTPRequestHandler):
     do_GET = do_POST = do_PUT = do_HEAD = handle_any
 
 
+class Tracking(socketserver.BaseRequestHandler):
+    """The editor's tracking packets (CommunicationLibrary's SocketClientHelper): "<length>{json}" each, the length
+    in characters. Each is appended to reports.log and answered in kind with a ret above 1000000 (a lower one asks
+    for the packet again): 1000000 + its number on the connection."""
+    def handle(self):
+        text, n, utf8 = "", 0, codecs.getincrementaldecoder("utf-8")("replace")
+        while data := self.request.recv(65536):
+            text += utf8.decode(data)
+            while (m := re.match(r"(\d+)(?=\{)", text)) and len(text) >= m.end() + int(m[1]):
+                packet, text, n = text[m.end():m.end() + int(m[1])], text[m.end() + int(m[1]):], n + 1
+                with LOCK, open(os.path.join(DATA, "reports.log"), "a", encoding="utf-8") as f:
+                    f.write("%s tracking %s\n" % (now(), packet))
+                answer = json.dumps({"ret": 1000000 + n})
+                self.request.sendall((str(len(answer)) + answer).encode("utf-8"))
+
+
 def same_date(issued, sent):
     try:
         return sent is not None and email.utils.parsedate_to_datetime(issued) == email.utils.parsedate_to_datetime(sent)
@@ -802,6 +833,7 @@ def main():
     p = argparse.ArgumentParser(description=__doc__.split("\n")[0])
     p.add_argument("--port", type=int, default=8765)
     p.add_argument("--data", required=True)
+    p.add_argument("--tracking-port", type=int, default=10086)   # where SocketClientHelper() connects
     a = p.parse_args()
     DATA = os.path.abspath(a.data)
     os.makedirs(os.path.join(DATA, "oss"), exist_ok=True)
@@ -812,6 +844,9 @@ def main():
         STATE.setdefault(k, v)
     CATALOGUE = load_catalogue()
     server = http.server.ThreadingHTTPServer(("127.0.0.1", a.port), Handler)
+    socketserver.ThreadingTCPServer.allow_reuse_address = socketserver.ThreadingTCPServer.daemon_threads = True
+    tracking = socketserver.ThreadingTCPServer(("127.0.0.1", a.tracking_port), Tracking)
+    threading.Thread(target=tracking.serve_forever, daemon=True).start()
     print("web stand-in on http://127.0.0.1:%d/ (data: %s)" % (a.port, DATA), flush=True)
     server.serve_forever()
 

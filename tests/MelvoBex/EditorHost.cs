@@ -64,6 +64,7 @@ namespace Tests.MelvoBex
             WebClass.CLOUD_BASE_URL = TempVar.cgUrl = b.TrimEnd('/');
             TempVar.baseurl = b + "api/tool?";
             MiniOSS.OSS_HOST = new Uri(b).Authority + "/oss";
+            CloudClass.HOST = b + "oss/";
         }
 
         /// <summary>

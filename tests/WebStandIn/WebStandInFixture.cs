@@ -11,13 +11,14 @@ using System.Web.Script.Serialization;
 namespace Tests.WebStandIn
 {
     /// <summary>
-    /// Starts the web stand-in (stubs/web/server.py) on a free port of 127.0.0.1 with a temporary data folder,
+    /// Starts the web stand-in (stubs/web/server.py) on free ports of 127.0.0.1 with a temporary data folder,
     /// and stops it again. Tests that need the editor's or the material browser's services point their
     /// settings at BaseUrl.
     /// </summary>
     public sealed class WebStandInFixture : IDisposable
     {
         public readonly string BaseUrl;
+        public readonly int TrackingPort;
         public readonly string DataDir;
         private readonly Process server;
 
@@ -27,13 +28,16 @@ namespace Tests.WebStandIn
             while (!File.Exists(Path.Combine(dir, "stubs", "web", "server.py")))
                 dir = Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar));
             DataDir = Path.Combine(Path.GetTempPath(), "webstandin-" + Guid.NewGuid().ToString("N"));
-            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+            TcpListener free = new TcpListener(IPAddress.Loopback, 0), freeToo = new TcpListener(IPAddress.Loopback, 0);
             free.Start();
+            freeToo.Start();
             int port = ((IPEndPoint)free.LocalEndpoint).Port;
+            TrackingPort = ((IPEndPoint)freeToo.LocalEndpoint).Port;   // not 10086, which may be taken
             free.Stop();
+            freeToo.Stop();
             BaseUrl = "http://127.0.0.1:" + port + "/";
             server = Process.Start(new ProcessStartInfo("python3",
-                "\"" + Path.Combine(dir, "stubs", "web", "server.py") + "\" --port " + port + " --data \"" + DataDir + "\"")
+                "\"" + Path.Combine(dir, "stubs", "web", "server.py") + "\" --port " + port + " --tracking-port " + TrackingPort + " --data \"" + DataDir + "\"")
                 { UseShellExecute = false });
             for (int i = 0; i < 100; i++)
             {

@@ -299,7 +299,7 @@ namespace MelvoBex.Root
         }
         public static string ACCESS_SECRET = "YOUR_ACCESS_KEY_SECRET";
         public static string ACCESS_KEY = "YOUR_ACCESS_KEY_ID";
-        public static string HOST = "oss.aliyuncs.com";//无需更改
+        public static string HOST = "http://oss.gamehub.example/";//设置的 OSS_URL（WebClass.ReadUrl）；对象地址为 {HOST}{bucket}/{object}
         public struct OInfo
         {
             public string date;
@@ -319,7 +319,7 @@ namespace MelvoBex.Root
             public string request_url;
             public Socket sock;
 
-            //创建请求对象，hostname为不解析二级域名的，如果解析二级域名的，请将该参数设为host,buckname为该方法添加到原始连接上buckname部分
+            //创建请求对象，hostname为对象存储的地址（URL），bucketname接在其路径之后
             public Request(CloudClass oss, string verb, string hostname, string bucketname = null, string resource_path = null, Hashtable resource_args = null, string data = null)
             {
                 this.oss = oss;
@@ -328,13 +328,14 @@ namespace MelvoBex.Root
                 this.bucketname = bucketname;
                 this.resource_path = resource_path;
                 this.header = new Hashtable();
-                this.header["Host"] = this.bucketname == null ? this.connect_host : this.bucketname + "." + this.connect_host;
                 this.header["Date"] = data == null ? string.Format("{0:R}", DateTime.UtcNow) : data;
-                this.request_url = make_request_url(resource_path, resource_args);
 
                 //开始初始化socket
                 this.sock = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                this.sock.Connect(connect_host, 80);
+                Uri store = new Uri(hostname);
+                this.header["Host"] = store.Authority;
+                this.request_url = store.AbsolutePath + this.bucketname + make_request_url(resource_path, resource_args);
+                this.sock.Connect(store.Host, store.Port);
             }
             ~Request()
             {

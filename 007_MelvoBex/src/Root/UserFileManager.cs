@@ -222,13 +222,13 @@ namespace MelvoBex.Root
         public int GetUploadRate()
         {
             List<MakePake_F.FileActive> lfa = MakePake_F.GameUserFiles();
-            if (lfa != null && lfa.Count != 0)
+            if (lfa != null && lfa.Count + systemFileCount != 0)
             {
                 // Shared and oweb finishes are halved because each shared file queues two tasks.
                 // Example: 3 user + (4 share + 4 oweb) / 2 + 2 unchanged = 9 finished.
                 int finishCount = _upload_ouser_finish_list.Count + (_upload_oshare_finish_list.Count + _upload_oweb_finish_list.Count) / 2 + _netload_filelist.Count;
                 // With 8 game files and systemFileCount 2, 9 * 100 / 10 gives 90. The divisor
-                // cannot be zero here because lfa.Count is above zero. The result is capped at
+                // cannot be zero here because the count is above zero. The result is capped at
                 // 100.
                 int finishRate = finishCount * 100 / (lfa.Count + systemFileCount);
                 if (finishRate < 100)
@@ -238,7 +238,8 @@ namespace MelvoBex.Root
                 else
                     return 100;
             }
-            return 0;
+            // A project with no file to upload has them all uploaded.
+            return 100;
         }
 
         public int systemFileCount = 0;

@@ -1245,6 +1245,7 @@ namespace MelvoBex.Root
                     TempVar.base66Url = ReadXMLClass.ReadXML("//WebSet", "base66Url");
                     TempVar.cgUrl = ReadXMLClass.ReadXML("//WebSet", "cgUrl");
                 }
+                CloudClass.HOST = ReadXMLClass.ReadXML("//WebSet", "OSS_URL");
             }
             else
             {

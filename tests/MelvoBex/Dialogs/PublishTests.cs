@@ -10,8 +10,10 @@ using MelvoBex.Dialog._1;
 using MelvoBex.Dialog._10;
 using MelvoBex.Dialog._11;
 using MelvoBex.Dialog._8;
+using MelvoBex.Dialog._9;
 using MelvoBex.Mall;
 using MelvoBex.Root;
+using CommunicationLibrary.SocketCommunication;
 using RENVALOR.OSS;
 using Tests.WebStandIn;
 using Xunit;
@@ -53,7 +55,31 @@ namespace Tests.MelvoBex.Dialogs
 
             signIn(phone);
             Menu_F.saveProject();                      // signed in: the new project gets its id
+            TempVar.BuryingPointSocketClient = new SocketClientHelper("127.0.0.1", web.TrackingPort);
             return dir;
+        }
+
+        /// <summary>
+        /// Publishes from the 发布 dialog (its 测试版 when asked) and returns the message it ends with.
+        /// </summary>
+        private static string publish(bool testVersion)
+        {
+            ImageClass.MakerBitmapFont();              // the Font folder a test run leaves
+            MakePack_New d = new MakePack_New();
+            d.Show();
+            try
+            {
+                Until(() => !Field<Thread>(d, "checkThread").IsAlive);   // the content check
+                d.rab_No.Checked = testVersion;
+                Until(() => d.lblPublish.Enabled);                      // 素材上传 at 100 %
+                using (AnswerBoxes(DialogResult.Cancel, 60))            // 没有填写作品详情，是否去立即填写？
+                {
+                    Press(d, "lblPublish");
+                    Until(() => d.lblMessage.Text.StartsWith("发布完成"), 60);
+                }
+                return d.lblMessage.Text;
+            }
+            finally { if (!Closed(d)) d.Close(); }
         }
 
         /// <summary>
@@ -76,22 +102,13 @@ namespace Tests.MelvoBex.Dialogs
             {
                 string dir = signedInWithProject("发布");
                 string guid = TempVar.Pdata.ProjectHard.ID;
-                ImageClass.MakerBitmapFont();              // the Font folder a test run leaves
-                MakePack_New d = new MakePack_New();
-                d.Show();
-                try
-                {
-                    Until(() => !Field<Thread>(d, "checkThread").IsAlive);   // the content check
-                    using (AnswerBoxes(DialogResult.Cancel, 60))            // 没有填写作品详情，是否去立即填写？
-                    {
-                        Press(d, "lblPublish");
-                        Until(() => d.lblMessage.Text.StartsWith("发布完成"), 60);
-                    }
-                    Assert.Contains("/game/", d.lblMessage.Text);
-                }
-                finally { if (!Closed(d)) d.Close(); }
+                Assert.Contains("/game/", publish(false));
                 Assert.True(File.Exists(Path.Combine(web.DataDir, "oss", "web", guid.ToLower(), "1", "map.bin")));
                 Assert.True(File.Exists(Path.Combine(web.DataDir, "oss", "cover", guid + "_1.jpg")));
+                // The story map and the release's tracking packet (actId 103) follow the publish.
+                string reports = Path.Combine(web.DataDir, "reports.log");
+                Until(() => File.Exists(reports) && File.ReadAllText(reports).Contains("/game_map/upload")
+                    && File.ReadAllText(reports).Contains("tracking ") && File.ReadAllText(reports).Contains("\\\"actId\\\":103"));
 
                 // The files the game shares (Game.bin, Story.bin, …) are now the account's cloud files,
                 // listed once the author signs in again.
@@ -114,6 +131,52 @@ namespace Tests.MelvoBex.Dialogs
                     Assert.DoesNotContain("bin/Game.bin", disk.FileData.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["showName"].Value));
                 }
                 finally { if (!Closed(disk)) disk.Close(); }
+            });
+        }
+
+        [Fact]
+        public void PublishTestVersion_OfAProjectWithNothingToUpload_PublishesTheDebugGame()
+        {
+            EditorHost.Run(() =>
+            {
+                signedInWithProject("测试版");
+                Assert.Contains("/game/debug/", publish(true));
+            });
+        }
+
+        [Fact]
+        public void OpenPublishedVersion_FromTheCloud_ReadsItsStoryFromTheObjectStore()
+        {
+            EditorHost.Run(() =>
+            {
+                signedInWithProject("云端版本");
+                string guid = TempVar.Pdata.ProjectHard.ID;
+                publish(false);                            // version 1; the dialog turns the cloud storage on
+                CloudWeb.UpdateSysFile();                  // the main window's 5-minute cloud backup: Story.data
+                Until(() => TempVar.Files.NetDiskFileList.Any(f => f.Name.Contains("other/Story")));
+
+                CloudOpen c = new CloudOpen();
+                c.Show();
+                try
+                {
+                    Until(() => c.cloudProjceItem1.Items.Cast<itemEx>().Any(i => ((ProjectItem)i.Tag).Guid == guid));
+                    c.cloudProjceItem1.SelectedItem = c.cloudProjceItem1.Items.Cast<itemEx>().First(i => ((ProjectItem)i.Tag).Guid == guid);
+                    CloudProjectItemC versions = Field<CloudProjectItemC>(c, "cloudProjectItemC1");
+                    Until(() => versions.Items.OfType<itemEx>().Any(i => ((ProjectItem2)i.Tag).Version2 == "1"));
+                    c.cbhDownStory.Checked = true;         // 只下载工程数据文件
+                    // As its 打开 does once a folder is chosen.
+                    string dir = Path.Combine(Path.GetTempPath(), "melvobex-" + Guid.NewGuid().ToString("N")) + "/";
+                    DownPro down = new DownPro(TempVar.uInfo.UID, guid, "1", dir, false, Field<ProjectItem>(c, "currentPI"), c.cbhDownStory.Checked);
+                    using (OnModal<MessageBoxEx>(m => Press(m, "btnOk")))   // 打开失败 (the story not read)
+                    {
+                        down.Show();
+                        Until(() => Closed(down), 60);
+                    }
+                    ProjectMain opened = (ProjectMain)ProjectClass.loadEntity(dir + "Data/Story.data");
+                    Assert.Equal(guid, opened.ProjectHard.ID);
+                    Assert.Equal("你好。", opened.Story_tree.List[0].List[0].Parameter[2]);
+                }
+                finally { if (!Closed(c)) c.Close(); }
             });
         }
 

@@ -19,6 +19,8 @@ using DataStructure;
 using RENVALOR.AsyncTask;
 using RENVALOR.AsyncTaskEvent;
 using Newtonsoft.Json;
+using CommunicationLibrary.SocketCommunication;
+using CommunicationLibrary.UploadGameMap;
 using DataItem = MelvoBex.Dialog._11.MakePack_New.DataItem;
 
 namespace MelvoBex.Dialog_F._11 {
@@ -1157,6 +1159,38 @@ namespace MelvoBex.Dialog_F._11 {
             uploadRate_p = 100;
             LogClass.AddLog(LogClass.操作类型.鼠标单击, "点击发布按钮", "客户端发布作品信息");
             successReturn();
+            upMapAndPoint(mark);
+        }
+        /// <summary>
+        /// After a publish: the story map is uploaded (to the sign-in host of the settings) when the
+        /// result was sent, and the release's tracking packet is sent.
+        /// </summary>
+        private void upMapAndPoint(bool b) {
+            //上传地图数据
+            if (b) {
+                UploadHelper uploadHelper = new UploadHelper() { BaseUrl = WebClass.BASE_CG_URL + ApplicationConst.THE_POST_URL };
+                uploadHelper.UploadJsonData(JsonConvert.SerializeObject(TempVar.Pdata.Story_tree), int.Parse(gIndex), (HeadVersion + 1).ToString(), TempVar.uInfo.UID);
+                Console.WriteLine("地图文件上传结果：" + uploadHelper.StatusCode);
+            }
+
+            EventParamInfo eventParamInfo = new EventParamInfo();
+            //埋点类型
+            eventParamInfo.actId = BuryingPointType.BP_103;
+            //是否发布成功
+            eventParamInfo.IsSuccess = b;
+            //参数的意思分别为：发布类型（0:联机发布，1:单机发布）、是否仅发布近修改的文件、使用的花币值、是否填写封面图片
+            eventParamInfo.Parameters = new string[4] { main.rab_Yes.Checked ? "0" : "1", main.cboSavePublish.Checked.ToString(), main.nudFlowerCount.Value.ToString(), String.IsNullOrEmpty(TempVar.Pdata.coverImage) ? "false" : "true" };
+            //开始时间
+            eventParamInfo.StartTime = DateTime.Now;
+            //是否登录
+            eventParamInfo.IsLogin = TempVar.IsSigIning;
+            if (TempVar.uInfo == null) {
+                eventParamInfo.UserId = 0;
+            }
+            else {
+                eventParamInfo.UserId = TempVar.uInfo.UID;
+            }
+            TempVar.BuryingPointSocketClient.SendMsg(JsonConvert.SerializeObject(eventParamInfo), eventParamInfo.UserId.ToString(), ProjectClass.ToolVersion);
         }
         private void ShutReturn() {
             ecd = new EnableChangeDelegate(EnableBtn);
@@ -1788,6 +1822,7 @@ namespace MelvoBex.Dialog_F._11 {
                     uploadRate_p = 100;
                     LogClass.AddLog(LogClass.操作类型.鼠标单击, "点击发布按钮", "客户端发布作品信息");
                     successReturn();
+                    upMapAndPoint(mark);
                 }
                 else if (loadAgainCount == 6) {
                     if (getmd5_error_list != "")
