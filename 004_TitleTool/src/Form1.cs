@@ -602,7 +602,7 @@ namespace TitleTool
 						IsDrag = true,
 						IsResize = true,
 						CanOutParentZoom = true,
-						Name = ((i == 0) ? "默认图：" : "移动时：") + name.Substring(name.LastIndexOf("\\") + 1),
+						Name = ((i == 0) ? "默认图：" : "移动时：") + name.Substring(name.LastIndexOfAny(new[] { '\\', '/' }) + 1),
 						ItemType = ItemContainerType.ButtonImg,
 						Left = 0,
 						Top = 0
