@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using DataStructure;
@@ -6,6 +8,7 @@ using MelvoBex.Control_F;
 using MelvoBex.Dialog._11;
 using MelvoBex.Root;
 using Xunit;
+using static Tests.MelvoBex.Dialogs.DialogKit;
 
 namespace Tests.MelvoBex
 {
@@ -55,6 +58,37 @@ namespace Tests.MelvoBex
                 Assert.Equal("新游戏", EditorHost.Window.storyTree.treeView1.Nodes[0].Text);
                 Assert.True(TempVar.Opening);
                 Assert.StartsWith("新游戏 - ", EditorHost.Window.Text);
+            });
+        }
+
+        [Fact]
+        public void NewProject_FromTheShippedTemplate_ThePreviewShowsTheDialogueOnItsTalkWindow()
+        {
+            EditorHost.Run(() =>
+            {
+                // As the new-project window passes the template it lists from RTP\UI (issue 23).
+                string dir = Path.Combine(Path.GetTempPath(), "melvobex-" + Guid.NewGuid().ToString("N"), "模板");
+                if (TempVar.Pdata != null) ProjectClass.projectClose();
+                using (AcceptModals(10))     // 导入冲突: the template's buttons over the project's own
+                    Assert.True(ProjectClass.bulidProject(dir, "模板", 0, false, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RTP", "UI", "空白界面.oui")));
+                ProjectClass.projectInit();
+                Assert.True(File.Exists(Path.Combine(dir, "Graphics", "UI", "1", "w.png")));
+
+                MapInfo map = TempVar.Pdata.Story_tree.List[0];
+                map.IsHard = true;
+                TreeNode node = TempVar.MainForm.storyTree.function.FindNode(TempVar.MainForm.storyTree.treeView1.Nodes[0], map.Id);
+                TempVar.MainForm.storyTree.treeView1.SelectedNode = node;
+                TempVar.MainForm.storyTree.function.afterSelect(node);
+                EventClass.addEvent(text("Hello"));
+                // The white text sits on the (blank) talk window, inside the black screen.
+                using (Bitmap screen = GameScene_F.GetSceneImage())
+                {
+                    int white = 0;
+                    for (int y = 0; y < screen.Height; y++)
+                        for (int x = 0; x < screen.Width; x++)
+                            if (screen.GetPixel(x, y).GetBrightness() > 0.9f) white++;
+                    Assert.True(white > 50);
+                }
             });
         }
 

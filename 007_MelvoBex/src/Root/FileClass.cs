@@ -60,13 +60,17 @@ namespace MelvoBex.Root
                 for (int i = 0; i < Files.Length; i++)
                 {
                     f = Files[i];
-                    // The slice keeps the leading backslash, so the joined target holds a doubled
+                    // The slice keeps the leading separator, so the joined target holds a doubled
                     // separator, e.g. "out\\\a.png". Windows path parsing usually accepts this.
-                    f1 = f.Substring(f.LastIndexOf("\\"));
+                    // Under Mono the listed name follows a '/'.
+                    f1 = f.Substring(f.LastIndexOfAny(new[] { '\\', '/' }));
                     // CopyFile returns false on failure rather than throwing, so one failed file
                     // does not stop the loop and this method still returns true.
                     CopyFile(f, toDir + "\\" + f1);
                 }
+                // Subfolders are copied too (a stock title picture sits in Background\1).
+                foreach (string d in Directory.GetDirectories(FormDir))
+                    CopyDir(d, toDir + d.Substring(d.LastIndexOfAny(new[] { '\\', '/' })));
                 return true;
             }
             catch

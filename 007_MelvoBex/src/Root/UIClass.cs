@@ -635,7 +635,8 @@ namespace MelvoBex.Root
                 {
                     continue;
                 }
-                FileClass.BulidDir(FileClass.getFilePath(distFile));
+                // A name may hold '/' too (the default talk window's "\UI\/1/w.png"): its folder is made as well.
+                FileClass.BulidDir(FileClass.getFilePath(distFile.Replace('/', '\\')));
                 FileClass.DelFile(distFile);
                 FileClass.ByteToFile(distFile, sourse);
             }
@@ -647,7 +648,8 @@ namespace MelvoBex.Root
         {
             try
             {
-                string root = Path.GetFullPath(baseDir).TrimEnd('\\', '/') + "\\";
+                // The separator the full paths are given with (under Mono '/').
+                string root = Path.GetFullPath(baseDir).TrimEnd('\\', '/') + Path.DirectorySeparatorChar;
                 string full = Path.GetFullPath(path);
                 return full.StartsWith(root, StringComparison.OrdinalIgnoreCase);
             }
