@@ -64,7 +64,6 @@ namespace Tests.MelvoBex.Dialogs
         /// </summary>
         private static string publish(bool testVersion)
         {
-            ImageClass.MakerBitmapFont();              // the Font folder a test run leaves
             MakePack_New d = new MakePack_New();
             d.Show();
             try

@@ -1435,6 +1435,8 @@ namespace MelvoBex.Dialog_F._11 {
                 }
             }
             //Font
+            // The game's font list, made when the texts changed (or never made) as a test does.
+            if (TempVar.isNeedMakeBitmapFont || !System.IO.Directory.Exists(TempVar.ProjectPath + @"\Font")) ImageClass.MakerBitmapFont();
             string[] files_font = System.IO.Directory.GetFiles(TempVar.ProjectPath + @"\Font");
             foreach (var item in files_font) {
                 string sourceFileName = item;
