@@ -1,5 +1,7 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 using DataStructure;
 using MelvoBex.Control_F;
@@ -55,6 +57,22 @@ namespace Tests.MelvoBex
                 Assert.Equal("新游戏", EditorHost.Window.storyTree.treeView1.Nodes[0].Text);
                 Assert.True(TempVar.Opening);
                 Assert.StartsWith("新游戏 - ", EditorHost.Window.Text);
+            });
+        }
+
+        [Fact]
+        public void OldTest_CopiesTheWholeGameRuntimeIntoTheProject()
+        {
+            EditorHost.Run(() =>
+            {
+                string dir = EditorHost.NewProject("旧版测试");
+                string runtime = Path.Combine(Application.StartupPath, "OrangeSim.exe");   // beside the program, as installed
+                if (!File.Exists(runtime)) File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "OrangeSim.exe"), runtime);
+                // 旧版测试 starts the runtime from the project's folder, copying it there first.
+                Thread start = new Thread(() => ProjectClass.OpenGame_EXE(dir, "OrangeSim.exe", "")) { IsBackground = true };
+                start.Start();
+                Assert.True(start.Join(20000));
+                Assert.Equal(File.ReadAllBytes(runtime), File.ReadAllBytes(Path.Combine(dir, "OrangeSim.exe")));
             });
         }
 

@@ -827,13 +827,11 @@ namespace MelvoBex.Root
                     //按设定的大小分段复制
                     byte[] b = new byte[SectSize];
                     int sumc = 0;
-                    // Each full block is written with its whole size even if Read returned fewer
-                    // bytes. The loop then ends on the sum of bytes actually read.
+                    // Each block is written with the bytes Read returned; the loop ends on their sum.
                     while (sumc <= (int)Former.Length - SectSize)
                     {
                         r = Former.Read(b, 0, SectSize);
-                        Former.Flush();
-                        toFormer.Write(b, 0, SectSize);
+                        toFormer.Write(b, 0, r);
                         toFormer.Flush();
                         // The target position is realigned to the source after each block.
                         toFormer.Position = Former.Position;
