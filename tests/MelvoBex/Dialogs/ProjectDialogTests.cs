@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using DataStructure;
+using MelvoBex.Control_F;
 using MelvoBex.Dialog._1;
 using MelvoBex.Dialog._10;
 using MelvoBex.Dialog._2;
@@ -102,6 +103,27 @@ namespace Tests.MelvoBex.Dialogs
                     Assert.Equal(second.Id, d.returnMap.Id);
                 }
                 finally { if (!Closed(d)) d.Close(); }
+            });
+        }
+
+        [Fact]
+        public void StoryTest_TheTreesRootStartsNoTest()
+        {
+            EditorHost.Run(() =>
+            {
+                storyWith("分段根", "一");
+                bool okEnabled = true;
+                using (OnModal<StoryDialog>(d =>
+                {
+                    TreeNode root = d.storyTree1.treeView1.Nodes[0];
+                    d.storyTree1.treeView1.SelectedNode = root;
+                    okEnabled = d.btnOK.Enabled;
+                    d.function.doubleSelect(root.Tag);   // what a double click does
+                    if (!Closed(d)) d.Close();
+                }))
+                    Menu_F.oldTestMinGame();             // 工程 → 远古遗产 → 旧版测试 → 分段测试
+                Assert.False(okEnabled);
+                Assert.False(File.Exists(Path.Combine(TempVar.ProjectPath, "OrangeSim.exe")));
             });
         }
 

@@ -40,7 +40,7 @@ namespace MelvoBex.Dialog_F._2
                 // The cast throws when the selected node's data is not a MapInfo. The catch then
                 // clears the return value and disables OK.
                 main.returnMap = (MapInfo)ProjectClass.DeepCopy(sender);
-                main.btnOK.Enabled = true;
+                main.btnOK.Enabled = main.returnMap != null;   // the root's data is null
             }
             catch
             {
@@ -87,6 +87,7 @@ namespace MelvoBex.Dialog_F._2
                 main.returnMap = (MapInfo)ProjectClass.DeepCopy(sender);
                 // A double-click confirms at once. If the cast fails, the dialog stays open with
                 // the previous selection.
+                if (main.returnMap == null) return;   // the root
                 main.ok = true;
                 main.Close();
             }
