@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -10,6 +11,7 @@ using MelvoBex.Dialog._1;
 using MelvoBex.Dialog._10;
 using MelvoBex.Dialog._11;
 using MelvoBex.Dialog._8;
+using MelvoBex.Dialog_F._8;
 using MelvoBex.Mall;
 using MelvoBex.Root;
 using RENVALOR.OSS;
@@ -67,6 +69,42 @@ namespace Tests.MelvoBex.Dialogs
             s.tbPassword.Text = "secret";
             Press(s, "button1");                       // 登录
             Until(() => TempVar.uInfo != null && Closed(s) && TempVar.Files.NetDiskFileList != null);
+        }
+
+        /// <summary>
+        /// The project's data files backed up to the cloud disk, as the timers after sign-in do
+        /// with 开启工程及素材远程存储 on; their entries (Shared "0") are returned.
+        /// </summary>
+        private static List<FileItem> backedUp()
+        {
+            string guid = TempVar.Pdata.ProjectHard.ID;
+            TempVar.UserTR.IsOpenCloudDisk = true;
+            CloudWeb.isUpSysFile = false;              // as in a new start of the editor
+            CloudWeb.UpdateSysFile();                  // the main window's timer: Game.bin, Story.bin, Story*.data
+            TempVar.Files.ScanGameUsedFiles();         // the sign-in's timer, which starts the queue
+            Until(() => !TempVar.Files.IsHaveUploadTask, 30);
+            MakePake_F.missedProjFiles = null;         // the scan's missing stock files (no RTP here), which the old publish would read
+            return TempVar.Files.NetDiskFileList.Where(f => f.Name.StartsWith(guid + "/")).ToList();
+        }
+
+        [Fact]
+        public void CloudDisk_TheCurrentProjectListsItsBackedUpDataFiles()
+        {
+            EditorHost.Run(() =>
+            {
+                signedInWithProject("云盘");
+                backedUp();
+                CloudDisk disk = new CloudDisk(true);  // 仅显示当前工程
+                disk.Show();
+                try
+                {
+                    Until(() => disk.FileData.Rows.Count > 0);
+                    string[] names = disk.FileData.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["showName"].Value).ToArray();
+                    Assert.Contains("bin/Game.bin", names);
+                    Assert.Contains("bin/Story.bin", names);
+                }
+                finally { if (!Closed(disk)) disk.Close(); }
+            });
         }
 
         [Fact]

@@ -293,7 +293,9 @@ namespace MelvoBex.Dialog_F._1
                 foreach (DataStructure.FileItem fi in TempVar.Files.NetDiskFileList)
                 {
                     //这个if用来　过滤公共资源，这个栏目不显示公共资源。
-                    if (fi.Shared == "0")
+                    // The current project's own files are all listed: its data files (Game.bin,
+                    // Story.bin, Story*.data) are kept unshared, "0", as UserFileManager uploads them.
+                    if (fi.Shared == "0" && !currentShow)
                     { }
                     //仅显示当前项目
                     else if (currentShow)
