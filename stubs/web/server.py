@@ -721,6 +721,8 @@ class Handler(http.server.BaseHTTPRequestHandler):
             with LOCK:
                 if path.startswith("/oss/"):
                     return self.object_store(path[5:])
+                if self.host.split(".")[0] in ("ouser", "test-ouser") and self.command in ("GET", "HEAD"):
+                    return self.user_file(path[1:])
                 if path.split("/")[1] in ("shareres", "web", "spec") and self.command in ("GET", "HEAD"):
                     return self.public_file(path[1:])
                 found = ROUTES.get(path.rsplit("/", 1)[-1] if path.endswith(".php") else path)
@@ -774,6 +776,14 @@ class Handler(http.server.BaseHTTPRequestHandler):
                 keep_file(*s["keep"][:3], len(self.body), s["keep"][3])
             return self.reply(200, b"", headers=[("ETag", '"%s"' % md5(self.body))])
         self.public_file(bucket + "/" + obj)
+
+    def user_file(self, rest):
+        """The user bucket that the editor's CloudClass reads, by Host ouser.{host}: {uid}/{a file of that cloud disk}."""
+        uid, _, name = rest.partition("/")
+        f = STATE["disk"].get(uid, {}).get(name)
+        if not f:
+            return self.reply(404, b"<Error><Code>NoSuchKey</Code></Error>", "application/xml")
+        self.public_file("shareres/%s/%s" % (f["md5"][:2], f["md5"]))
 
     def public_file(self, rest):
         parts = rest.split("/")

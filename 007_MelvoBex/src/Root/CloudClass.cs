@@ -299,7 +299,7 @@ namespace MelvoBex.Root
         }
         public static string ACCESS_SECRET = "YOUR_ACCESS_KEY_SECRET";
         public static string ACCESS_KEY = "YOUR_ACCESS_KEY_ID";
-        public static string HOST = "oss.aliyuncs.com";//无需更改
+        public static string HOST { get { return new Uri(WebClass.CLOUD_BASE_URL).Authority; } }   // the cloud host (PelraZoORG.config cgUrl)
         public struct OInfo
         {
             public string date;
@@ -334,7 +334,8 @@ namespace MelvoBex.Root
 
                 //开始初始化socket
                 this.sock = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                this.sock.Connect(connect_host, 80);
+                Uri host = new Uri("http://" + connect_host);
+                this.sock.Connect(host.Host, host.Port);
             }
             ~Request()
             {

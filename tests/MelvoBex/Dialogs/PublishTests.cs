@@ -11,6 +11,7 @@ using MelvoBex.Dialog._1;
 using MelvoBex.Dialog._10;
 using MelvoBex.Dialog._11;
 using MelvoBex.Dialog._8;
+using MelvoBex.Dialog._9;
 using MelvoBex.Dialog_F._8;
 using MelvoBex.Mall;
 using MelvoBex.Root;
@@ -104,6 +105,27 @@ namespace Tests.MelvoBex.Dialogs
                     Assert.Contains("bin/Story.bin", names);
                 }
                 finally { if (!Closed(disk)) disk.Close(); }
+            });
+        }
+
+        [Fact]
+        public void CloudOpen_TheLastSaveOfDataFilesOnly_IsDownloadedAndOpenedInTheChosenFolder()
+        {
+            EditorHost.Run(() =>
+            {
+                signedInWithProject("云端备份");
+                string guid = TempVar.Pdata.ProjectHard.ID;
+                List<FileItem> files = backedUp();
+                ProjectClass.projectClose();
+                // As CloudOpen's 打开 on 最后一次保存: the chosen folder plus the project's name.
+                string dir = Path.Combine(Path.GetTempPath(), "melvobex-" + Guid.NewGuid().ToString("N"), "云端备份");
+                DownPro d = new DownPro(TempVar.uInfo.UID, "-1", "", dir + "\\", true, new ProjectItem(guid, "云端备份", files, ""), false);
+                using (AnswerBoxes(DialogResult.OK, 60))
+                    d.ShowDialog();
+                Assert.True(d.isOk);
+                Assert.True(File.Exists(Path.Combine(dir, "Data", "Game.bin")));
+                Assert.Equal(guid, TempVar.Pdata.ProjectHard.ID);
+                Assert.Equal("你好。", TempVar.Pdata.Story_tree.List[0].List[0].Parameter[2]);
             });
         }
 

@@ -129,13 +129,10 @@ namespace MelvoBex.Dialog._9
                     }
                 }
             }
+            // A project of data files only (no shared material) counts those, so that setBar1
+            // opens it once they are down.
             if (fileCount == 0)
-            {
-                MessageBox.Show("下载失败，工程文件为空。\n\n制作过程中，请确保工程素材都已经上传。才能正常打开备份工程。",
-                    "提示");
-                Close();
-                return;
-            }
+                fileCount = DataList.Count;
 
             if (thread != null) thread.Abort();
             thread = new Thread(new ThreadStart(downDataFile));
@@ -203,6 +200,10 @@ namespace MelvoBex.Dialog._9
                     }
                 }
                 setBar1("保存工程中...");
+            }
+            catch (ThreadAbortException)
+            {
+                // setBar1 closed the window once the project opened, which ends this thread.
             }
             catch
             {
