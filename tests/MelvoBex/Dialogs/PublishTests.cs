@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -11,6 +12,7 @@ using MelvoBex.Dialog._10;
 using MelvoBex.Dialog._11;
 using MelvoBex.Dialog._8;
 using MelvoBex.Dialog._9;
+using MelvoBex.Dialog_F._8;
 using MelvoBex.Mall;
 using MelvoBex.Root;
 using CommunicationLibrary.SocketCommunication;
@@ -92,6 +94,63 @@ namespace Tests.MelvoBex.Dialogs
             s.tbPassword.Text = "secret";
             Press(s, "button1");                       // 登录
             Until(() => TempVar.uInfo != null && Closed(s) && TempVar.Files.NetDiskFileList != null);
+        }
+
+        /// <summary>
+        /// The project's data files backed up to the cloud disk, as the timers after sign-in do
+        /// with 开启工程及素材远程存储 on; their entries (Shared "0") are returned.
+        /// </summary>
+        private static List<FileItem> backedUp()
+        {
+            string guid = TempVar.Pdata.ProjectHard.ID;
+            TempVar.UserTR.IsOpenCloudDisk = true;
+            CloudWeb.isUpSysFile = false;              // as in a new start of the editor
+            CloudWeb.UpdateSysFile();                  // the main window's timer: Game.bin, Story.bin, Story*.data
+            TempVar.Files.ScanGameUsedFiles();         // the sign-in's timer, which starts the queue
+            Until(() => !TempVar.Files.IsHaveUploadTask, 30);
+            MakePake_F.missedProjFiles = null;         // the scan's missing stock files (no RTP here), which the old publish would read
+            return TempVar.Files.NetDiskFileList.Where(f => f.Name.StartsWith(guid + "/")).ToList();
+        }
+
+        [Fact]
+        public void CloudDisk_TheCurrentProjectListsItsBackedUpDataFiles()
+        {
+            EditorHost.Run(() =>
+            {
+                signedInWithProject("云盘");
+                backedUp();
+                CloudDisk disk = new CloudDisk(true);  // 仅显示当前工程
+                disk.Show();
+                try
+                {
+                    Until(() => disk.FileData.Rows.Count > 0);
+                    string[] names = disk.FileData.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["showName"].Value).ToArray();
+                    Assert.Contains("bin/Game.bin", names);
+                    Assert.Contains("bin/Story.bin", names);
+                }
+                finally { if (!Closed(disk)) disk.Close(); }
+            });
+        }
+
+        [Fact]
+        public void CloudOpen_TheLastSaveOfDataFilesOnly_IsDownloadedAndOpenedInTheChosenFolder()
+        {
+            EditorHost.Run(() =>
+            {
+                signedInWithProject("云端备份");
+                string guid = TempVar.Pdata.ProjectHard.ID;
+                List<FileItem> files = backedUp();
+                ProjectClass.projectClose();
+                // As CloudOpen's 打开 on 最后一次保存: the chosen folder plus the project's name.
+                string dir = Path.Combine(Path.GetTempPath(), "melvobex-" + Guid.NewGuid().ToString("N"), "云端备份");
+                DownPro d = new DownPro(TempVar.uInfo.UID, "-1", "", dir + "\\", true, new ProjectItem(guid, "云端备份", files, ""), false);
+                using (AnswerBoxes(DialogResult.OK, 60))
+                    d.ShowDialog();
+                Assert.True(d.isOk);
+                Assert.True(File.Exists(Path.Combine(dir, "Data", "Game.bin")));
+                Assert.Equal(guid, TempVar.Pdata.ProjectHard.ID);
+                Assert.Equal("你好。", TempVar.Pdata.Story_tree.List[0].List[0].Parameter[2]);
+            });
         }
 
         [Fact]
