@@ -716,7 +716,8 @@ namespace MelvoBex.Root
             Encoding response_encoding = Encoding.GetEncoding(encodename);
             //返回响应流
             StreamReader reader = new StreamReader(response.GetResponseStream(), response_encoding);
-            return reader.ReadToEnd();
+            // Closed, or the connection stays taken (two per host) and a third publish waits for one.
+            using (response) return reader.ReadToEnd();
         }
         #endregion
         #region GetMessage 返回正文内容

@@ -1158,8 +1158,9 @@ namespace MelvoBex.Dialog_F._11 {
             }
             uploadRate_p = 100;
             LogClass.AddLog(LogClass.操作类型.鼠标单击, "点击发布按钮", "客户端发布作品信息");
-            successReturn();
+            // The map and the tracking packet go out before 发布完成 shows: closing the dialog aborts this thread.
             upMapAndPoint(mark);
+            successReturn();
         }
         /// <summary>
         /// After a publish: the story map is uploaded (to the sign-in host of the settings) when the
@@ -1823,8 +1824,8 @@ namespace MelvoBex.Dialog_F._11 {
                     }
                     uploadRate_p = 100;
                     LogClass.AddLog(LogClass.操作类型.鼠标单击, "点击发布按钮", "客户端发布作品信息");
-                    successReturn();
                     upMapAndPoint(mark);
+                    successReturn();
                 }
                 else if (loadAgainCount == 6) {
                     if (getmd5_error_list != "")
