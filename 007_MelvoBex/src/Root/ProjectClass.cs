@@ -122,6 +122,7 @@ namespace MelvoBex.Root
             MainWindow form = TempVar.MainForm;
             TempVar.Opening = true;
             unSave = false;
+            CloudWeb.isUpSysFile = false;   // the cloud backup queues this project's data files once too
             form.setProjectActive(true);
             form.storyTree.function.init(TempVar.Pdata.Story_tree);
             form.gameScene1.init();

@@ -154,6 +154,21 @@ namespace Tests.MelvoBex.Dialogs
         }
 
         [Fact]
+        public void CloudBackup_OfTheNextProjectOpened_UploadsItsDataFiles()
+        {
+            EditorHost.Run(() =>
+            {
+                signedInWithProject("第一个");
+                backedUp();
+                EditorHost.NewProject("第二个");
+                Menu_F.saveProject();
+                string guid = TempVar.Pdata.ProjectHard.ID;
+                CloudWeb.UpdateSysFile();                  // the main window's next cloud backup
+                Until(() => TempVar.Files.NetDiskFileList.Any(f => f.Name.StartsWith(guid + "/other/Story")));
+            });
+        }
+
+        [Fact]
         public void PublishNew_UploadsTheGameAndShowsItsAddress_ThenTheCloudDiskListsAndDeletesItsFiles()
         {
             EditorHost.Run(() =>
