@@ -716,7 +716,7 @@ namespace MelvoBex.Root
             Encoding response_encoding = Encoding.GetEncoding(encodename);
             //返回响应流
             StreamReader reader = new StreamReader(response.GetResponseStream(), response_encoding);
-            return reader.ReadToEnd();
+            using (response) return reader.ReadToEnd();   // closed, so that the connection is free for the next request
         }
         #endregion
         #region GetMessage 返回正文内容

@@ -169,6 +169,17 @@ namespace Tests.MelvoBex.Dialogs
         }
 
         [Fact]
+        public void PublishTestVersion_AgainAndAgainInOneSession_EachPublishEnds()
+        {
+            EditorHost.Run(() =>
+            {
+                signedInWithProject("再发布");
+                for (int i = 0; i < 5; i++)                // each sends its event report to the same host
+                    Assert.Contains("/game/debug/", publish(true));
+            });
+        }
+
+        [Fact]
         public void PublishNew_UploadsTheGameAndShowsItsAddress_ThenTheCloudDiskListsAndDeletesItsFiles()
         {
             EditorHost.Run(() =>
