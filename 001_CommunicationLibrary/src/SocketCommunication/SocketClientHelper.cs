@@ -368,7 +368,7 @@ namespace CommunicationLibrary.SocketCommunication
         //启动发送数据
         private void StartSendData()
         {
-            // This loop spins without sleeping when the queue is empty. It stops only when isSend
+            // This loop polls the queue every 10 ms. It stops only when isSend
             // is cleared or the socket reports it is disconnected.
             while (isSend)
             {
@@ -400,6 +400,7 @@ namespace CommunicationLibrary.SocketCommunication
                 {
                     CommonTools.WriteCommunicationLog("发送数据出错：" + ex.Message);
                 }
+                Thread.Sleep(10);
             }
         }
 
