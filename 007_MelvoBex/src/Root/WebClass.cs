@@ -716,8 +716,7 @@ namespace MelvoBex.Root
             Encoding response_encoding = Encoding.GetEncoding(encodename);
             //返回响应流
             StreamReader reader = new StreamReader(response.GetResponseStream(), response_encoding);
-            // Closed, or the connection stays taken (two per host) and a third publish waits for one.
-            using (response) return reader.ReadToEnd();
+            using (response) return reader.ReadToEnd();   // closed, so that the connection is free for the next request
         }
         #endregion
         #region GetMessage 返回正文内容
