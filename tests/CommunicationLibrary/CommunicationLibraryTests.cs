@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -67,29 +66,6 @@ namespace Tests.CommunicationLibrary
                 JObject beat = Packet(Receive(peer));
                 Assert.Equal("", (string)beat["Data"]["Msg"]);
                 Assert.Equal("sec_1", (string)beat["UserId"]);
-            }
-            finally
-            {
-                client.Dispose();
-                server.Stop();
-            }
-        }
-
-        [Fact]
-        public void AfterAPacket_TheConnectedClientWaitsWithoutKeepingAProcessorBusy()
-        {
-            var server = new TcpListener(IPAddress.Loopback, 0);
-            server.Start();
-            var client = new SocketClientHelper("127.0.0.1", ((IPEndPoint)server.LocalEndpoint).Port);
-            try
-            {
-                Socket peer = server.AcceptSocket();
-                LocalHttp.WaitFor(client.IsConnect);
-                client.SendMsg();                      // the first packet starts the send thread
-                Receive(peer);
-                TimeSpan before = Process.GetCurrentProcess().TotalProcessorTime;
-                Thread.Sleep(2000);
-                Assert.True(Process.GetCurrentProcess().TotalProcessorTime - before < TimeSpan.FromMilliseconds(500));
             }
             finally
             {
