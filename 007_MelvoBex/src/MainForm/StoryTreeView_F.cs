@@ -198,10 +198,11 @@ namespace MelvoBex.Control_F
         {
             AddMap win = new AddMap(main, isAdd);
             win.ShowDialog();
+            if (!win.isOk) return;
             // A new story's first undo goes back to it as it was made.
-            if (win.isOk && isAdd)
+            if (isAdd)
                 MakeClass.InitInitialMap(TempVar.Pdata.Story_tree.List.GetRange(TempVar.Pdata.Story_tree.List.Count - 1, 1), TempVar.Pdata.Story_tree.Select_map_index, 0);
-            if (win.isOk && !isAdd)
+            else
             {
                 currentNode.Text = NodeMap.Name;
                 ProjectClass.setUnSaveText();

@@ -2,6 +2,8 @@ using System;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using MelvoBex.Dialog._1;
+using MelvoBex.Root;
 using RENVALOR;
 using Xunit;
 
@@ -137,6 +139,19 @@ namespace Tests.MelvoBex.Dialogs
             };
             t.Start();
             return t;
+        }
+
+        /// <summary>
+        /// Signs in through the sign-in window, which then loads the cloud disk's list.
+        /// </summary>
+        public static void SignIn(string phone)
+        {
+            SignInWin s = new SignInWin(false) { Owner = EditorHost.Window };
+            s.Show();
+            s.tbUserName.Text = phone;
+            s.tbPassword.Text = "secret";
+            Press(s, "button1");                       // 登录
+            Until(() => TempVar.uInfo != null && Closed(s) && TempVar.Files.NetDiskFileList != null);
         }
     }
 }

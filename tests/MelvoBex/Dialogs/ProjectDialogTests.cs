@@ -258,7 +258,7 @@ namespace Tests.MelvoBex.Dialogs
         }
 
         [Fact]
-        public void BatchImport_OnANewProjectStartsAt20CharactersBy2Lines()
+        public void BatchImport_OnANewProjectStartsAt20CharactersBy2Lines_AndPastesNothingFromAnEmptyClipboard()
         {
             EditorHost.Run(() =>
             {
@@ -269,21 +269,6 @@ namespace Tests.MelvoBex.Dialogs
                 {
                     Assert.Equal(20, d.messageInput2_Setp_21.numericUpDown1.Value);
                     Assert.Equal(2, d.messageInput2_Setp_21.numericUpDown2.Value);
-                }
-                finally { d.Close(); }
-            });
-        }
-
-        [Fact]
-        public void BatchImport_PasteWithAnEmptyClipboardPastesNothing()
-        {
-            EditorHost.Run(() =>
-            {
-                storyWith("粘贴");
-                MessageAllInput2 d = new MessageAllInput2();
-                d.Show();
-                try
-                {
                     Clipboard.Clear();
                     d.messageInput2_Setp_21.rtbText.Text = "旁白。";
                     Field<ToolStripMenuItem>(d.messageInput2_Setp_21, "toolPaste").PerformClick();

@@ -55,7 +55,7 @@ namespace Tests.MelvoBex.Dialogs
             TempVar.Pdata.Story_tree.List[0].List.Add(new EventCommand(EventCommand.EventID.xs显示文章, 0,
                 new[] { "Alice", "255,255,255", "你好。", "", "0", "2", "2", "1", "2" }, 0, 0));
 
-            signIn(phone);
+            SignIn(phone);
             Menu_F.saveProject();                      // signed in: the new project gets its id
             TempVar.BuryingPointSocketClient = new SocketClientHelper("127.0.0.1", web.TrackingPort);
             return dir;
@@ -81,19 +81,6 @@ namespace Tests.MelvoBex.Dialogs
                 return d.lblMessage.Text;
             }
             finally { if (!Closed(d)) d.Close(); }
-        }
-
-        /// <summary>
-        /// Signs in through the sign-in window, which then loads the cloud disk's list.
-        /// </summary>
-        private static void signIn(string phone)
-        {
-            SignInWin s = new SignInWin(false) { Owner = EditorHost.Window };
-            s.Show();
-            s.tbUserName.Text = phone;
-            s.tbPassword.Text = "secret";
-            Press(s, "button1");                       // 登录
-            Until(() => TempVar.uInfo != null && Closed(s) && TempVar.Files.NetDiskFileList != null);
         }
 
         /// <summary>
@@ -197,7 +184,7 @@ namespace Tests.MelvoBex.Dialogs
                 // The files the game shares (Game.bin, Story.bin, …) are now the account's cloud files,
                 // listed once the author signs in again.
                 TempVar.uInfo = null;
-                signIn(phone);
+                SignIn(phone);
                 Until(() => TempVar.Files.NetDiskFileList.Count > 0);
                 CloudDisk disk = new CloudDisk(false);
                 disk.Show();

@@ -44,12 +44,7 @@ namespace Tests.MelvoBex.Dialogs
             string phone = "1371000" + Interlocked.Increment(ref accounts).ToString("0000");
             string uid = web.SignIn(phone, "secret")["uid"].ToString();
             TempVar.uInfo = null;
-            SignInWin s = new SignInWin(false) { Owner = EditorHost.Window };
-            s.Show();
-            s.tbUserName.Text = phone;
-            s.tbPassword.Text = "secret";
-            Press(s, "button1");                       // 登录
-            Until(() => TempVar.uInfo != null && Closed(s) && TempVar.Files.NetDiskFileList != null);
+            SignIn(phone);
             return uid;
         }
 
