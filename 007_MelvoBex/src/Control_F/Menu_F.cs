@@ -1149,7 +1149,7 @@ namespace MelvoBex.Control_F
             Process p = new Process();
             
             // hh.exe takes "file::topic" to open one page inside the help file.
-            ProcessStartInfo pI = new ProcessStartInfo("hh.exe", file + "::"+name);
+            ProcessStartInfo pI = new ProcessStartInfo("hh.exe", "\"" + file + "::"+name + "\"");
             p.StartInfo=pI;
             p.Start();
 

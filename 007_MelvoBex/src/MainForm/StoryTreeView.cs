@@ -14,8 +14,8 @@ namespace MelvoBex.Control
         public TreeView treeView1;
         public StoryTreeView_F function;
         public ContextMenuStrip contextMenuStrip1;
-        public ToolStripMenuItem tsmiAdd;
-        public ToolStripMenuItem tsmiRename;
+        public ToolStripMenuItem addMenu;
+        public ToolStripMenuItem renameMenu;
         private IContainer components = null;
 
         public StoryTreeView()
@@ -39,12 +39,12 @@ namespace MelvoBex.Control
             function.menuOpening(e);
         }
 
-        private void tsmiAdd_Click(object sender, EventArgs e)
+        private void addMenu_Click(object sender, EventArgs e)
         {
             function.addMap(true);
         }
 
-        private void tsmiRename_Click(object sender, EventArgs e)
+        private void renameMenu_Click(object sender, EventArgs e)
         {
             function.addMap(false);
         }
@@ -63,8 +63,8 @@ namespace MelvoBex.Control
             this.components = new Container();
             this.treeView1 = new TreeView();
             this.contextMenuStrip1 = new ContextMenuStrip(this.components);
-            this.tsmiAdd = new ToolStripMenuItem();
-            this.tsmiRename = new ToolStripMenuItem();
+            this.addMenu = new ToolStripMenuItem();
+            this.renameMenu = new ToolStripMenuItem();
             this.contextMenuStrip1.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -79,15 +79,15 @@ namespace MelvoBex.Control
             // 
             // contextMenuStrip1
             // 
-            this.contextMenuStrip1.Items.AddRange(new ToolStripItem[] { this.tsmiAdd, this.tsmiRename });
+            this.contextMenuStrip1.Items.AddRange(new ToolStripItem[] { this.addMenu, this.renameMenu });
             this.contextMenuStrip1.Name = "contextMenuStrip1";
             this.contextMenuStrip1.Opening += new CancelEventHandler(this.contextMenuStrip1_Opening);
-            this.tsmiAdd.Name = "tsmiAdd";
-            this.tsmiAdd.Text = "新建剧情";
-            this.tsmiAdd.Click += new EventHandler(this.tsmiAdd_Click);
-            this.tsmiRename.Name = "tsmiRename";
-            this.tsmiRename.Text = "重命名";
-            this.tsmiRename.Click += new EventHandler(this.tsmiRename_Click);
+            this.addMenu.Name = "addMenu";
+            this.addMenu.Text = "新建剧情";
+            this.addMenu.Click += new EventHandler(this.addMenu_Click);
+            this.renameMenu.Name = "renameMenu";
+            this.renameMenu.Text = "重命名";
+            this.renameMenu.Click += new EventHandler(this.renameMenu_Click);
             // 
             // StoryTreeView
             // 

@@ -188,7 +188,7 @@ namespace MelvoBex.Control_F
         public void menuOpening(CancelEventArgs e)
         {
             e.Cancel = !isMainTree() || TempVar.Pdata == null || currentNode == null;
-            main.tsmiRename.Enabled = NodeMap != null;
+            main.renameMenu.Enabled = NodeMap != null;
         }
 
         /// <summary>

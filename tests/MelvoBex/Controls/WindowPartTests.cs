@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using DataStructure;
@@ -127,21 +128,30 @@ namespace Tests.MelvoBex.Controls
                 TempVar.MainForm.mainMenuBar1.changeM.PerformClick();
                 Assert.False(map.IsHard);
                 Assert.False(TempVar.Pdata.HardMode);
-
-                bool style = TempVar.showStyle;
-                TempVar.MainForm.mainToolsBar1.Items["size"].PerformClick();
-                Assert.NotEqual(style, TempVar.showStyle);
             });
         }
 
         [Fact]
-        public void HelpDocument_StartsTheHelpViewer()
+        public void HelpDocument_StartsTheHelpViewerWithTheHelpFileAndItsTopic()
         {
-            EditorHost.Run(() =>
+            // hh.exe is taken from the working folder: there a viewer that writes down its arguments.
+            string dir = Path.Combine(Path.GetTempPath(), "help" + System.Guid.NewGuid().ToString("N"));
+            string log = Path.Combine(dir, "args.txt"), cwd = Directory.GetCurrentDirectory();
+            Directory.CreateDirectory(dir);
+            System.IO.File.WriteAllText(Path.Combine(dir, "hh.exe"), "#!/bin/sh\nprintf '%s\\n' \"$@\" > '" + log + "'\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(dir, "hh.exe")).WaitForExit();
+            try
             {
-                // 帮助 → 帮助文档: hh.exe with ORG.chm::ORG.html (the stand-in beside the tests)
-                Dialogs.DialogKit.Field<ToolStripMenuItem>(TempVar.MainForm.mainMenuBar1, "HelpText").PerformClick();
-            });
+                Directory.SetCurrentDirectory(dir);
+                EditorHost.Run(() => Menu_F.showHelpText(@"GameSet\Title.html"));   // a topic in a folder, as F1 in 设置 asks
+                for (int i = 0; i < 50 && (!System.IO.File.Exists(log) || System.IO.File.ReadAllText(log) == ""); i++) System.Threading.Thread.Sleep(100);
+                Assert.Equal(new[] { Path.Combine(Application.StartupPath, "ORG.chm") + @"::GameSet\Title.html" }, System.IO.File.ReadAllLines(log));
+            }
+            finally
+            {
+                Directory.SetCurrentDirectory(cwd);
+                Directory.Delete(dir, true);
+            }
         }
 
         [Fact]

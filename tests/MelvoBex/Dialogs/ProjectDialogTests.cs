@@ -116,14 +116,14 @@ namespace Tests.MelvoBex.Dialogs
                 MapInfo first = storyWith("剧情树");
                 StoryTreeView tree = TempVar.MainForm.storyTree;
                 using (OnModal<AddMap>(d => { d.txtName.Text = "第二章"; Ok(d); }))
-                    tree.tsmiAdd.PerformClick();           // 新建剧情
+                    tree.addMenu.PerformClick();           // 新建剧情
                 MapInfo added = TempVar.Pdata.Story_tree.List.Single(m => m.Name == "第二章");
                 Assert.Equal(first.Id, added.Parent_id);
                 Assert.Same(added, tree.function.getSelectMapInfo());
 
                 select(added);                             // the hidden window's tree reports no selection
                 using (OnModal<AddMap>(d => { d.txtName.Text = "终章"; Ok(d); }))
-                    tree.tsmiRename.PerformClick();        // 重命名
+                    tree.renameMenu.PerformClick();        // 重命名
                 Assert.Equal("终章", added.Name);
                 Assert.Equal("终章", tree.treeView1.SelectedNode.Text);
             });

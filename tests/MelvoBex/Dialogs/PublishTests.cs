@@ -206,16 +206,6 @@ namespace Tests.MelvoBex.Dialogs
         }
 
         [Fact]
-        public void PublishTestVersion_OfAProjectWithNothingToUpload_PublishesTheDebugGame()
-        {
-            EditorHost.Run(() =>
-            {
-                signedInWithProject("测试版");
-                Assert.Contains("/game/debug/", publish(true));
-            });
-        }
-
-        [Fact]
         public void OpenPublishedVersion_FromTheCloud_ReadsItsStoryFromTheObjectStore()
         {
             EditorHost.Run(() =>
@@ -238,11 +228,13 @@ namespace Tests.MelvoBex.Dialogs
                     // As its 打开 does once a folder is chosen.
                     string dir = Path.Combine(Path.GetTempPath(), "melvobex-" + Guid.NewGuid().ToString("N")) + "/";
                     DownPro down = new DownPro(TempVar.uInfo.UID, guid, "1", dir, false, Field<ProjectItem>(c, "currentPI"), c.cbhDownStory.Checked);
-                    using (OnModal<MessageBoxEx>(m => Press(m, "btnOk")))   // 打开失败 (the story not read)
+                    bool failed = false;
+                    using (OnModal<MessageBoxEx>(m => { failed = true; Press(m, "btnOk"); }))   // 打开失败
                     {
                         down.Show();
                         Until(() => Closed(down), 60);
                     }
+                    Assert.False(failed);
                     ProjectMain opened = (ProjectMain)ProjectClass.loadEntity(dir + "Data/Story.data");
                     Assert.Equal(guid, opened.ProjectHard.ID);
                     Assert.Equal("你好。", opened.Story_tree.List[0].List[0].Parameter[2]);

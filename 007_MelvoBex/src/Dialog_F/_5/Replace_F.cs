@@ -82,7 +82,7 @@ namespace MelvoBex.Dialog_F._5
                             }
                         }
                     }
-                // Each map the replace changed is recorded, so one undo takes back only the replace.
+                // Each story the replace changed is recorded as an undo step of its own.
                 if (count > before)
                     MakeClass.AddRecord(mapList[i], mapList[i].Id);
                 // Leaves the map loop after the first replacement when isAll is false.
