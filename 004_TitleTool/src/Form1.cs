@@ -1963,6 +1963,7 @@ namespace TitleTool
 					return;
 				}
 				treeView1.Nodes.Clear();
+				treeView1.SelectedNode = null;
 				// Non-floating image layers go first so they end up lowest in the tree.
 				pictureBoxEx1.Tdc.Imageex.ForEach(delegate(ImageViewEx ive)
 				{
@@ -2044,6 +2045,10 @@ namespace TitleTool
 						ive.Parent = pictureBoxEx1;
 						AddNode(ive);
 					}
+				});
+				pictureBoxEx1.Tdc.Textimage.ForEach(delegate(TextImageEx ti)
+				{
+					AddNode(ti);
 				});
 			}
 		}

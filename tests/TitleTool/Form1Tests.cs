@@ -412,6 +412,36 @@ namespace TitleToolTests
         }
 
         [Fact]
+        public void ImportWithANestedLayerSelectedListsEveryLayer()
+        {
+            string path = Path.Combine(Driver.Dir(), "t.ovg");
+            Driver.Run(d =>
+            {
+                var text = d.AddText("星", d.TextGroup);
+                d.Select(text);
+                d.Call("toolCopy_Click");
+                d.Select(d.Group(g => g.Isbtnlist));
+                d.Call("toolPast_Click");
+                FillButtons(d);
+                var before = d.Canvas.GetCombineImage();
+                d.File(path);
+                d.Call("btnExport_Click");
+                d.Select(text);
+                d.File(path);
+                d.Call("btnImport_Click");
+                var root = d.Canvas.Childrens.OfType<TextImageEx>().Single();
+                Assert.Contains(d.Tree.Nodes.Cast<TreeNode>(), n => n.Tag == d.Background);
+                Assert.Contains(d.Tree.Nodes.Cast<TreeNode>(), n => n.Tag == root);
+                var after = d.Canvas.GetCombineImage();
+                int w = before.Width;
+                Assert.True(Enumerable.Range(0, w * before.Height).All(i => before.GetPixel(i % w, i / w) == after.GetPixel(i % w, i / w)));
+                d.Canvas.SelectedItem = root;
+                d.Call("menuItemDelete_Click");
+                Assert.DoesNotContain(root, d.Canvas.Childrens);
+            });
+        }
+
+        [Fact]
         public void AFailedImportKeepsTheLayersInTheTree()
         {
             Driver.Run(d =>
