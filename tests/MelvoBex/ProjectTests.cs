@@ -6,6 +6,7 @@ using System.Threading;
 using System.Windows.Forms;
 using DataStructure;
 using MelvoBex.Control_F;
+using MelvoBex.Dialog._1;
 using MelvoBex.Dialog._11;
 using MelvoBex.Root;
 using Xunit;
@@ -70,8 +71,7 @@ namespace Tests.MelvoBex
                 // As the new-project window passes the template it lists from RTP\UI (issue 23).
                 string dir = Path.Combine(Path.GetTempPath(), "melvobex-" + Guid.NewGuid().ToString("N"), "模板");
                 if (TempVar.Pdata != null) ProjectClass.projectClose();
-                using (AcceptModals(10))     // 导入冲突: the template's buttons over the project's own
-                    Assert.True(ProjectClass.bulidProject(dir, "模板", 0, false, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RTP", "UI", "空白界面.oui")));
+                Assert.True(ProjectClass.bulidProject(dir, "模板", 0, false, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RTP", "UI", "空白界面.oui")));
                 ProjectClass.projectInit();
                 Assert.True(File.Exists(Path.Combine(dir, "Graphics", "UI", "1", "w.png")));
 
@@ -90,6 +90,23 @@ namespace Tests.MelvoBex
                             if (screen.GetPixel(x, y).GetBrightness() > 0.9f) white++;
                     Assert.True(white > 50);
                 }
+            });
+        }
+
+        [Fact]
+        public void NewProject_WithATemplate_TakesItWhole_AsksNoImportConflict()
+        {
+            EditorHost.Run(() =>
+            {
+                string dir = Path.Combine(Path.GetTempPath(), "melvobex-" + Guid.NewGuid().ToString("N"), "整套");
+                if (TempVar.Pdata != null) ProjectClass.projectClose();
+                bool asked = false;
+                using (OnModal<MessageBoxEx>(b => asked = true))
+                using (AcceptModals(10))
+                    Assert.True(ProjectClass.bulidProject(dir, "整套", 0, false, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RTP", "UI", "空白界面.oui")));
+                Assert.False(asked);
+                // The template's title picture comes with it.
+                Assert.True(File.Exists(Path.Combine(dir, "Graphics", "Background", "1", "1.png")));
             });
         }
 

@@ -89,6 +89,23 @@ namespace Tests.MelvoBex.Controls
         }
 
         [Fact]
+        public void SettingsOk_OnTheAttributesTab_ClosesWhenItsTemplateChooserWasCancelled()
+        {
+            EditorHost.Run(() =>
+            {
+                EditorHost.NewProject("属性");
+                SystemWin win = new SystemWin(0);
+                win.Show();
+                using (DialogKit.OnModal<AttriutesPageFileDialog>(d => d.DialogResult = DialogResult.Cancel))
+                    win.tabControl1.SelectedIndex = 9;
+                Assert.False(win.Controls.Find("attributesPage1", true)[0].Enabled);
+                using (DialogKit.AnswerBoxes(DialogResult.OK, 5))
+                    ((System.Windows.Forms.Button)win.Controls.Find("btnOk", true)[0]).PerformClick();
+                Assert.True(DialogKit.Closed(win));
+            });
+        }
+
+        [Fact]
         public void PicturePage_ShowZoomsAndMoves_AndARotateEventIsEditedInItsDialog()
         {
             EditorHost.Run(() =>

@@ -189,7 +189,7 @@ namespace MelvoBex.Dialog._2
             }
 
             // 检查属性界面设置
-            if (tabControl1.SelectedIndex == 9)
+            if (tabControl1.SelectedIndex == 9 && attributesPage1.Enabled)
             {
                 // 立绘
                 if (!attributesPage1.CheckBgImage())
