@@ -64,14 +64,20 @@ namespace Tests.MelvoBex
         }
 
         [Fact]
-        public void NewProject_FromTheShippedTemplate_ThePreviewShowsTheDialogueOnItsTalkWindow()
+        public void NewProject_FromTheShippedTemplate_TakesItWhole_AndThePreviewShowsTheDialogueOnItsTalkWindow()
         {
             EditorHost.Run(() =>
             {
                 // As the new-project window passes the template it lists from RTP\UI (issue 23).
                 string dir = Path.Combine(Path.GetTempPath(), "melvobex-" + Guid.NewGuid().ToString("N"), "模板");
                 if (TempVar.Pdata != null) ProjectClass.projectClose();
-                Assert.True(ProjectClass.bulidProject(dir, "模板", 0, false, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RTP", "UI", "空白界面.oui")));
+                bool asked = false;   // 导入冲突: the template taken as into an old project
+                using (OnModal<MessageBoxEx>(b => asked = true))
+                using (AcceptModals(10))
+                    Assert.True(ProjectClass.bulidProject(dir, "模板", 0, false, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RTP", "UI", "空白界面.oui")));
+                Assert.False(asked);
+                // The template's title picture comes with it.
+                Assert.True(File.Exists(Path.Combine(dir, "Graphics", "Background", "1", "1.png")));
                 ProjectClass.projectInit();
                 Assert.True(File.Exists(Path.Combine(dir, "Graphics", "UI", "1", "w.png")));
 
@@ -90,23 +96,6 @@ namespace Tests.MelvoBex
                             if (screen.GetPixel(x, y).GetBrightness() > 0.9f) white++;
                     Assert.True(white > 50);
                 }
-            });
-        }
-
-        [Fact]
-        public void NewProject_WithATemplate_TakesItWhole_AsksNoImportConflict()
-        {
-            EditorHost.Run(() =>
-            {
-                string dir = Path.Combine(Path.GetTempPath(), "melvobex-" + Guid.NewGuid().ToString("N"), "整套");
-                if (TempVar.Pdata != null) ProjectClass.projectClose();
-                bool asked = false;
-                using (OnModal<MessageBoxEx>(b => asked = true))
-                using (AcceptModals(10))
-                    Assert.True(ProjectClass.bulidProject(dir, "整套", 0, false, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RTP", "UI", "空白界面.oui")));
-                Assert.False(asked);
-                // The template's title picture comes with it.
-                Assert.True(File.Exists(Path.Combine(dir, "Graphics", "Background", "1", "1.png")));
             });
         }
 
