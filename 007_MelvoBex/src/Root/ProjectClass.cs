@@ -85,7 +85,13 @@ namespace MelvoBex.Root
                 File.WriteAllText(path + "\\" + ProjectFile, "");
                 TempVar.Pdata = p;
                 TempVar.ProjectPath = path;
-                if (uiFile != null) { UIClass ui = new UIClass(); ui.getUIData(uiFile); ui.copyData(true); ui.LoadFile(uiFile, path, true); }
+                if (uiFile != null)
+                {
+                    UIClass ui = new UIClass();
+                    ui.getUIData(uiFile);
+                    ui.copyData(true);
+                    ui.LoadFile(uiFile, path, true);
+                }
                 return saveProject();
             }
             catch (Exception e)

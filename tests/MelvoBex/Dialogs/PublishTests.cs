@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -163,6 +164,41 @@ namespace Tests.MelvoBex.Dialogs
                 signedInWithProject("再发布");
                 for (int i = 0; i < 5; i++)                // each sends its event report to the same host
                     Assert.Contains("/game/debug/", publish(true));
+            });
+        }
+
+        [Fact]
+        public void PublishTestVersion_WithTheCloudStorageOff_EndsInTheFirstWindow()
+        {
+            EditorHost.Run(() =>
+            {
+                string dir = signedInWithProject("远程存储关");
+                using (Bitmap title = new Bitmap(960, 540))     // a picture of the project's own, to upload
+                    title.Save(Path.Combine(dir, "Graphics", "Background", "标题.png"), ImageFormat.Png);
+                TempVar.Pdata.System.Title.TitlePic = new FileName(FileName.DEF_TYPE, "标题.png");
+                TempVar.UserTR.IsOpenCloudDisk = false;    // 工具设置: 开启工程及素材远程存储 off
+                Assert.Contains("/game/debug/", publish(true));
+            });
+        }
+
+        [Fact]
+        public void PublishCheck_ListsAPictureTooBigForPhones()
+        {
+            EditorHost.Run(() =>
+            {
+                string dir = signedInWithProject("大图");
+                using (Bitmap big = new Bitmap(2000, 2000))
+                    big.Save(Path.Combine(dir, "Graphics", "Background", "大图.png"), ImageFormat.Png);
+                MakePack_New d = new MakePack_New();
+                d.Show();
+                try
+                {
+                    Until(() => !Field<Thread>(d, "checkThread").IsAlive);
+                    Press(d, "label_tab2");                // 内容检查
+                    Assert.Contains(d.dataGridView1.Rows.Cast<DataGridViewRow>(), r => (string)r.Cells["file"].Value == "Graphics\\Background\\大图.png"
+                        && ((string)r.Cells["msg"].Value).StartsWith("图片素材过大"));
+                }
+                finally { if (!Closed(d)) d.Close(); }
             });
         }
 

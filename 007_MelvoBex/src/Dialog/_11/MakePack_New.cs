@@ -170,11 +170,11 @@ namespace MelvoBex.Dialog._11
             this.worldText = new WorldText[] { this.worldText1, this.worldText2, this.worldText3,
                     this.worldText4,this.worldText5,this.worldText6};
 
-            this.function = new MakePack_New_F(this);
             if (TempVar.UserTR == null) TempVar.UserTR = new UseToolRember();
             if (!TempVar.UserTR.IsOpenCloudDisk) {
                 TempVar.UserTR.IsOpenCloudDisk = true;
             }
+            this.function = new MakePack_New_F(this);
 
             this.label_tab0.Tag = true;
             this.label_tab1.Tag = false;

@@ -761,7 +761,7 @@ namespace MelvoBex.Dialog_F._11 {
                 FileInfo[] list = root.GetFiles();
                 for (int i = 0; i < list.Length; i++) {
                     if (list.Length > 0 && judgeExtension(list[i])) {
-                        System.Drawing.Image bitSource = System.Drawing.Image.FromFile(list[i].DirectoryName + "\\" + list[i].Name);
+                        System.Drawing.Image bitSource = ImageClass.loadImage(list[i].DirectoryName + "\\" + list[i].Name);
                         // Width plus height is checked. For example, 2000x2000 is flagged and
                         // 1999x2000 is not.
                         if (bitSource.Width + bitSource.Height >= 4000)

@@ -1071,7 +1071,7 @@ namespace MelvoBex.Dialog_F._8
                 {
                     if (fileInfo.Length > 0 && judgeExtension(fileInfo[i]))
                     {
-                        Image img = Image.FromFile(fileInfo[i].DirectoryName + "\\" + fileInfo[i].Name);
+                        Image img = ImageClass.loadImage(fileInfo[i].DirectoryName + "\\" + fileInfo[i].Name);
                         // The limit applies to width plus height; for example, 2000×2000 is
                         // flagged while 2500×1400 is not. Each image is disposed so its file is
                         // not left locked.
