@@ -2093,7 +2093,7 @@ namespace MelvoBex.Control.SystemData
                 // saving.
                 if (!Directory.Exists(dirpath))
                     Directory.CreateDirectory(dirpath);
-                bitmap.Save(path, ImageFormat.Png);
+                ImageClass.SaveImage(bitmap, path);
                 bitmap.Dispose();
             }
             g = null;

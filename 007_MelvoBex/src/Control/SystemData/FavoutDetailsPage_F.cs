@@ -142,7 +142,7 @@ namespace MelvoBex.Control.SystemData {
                     Directory.CreateDirectory(imageName);
                 }
                 //保存拼图
-                stitchingBitmap.Save(filePath, ImageFormat.Png);
+                ImageClass.SaveImage(stitchingBitmap, filePath);
             }
             stitchingBitmap = null;
             stitchingGraphics = null;
