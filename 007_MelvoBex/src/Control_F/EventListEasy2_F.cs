@@ -953,9 +953,9 @@ namespace MelvoBex.Control_F
                 return;
             }
             EasyItem item = getEasy(row);
-            string type = TempVar.MainForm.gameScene1.function.type;
-            if (item == null || item.IsOther || !e.Data.GetDataPresent(typeof(object[])) || type != "Background" && type != "Half") return;
-            string path = ((object[])e.Data.GetData(typeof(object[])))[0].ToString();
+            string type = ResourcesList_Cloud_F.getDragType(e.Data);
+            if (item == null || item.IsOther || type != "Background" && type != "Half") return;
+            string path = TempVar.MainForm.resourcesPlane.list.rf.copyDragged(e.Data);
             string file = path.Replace(TempVar.ProjectPath + "\\Graphics\\", "");
             Image img = ImageClass.loadImage(path);
             int style = type == "Background" ? 2 : 5;

@@ -238,7 +238,8 @@ namespace MelvoBex.Control_F
         #region 拖入资源
         public void DragEnter(DragEventArgs e)
         {
-            isDraging = TempVar.Opening && e.Data.GetDataPresent(typeof(object[])) && (type == "Background" || type == "Half");
+            type = ResourcesList_Cloud_F.getDragType(e.Data);
+            isDraging = TempVar.Opening && (type == "Background" || type == "Half");
             e.Effect = isDraging ? DragDropEffects.Copy : DragDropEffects.None;
         }
 
@@ -262,7 +263,7 @@ namespace MelvoBex.Control_F
         {
             if (!isDraging) return;
             isDraging = false;
-            string path = ((object[])e.Data.GetData(typeof(object[])))[0].ToString();
+            string path = TempVar.MainForm.resourcesPlane.list.rf.copyDragged(e.Data);
             string file = path.Replace(TempVar.ProjectPath + "\\Graphics\\", "");
             Image img = ImageClass.loadImage(path);
             Point p = main.PointToClient(new Point(e.X, e.Y));

@@ -524,13 +524,14 @@ namespace MelvoBex.Control_F
             if (resPath.Contains("Background") || resPath.Contains("Half"))
             {
                 // The type is the second folder segment after the project path: for
-                // "...\Graphics\Background\a.png" it is "Background".
+                // "...\Graphics\Background\a.png" it is "Background". A pack item's path is its
+                // cache file, so the drops take the kind from Tag[2] (getDragType).
                 type = path.Replace(TempVar.ProjectPath + "\\", "").Split('\\')[1];
                 if (File.Exists(path))
                 {
                     try
                     {
-                        TempVar.DargImage = ImageClass.ZoomBitmapEX(ImageClass.setTone(new Bitmap(Image.FromFile(path)), 255, 255, 255, 0, 170), 150, 150);
+                        TempVar.DargImage = ImageClass.ZoomBitmapEX(ImageClass.setTone(new Bitmap(ImageClass.loadImage(path)), 255, 255, 255, 0, 170), 150, 150);
                     }
                     catch
                     {
@@ -828,7 +829,8 @@ namespace MelvoBex.Control_F
                     string ps = TempVar.Cache.getSavePath() + resultList1[i - 1]["resmd5"].ToString() + "." + test[test.Length - 1];
                     // Item Tag layout: [0] cache file path without extension, [1] server file
                     // name, [2] folder, [3] cache path with the file's extension, [4] pack name.
-                    // MouseMove, DrawPic, Double and DargStart read these indexes.
+                    // MouseMove, DrawPic, Double, DargStart and the drops (getDragType,
+                    // copyDragged) read these indexes.
                     item.Tag = new object[5] { TempVar.Cache.getSavePath() + resultList1[i - 1]["resmd5"].ToString(), resultList1[i - 1]["extra"].ToString(), resPath, ps, packName };
                     rl.Items.Add(item);
                     images[i] = MelvoBex.Properties.Resources.loading;
@@ -1265,6 +1267,28 @@ namespace MelvoBex.Control_F
                 // The newest entry is the file just copied in, so it is the one selected.
                 sw.button1.dataList.SelectedIndex = sw.button1.dataList.Items.Count - 1;
             }
+        }
+
+        /// <summary>
+        /// The kind of a cloud item dragged from a pack, from its folder (Tag[2]): "Background" or
+        /// "Half" for pictures; "" when no pack item is dragged.
+        /// </summary>
+        public static string getDragType(IDataObject data)
+        {
+            object[] tag = data.GetData(typeof(object[])) as object[];
+            return tag == null ? "" : tag[2].ToString().Replace("Graphics\\", "");
+        }
+
+        /// <summary>
+        /// Copies a dragged cloud picture (Tag[0], the cached file) into its project folder
+        /// (Tag[2]) under its own name (Tag[1]), as DragDrop copies a file in; gives the project file.
+        /// </summary>
+        public string copyDragged(IDataObject data)
+        {
+            object[] tag = (object[])data.GetData(typeof(object[]));
+            string path = getCopyName(TempVar.ProjectPath + "\\" + tag[2] + "\\" + FileClass.getFileName(tag[1].ToString()));
+            FileClass.CopyFile(tag[0].ToString(), path, 1024);
+            return path;
         }
 
         /// <summary>

@@ -1,0 +1,74 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using MelvoBex.Control;
+using MelvoBex.Mall;
+using MelvoBex.Root;
+using RENVALOR;
+using Tests.WebStandIn;
+using Xunit;
+
+namespace Tests.MelvoBex.Controls
+{
+    /// <summary>
+    /// A picture of a cloud pack in the left resource list, dragged onto the editor (issue 33).
+    /// </summary>
+    [Collection("editor")]
+    public class CloudDragTests : IClassFixture<WebStandInFixture>
+    {
+        private readonly WebStandInFixture web;
+
+        public CloudDragTests(WebStandInFixture web)
+        {
+            this.web = web;
+        }
+
+        /// <summary>
+        /// Mono's drag loop runs until a key or button message; an Escape waiting in the queue lets the
+        /// drag start and end at once (XplatUI.PostMessage is internal to Mono's Windows Forms).
+        /// </summary>
+        private static void PostEscape(System.Windows.Forms.Control c)
+        {
+            Type msg = typeof(Form).Assembly.GetType("System.Windows.Forms.Msg");
+            typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUI").GetMethod("PostMessage", BindingFlags.NonPublic | BindingFlags.Static,
+                null, new[] { typeof(IntPtr), msg, typeof(IntPtr), typeof(IntPtr) }, null).Invoke(null, new object[] { c.Handle, Enum.ToObject(msg, 0x100), (IntPtr)27, IntPtr.Zero });
+        }
+
+        [Fact]
+        public void CloudPicture_DroppedOnASimpleRow_IsCopiedIntoTheProjectAsItsBackground()
+        {
+            EditorHost.Run(() =>
+            {
+                AsyncTaskManager.Instance().InitFromMainHandle(16, 0x777, EditorHost.Window.Handle, web.BaseUrl + "api/");
+                EditorHost.UseWeb(web.BaseUrl);
+                TempVar.Cache = new ResCache();
+                // The new project shows Graphics\Background with its packs (天空, 街景1); 街景1 opened, its
+                // 540 picture cached.
+                EventListTests.showMap(false);
+                ResourcesList_Cloud list = TempVar.MainForm.resourcesPlane.list;
+                list.Items[1].Selected = true;
+                list.rf.Double();
+                for (DateTime end = DateTime.Now.AddSeconds(20); DateTime.Now < end && !(list.Items.Count == 3
+                    && File.Exists(((object[])list.Items[1].Tag)[0].ToString())); Thread.Sleep(10))
+                {
+                    Application.DoEvents();
+                    AsyncTaskManager.Instance().DispatchAll();
+                }
+                EditorHost.Answer(DialogResult.OK);
+                PostEscape(list);
+                list.rf.DargStart(list, new ItemDragEventArgs(MouseButtons.Left, list.Items[1]), list);
+                Assert.NotNull(TempVar.DargImage);
+
+                EventListEasy2 rows = TempVar.MainForm.eventPanel.eventListEasy2;
+                Point at = rows.PointToScreen(rows.GetItemRectangle(0).Location);
+                rows.function.dragDrop(new DragEventArgs(new DataObject(list.Items[1].Tag), 1, at.X + 2, at.Y + 2, DragDropEffects.All, DragDropEffects.Copy));
+                string file = rows.function.getEasy(0).V_data.backBack.file_name;
+                Assert.Equal("Background\\540_street1.png", file);
+                Assert.True(File.Exists(TempVar.ProjectPath + "\\Graphics\\" + file));
+            });
+        }
+    }
+}
