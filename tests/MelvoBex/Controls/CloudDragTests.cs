@@ -27,8 +27,8 @@ namespace Tests.MelvoBex.Controls
         }
 
         /// <summary>
-        /// Mono's drag loop runs until a key or button message; an Escape waiting in the queue lets the
-        /// drag start and end at once (XplatUI.PostMessage is internal to Mono's Windows Forms).
+        /// Mono's drag loop runs until a key or button message; an Escape posted by a timer while it runs
+        /// ends the drag (XplatUI.PostMessage is internal to Mono's Windows Forms).
         /// </summary>
         private static void PostEscape(System.Windows.Forms.Control c)
         {
@@ -58,8 +58,12 @@ namespace Tests.MelvoBex.Controls
                     AsyncTaskManager.Instance().DispatchAll();
                 }
                 EditorHost.Answer(DialogResult.OK);
-                PostEscape(list);
-                list.rf.DargStart(list, new ItemDragEventArgs(MouseButtons.Left, list.Items[1]), list);
+                using (System.Windows.Forms.Timer escape = new System.Windows.Forms.Timer { Interval = 100 })
+                {
+                    escape.Tick += (s, a) => PostEscape(list);
+                    escape.Start();
+                    list.rf.DargStart(list, new ItemDragEventArgs(MouseButtons.Left, list.Items[1]), list);
+                }
                 Assert.NotNull(TempVar.DargImage);
 
                 EventListEasy2 rows = TempVar.MainForm.eventPanel.eventListEasy2;
