@@ -2,12 +2,12 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using MelvoBex.Control;
 using MelvoBex.Mall;
 using MelvoBex.Root;
 using RENVALOR;
+using Tests.MelvoBex.Dialogs;
 using Tests.WebStandIn;
 using Xunit;
 
@@ -51,12 +51,7 @@ namespace Tests.MelvoBex.Controls
                 ResourcesList_Cloud list = TempVar.MainForm.resourcesPlane.list;
                 list.Items[1].Selected = true;
                 list.rf.Double();
-                for (DateTime end = DateTime.Now.AddSeconds(20); DateTime.Now < end && !(list.Items.Count == 3
-                    && File.Exists(((object[])list.Items[1].Tag)[0].ToString())); Thread.Sleep(10))
-                {
-                    Application.DoEvents();
-                    AsyncTaskManager.Instance().DispatchAll();
-                }
+                DialogKit.Until(() => list.Items.Count == 3 && File.Exists(((object[])list.Items[1].Tag)[0].ToString()));
                 EditorHost.Answer(DialogResult.OK);
                 using (System.Windows.Forms.Timer escape = new System.Windows.Forms.Timer { Interval = 100 })
                 {
