@@ -962,7 +962,7 @@ namespace MelvoBex.Control_F
             int x = style == 2 || img == null ? 0 : (TempVar.Pdata.Screen_hash.Width - img.Width) / 2;
             int y = style == 2 || img == null ? 0 : TempVar.Pdata.Screen_hash.Height - img.Height;
             item.V_data.setViewDataPic(style, new P_Item(file, x, y, 255, false, true));
-            main.SelectedIndex = row;
+            selectOnly(row);
             updateRows();
             record();
         }

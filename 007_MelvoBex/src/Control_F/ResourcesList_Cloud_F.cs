@@ -194,6 +194,8 @@ namespace MelvoBex.Control_F
         /// <param name="Path"></param>
         public void setListMusic(ResourcesList_Cloud rl, string Path)
         {
+            isInPack = false;
+
             DrawStyle = 2;
 
             // Aborting the loader skips the line where it would release ResourcesLock, so the lock
@@ -1281,13 +1283,13 @@ namespace MelvoBex.Control_F
 
         /// <summary>
         /// Copies a dragged cloud picture (Tag[0], the cached file) into its project folder
-        /// (Tag[2]) under its own name (Tag[1]), as DragDrop copies a file in; gives the project file.
+        /// (Tag[2]) under its own name (Tag[1]) unless the project already holds it; gives the project file.
         /// </summary>
         public string copyDragged(IDataObject data)
         {
             object[] tag = (object[])data.GetData(typeof(object[]));
-            string path = getCopyName(TempVar.ProjectPath + "\\" + tag[2] + "\\" + FileClass.getFileName(tag[1].ToString()));
-            FileClass.CopyFile(tag[0].ToString(), path, 1024);
+            string path = TempVar.ProjectPath + "\\" + tag[2] + "\\" + FileClass.getFileName(tag[1].ToString());
+            if (!File.Exists(path)) FileClass.CopyFile(tag[0].ToString(), path, 1024);
             return path;
         }
 

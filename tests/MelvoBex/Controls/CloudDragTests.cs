@@ -37,21 +37,29 @@ namespace Tests.MelvoBex.Controls
                 null, new[] { typeof(IntPtr), msg, typeof(IntPtr), typeof(IntPtr) }, null).Invoke(null, new object[] { c.Handle, Enum.ToObject(msg, 0x100), (IntPtr)27, IntPtr.Zero });
         }
 
+        /// <summary>
+        /// The new project shows Graphics\Background with its packs (天空, 街景1); 街景1 opened, its
+        /// 540 picture cached.
+        /// </summary>
+        private ResourcesList_Cloud openStreet()
+        {
+            AsyncTaskManager.Instance().InitFromMainHandle(16, 0x777, EditorHost.Window.Handle, web.BaseUrl + "api/");
+            EditorHost.UseWeb(web.BaseUrl);
+            TempVar.Cache = new ResCache();
+            EventListTests.showMap(false);
+            ResourcesList_Cloud list = TempVar.MainForm.resourcesPlane.list;
+            list.Items[1].Selected = true;
+            list.rf.Double();
+            DialogKit.Until(() => list.Items.Count == 3 && File.Exists(((object[])list.Items[1].Tag)[0].ToString()));
+            return list;
+        }
+
         [Fact]
         public void CloudPicture_DroppedOnASimpleRow_IsCopiedIntoTheProjectAsItsBackground()
         {
             EditorHost.Run(() =>
             {
-                AsyncTaskManager.Instance().InitFromMainHandle(16, 0x777, EditorHost.Window.Handle, web.BaseUrl + "api/");
-                EditorHost.UseWeb(web.BaseUrl);
-                TempVar.Cache = new ResCache();
-                // The new project shows Graphics\Background with its packs (天空, 街景1); 街景1 opened, its
-                // 540 picture cached.
-                EventListTests.showMap(false);
-                ResourcesList_Cloud list = TempVar.MainForm.resourcesPlane.list;
-                list.Items[1].Selected = true;
-                list.rf.Double();
-                DialogKit.Until(() => list.Items.Count == 3 && File.Exists(((object[])list.Items[1].Tag)[0].ToString()));
+                ResourcesList_Cloud list = openStreet();
                 EditorHost.Answer(DialogResult.OK);
                 using (System.Windows.Forms.Timer escape = new System.Windows.Forms.Timer { Interval = 100 })
                 {
@@ -63,10 +71,28 @@ namespace Tests.MelvoBex.Controls
 
                 EventListEasy2 rows = TempVar.MainForm.eventPanel.eventListEasy2;
                 Point at = rows.PointToScreen(rows.GetItemRectangle(0).Location);
-                rows.function.dragDrop(new DragEventArgs(new DataObject(list.Items[1].Tag), 1, at.X + 2, at.Y + 2, DragDropEffects.All, DragDropEffects.Copy));
+                DragEventArgs drop = new DragEventArgs(new DataObject(list.Items[1].Tag), 1, at.X + 2, at.Y + 2, DragDropEffects.All, DragDropEffects.Copy);
+                rows.function.dragDrop(drop);
                 string file = rows.function.getEasy(0).V_data.backBack.file_name;
                 Assert.Equal("Background\\540_street1.png", file);
                 Assert.True(File.Exists(TempVar.ProjectPath + "\\Graphics\\" + file));
+                // Dropped again, the project file is used as it is.
+                rows.function.dragDrop(drop);
+                Assert.Equal(file, rows.function.getEasy(0).V_data.backBack.file_name);
+            });
+        }
+
+        [Fact]
+        public void SoundList_AfterAPackWasOpened_HoversAndDragsWithoutError()
+        {
+            EditorHost.Run(() =>
+            {
+                ResourcesList_Cloud list = openStreet();
+                File.WriteAllBytes(TempVar.ProjectPath + "\\Audio\\SE\\a.wav", new byte[44]);
+                TempVar.MainForm.resourcesPlane.folder.SelectedItem = "Audio\\SE";
+                Point at = list.Items[0].Bounds.Location;
+                list.rf.MouseMove(list, list, new MouseEventArgs(MouseButtons.None, 0, at.X + 2, at.Y + 2, 0));
+                list.rf.DargStart(list, new ItemDragEventArgs(MouseButtons.Left, list.Items[0]), list);
             });
         }
     }
