@@ -296,7 +296,7 @@ namespace Tests.MelvoBex.Dialogs
                 {
                     using (OnModal<PackWarrayFileList>(w => Press(w, "btnGo")))   // the files and their sizes: 继续
                     using (OnModal<MessageBoxEx_Big>(b => Press(b, "button2")))    // the story ends without a jump: 继续打包
-                    using (OnModal<AuditInfo>(a => Press(a, "btnOk")))            // the game's tags: 确定
+                    using (OnModal<AuditInfo>(a => { a.cboWorlds.SelectedItem = "奇幻"; Press(a, "btnOk"); }))   // the game's tags: 奇幻, 确定
                     using (AnswerBoxes(DialogResult.OK, 60))
                     {
                         Press(d.function.web, "btnStart");
@@ -305,6 +305,7 @@ namespace Tests.MelvoBex.Dialogs
                 }
                 finally { if (!Closed(d)) d.Close(); }
                 Assert.True(File.Exists(Path.Combine(web.DataDir, "oss", "web", guid.ToLower(), "1", "map.bin")));
+                Assert.Contains("\"tags\": [\"奇幻\"]", File.ReadAllText(Path.Combine(web.DataDir, "state.json")));   // the tag reached the game
             });
         }
     }

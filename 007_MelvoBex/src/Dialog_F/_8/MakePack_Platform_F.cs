@@ -755,7 +755,7 @@ namespace MelvoBex.Dialog_F._8
                         // The game index is whatever remains after the site prefixes and "debug/"
                         // are removed from the url. It must end up purely numeric, because
                         // Convert.ToInt32 below throws otherwise.
-                        string gameindex = downLoadUrl.Replace("http://www.games.example/game/", "");
+                        string gameindex = downLoadUrl.Replace(TempVar.base66Url + "game/", "");
                         gameindex = gameindex.Replace("http://www.games.example/game/debug", "");
                         gameindex = gameindex.Replace("debug/", "");
                         tag_gindex = gameindex;
@@ -785,7 +785,7 @@ namespace MelvoBex.Dialog_F._8
                         if (isAudit != 2 && isAudit != 3 && isAudit != -6)
                         {
                             //拼接URL
-                            string baseMD5_URL = @"http://www.games.example/api/tool?";
+                            string baseMD5_URL = TempVar.baseurl;
                             string md5_tags = tag_list.Replace('，', ',');
                             if (tag_world != null && tag_world != "") md5_tags += "," + tag_world;
                             if (tag_activity != null && tag_activity != "") md5_tags += "," + tag_activity;
@@ -881,7 +881,7 @@ namespace MelvoBex.Dialog_F._8
         /// <returns></returns>
         public bool DeleteAllNetTag(int gindex)
         {
-            string base_URL = @"http://www.games.example/api/tool?";
+            string base_URL = TempVar.baseurl;
             try
             {
                 List<Dialog._11.MakePack_New.SortObject> tempList = new List<Dialog._11.MakePack_New.SortObject>();
