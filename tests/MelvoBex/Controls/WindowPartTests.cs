@@ -107,6 +107,26 @@ namespace Tests.MelvoBex.Controls
         }
 
         [Fact]
+        public void FavourDetails_OpenedOnAStoredPerson_AcceptsOk()
+        {
+            EditorHost.Run(() =>
+            {
+                EditorHost.NewProject("好感");
+                // The person as 详细设置's 确定 stored it (a reopened project holds the same).
+                PersonFavourItem person = new PersonFavourItem { ID = 1, Name = "甲", CurrentFavoutValue = "002:", MaxFavoutValue = "003:" };
+                person.FaceImage.ImagePath = "face.png";
+                person.ExtractImage.ImagePath = "Other\\et_girl.png";
+                // Opened as 好感界面's 详细设置 opens it.
+                FavoutDetailsWindow details = new FavoutDetailsWindow { CurrentFavourList = new List<PersonFavourItem> { person }, BackImageView = new ViewportBitmap(new System.Drawing.Bitmap(96, 54)), Tag = 1 };
+                details.Show();
+                using (DialogKit.AnswerBoxes(DialogResult.OK, 5))
+                    DialogKit.Click(details.Controls.OfType<System.Windows.Forms.Button>().First(b => b.Text == "确定"));
+                Assert.Equal(DialogResult.OK, details.DialogResult);
+                details.Close();
+            });
+        }
+
+        [Fact]
         public void PicturePage_ShowZoomsAndMoves_AndARotateEventIsEditedInItsDialog()
         {
             EditorHost.Run(() =>

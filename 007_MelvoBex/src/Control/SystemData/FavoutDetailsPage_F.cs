@@ -162,6 +162,7 @@ namespace MelvoBex.Control.SystemData {
                 _ctlDetails.tbName.Text = _currentFavourList[index].Name;
                 _ctlDetails.picFaceNameColor.BackColor = Color.FromArgb(_currentFavourList[index].NameColor[0], _currentFavourList[index].NameColor[1], _currentFavourList[index].NameColor[2], _currentFavourList[index].NameColor[3]);
                 _ctlDetails.tbFace.setText(_currentFavourList[index].FaceImage.ImagePath, true, -1);
+                _ctlDetails.tbFace.returns = string.IsNullOrEmpty(_currentFavourList[index].FaceImage.ImagePath) ? null : new string[] { _currentFavourList[index].FaceImage.ImagePath };
                 // Building stores the saved et_ path in the entry; this maps it back to the Half
                 // source so the picture is loaded and rescaled from the original, not from an
                 // already shrunk copy.
