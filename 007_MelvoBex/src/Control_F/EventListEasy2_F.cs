@@ -955,7 +955,7 @@ namespace MelvoBex.Control_F
             EasyItem item = getEasy(row);
             string type = ResourcesList_Cloud_F.getDragType(e.Data);
             if (item == null || item.IsOther || type != "Background" && type != "Half") return;
-            string path = TempVar.MainForm.resourcesPlane.list.rf.copyDragged(e.Data);
+            string path = ResourcesList_Cloud_F.copyDragged(e.Data);
             string file = path.Replace(TempVar.ProjectPath + "\\Graphics\\", "");
             Image img = ImageClass.loadImage(path);
             int style = type == "Background" ? 2 : 5;

@@ -263,7 +263,7 @@ namespace MelvoBex.Control_F
         {
             if (!isDraging) return;
             isDraging = false;
-            string path = TempVar.MainForm.resourcesPlane.list.rf.copyDragged(e.Data);
+            string path = ResourcesList_Cloud_F.copyDragged(e.Data);
             string file = path.Replace(TempVar.ProjectPath + "\\Graphics\\", "");
             Image img = ImageClass.loadImage(path);
             Point p = main.PointToClient(new Point(e.X, e.Y));

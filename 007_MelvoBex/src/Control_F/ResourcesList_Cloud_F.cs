@@ -1285,7 +1285,7 @@ namespace MelvoBex.Control_F
         /// Copies a dragged cloud picture (Tag[0], the cached file) into its project folder
         /// (Tag[2]) under its own name (Tag[1]) unless the project already holds it; gives the project file.
         /// </summary>
-        public string copyDragged(IDataObject data)
+        public static string copyDragged(IDataObject data)
         {
             object[] tag = (object[])data.GetData(typeof(object[]));
             string path = TempVar.ProjectPath + "\\" + tag[2] + "\\" + FileClass.getFileName(tag[1].ToString());
