@@ -14,8 +14,11 @@ rm -f test-results.xml
 # The programs keep their settings, caches and recent lists in the home folder: the tests get one of their own.
 home=$(mktemp -d)
 HOME=$home sh stubs/registry/seed.sh
-(cd out && HOME=$home XDG_CONFIG_HOME= XDG_DATA_HOME= xvfb-run -a -s "-screen 0 1600x1000x24" mono "$runner" Tests.dll -xml ../test-results.xml -parallel none -noshadow)
+# Mono once crashed freeing the tests' app domain after the last test, then hung: the domain is left unfreed,
+# a run ends after a quarter of an hour at most, and the web stand-ins a crashed run leaves behind are stopped.
+(cd out && HOME=$home XDG_CONFIG_HOME= XDG_DATA_HOME= MONO_DEBUG=dont-free-domains xvfb-run -a -s "-screen 0 1600x1000x24" timeout -k 30 900 mono "$runner" Tests.dll -xml ../test-results.xml -parallel none -noshadow)
 rc=$?
+pkill -f "$PWD/stubs/web/server.py"
 rm -rf "$home"
 python3 - <<'PY'
 import xml.etree.ElementTree as E
