@@ -65,6 +65,25 @@ namespace Tests.MelvoBex.Dialogs
         }
 
         [Fact]
+        public void ClearUnusedSounds_DeletesOnlyTheSoundsNothingUses()
+        {
+            EditorHost.Run(() =>
+            {
+                MapInfo map = ProjectDialogTests.storyWith("清除音效");
+                map.List.Add(new EventCommand(EventID.bf播放音效, 0, new[] { "SE\\beep_a.wav", "80", "beep_a.wav", "" }, 0, 0));
+                string folder = Path.Combine(TempVar.ProjectPath, "Audio", "SE");
+                foreach (string name in new[] { "beep_a.wav", "beep_b.wav" })
+                    File.WriteAllBytes(Path.Combine(folder, name), new byte[44]);
+                AKeyMusic d = new AKeyMusic();
+                using (AnswerBoxes(DialogResult.OK))  // 多余音乐音效清除完成。
+                    Press(d, "btnClearMusic");
+                d.Close();
+                Assert.True(File.Exists(Path.Combine(folder, "beep_a.wav")));
+                Assert.False(File.Exists(Path.Combine(folder, "beep_b.wav")));
+            });
+        }
+
+        [Fact]
         public void OptimiseButtons_CutsScreenSizedButtonPicturesToTheirVisiblePart()
         {
             EditorHost.Run(() =>

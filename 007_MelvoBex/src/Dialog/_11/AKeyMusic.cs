@@ -746,8 +746,8 @@ namespace MelvoBex.Dialog._11 {
             musicList.Clear();
 
             // GetFiles does not recurse, so files in subfolders of BGM, BGS, SE or Voice are never
-            // candidates. Paths come back prefixed with the directory string as passed, which
-            // matches the form removeMusic builds.
+            // candidates. Paths come back prefixed with the directory string as passed, and under
+            // Mono with a '/' before the file name, so removeMusic compares them as Akey.removePic does.
             if (System.IO.Directory.Exists(TempVar.Pdata.Project_path + "\\Audio\\BGM")) {
                 string[] files = System.IO.Directory.GetFiles(TempVar.Pdata.Project_path + "\\Audio\\BGM");
                 foreach (string item in files) {
@@ -831,10 +831,9 @@ namespace MelvoBex.Dialog._11 {
             string str = TempVar.Pdata.Project_path + "\\Audio\\" + name;
             // Event references come in without a type, so they must already carry their subfolder.
             // System sounds store only a file name, so the type folder is put in between. The
-            // result must match a Directory.GetFiles entry character for character for the file to
-            // be kept.
+            // result is compared with the Directory.GetFiles entries as Akey.removePic does.
             if (type!="")str = TempVar.Pdata.Project_path + "\\Audio\\" +type+"\\" + name;
-            if (musicList.IndexOf(str) != -1) musicList.Remove(str);
+            musicList.RemoveAll(f => f.Replace('/', '\\').ToLower() == str.Replace('/', '\\').ToLower());
         }
         private void btnSetSpeed_Click(object sender, EventArgs e) {
             Dialog._5.SetSpeed ss = new Dialog._5.SetSpeed();
