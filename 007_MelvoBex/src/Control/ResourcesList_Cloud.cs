@@ -290,7 +290,7 @@ namespace MelvoBex.Control
         }
         private void ResourcesList_DragEnter(object sender, DragEventArgs e)
         {
-
+            rf.DragEnter(e);
         }
 
         /// <summary>
@@ -298,6 +298,7 @@ namespace MelvoBex.Control
         /// </summary>
         private void ResourcesList_DragDrop(object sender, DragEventArgs e)
         {
+            rf.DragDrop(e);
         }
 
         private void ResourcesList_Cloud_Click(object sender, EventArgs e)

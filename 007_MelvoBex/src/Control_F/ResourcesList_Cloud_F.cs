@@ -502,7 +502,7 @@ namespace MelvoBex.Control_F
         {
             if (e.Data.GetDataPresent(typeof(DataStructure.itemEx)))
                 e.Effect = DragDropEffects.Move;
-            else
+            else if (!e.Data.GetDataPresent(DataFormats.FileDrop))
                 e.Effect = DragDropEffects.None;
             LogClass.AddLog(LogClass.操作类型.拖拽进行, "资源列表拖拽进行", "拖拽进行中");
         }
@@ -1257,8 +1257,8 @@ namespace MelvoBex.Control_F
             for (int i = 0; i < strArr.Length; i++)
             {
                 // Dropped files go into the project folder currently shown, under their own file
-                // names.
-                string newPath = TempVar.ProjectPath + "\\" + resPath + "\\" + FileClass.getFileName(strArr[i]);
+                // names (Mono gives the dropped paths with '/').
+                string newPath = TempVar.ProjectPath + "\\" + resPath + "\\" + FileClass.getFileName(strArr[i].Replace('/', '\\'));
                 FileClass.CopyFile(strArr[i], getCopyName(newPath), 1024);
             }
             UpdateList();

@@ -229,5 +229,24 @@ namespace Tests.MelvoBex.Controls
                 Assert.Equal(2, list.Items.Count);
             });
         }
+
+        [Fact]
+        public void ResourceList_FileDroppedOnIt_IsCopiedIntoTheFolderShownAndListed()
+        {
+            EditorHost.Run(() =>
+            {
+                EventListTests.showMap(true);
+                string file = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "drop-" + System.Guid.NewGuid().ToString("N"))).FullName, "drop.wav");
+                System.IO.File.WriteAllBytes(file, new byte[0]);
+                TempVar.MainForm.resourcesPlane.folder.SelectedItem = "Audio\\SE";
+                global::MelvoBex.Control.ResourcesList_Cloud list = TempVar.MainForm.resourcesPlane.list;
+                DragEventArgs drop = new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { file }), 0, 0, 0, DragDropEffects.All, DragDropEffects.None);
+                foreach (string raise in new[] { "OnDragEnter", "OnDragOver", "OnDragDrop" })
+                    typeof(Control).GetMethod(raise, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(list, new object[] { drop });
+                Assert.Equal(DragDropEffects.All, drop.Effect);
+                Assert.True(System.IO.File.Exists(TempVar.ProjectPath + "\\Audio\\SE\\drop.wav"));
+                Assert.Single(list.Items);
+            });
+        }
     }
 }
