@@ -305,7 +305,7 @@ namespace MelvoBex.Control_F
         public void setAKeyText()
         {
             List<EventCommand> talks = getSelectTalks();
-            Menu_F.aKeyText(talks, 0);
+            Menu_F.aKeyText(talks.ConvertAll(ec => tag.IndexOf(ec)), true, 0);
             updateAll();
             changed(true);
         }

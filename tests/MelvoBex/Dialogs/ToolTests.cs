@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using DataStructure;
+using MelvoBex.Control;
 using MelvoBex.Dialog._11;
 using MelvoBex.Dialog._5;
 using MelvoBex.Dialog._9;
@@ -42,6 +43,28 @@ namespace Tests.MelvoBex.Dialogs
                 string text = map.List.Single(e => e.Code == EventID.xs显示文章).Parameter[2];
                 Assert.StartsWith("Hellothere,", text);   // the spaces gone; breaks come where the window needs them
                 Assert.DoesNotContain(" ", text);
+            });
+        }
+
+        [Fact]
+        public void TextLayout_InAdvancedMode_SplitsAnOverflowingDialogueIntoTwoPassages()
+        {
+            EditorHost.Run(() =>
+            {
+                string text = string.Concat(Enumerable.Repeat("这是一句很长的对话，", 8)) + "完。";
+                MapInfo map = ProjectDialogTests.storyWith("分段", text);
+                EventListHard list = TempVar.MainForm.eventPanel.eventListHard;
+                list.function.selectItems(0);
+                using (OnModal<AkeyText>(d =>
+                {
+                    Field<CheckBox>(d, "chbSplit").Checked = true;   // 若出框并且为高级模式，则自动变成两个剧情段
+                    Press(d, "btnOk");
+                }))
+                using (AnswerBoxes(DialogResult.OK))   // 确定进行一键排版？ then 优化完成~
+                    list.akeyText2.PerformClick();     // 快捷操作 → 选中文本自动排版
+                string[] passages = map.List.Where(e => e.Code == EventID.xs显示文章).Select(e => e.Parameter[2]).ToArray();
+                Assert.Equal(2, passages.Length);
+                Assert.Equal(text, string.Concat(passages).Replace("\\n", ""));
             });
         }
 
