@@ -203,6 +203,7 @@ namespace MelvoBex
             this.panel2.Controls.Add(this.gameScene1);
             this.gameScene1.Dock = DockStyle.Fill;
             this.gameScene1.Name = "gameScene1";
+            this.eventPanel.eventListHard.OnPreview += new EventHandler(this.gameScene1.OnPreview);
             this.eventSetPanel.Dock = DockStyle.Fill;
             this.eventSetPanel.Name = "eventSetPanel";
             // 

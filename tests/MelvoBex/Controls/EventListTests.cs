@@ -113,6 +113,26 @@ namespace Tests.MelvoBex.Controls
         }
 
         [Fact]
+        public void AdvancedList_PreviewOfAVoiceEvent_PlaysItsSound()
+        {
+            EditorHost.Run(() =>
+            {
+                showMap(true);
+                // A two-second silent WAV (8000 bytes a second).
+                byte[] wav = Tests.MaterialUI.Browser.Wav.Concat(new byte[16000]).ToArray();
+                wav[40] = 0x80; wav[41] = 0x3e;
+                System.IO.File.WriteAllBytes(TempVar.ProjectPath + "\\Audio\\Voice\\v.wav", wav);
+                EventClass.addEvent(new EventCommand(EventID.语音播放, 0, new[] { "1", "Voice\\v.wav", "80" }));
+                EventListHard list = TempVar.MainForm.eventPanel.eventListHard;
+                list.function.selectItems(0);
+                Obvario.Audio.BGM_Stop();
+                Field<ToolStripMenuItem>(list, "PreviewMenuItem").PerformClick();   // 预览
+                Assert.True(Obvario.Audio.BGM_IsPlayIng());
+                Obvario.Audio.BGM_Stop();
+            });
+        }
+
+        [Fact]
         public void SimpleList_RowsAreWrittenToTheMapAndReadBack()
         {
             EditorHost.Run(() =>
