@@ -242,7 +242,7 @@ namespace Tests.MelvoBex.Dialogs
                 d.Show();
                 try
                 {
-                    d.messageInput2_Setp_21.rtbText.Text = "【Alice】\n早上好。\n【Bob】\n你好。\n旁白。";
+                    d.messageInput2_Setp_21.rtbText.Text = "【Alice】\n早上好。\n【Al ice】\n你好。\n旁白。";
                     d.messageInput2_Setp_21.numericUpDown1.Value = 20;
                     d.messageInput2_Setp_21.numericUpDown2.Value = 3;
                     Press(d, "btnNextStep");           // the pages
@@ -252,7 +252,7 @@ namespace Tests.MelvoBex.Dialogs
                 }
                 finally { if (!Closed(d)) d.Close(); }
                 List<EventCommand> texts = map.List.Where(e => e.Code == EventID.xs显示文章).ToList();
-                Assert.Equal(new[] { "Alice", "Bob", "" }, texts.Select(e => e.Parameter[0]).ToArray());
+                Assert.Equal(new[] { "Alice", "Al ice", "" }, texts.Select(e => e.Parameter[0]).ToArray());
                 Assert.Equal(new[] { "早上好。", "你好。", "旁白。" }, texts.Select(e => e.Parameter[2]).ToArray());
             });
         }

@@ -146,7 +146,7 @@ namespace MelvoBex.Dialog_F._10
                 // This is a lazy match from 【 to the first 】 after it. When this box is unchecked,
                 // regexStr stays as it was, so the check box controls detection only on the first
                 // pass.
-                regexStr = @"\【[\Ss]+?\】";
+                regexStr = @"\【[\s\S]+?\】";
             }
             endDataList = new List<string>();
             string[] textArr = text.Split(new char[] { '\n' });
