@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using DataStructure;
+using MelvoBex.Control;
 using MelvoBex.Dialog._11;
 using MelvoBex.Dialog._5;
 using MelvoBex.Dialog._9;
@@ -46,6 +47,28 @@ namespace Tests.MelvoBex.Dialogs
         }
 
         [Fact]
+        public void TextLayout_InAdvancedMode_SplitsAnOverflowingDialogueIntoTwoPassages()
+        {
+            EditorHost.Run(() =>
+            {
+                string text = string.Concat(Enumerable.Repeat("这是一句很长的对话，", 8)) + "完。";
+                MapInfo map = ProjectDialogTests.storyWith("分段", text);
+                EventListHard list = TempVar.MainForm.eventPanel.eventListHard;
+                list.function.selectItems(0);
+                using (OnModal<AkeyText>(d =>
+                {
+                    Field<CheckBox>(d, "chbSplit").Checked = true;   // 若出框并且为高级模式，则自动变成两个剧情段
+                    Press(d, "btnOk");
+                }))
+                using (AnswerBoxes(DialogResult.OK))   // 确定进行一键排版？ then 优化完成~
+                    list.akeyText2.PerformClick();     // 快捷操作 → 选中文本自动排版
+                string[] passages = map.List.Where(e => e.Code == EventID.xs显示文章).Select(e => e.Parameter[2]).ToArray();
+                Assert.Equal(2, passages.Length);
+                Assert.Equal(text, string.Concat(passages).Replace("\\n", ""));
+            });
+        }
+
+        [Fact]
         public void BatchProcessing_SetsTheSpeedOfEveryDialogue()
         {
             EditorHost.Run(() =>
@@ -61,6 +84,25 @@ namespace Tests.MelvoBex.Dialogs
                     Press(d, "btnSetSpeed");
                 Assert.Equal(new[] { "4", "4" }, map.List.Select(e => e.Parameter[6]).ToArray());
                 d.Close();
+            });
+        }
+
+        [Fact]
+        public void ClearUnusedSounds_DeletesOnlyTheSoundsNothingUses()
+        {
+            EditorHost.Run(() =>
+            {
+                MapInfo map = ProjectDialogTests.storyWith("清除音效");
+                map.List.Add(new EventCommand(EventID.bf播放音效, 0, new[] { "SE\\beep_a.wav", "80", "beep_a.wav", "" }, 0, 0));
+                string folder = Path.Combine(TempVar.ProjectPath, "Audio", "SE");
+                foreach (string name in new[] { "beep_a.wav", "beep_b.wav" })
+                    File.WriteAllBytes(Path.Combine(folder, name), new byte[44]);
+                AKeyMusic d = new AKeyMusic();
+                using (AnswerBoxes(DialogResult.OK))  // 多余音乐音效清除完成。
+                    Press(d, "btnClearMusic");
+                d.Close();
+                Assert.True(File.Exists(Path.Combine(folder, "beep_a.wav")));
+                Assert.False(File.Exists(Path.Combine(folder, "beep_b.wav")));
             });
         }
 
