@@ -280,6 +280,30 @@ namespace Tests.MelvoBex.Dialogs
         }
 
         [Fact]
+        public void PublishDetails_AfterATestVersion_SavesTheCategoryTagAndActivityToTheGame()
+        {
+            EditorHost.Run(() =>
+            {
+                signedInWithProject("投稿详情");
+                publish(true);
+                MakePack_New d = new MakePack_New();
+                d.Show();
+                try
+                {
+                    Until(() => !Field<Thread>(d, "checkThread").IsAlive);
+                    Press(d, "label_tab1");                // 投稿详情
+                    Click(Field<global::MelvoBex.Control.WorldText[]>(d, "worldText").First(w => w.name == "奇幻"));   // the 所属大类 tile
+                    Click(d.panelTag.Controls.OfType<CheckBox>().First(c => c.Text == "恋爱"));   // its 标签 box
+                    d.cboActivity.SelectedItem = "夏日活动";
+                    using (AnswerBoxes(DialogResult.OK))   // 保存成功！
+                        Press(d, "labelOk");               // 确定
+                }
+                finally { if (!Closed(d)) d.Close(); }
+                Assert.Contains("\"tags\": [\"恋爱\", \"奇幻\", \"夏日活动\"]", File.ReadAllText(Path.Combine(web.DataDir, "state.json")));
+            });
+        }
+
+        [Fact]
         public void PublishOld_PacksForTheWebAndShowsTheAddress()
         {
             EditorHost.Run(() =>

@@ -844,7 +844,7 @@ namespace MelvoBex.Dialog_F._11 {
         /// 标签发布
         /// </summary>
         public void addTag() {
-            if (downLoadUrl == null || !downLoadUrl.Contains("calranor")) {
+            if (downLoadUrl == null || !downLoadUrl.Contains(TempVar.base66Url)) {
                 MessageBox.Show("您可能还没有发布过作品呢~请先尝试重新发布作品吧~");
                 return;
             }
