@@ -517,6 +517,7 @@ namespace MelvoBex.Dialog._11
             this.panel_Contribute.Controls.Add(this.label15);
             this.panel_Contribute.Controls.Add(this.panelCheckedTag);
             this.panel_Contribute.Controls.Add(this.panelTagBorder);
+            this.panel_Contribute.Controls.SetChildIndex(this.panelTagBorder, 1);   // just behind panelTag: under Mono a click at a tag box reaches the box (BringToFront of panelTag, already first, would not restack)
             this.panel_Contribute.Controls.Add(this.labelCancel);
             this.panel_Contribute.Controls.Add(this.labelOk);
             this.panel_Contribute.Controls.Add(this.label14);
