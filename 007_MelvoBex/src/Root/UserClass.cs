@@ -329,6 +329,11 @@ namespace MelvoBex.Root{
             }
         }
         public static void AddAchievementValue(a成就变量 key) {
+            if (!INIT) return;
+            AchievementNum[getVN(key)] = Convert.ToInt32(AchievementNum[getVN(key)]) + 1;
+            setValues();
+            OpenAchievement(false);
+            PostMsg();
         }
         public class Achievement{
             /// <summary>

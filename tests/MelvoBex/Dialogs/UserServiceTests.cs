@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -77,6 +78,22 @@ namespace Tests.MelvoBex.Dialogs
                     EditorHost.Window.userPanel.function.changeUser();
                 Assert.True(EditorHost.Window.mainToolsBar1.signIn.Enabled);
                 Assert.False(EditorHost.Window.mainToolsBar1.packGame.Enabled);
+            });
+        }
+
+        [Fact]
+        public void NewProject_SignedIn_TheUserPanelsFirstTaskReadsOneOfOneAndOpens()
+        {
+            EditorHost.Run(() =>
+            {
+                signIn();
+                if (TempVar.Pdata != null) ProjectClass.projectClose();
+                string dir = Path.Combine(Path.GetTempPath(), "melvobex-" + Guid.NewGuid().ToString("N"), "扉页");
+                using (OnModal<newProjectWin>(d => { d.comboBox1.SelectedIndex = 0; d.textBox1.Text = "扉页"; d.textBox2.Text = dir; d.chbRTP.Checked = false; Press(d, "btnOk"); }))
+                    Menu_F.newProject();                                // 新建作品
+                UserClass.Achievement a = Field<List<UserClass.Achievement>>(EditorHost.Window.userPanel.function, "missions").Single(m => m.name == "橙色扉页");
+                Assert.Equal("1/1", a.value + "/" + a.max);
+                Assert.True(a.open);
             });
         }
 
