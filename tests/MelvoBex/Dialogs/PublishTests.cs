@@ -63,9 +63,9 @@ namespace Tests.MelvoBex.Dialogs
         }
 
         /// <summary>
-        /// Publishes from the 发布 dialog (its 测试版 when asked) and returns the message it ends with.
+        /// Publishes from the 发布 dialog (its 测试版, its 安全打包 when asked) and returns the message it ends with.
         /// </summary>
-        private static string publish(bool testVersion)
+        private static string publish(bool testVersion, bool safe = false)
         {
             MakePack_New d = new MakePack_New();
             d.Show();
@@ -73,6 +73,7 @@ namespace Tests.MelvoBex.Dialogs
             {
                 Until(() => !Field<Thread>(d, "checkThread").IsAlive);   // the content check
                 d.rab_No.Checked = testVersion;
+                d.cboSavePublish.Checked = safe;
                 Until(() => d.lblPublish.Enabled);                      // 素材上传 at 100 %
                 using (AnswerBoxes(DialogResult.Cancel, 60))            // 没有填写作品详情，是否去立即填写？
                 {
@@ -164,6 +165,19 @@ namespace Tests.MelvoBex.Dialogs
                 signedInWithProject("再发布");
                 for (int i = 0; i < 5; i++)                // each sends its event report to the same host
                     Assert.Contains("/game/debug/", publish(true));
+            });
+        }
+
+        [Fact]
+        public void PublishTestVersion_Safe_ChecksTheUploadedFilesAndEnds()
+        {
+            EditorHost.Run(() =>
+            {
+                string dir = signedInWithProject("安全打包");
+                using (Bitmap title = new Bitmap(960, 540))     // listed in the published map as graphics/background/title.png
+                    title.Save(Path.Combine(dir, "Graphics", "Background", "Title.png"), ImageFormat.Png);
+                TempVar.Pdata.System.Title.TitlePic = new FileName(FileName.DEF_TYPE, "Title.png");
+                Assert.Contains("/game/debug/", publish(true, true));
             });
         }
 

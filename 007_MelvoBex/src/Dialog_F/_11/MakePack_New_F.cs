@@ -1683,7 +1683,7 @@ namespace MelvoBex.Dialog_F._11 {
 
             bool mark = false;
             string filename = ((TaskEventCloudOpen)t).FileName;
-            string fnUp = FileClass.FileNameToUpper(filename);
+            string fnUp = FileClass.getFileList(TempVar.ProjectPath).Find(f => f.Replace('\\', '/').ToLower() == filename);
             if (File.Exists(TempVar.ProjectPath + "\\" + fnUp))
                 stream = FileClass.FileToByte(TempVar.ProjectPath + "\\" + fnUp);
             // The download is compared byte by byte with the local project file. mark is set only
