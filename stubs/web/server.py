@@ -680,8 +680,13 @@ def no_picture(r):
 
 
 @route("/interapi/tool/v1/tool/get_call_center_url_pc", session=False, raw=True)
-def no_call_center(r):
-    return {"status": "0", "msg": "no call centre on the local stand-in"}
+def call_center(r):
+    return {"status": "1", "data": json.dumps({"url": "http://%s/call_center" % r.host})}   # data is JSON text
+
+
+@route("/call_center", session=False)
+def call_center_page(r):
+    return "<html><meta charset=\"utf-8\"><title>客服</title><p>The local stand-in's call centre page: nobody answers here.</p></html>"
 
 
 @route("/interapi/cover/v1/templet/get_cover_templet_version", session=False)
@@ -769,6 +774,8 @@ class Handler(http.server.BaseHTTPRequestHandler):
                     out = f(self)
                     if isinstance(out, bytes):
                         return self.reply(200, out, "image/png")
+                    if isinstance(out, str):
+                        return self.reply(200, out.encode("utf-8"), "text/html; charset=utf-8")
                     if not raw:
                         out = ({"Success": 1, "ValueList" if "list" in out else "Msg": out.get("list", str(out.get("total_count")))}
                                if is_search else {"code": 1, "data": next(iter(out.values()), None)}) if material else dict({"ret": "1"}, **out)
