@@ -1031,12 +1031,13 @@ namespace MelvoBex.Control_F
                 Hashtable hash2 = WebClass.jsonToHash(str);
                 string url = hash2["url"].ToString();
                 Uri uri;
-                // Only absolute http or https URLs reach Process.Start, so no other scheme is ever
-                // launched from the server reply.
+                // Only absolute http or https URLs reach the browser, so no other scheme is ever
+                // launched from the server reply. It opens through WebClass.openNetwork, as the other
+                // web pages do (Mono's Process.Start of a URL starts no browser).
                 if (Uri.TryCreate(url, UriKind.Absolute, out uri)
                     && (uri.Scheme == Uri.UriSchemeHttp || uri.Scheme == Uri.UriSchemeHttps))
                 {
-                    Process.Start(uri.AbsoluteUri);
+                    WebClass.openNetwork(uri.AbsoluteUri, IntPtr.Zero);
                 }
             }
 		}
