@@ -83,6 +83,22 @@ namespace Tests.MelvoBex.Dialogs
         }
 
         [Fact]
+        public void PlotBranch_AdvancedButtonsLieAboveTheBottomRow()
+        {
+            EditorHost.Run(() =>
+            {
+                EditorHost.NewProject("高级");
+                using (M_PlotDiff d = new M_PlotDiff(null, 0))
+                {
+                    d.Show();                          // scaled by Mono to its font
+                    d.chbHard.Checked = true;          // 高级功能
+                    Assert.True(d.panelSet.Top + d.btnTimeOn.Bottom <= d.panelBtn.Top);
+                    Assert.True(d.panelBtn.Bottom <= d.ClientSize.Height);
+                }
+            });
+        }
+
+        [Fact]
         public void Condition_ComparesANumberWithElse()
         {
             EditorHost.Run(() =>

@@ -502,7 +502,7 @@ namespace MelvoBex.Dialog_F._4
         {
             main.panelSet.Visible = main.chbHard.Checked;
             // The form grows to show the advanced panel.
-            main.Height = main.chbHard.Checked ? 340+15 : 325;
+            main.ClientSize = new Size(main.ClientSize.Width, main.panelSet.Top + (main.chbHard.Checked ? main.btnTimeOn.Bottom + 5 : 2) + main.panelBtn.Height + 2);
             main.dataList1.OpenOtherButton = main.chbHard.Checked;
             if (posStr == null)
                 posStr = new string[] { "1", "0", "0" };
