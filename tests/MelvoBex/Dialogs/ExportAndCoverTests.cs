@@ -165,5 +165,39 @@ namespace Tests.MelvoBex.Dialogs
                     Assert.Equal(new Size(960, 540), title.Size);
             });
         }
+
+        [Fact]
+        public void Cover_ImportedTemplateIsKeptInTheList()
+        {
+            EditorHost.Run(() =>
+            {
+                string source = Path.Combine(EditorHost.NewProject("导入"), "imported-cover.ovg");   // as TitleTool exports it
+                WebClass.BASE_CG_URL = web.BaseUrl;
+                TempVar.Cache = new ResCache();
+                writeTemplate(source);
+                string kept = Path.Combine(Application.StartupPath, "RTP", "Template", "imported-cover.ovg");
+                SystemWin.systemData = (SystemData)ProjectClass.DeepCopy(TempVar.Pdata.System);
+                TitleSelect d = new TitleSelect(SystemWin.systemData);
+                d.Show();
+                try
+                {
+                    using (OnModal<TitleMake>(t => t.Close()))  // the imported template opens once
+                    using (OnModal<Form>(f =>                   // Mono's file dialog: the file typed in, 打开
+                    {
+                        FileDialog open = Field<FileDialog>(f, "owner");
+                        Field<ComboBox>(open, "fileNameComboBox").Text = source;
+                        Press(open, "openSaveButton");
+                    }))
+                        Press(d, "btnImport");
+                    Assert.True(File.Exists(kept));
+                    Assert.Contains(Field<List<string>>(Field<object>(d, "function"), "templatePathList"), p => p.EndsWith("imported-cover.ovg"));
+                }
+                finally
+                {
+                    if (!Closed(d)) d.Close();
+                    File.Delete(kept);
+                }
+            });
+        }
     }
 }

@@ -723,7 +723,7 @@ namespace MelvoBex.Dialog_F._11
                     // Copy failures, including an existing file with the same name, are swallowed.
                     // The grid is still reloaded and the chosen file is opened from its original
                     // location.
-                    File.Copy(openFil.FileName, Application.StartupPath + "\\RTP\\Template\\" + FileClass.getSubFileName(openFil.FileName));
+                    File.Copy(openFil.FileName, Application.StartupPath + "\\RTP\\Template\\" + Path.GetFileName(openFil.FileName));
                 }
                 catch
                 { }
