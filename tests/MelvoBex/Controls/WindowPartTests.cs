@@ -90,6 +90,30 @@ namespace Tests.MelvoBex.Controls
         }
 
         [Fact]
+        public void MessagePreview_ItsSettingsPanelTakesClicks()
+        {
+            EditorHost.Run(() =>
+            {
+                EditorHost.NewProject("预览");
+                SystemWin win = new SystemWin(0);
+                win.Show();
+                win.tabControl1.SelectedIndex = 2;
+                Message message = win.Controls.Find("message1", true).OfType<Message>().Single();
+                CheckBox face = null;
+                using (DialogKit.OnModal<Form>(preview =>
+                {
+                    face = Application.OpenForms.OfType<setPreview>().Single().chbFace;
+                    DialogKit.XClick(face);                // 显示头像
+                    for (int i = 0; i < 200 && face.Checked; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
+                    preview.Close();
+                }))
+                    message.function.LookBig();             // 预览
+                Assert.False(face.Checked);
+                win.Close();
+            });
+        }
+
+        [Fact]
         public void SettingsOk_OnTheAttributesTab_ClosesWhenItsTemplateChooserWasCancelled()
         {
             EditorHost.Run(() =>

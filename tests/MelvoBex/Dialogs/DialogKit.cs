@@ -1,5 +1,6 @@
 using System;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using MelvoBex.Dialog._1;
@@ -49,6 +50,29 @@ namespace Tests.MelvoBex.Dialogs
         public static void Click(Control c)
         {
             typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
+        }
+
+        [DllImport("libX11")] private static extern IntPtr XOpenDisplay(IntPtr name);
+        [DllImport("libX11")] private static extern int XSendEvent(IntPtr display, IntPtr window, bool propagate, IntPtr mask, ref XButtonEvent e);
+        [DllImport("libX11")] private static extern int XFlush(IntPtr display);
+        [StructLayout(LayoutKind.Sequential, Size = 192)]   // an XEvent
+        private struct XButtonEvent { public int type; public IntPtr serial; public int send_event; public IntPtr display, window, root, subwindow, time; public int x, y, x_root, y_root; public uint state, button; public int same_screen; }
+        private static IntPtr display;
+
+        /// <summary>
+        /// Clicks the shown control with the left button as the X server brings a user's click:
+        /// a press and a release to its window, which Mono's input handling takes (or drops, for a
+        /// disabled window) before the control sees them.
+        /// </summary>
+        public static void XClick(Control c)
+        {
+            if (display == IntPtr.Zero) display = XOpenDisplay(IntPtr.Zero);
+            XButtonEvent e = new XButtonEvent { type = 4, display = display, window = c.Handle, x = 5, y = 5, button = 1, same_screen = 1 };
+            XSendEvent(display, c.Handle, false, IntPtr.Zero, ref e);
+            e.type = 5;                                    // ButtonRelease, with button 1 held
+            e.state = 1 << 8;
+            XSendEvent(display, c.Handle, false, IntPtr.Zero, ref e);
+            XFlush(display);
         }
 
         /// <summary>

@@ -1265,7 +1265,8 @@ namespace MelvoBex.Control.SystemData
             tempF.ShowInTaskbar = false;
             pb.Dock = DockStyle.Fill;
             pb.Paint += new PaintEventHandler(pb_Paint);
-            pb.MouseDown += new MouseEventHandler(pb_MouseDown);
+            // Closed on the release: under Mono a release that reaches no window stays held.
+            pb.MouseUp += new MouseEventHandler(pb_MouseDown);
 
             setForm = new setPreview();
             setForm.picName.Click += new EventHandler(pb1_Click);
@@ -1344,7 +1345,8 @@ namespace MelvoBex.Control.SystemData
         }
         private void tempF_Load(object sender, EventArgs e)
         {
-            setForm.Show();
+            // Shown once the modal loop runs, which under Mono disables every form open before it.
+            tempF.BeginInvoke(new MethodInvoker(setForm.Show));
             setForm.Location = new Point((int)(tempF.Width * 0.7), (int)(tempF.Height * 0.3));
         }
         private void pb_MouseDown(object sender, MouseEventArgs e)
