@@ -1972,7 +1972,7 @@ namespace MelvoBex.Control.SystemData
             }
             #endregion
             bitmap = null;
-            chaAttributes = chaAtt;
+            chaAttributes = currentCustomUIData.ChaAttributes = chaAtt;
             attributesPage.picUI.Refresh();
         }
         /// <summary>
