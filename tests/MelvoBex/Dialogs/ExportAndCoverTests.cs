@@ -127,6 +127,16 @@ namespace Tests.MelvoBex.Dialogs
             using (FileStream s = new FileStream(path, FileMode.Create)) new BinaryFormatter().Serialize(s, layers);
         }
 
+        /// <summary>
+        /// Waits for TitleSelect's own thread that reads the templates' pictures: the window closed
+        /// while it runs makes its setBar throw on that thread, which ends the test run, and under
+        /// Mono the next test drawing text at the same time can corrupt the font library's lists.
+        /// </summary>
+        private static void templatesRead(TitleSelect d)
+        {
+            Until(() => Field<System.Threading.Thread>(Field<object>(d, "function"), "threadRead")?.IsAlive != true);
+        }
+
         [Fact]
         public void Cover_TemplatePickedAndTitleMadeWithTheGameName()
         {
@@ -142,6 +152,7 @@ namespace Tests.MelvoBex.Dialogs
                 SystemWin.systemData = (SystemData)ProjectClass.DeepCopy(TempVar.Pdata.System);
                 TitleSelect d = new TitleSelect(SystemWin.systemData);
                 d.Show();
+                templatesRead(d);
                 try
                 {
                     object f = Field<object>(d, "function");
@@ -179,6 +190,7 @@ namespace Tests.MelvoBex.Dialogs
                 SystemWin.systemData = (SystemData)ProjectClass.DeepCopy(TempVar.Pdata.System);
                 TitleSelect d = new TitleSelect(SystemWin.systemData);
                 d.Show();
+                templatesRead(d);
                 try
                 {
                     using (OnModal<TitleMake>(t => t.Close()))  // the imported template opens once
@@ -189,6 +201,7 @@ namespace Tests.MelvoBex.Dialogs
                         Press(open, "openSaveButton");
                     }))
                         Press(d, "btnImport");
+                    templatesRead(d);                           // the list read again
                     Assert.True(File.Exists(kept));
                     Assert.Contains(Field<List<string>>(Field<object>(d, "function"), "templatePathList"), p => p.EndsWith("imported-cover.ovg"));
                 }
