@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Threading;
@@ -101,9 +102,10 @@ namespace Tests.MelvoBex.Dialogs
         }
 
         /// <summary>
-        /// Answers every message box shown within the given time with the given button.
+        /// Answers every message box shown within the given time with the given button (their texts
+        /// added to said when given).
         /// </summary>
-        public static System.Windows.Forms.Timer AnswerBoxes(DialogResult answer, int seconds = 30)
+        public static System.Windows.Forms.Timer AnswerBoxes(DialogResult answer, int seconds = 30, List<string> said = null)
         {
             System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 200 };
             int ticks = 0;
@@ -113,6 +115,7 @@ namespace Tests.MelvoBex.Dialogs
                 foreach (Form f in Application.OpenForms)
                     if (f.Visible && f.Modal && f.GetType().DeclaringType == typeof(MessageBox))
                     {
+                        said?.Add(Field<string>(f, "msgbox_text"));
                         f.DialogResult = answer;
                         return;
                     }

@@ -293,27 +293,51 @@ namespace Tests.MelvoBex.Dialogs
             });
         }
 
+        /// <summary>
+        /// The 发布 dialog's 投稿详情 once the project's publish status is read: choose() picks what
+        /// its user would, 确定 is pressed, and the message boxes' texts are returned.
+        /// </summary>
+        private static List<string> saveDetails(Action<MakePack_New> choose)
+        {
+            MakePack_New d = new MakePack_New();
+            d.Show();
+            try
+            {
+                Until(() => !Field<Thread>(d, "checkThread").IsAlive && !d.lblMessage.Text.Contains("正在读取打包状态"));
+                Press(d, "label_tab1");                    // 投稿详情
+                choose(d);
+                List<string> said = new List<string>();
+                using (AnswerBoxes(DialogResult.OK, 30, said))
+                    Press(d, "labelOk");                   // 确定
+                return said;
+            }
+            finally { if (!Closed(d)) d.Close(); }
+        }
+
         [Fact]
-        public void PublishDetails_AfterATestVersion_SavesTheCategoryTagAndActivityToTheGame()
+        public void PublishDetails_AfterATestVersion_SavesTheCategoryTagAndActivityToTheGame_AndANeverPublishedProjectIsRefused()
         {
             EditorHost.Run(() =>
             {
                 signedInWithProject("投稿详情");
                 publish(true);
-                MakePack_New d = new MakePack_New();
-                d.Show();
-                try
+                List<string> said = saveDetails(d =>
                 {
-                    Until(() => !Field<Thread>(d, "checkThread").IsAlive);
-                    Press(d, "label_tab1");                // 投稿详情
                     Click(Field<global::MelvoBex.Control.WorldText[]>(d, "worldText").First(w => w.name == "奇幻"));   // the 所属大类 tile
                     Click(d.panelTag.Controls.OfType<CheckBox>().First(c => c.Text == "恋爱"));   // its 标签 box
                     d.cboActivity.SelectedItem = "夏日活动";
-                    using (AnswerBoxes(DialogResult.OK))   // 保存成功！
-                        Press(d, "labelOk");               // 确定
-                }
-                finally { if (!Closed(d)) d.Close(); }
+                });
+                Assert.Contains("保存成功！", said);
                 Assert.Contains("\"tags\": [\"恋爱\", \"奇幻\", \"夏日活动\"]", File.ReadAllText(Path.Combine(web.DataDir, "state.json")));
+
+                // A second project of the same user, never published: its 投稿详情 is refused, and
+                // the game published before keeps its tags.
+                EditorHost.NewProject("未发布");
+                Menu_F.saveProject();
+                string before = File.ReadAllText(Path.Combine(web.DataDir, "state.json"));
+                said = saveDetails(d => Click(d.panelTag.Controls.OfType<CheckBox>().First(c => c.Text == "恋爱")));
+                Assert.Contains("您尚未发布过作品呢，请先发布一下吧！", said);
+                Assert.Equal(before, File.ReadAllText(Path.Combine(web.DataDir, "state.json")));
             });
         }
 

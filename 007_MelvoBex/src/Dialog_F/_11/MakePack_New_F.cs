@@ -324,6 +324,8 @@ namespace MelvoBex.Dialog_F._11 {
                 }
             } else if (returnvalue == 0) {
                 main.lblMessage.Text = "";
+                downLoadUrl = "";                   // nothing published for this project: it has no game of its own yet
+                MakePack_New.webindex = "-1";
             }
         }
 
