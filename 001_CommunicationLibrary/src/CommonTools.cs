@@ -85,12 +85,11 @@ namespace CommunicationLibrary
                                     var jp = (JProperty) jToken;
                                     sonHt[jp.Name] = jp.Value;
                                 }
-							// Elements carrying the key field are stored under that field's JToken
-							// value, so the outer table's keys may be JToken instances rather than
-							// strings.
+							// Elements carrying the key field are stored under that field's value
+							// converted to a string.
 							if (sonHt.ContainsKey(StringTable.Decoder.GetString(6)))
                                 {
-							ht[sonHt[StringTable.Decoder.GetString(6)]] = sonHt;
+							ht[sonHt[StringTable.Decoder.GetString(6)].ToString()] = sonHt;
                                 }
                                 else
                                 {
