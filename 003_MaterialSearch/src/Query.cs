@@ -81,11 +81,11 @@ namespace Material.Search
             Hashtable ht;
             List<Hashtable> array;
             List<Goods> list;
-            // The cache key holds search text, category ID and page index only; type, uid,
-            // session, page size and language are left out, so a cached page is reused across
+            // The cache key holds search text, category ID, type, uid, language and page index;
+            // session and page size are left out, so a cached page is reused across
             // them.
-            list = (List<Goods>)SysCache.GetData("SearchResult/" + searchContent + "/" + category.ID +
-                                                 "/Page" + pageIndex);
+            list = (List<Goods>)SysCache.GetData("SearchResult/" + searchContent + "/" + category.ID + "/" + type +
+                                                 "/" + uid + "/" + SysCache.LanguageTypeStr + "/Page" + pageIndex);
             // A cached page is returned only when it is exactly full, so an empty or short last
             // page is always fetched again.
             if (list != null && list.Count > 0 && list.Count == countOfOnePage)
@@ -135,7 +135,8 @@ namespace Material.Search
 
             // The list is cached even when the request returned no goods, so an empty page is
             // stored under the key as well.
-            SysCache.SetData("SearchResult/" + searchContent + "/" + category.ID + "/Page" + pageIndex, list);
+            SysCache.SetData("SearchResult/" + searchContent + "/" + category.ID + "/" + type + "/" + uid + "/" +
+                             SysCache.LanguageTypeStr + "/Page" + pageIndex, list);
 
             url = null;
             result = null;
