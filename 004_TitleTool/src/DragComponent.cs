@@ -237,9 +237,9 @@ namespace TitleTool
                     case EnumMousePointPosition.MouseSizeRight:
                         resize.Width += e.X - p1.X;
 
-                        // This bound multiplies the parent width by the zoom, while the clamp
-                        // below and the drag case use the plain or divided width.
-                        if (resize.CanOutParentZoom == false && resize.Left + resize.Width > resize.Parent.Width * drag.ZoomX)
+                        // This bound uses the plain parent width, as the clamp below and the
+                        // bottom edge do.
+                        if (resize.CanOutParentZoom == false && resize.Left + resize.Width > resize.Parent.Width)
                         {
                             resize.Width = resize.Parent.Width - resize.Left;
                         }
