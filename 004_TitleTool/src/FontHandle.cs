@@ -165,6 +165,7 @@ namespace TitleTool
             SizeF textSize = g.MeasureString(text, font);
 
             g.DrawString(text, font, bkBrush, 4, 4);
+            g.DrawString(text, font, foreBrush, 0, 0);
         }
         /// <summary>
         /// 艺术字
