@@ -1315,7 +1315,7 @@ namespace TitleTool
 				pictureBoxEx1.Invalidate();
 			}
 			plOutLight.Enabled = (nudOutLight.Enabled = cbOutLight.Checked);
-			if (treeView1.SelectedNode.Tag != null && treeView1.SelectedNode.Tag is ImageViewGroupEx)
+			if (treeView1.SelectedNode != null && treeView1.SelectedNode.Tag is ImageViewGroupEx)
 			{
 				ImageViewGroupEx ivgp = (ImageViewGroupEx)treeView1.SelectedNode.Tag;
 				if (ivgp.Isfontlist && ivgp.CanAdd)
@@ -1347,7 +1347,7 @@ namespace TitleTool
 					textImg.OutLightColor = colorDialog.Color;
 					pictureBoxEx1.Invalidate();
 				}
-				if (treeView1.SelectedNode.Tag != null && treeView1.SelectedNode.Tag is ImageViewGroupEx)
+				if (treeView1.SelectedNode != null && treeView1.SelectedNode.Tag is ImageViewGroupEx)
 				{
 					ImageViewGroupEx ivgp = (ImageViewGroupEx)treeView1.SelectedNode.Tag;
 					if (ivgp.Isfontlist && ivgp.CanAdd)
@@ -1377,7 +1377,7 @@ namespace TitleTool
 				textImg.OutLightLength = (int)nudOutLight.Value;
 				pictureBoxEx1.Invalidate();
 			}
-			if (treeView1.SelectedNode.Tag != null && treeView1.SelectedNode.Tag is ImageViewGroupEx)
+			if (treeView1.SelectedNode != null && treeView1.SelectedNode.Tag is ImageViewGroupEx)
 			{
 				ImageViewGroupEx ivgp = (ImageViewGroupEx)treeView1.SelectedNode.Tag;
 				if (ivgp.Isfontlist && ivgp.CanAdd)
@@ -1407,7 +1407,7 @@ namespace TitleTool
 				pictureBoxEx1.Invalidate();
 			}
 			plStroke.Enabled = (nudStorkeWidth.Enabled = cbStroke.Checked);
-			if (treeView1.SelectedNode.Tag != null && treeView1.SelectedNode.Tag is ImageViewGroupEx)
+			if (treeView1.SelectedNode != null && treeView1.SelectedNode.Tag is ImageViewGroupEx)
 			{
 				ImageViewGroupEx ivgp = (ImageViewGroupEx)treeView1.SelectedNode.Tag;
 				if (ivgp.Isfontlist && ivgp.CanAdd)
@@ -1439,7 +1439,7 @@ namespace TitleTool
 					textImg.StrokeColor = colorDialog.Color;
 					pictureBoxEx1.Invalidate();
 				}
-				if (treeView1.SelectedNode.Tag != null && treeView1.SelectedNode.Tag is ImageViewGroupEx)
+				if (treeView1.SelectedNode != null && treeView1.SelectedNode.Tag is ImageViewGroupEx)
 				{
 					ImageViewGroupEx ivgp = (ImageViewGroupEx)treeView1.SelectedNode.Tag;
 					if (ivgp.Isfontlist && ivgp.CanAdd)
@@ -1469,7 +1469,7 @@ namespace TitleTool
 				textImg.StrokeWidth = (int)nudStorkeWidth.Value;
 				pictureBoxEx1.Invalidate();
 			}
-			if (treeView1.SelectedNode.Tag != null && treeView1.SelectedNode.Tag is ImageViewGroupEx)
+			if (treeView1.SelectedNode != null && treeView1.SelectedNode.Tag is ImageViewGroupEx)
 			{
 				ImageViewGroupEx ivgp = (ImageViewGroupEx)treeView1.SelectedNode.Tag;
 				if (ivgp.Isfontlist && ivgp.CanAdd)
@@ -1499,7 +1499,7 @@ namespace TitleTool
 				pictureBoxEx1.Invalidate();
 			}
 			picLineAr.Enabled = cbLiberalArts.Checked;
-			if (treeView1.SelectedNode.Tag != null && treeView1.SelectedNode.Tag is ImageViewGroupEx)
+			if (treeView1.SelectedNode != null && treeView1.SelectedNode.Tag is ImageViewGroupEx)
 			{
 				ImageViewGroupEx ivgp = (ImageViewGroupEx)treeView1.SelectedNode.Tag;
 				if (ivgp.Isfontlist && ivgp.CanAdd)
@@ -1545,7 +1545,7 @@ namespace TitleTool
 					textImg.LiberalArtsImage = img2;
 					pictureBoxEx1.Invalidate();
 				}
-				if (treeView1.SelectedNode.Tag != null && treeView1.SelectedNode.Tag is ImageViewGroupEx)
+				if (treeView1.SelectedNode != null && treeView1.SelectedNode.Tag is ImageViewGroupEx)
 				{
 					ImageViewGroupEx ivgp = (ImageViewGroupEx)treeView1.SelectedNode.Tag;
 					if (ivgp.Isfontlist && ivgp.CanAdd)
@@ -1581,7 +1581,7 @@ namespace TitleTool
 				pictureBoxEx1.Invalidate();
 			}
 			panelLineGrit.Enabled = cbLineGrit.Checked;
-			if (treeView1.SelectedNode.Tag != null && treeView1.SelectedNode.Tag is ImageViewGroupEx)
+			if (treeView1.SelectedNode != null && treeView1.SelectedNode.Tag is ImageViewGroupEx)
 			{
 				ImageViewGroupEx ivgp = (ImageViewGroupEx)treeView1.SelectedNode.Tag;
 				if (ivgp.Isfontlist && ivgp.CanAdd)
@@ -1609,7 +1609,7 @@ namespace TitleTool
 					textImg.GradientColor1 = plLIneGrit1.BackColor;
 					pictureBoxEx1.Invalidate();
 				}
-				if (treeView1.SelectedNode.Tag != null && treeView1.SelectedNode.Tag is ImageViewGroupEx)
+				if (treeView1.SelectedNode != null && treeView1.SelectedNode.Tag is ImageViewGroupEx)
 				{
 					ImageViewGroupEx ivgp = (ImageViewGroupEx)treeView1.SelectedNode.Tag;
 					if (ivgp.Isfontlist && ivgp.CanAdd)
@@ -1638,7 +1638,7 @@ namespace TitleTool
 					textImg.GradientColor2 = plLIneGrit2.BackColor;
 					pictureBoxEx1.Invalidate();
 				}
-				if (treeView1.SelectedNode.Tag != null && treeView1.SelectedNode.Tag is ImageViewGroupEx)
+				if (treeView1.SelectedNode != null && treeView1.SelectedNode.Tag is ImageViewGroupEx)
 				{
 					ImageViewGroupEx ivgp = (ImageViewGroupEx)treeView1.SelectedNode.Tag;
 					if (ivgp.Isfontlist && ivgp.CanAdd)
