@@ -212,6 +212,8 @@ namespace TitleTool
                 double alpha = radian;
                 while (alpha < 0)
                     alpha += 2 * Math.PI;
+                while (alpha >= 2 * Math.PI)
+                    alpha -= 2 * Math.PI;
 
                 double alpha1;
                 double alpha2;
@@ -350,10 +352,8 @@ namespace TitleTool
                         B = 1;
                     if (B > 255)
                         B = 255;
-                    // Pixels whose red channel is 0 are left untouched; SetPixel without an alpha
-                    // argument writes the pixel fully opaque.
-                    if (c.R != 0)
-                        newBitmap.SetPixel(i, j, Color.FromArgb((byte)R, (byte)G, (byte)B));
+                    // Every pixel is written with its original alpha.
+                    newBitmap.SetPixel(i, j, Color.FromArgb(c.A, (byte)R, (byte)G, (byte)B));
                 }
             }
             return newBitmap;
@@ -406,9 +406,8 @@ namespace TitleTool
                         pB *= 255.0;
                         if (pB < 0) pB = 0;
                         if (pB > 255) pB = 255;
-                        // As in SetBrightness, pixels with red equal to 0 keep their original
-                        // color.
-                        if (c.R != 0) imgProcessed.SetPixel(i, j, Color.FromArgb((byte)pR, (byte)pG, (byte)pB));
+                        // As in SetBrightness, every pixel keeps its original alpha.
+                        imgProcessed.SetPixel(i, j, Color.FromArgb(c.A, (byte)pR, (byte)pG, (byte)pB));
                     }
                 }
                 return imgProcessed;
@@ -499,8 +498,7 @@ namespace TitleTool
                 for (int y = 0; y < newImg.Height; y++)
                 {
                     pixel = newImg.GetPixel(x, y);
-                    // Pixels with red 0 are not inverted.
-                    if (pixel.R != 0)
+                    // Every pixel is inverted.
                     {
                         if (pixel.A < opacity)
                             tValue = pixel.A;
@@ -788,14 +786,12 @@ namespace TitleTool
                 Bitmap newImg = (Bitmap)img.Clone();
                 int width = newImg.Width;
                 int height = newImg.Height;
+                Random tempRandom = new Random();
                 // The last column and row are never processed.
                 for (int x = 0; x < width - 1; x++)
                 {
                     for (int y = 0; y < height - 1; y++)
                     {
-                        // A new Random per pixel can repeat seeds within the same tick, so
-                        // neighbouring pixels often get the same offset.
-                        Random tempRandom = new Random();
                         int num = tempRandom.Next(123456);
                         // Both coordinates use the same offset 0..18, so pixels are sampled along
                         // a diagonal and clamped to the edge.
