@@ -130,14 +130,15 @@ namespace TitleTool
         }
         private void SetDragSize(bool _isDrag,bool _isResize)
         {
-            // With both flags off, the drag is cancelled and the change handler removed. The
-            // component instance is kept, not cleared.
+            // With both flags off, the drag is cancelled, the change handler removed and the
+            // component cleared, so turning a flag on again builds a new one.
             if (!_isDrag && !_isResize)
             {//取消
                 if (this.drag != null)
                 {
                     this.drag.CancelDragResize();
                     this.drag.DragReSizeChangedEvent-=new DragReSizeChangedEventHandle(Drag_DragReSizeChangedEvent);
+                    this.drag = null;
                 }
                 return;
             }
@@ -150,16 +151,10 @@ namespace TitleTool
                     this.drag = new DragComponent<ItemContainer>(this, this.isResize, _isDrag);
                     this.drag.DragReSizeChangedEvent += new DragReSizeChangedEventHandle(Drag_DragReSizeChangedEvent);
                 }
-                // Only flags that are true are pushed to the component. Turning one off while the
-                // other stays on leaves the component's setting as it was.
-                if (_isDrag)
-                {
-                    this.drag.CanDrag = _isDrag;
-                }
-                if (_isResize)
-                {
-                    this.drag.CanResize = _isResize;
-                }
+                // Both flags are pushed to the component, so turning one off while the other
+                // stays on takes effect.
+                this.drag.CanDrag = _isDrag;
+                this.drag.CanResize = _isResize;
             }
         }
 
@@ -196,6 +191,7 @@ namespace TitleTool
                         this.parent.MouseUp += new MouseEventHandler(Parent_MouseUp);
                         this.parent.MouseMove += new MouseEventHandler(Parent_MouseMove);
                         this.parent.MouseDown += new MouseEventHandler(Parent_MouseDown);
+                        SetDragSize(isDrag, isResize);
                     }
                 }
             }
