@@ -290,7 +290,7 @@ namespace TitleTool
         private List<ImageView> GetAllModelItem(List<ItemContainer> _list, TreeDataClass _tdc = null)
         {
             List<ImageView> rl = new List<ImageView>();
-            _tdc = new TreeDataClass();
+            if (_tdc == null) _tdc = new TreeDataClass();
             foreach (ItemContainer ic in _list)
             {
                 //具体控件按不同类型获取特性值序列化
