@@ -331,12 +331,12 @@ namespace Material.Logic
         {
             int intStatusCode;
             String[] goodsIDList = gids.Split(',');
-            List<Goods> goodsList = (List<Goods>)SysCache.GetData("GetGoodsOfHistory firstCategoryID:" + firstCategoryID + "type:" + type + "page:" + currentPageIndex);
+            List<Goods> goodsList = (List<Goods>)SysCache.GetData("GetGoodsOfHistory firstCategoryID:" + firstCategoryID + "type:" + type + "page:" + currentPageIndex + "gids:" + gids);
             if (goodsList != null && goodsList.Count != 0)
             {
                 // The cached list is reused only when its count equals the number of ids in gids:
-                // "12,34,56" needs 3 items. firstCategoryID, type and currentPageIndex only form
-                // the cache key and are not sent to the service.
+                // "12,34,56" needs 3 items. firstCategoryID, type and currentPageIndex form the
+                // cache key with gids and are not sent to the service.
                 if (goodsList.Count == goodsIDList.Length)
                     return goodsList;
             }
@@ -380,7 +380,7 @@ namespace Material.Logic
                     goodsList.Add(new Goods(goodsListHash[i]));
                 }
             }
-            SysCache.SetData("GetGoodsOfHistory firstCategoryID:" + firstCategoryID + "type:" + type + "page:" + currentPageIndex, goodsList);
+            SysCache.SetData("GetGoodsOfHistory firstCategoryID:" + firstCategoryID + "type:" + type + "page:" + currentPageIndex + "gids:" + gids, goodsList);
             return goodsList;
         }
 
@@ -434,10 +434,9 @@ namespace Material.Logic
             Hashtable seaarchContent = new Hashtable();
             String[] gidArray = gids.Split(',');
 
-            // The cache key uses only the first id in gids, so "12,34" and "12,56" share the entry
-            // "GetGoodsOfCategoryList-gids:12". An empty gids gives the single element "" and the
-            // key "…gids:".
-            List<GoodsOfHistory> goodsOfCategoryList = (List<GoodsOfHistory>)SysCache.GetData("GetGoodsOfCategoryList-gids:" + gidArray[0]);
+            // The cache key uses the whole gids string and the level, so "12,34" and "12,56"
+            // have separate entries. An empty gids gives the key "…gids:level:3" for level 3.
+            List<GoodsOfHistory> goodsOfCategoryList = (List<GoodsOfHistory>)SysCache.GetData("GetGoodsOfCategoryList-gids:" + gids + "level:" + level);
             if (goodsOfCategoryList != null && goodsOfCategoryList.Count != 0)
             {
                 return goodsOfCategoryList;
@@ -496,7 +495,7 @@ namespace Material.Logic
                     }
                 }
             }
-            SysCache.SetData("GetGoodsOfCategoryList-gids:" + gidArray[0], goodsOfCategoryList);
+            SysCache.SetData("GetGoodsOfCategoryList-gids:" + gids + "level:" + level, goodsOfCategoryList);
             return goodsOfCategoryList;
         }
         /// <summary>
