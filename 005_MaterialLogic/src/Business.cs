@@ -370,14 +370,14 @@ namespace Material.Logic
             // access.
             string[] gidsList = gidsTest.Split(new char[] { ',' });
             List<Goods> goodslist;
-            goodslist = (List<Goods>)SysCache.GetData("CATEGORY_ID_" + firstCategoryID + "_GROUP_" + type + "_PAGE_" + currentPageIndex);
+            goodslist = (List<Goods>)SysCache.GetData("CATEGORY_ID_" + firstCategoryID + "_GROUP_" + type + "_PAGE_" + currentPageIndex + "_GIDS_" + gids);
             if (goodslist != null)
             {
                 if (goodslist.Count != 0)
                 {
-                    // The key includes category, type and page but not the ids themselves. The
-                    // only link between a cached list and gids is that its length matches the
-                    // number of comma-separated ids: "12,34,56" needs exactly 3 items.
+                    // The key includes category, type, page and the ids themselves. A cached
+                    // list is also reused only when its length matches the number of
+                    // comma-separated ids: "12,34,56" needs exactly 3 items.
                     if (goodslist.Count == gidsList.Length)
                     {
                         return goodslist;
@@ -430,7 +430,7 @@ namespace Material.Logic
                     }
                 }
             }
-            SysCache.SetData("CATEGORY_ID_" + firstCategoryID + "_GROUP_" + type + "_PAGE_" + currentPageIndex, goodslist);
+            SysCache.SetData("CATEGORY_ID_" + firstCategoryID + "_GROUP_" + type + "_PAGE_" + currentPageIndex + "_GIDS_" + gids, goodslist);
 
             return goodslist;
         }
@@ -487,9 +487,9 @@ namespace Material.Logic
         {
             string[] gidsTest = gids.Split(new char[] { ',' });
             List<GoodsOfHistory> goodsOfHBList;
-            // Only the first id in gids forms the cache key, so any request whose list starts with
-            // the same id gets the same cached list.
-            goodsOfHBList = (List<GoodsOfHistory>)SysCache.GetData("GOODS_CATEGORY_ID_" + gidsTest[0]);
+            // The full gids list and the level form the cache key, so only an identical request
+            // gets the same cached list.
+            goodsOfHBList = (List<GoodsOfHistory>)SysCache.GetData("GOODS_CATEGORY_ID_" + gids + "_LEVEL_" + level);
             if (goodsOfHBList != null)
             {
                 if (goodsOfHBList.Count != 0)
@@ -560,7 +560,7 @@ namespace Material.Logic
 
             }
 
-            SysCache.SetData("GOODS_CATEGORY_ID_" + gidsTest[0], goodsOfHBList);
+            SysCache.SetData("GOODS_CATEGORY_ID_" + gids + "_LEVEL_" + level, goodsOfHBList);
             return goodsOfHBList;
         }
 
