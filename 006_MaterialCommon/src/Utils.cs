@@ -273,7 +273,9 @@ namespace Material.Common
                 // The header read moved the stream forward, so it is rewound before the image
                 // decoder reads from the start.
                 _File.Seek(0, SeekOrigin.Begin);
-                img = Image.FromStream(_File);
+                var memory = new MemoryStream();
+                _File.CopyTo(memory);
+                img = Image.FromStream(memory);
 
                 // Graphics.FromImage cannot draw onto an indexed bitmap, so such images are
                 // redrawn onto a new 32-bit ARGB bitmap before being handed out.
@@ -292,8 +294,8 @@ namespace Material.Common
                     return bitmap;
                 }
 
-                // The image is returned after the stream is closed in the finally block, while
-                // Image.FromStream expects its stream to stay open for the image's lifetime.
+                // The image reads from an in-memory copy that stays open for the image's lifetime,
+                // so closing the file stream in the finally block does not affect it.
                 return img;
             }
             catch (Exception)
