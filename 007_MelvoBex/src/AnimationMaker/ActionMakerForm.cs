@@ -370,10 +370,11 @@ namespace MelvoBex.AnimationMaker {
                 // With A,B,C and selectIndex 2, removing B gives A,C, and inserting at 2 gives
                 // A,C,B.
                 ORGAnimationFormat.Frame temframe = (ORGAnimationFormat.Frame)ProjectClass.DeepCopy(oaf.Actions[actionIndex].Frames[selectIndex - 1]);
+                ORGAnimationFormat.Frame helperframe = uploadHelper.Actions[actionIndex].Frames[selectIndex - 1];
                 oaf.Actions[actionIndex].Frames.RemoveAt(selectIndex - 1);
                 uploadHelper.Actions[actionIndex].Frames.RemoveAt(selectIndex - 1);
                 oaf.Actions[actionIndex].Frames.Insert(selectIndex, temframe);
-                uploadHelper.Actions[actionIndex].Frames.Insert(selectIndex, temframe);
+                uploadHelper.Actions[actionIndex].Frames.Insert(selectIndex, helperframe);
                 // showBit is reordered the same way so preview images stay aligned with Frames.
                 Bitmap bit = showBit[selectIndex - 1];
                 showBit.RemoveAt(selectIndex - 1);
@@ -390,10 +391,11 @@ namespace MelvoBex.AnimationMaker {
                 // Swaps the selected frame with the next one. With A,B,C and selectIndex 0,
                 // removing A gives B,C, and inserting at 1 gives B,A,C.
                 ORGAnimationFormat.Frame temframe = (ORGAnimationFormat.Frame)ProjectClass.DeepCopy(oaf.Actions[actionIndex].Frames[selectIndex]);
+                ORGAnimationFormat.Frame helperframe = uploadHelper.Actions[actionIndex].Frames[selectIndex];
                 oaf.Actions[actionIndex].Frames.RemoveAt(selectIndex);
                 uploadHelper.Actions[actionIndex].Frames.RemoveAt(selectIndex);
                 oaf.Actions[actionIndex].Frames.Insert(selectIndex + 1, temframe);
-                uploadHelper.Actions[actionIndex].Frames.Insert(selectIndex + 1, temframe);
+                uploadHelper.Actions[actionIndex].Frames.Insert(selectIndex + 1, helperframe);
                 Bitmap bit = showBit[selectIndex];
                 showBit.RemoveAt(selectIndex);
                 showBit.Insert(selectIndex + 1, bit);
@@ -455,12 +457,12 @@ namespace MelvoBex.AnimationMaker {
                     oaf.AddFrame(actionIndex, 1, ImageClass.BitmapToBytes(tempBit, fileNames[i].Contains(".png") || fileNames[i].Contains(".PNG") ? true : false), false, 0);
                     uploadHelper.AddFrame(actionIndex, 1, ImageClass.BitmapToBytes(tempBit, fileNames[i].Contains(".png") || fileNames[i].Contains(".PNG") ? true : false), false, 0);
                 } else {
-                    Bitmap bitmap = ImageClass.ProcessImage((Bitmap)Image.FromFile(fileNames[i]));
+                    Bitmap bitmap = (Bitmap)Image.FromFile(fileNames[i]);
                     oaf.AddFrame(actionIndex, 1, ImageClass.BitmapToBytes(bitmap, fileNames[i].Contains(".png") || fileNames[i].Contains(".PNG") ? true : false), false, 0);
                     uploadHelper.AddFrame(actionIndex, 1, ImageClass.BitmapToBytes(bitmap, fileNames[i].Contains(".png") || fileNames[i].Contains(".PNG") ? true : false), false, 0);
                 }
 
-                currentBitmap = ImageClass.ProcessImage((Bitmap)Image.FromFile(fileNames[i]));
+                currentBitmap = ImageClass.ProcessImage((Bitmap)Image.FromFile(fileNames[i])) ?? (Bitmap)Image.FromFile(fileNames[i]);
                 currentBitmap.Tag = fileNames[i];
                 showBit.Add(currentBitmap);
                 // Progress climbs 10 per file and stops rising at 80. With 3 files it reports 10,
@@ -522,6 +524,8 @@ namespace MelvoBex.AnimationMaker {
                 // reselected.
                 if (selectIndex != -1 && selectIndex <= showcontrols.Count - 1 && selectIndex >= 0)
                     Item_Click(showcontrols[selectIndex].pbShow, null);
+                else
+                    selectIndex = -1;
             }
         }
 
@@ -545,7 +549,8 @@ namespace MelvoBex.AnimationMaker {
 
         private void txbName_TextChanged(object sender, EventArgs e) {
             oaf.Actions[actionIndex].Name = txbName.Text.ToString();
-            uploadHelper.Actions[actionIndex].Name = txbName.Text.ToString();
+            if (uploadHelper != null)
+                uploadHelper.Actions[actionIndex].Name = txbName.Text.ToString();
         }
 
         private void btnPlay_Click(object sender, EventArgs e) {
