@@ -281,7 +281,9 @@ namespace MelvoBex.AnimationMaker {
                 if (frames[i].Bytes != null) {
                     byte[] bytes = frames[i].Bytes;
                     using (MemoryStream ms = new MemoryStream(bytes)) {
-                        _bmp = (Bitmap)Image.FromStream(ms);
+                        using (Image _img = Image.FromStream(ms)) {
+                            _bmp = new Bitmap(_img);
+                        }
                     }
                 }
                 else {
