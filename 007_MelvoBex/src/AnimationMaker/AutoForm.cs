@@ -95,6 +95,7 @@ namespace MelvoBex.AnimationMaker
             fbd.Multiselect = true;
             // Cleared first, so cancelling the dialog leaves no earlier selection behind.
             FilePaths = null;
+            btnStep1to2.Enabled = false;
 
             if (fbd.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
@@ -277,6 +278,13 @@ namespace MelvoBex.AnimationMaker
 
         public void CompleteWork(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                notifyForm.Close();
+                MessageBox.Show(e.Error.Message, "提示");
+                nowValue = 0;
+                return;
+            }
             // This runs on the UI thread after DoWork. The file name of the first image becomes
             // the animation name, and mode is 0, 1 or 2 here because step 3 is only enabled after
             // a mode is picked.
@@ -367,14 +375,17 @@ namespace MelvoBex.AnimationMaker
                         _bg.Save(stream, ImageFormat.Png);
                     else
                         _bg.Save(stream, ImageFormat.Jpeg);
-                    byte[] buffer = stream.GetBuffer();
+                    byte[] buffer = stream.ToArray();
                     WriteData.writeInt(b, buffer.Length);//写入大小
                     using (MemoryStream stream2 = new MemoryStream(buffer))
                     {
                         // The preview background is decoded from the same encoded bytes that go
                         // into the file, so the preview shows any JPEG loss exactly as it will be
                         // saved.
-                        bgBitmap = (Bitmap)Image.FromStream(stream2);
+                        using (Image decoded = Image.FromStream(stream2))
+                        {
+                            bgBitmap = new Bitmap(decoded);
+                        }
                         stream2.Flush();
                     }
                     b.AddRange(buffer);//写入背景图
@@ -394,7 +405,7 @@ namespace MelvoBex.AnimationMaker
                             parts[i].Save(streams, ImageFormat.Png);
                         else
                             parts[i].Save(streams, ImageFormat.Jpeg);
-                        byte[] buffer = streams.GetBuffer();
+                        byte[] buffer = streams.ToArray();
                         // Parts whose encoded bytes match an earlier one share its image slot.
                         // Parts A, B, A give imglist [A, B] and indexht {0:0, 1:1, 2:0}, so
                         // indexht always has one key per part, in part order.
