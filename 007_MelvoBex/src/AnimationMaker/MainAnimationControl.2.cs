@@ -159,24 +159,26 @@ namespace MelvoBex.AnimationMaker
 
             ORGAnimationFormat oaf = OAFS[itemList.SelectedIndex];
             string infomation = "";
-            for (int i = 0; i < oaf.Actions.Count; i++)
+            for (int i = 0; oaf != null && i < oaf.Actions.Count; i++)
             {
                 infomation += oaf.Actions[i].Name + (i == oaf.Actions.Count - 1 ? "\n" : "、");
             }
 
-            infomation += "共有【" + oaf.ImageByteData.Count + "】张图";
+            if (oaf != null)
+                infomation += "共有【" + oaf.ImageByteData.Count + "】张图";
             // With no actions, the whole summary, image count included, becomes "无动作". For
             // example, actions A and B with 5 images give 包含【2】组动作：\nA、B\n共有【5】张图.
-            infomation = oaf.Actions.Count != 0 ? "包含【" + oaf.Actions.Count + "】组动作：\n" + infomation : "无动作";
-            DialogResult result = MessageBox.Show("您确认删除" + oaf.Name + "吗？\n" + infomation, "删除提示", MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
+            infomation = oaf == null ? "获取内容失败" : oaf.Actions.Count != 0 ? "包含【" + oaf.Actions.Count + "】组动作：\n" + infomation : "无动作";
+            DialogResult result = MessageBox.Show("您确认删除" + (oaf != null ? oaf.Name : itemList.Items[itemList.SelectedIndex].ToString()) + "吗？\n" + infomation, "删除提示", MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
             if (result == DialogResult.OK)
             {
                 if (showBitmaps != null)
                 {
                     showBitmaps.Clear();
                 }
-                // The path is rebuilt from the list text with .oaf appended.
-                FileClass.DelFile(TempVar.ProjectPath + @"\Graphics\Oafs\" + itemList.Items[itemList.SelectedIndex].ToString() + ".oaf");
+                // The path is rebuilt from the list text, with .oaf appended unless the text is
+                // already the file name.
+                FileClass.DelFile(TempVar.ProjectPath + @"\Graphics\Oafs\" + itemList.Items[itemList.SelectedIndex].ToString() + (oaf != null ? ".oaf" : ""));
                 int lastindex = itemList.SelectedIndex;
                 // Selects the item above the deleted one. Deleting the first item passes -1, which
                 // falls back to the first remaining item.
@@ -246,6 +248,7 @@ namespace MelvoBex.AnimationMaker
             // Raising the flag makes a running showWork return at its next check, before
             // showBitmaps is cleared and replaced.
             isCaceling = true;
+            if (thread != null && thread.IsAlive) thread.Join();
             Graphics g = this.pbPlay.CreateGraphics();
             g.DrawImage(pbPlay.BackgroundImage, new Point(0, 0));
             btnPlay = new ImageButton(new Image[] { Resources.a_play2, Resources.a_play1 }, 400, 351, true, false);
@@ -258,7 +261,7 @@ namespace MelvoBex.AnimationMaker
                 showBitmaps.Clear();
             }
             GC.Collect();
-            if (OAFS.Count > this.itemList.SelectedIndex)
+            if (this.itemList.SelectedIndex >= 0 && OAFS.Count > this.itemList.SelectedIndex)
             {
                 mainoaf = OAFS[this.itemList.SelectedIndex];
                 if (mainoaf == null) return;
@@ -267,6 +270,7 @@ namespace MelvoBex.AnimationMaker
                 int d_y = 0;
 
                 Bitmap BGpb = new Bitmap(1, 1);
+                showBackBitmap = null;
                 if (mainoaf.BGImageData != null && mainoaf.BGImageData.Length > 2)
                 {
                     using (MemoryStream msBGImage = new MemoryStream(mainoaf.BGImageData))
@@ -311,8 +315,8 @@ namespace MelvoBex.AnimationMaker
                 }
 
                 showBitmaps = new List<Bitmap>();
-                // With no action list, no frames are built and only the background is drawn.
-                if (mainoaf.Actions == null)//如果没有任何动作,直接显示图片
+                // With no actions, no frames are built and only the background is drawn.
+                if (mainoaf.Actions == null || mainoaf.Actions.Count == 0)//如果没有任何动作,直接显示图片
                 {
                     framepos = 0;
                     g.DrawImage(pbPlay.BackgroundImage, new Point(0, 0));
@@ -324,14 +328,14 @@ namespace MelvoBex.AnimationMaker
                 {
                     if (mainoaf.Actions.Count == 1)
                         poscount = 0;
-                    byte[] Byte = ImageClass.BitmapToBytes(showBackBitmap);
+                    byte[] Byte = showBackBitmap != null ? ImageClass.BitmapToBytes(showBackBitmap) : null;
                     // Frames are drawn off the UI thread with the same zoom and offsets as the
                     // background, so the two line up. The background is handed over as a byte
                     // array, not as the Bitmap object.
-                    thread = new Thread(() => showWork(zoom, d_x, d_y, Byte));
-                    thread.Start();
                     isCaceling = false;
                     isComplete = false;
+                    thread = new Thread(() => showWork(zoom, d_x, d_y, Byte));
+                    thread.Start();
                     // The first frame is composed here so the paint handler has something to show
                     // under the loading overlay until the worker sets isComplete.
                     using (MemoryStream ms = new MemoryStream(mainoaf.GetImageBytes(poscount, 0)))
@@ -365,7 +369,7 @@ namespace MelvoBex.AnimationMaker
         }
         private void showWork(float zoom,int d_x,int d_y,byte[] bitByte)
         {
-            Bitmap back = ImageClass.BytesToBitmap(bitByte);
+            Bitmap back = bitByte != null ? ImageClass.BytesToBitmap(bitByte) : null;
             try
             {
                 for (int i = 0; i < mainoaf.Actions[poscount].Frames.Count; i++)
@@ -408,8 +412,8 @@ namespace MelvoBex.AnimationMaker
             isCaceling = false;
             if (pbPlay.InvokeRequired)
             {
-                Flush1 Invoke = new Flush1(showWork);
-                pbPlay.Invoke(Invoke, new object[] { zoom, d_x, d_y, bitByte });
+                Flush Invoke = new Flush(pbPlay.Refresh);
+                pbPlay.BeginInvoke(Invoke);
 
                 return;
             }
@@ -502,6 +506,8 @@ namespace MelvoBex.AnimationMaker
             // Clearing the index means a click that arrives after the pointer has left does
             // nothing.
             btnClickindex = 0;
+            isMoveNext = false;
+            isMoveBefor = false;
             pbPlay.Refresh();
         }
 
