@@ -274,6 +274,7 @@ namespace MelvoBex.AnimationMaker
             // Tells a running showWork loop to return before it adds more frames to a list that is
             // about to be replaced.
             isCaceling = true;
+            if (thread != null && thread.IsAlive) thread.Join();
             Graphics g = pbPlay.CreateGraphics();
             g.DrawImage(pbPlay.BackgroundImage, new Point(0, 0));
 
@@ -297,6 +298,7 @@ namespace MelvoBex.AnimationMaker
                 float zoom = 1f;
                 int d_x = 0, d_y = 0;
                 Bitmap bitmap = new Bitmap(1, 1);
+                showBackBitmap = null;
                 // Background data of two bytes or fewer is treated as no background. In that case
                 // bitmap stays 1x1 and zoom stays 1.
                 if (mainoaf != null && mainoaf.BGImageData != null && mainoaf.BGImageData.Length > 2)
@@ -368,6 +370,8 @@ namespace MelvoBex.AnimationMaker
                     // selection.
                     byte[] bgByte = ImageClass.BitmapToBytes(showBackBitmap, true);
 
+                    isCaceling = false;
+                    isComplete = false;
                     thread = new Thread(delegate()
                         {
                             // zoom, d_x and d_y are passed on so every frame lines up with the
@@ -375,9 +379,6 @@ namespace MelvoBex.AnimationMaker
                             showWork(zoom,d_x, d_y, bgByte);
                         });
                     thread.Start();
-
-                    isCaceling = false;
-                    isComplete = false;
                     // Only the first frame is built here, synchronously. Paint can then show it
                     // under the qg_word overlay until the worker has filled showBitmaps.
                     byte[] imageByte = mainoaf.GetImageBytes(poscount, 0);
@@ -475,7 +476,7 @@ namespace MelvoBex.AnimationMaker
             isCaceling = false;
             if (this.pbPlay.InvokeRequired)
             {
-                this.pbPlay.Invoke(new Flush1(showWork), new object[] { zoom , d_x, d_y, bitByte});
+                this.pbPlay.BeginInvoke(new MethodInvoker(pbPlay.Refresh));
             }
             else
             {
@@ -571,6 +572,8 @@ namespace MelvoBex.AnimationMaker
 
         private void pbPlay_MouseLeave(object sender, EventArgs e)
         {
+            isMoveNext = false;
+            isMoveBefor = false;
             btnClickindex = (int)(ClickEnable.NoButton);
             pbPlay.Refresh();
         }
@@ -754,7 +757,10 @@ namespace MelvoBex.AnimationMaker
             notifyForm.Close();
             // Reset so the next upgrade starts from 0.
             nowValue = 0;
-            MessageBox.Show("升级完成！", "提示");
+            if (e.Error != null)
+                MessageBox.Show("升级失败：" + e.Error.Message, "提示");
+            else
+                MessageBox.Show("升级完成！", "提示");
         }
 
         private void ProgessChanged(object sender, ProgressChangedEventArgs e)
