@@ -175,6 +175,14 @@ namespace MelvoBex.AnimationMaker
         /// </summary>
         public void CompleteWork(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                bitmaps.Clear();
+                notifyForm.Close();
+                nowValue = 0;
+                MessageBox.Show(e.Error.Message, "提示");
+                return;
+            }
             string name = FileClass.getFileNameEx(FilePaths[0]);
             BindDataToPRAF(name, _bgBitmap, bitmaps, isPng: isPng, _mode: this.typeChoose);
             bitmaps.Clear();
@@ -262,8 +270,10 @@ namespace MelvoBex.AnimationMaker
             lock (bytes)
             {
                 bytes.AddRange(System.Text.Encoding.Default.GetBytes("OAIF00"));
-                // oafFileByteList is only appended to here and never cleared, and the helper is
-                // created once per form.
+                // The helper is created once per form, so oafFileByteList and ImageByteData are
+                // reset here before each build.
+                uploadHelper.oafFileByteList.Clear();
+                uploadHelper.ImageByteData = null;
                 uploadHelper.oafFileByteList.AddRange(System.Text.Encoding.Default.GetBytes("OAIF00"));
                 WriteData.writeInt(bytes, 1);//重复类型
                 WriteData.writeInt(uploadHelper.oafFileByteList, 1);
@@ -452,7 +462,7 @@ namespace MelvoBex.AnimationMaker
                     uploadHelper.ValidateFileContains(ImageByte[i]);
                     if (uploadHelper.ImageByteData == null)
                     {
-                        // Created on first use, appended to afterwards and never reset here.
+                        // Created on first use after the reset above, then appended to.
                         uploadHelper.ImageByteData = new List<byte[]>();
                     }
                     uploadHelper.ImageByteData.Add(ImageByte[i]);
