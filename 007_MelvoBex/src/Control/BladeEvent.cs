@@ -425,6 +425,8 @@ namespace MelvoBex.Control
 			if (ButtonList == null) return;
 			// Widths under 350 px are ignored and the previous layout stays.
 			if (pictureBox1.Width < 350) return;
+			bitmap.Dispose();
+			bitmap = new Bitmap(Width, Math.Max(Height, 1));
 			panel1.Width = getMoveLength();
 			setButtonPos();
             getDrawBitmap();
