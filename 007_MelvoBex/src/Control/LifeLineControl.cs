@@ -445,6 +445,7 @@ TempVar.Pdata.System.FontSize));
             if (em == null)
                 return;
             int index_1 = 0;
+            Array.Clear(buttons, 0, buttons.Length);
             for (; index_1 < em.Parameter.Length; index_1++)
             {
                 // Each parameter is "buttonId,x,y", where buttonId indexes the project's button
@@ -468,6 +469,7 @@ TempVar.Pdata.System.FontSize));
             int height = 0;
             int _weight = 0;
             index_1 = 0;
+            Bitmap lastBitmap = null;
             for (; index_1 < buttons.Length; index_1++)
             {
                 ViewportBitmap vb = buttons[index_1];
@@ -475,25 +477,25 @@ TempVar.Pdata.System.FontSize));
                 {
                     _x = vb.x;
                     _y = vb.y;
-                    bitmap = vb.getBitmap();
+                    lastBitmap = vb.getBitmap();
                     // Button positions are moved 4 px right and shifted down by the running
-                    // height, so they sit below the text drawn so far. buttons keeps entries from
-                    // earlier commands, so these are moved again on later calls.
+                    // height, so they sit below the text drawn so far. buttons is cleared on each
+                    // call, so only this command's buttons are moved.
                     vb.x = _x + 4;
                     vb.y = SumHeight + _y;
                     vb.IsSelect = false;
                     biggesty = biggesty > _y + vb.height ? biggesty : _y + vb.height;
-                    g.DrawImage(bitmap, vb.x, vb.y, bitmap.Width * zoom, bitmap.Height * zoom);
-                    _weight += (int)(bitmap.Width * zoom + 4);
+                    g.DrawImage(lastBitmap, vb.x, vb.y, lastBitmap.Width * zoom, lastBitmap.Height * zoom);
+                    _weight += (int)(lastBitmap.Width * zoom + 4);
                     // XLocation grows by each button's scaled width plus 4 and then drops back by
                     // the same total, so later text returns to the same column.
-                    XLocation += (int)(bitmap.Width * zoom + 4);
+                    XLocation += (int)(lastBitmap.Width * zoom + 4);
                     height++;
                 }
             }
-            // Here bitmap is the last non-null button image, or the field value when none was
+            // Here lastBitmap is the last non-null button image, or null when none was
             // loaded; the height update is skipped when it is null.
-            if (bitmap == null)
+            if (lastBitmap == null)
                 return;
             XLocation -= _weight;
             // The tallest button bottom, scaled, is added to the running height. With buttons
