@@ -276,6 +276,7 @@ namespace MelvoBex.Control
                 SumHeight = sumheight;
                 if (AllCommands[order] != null)
                     commandPaint(g, e.Graphics, AllCommands[order]);
+                isBack = false;
             }
 
             // Only the bottom _height rows of the canvas are shown, so the newest content stays in
@@ -533,6 +534,7 @@ namespace MelvoBex.Control
         {
             if (em == null) return;
             HtRect.Clear();
+            Array.Clear(buttons, 0, buttons.Length);
 
             for (int i = 0; i < em.Parameter.Length; i++)
             {
@@ -591,6 +593,17 @@ namespace MelvoBex.Control
             SumHeight += (int)(height * Zoom);
             //判断每段文字的高度累积加上button的高度是否大于显示区域的高度
             isBack = SumHeight + top > _height;
+            if (isBack)
+            {
+                Hashtable ht = new Hashtable();
+                foreach (var item in HtRect.Keys)
+                {
+                    Rectangle rt = (Rectangle)HtRect[item];
+                    rt.Y += _height - SumHeight - top;
+                    ht.Add(item, rt);
+                }
+                HtRect = ht;
+            }
             // On overflow, top becomes _height - SumHeight, so the content bottom lines up with
             // the view bottom. For example, with _height 600, SumHeight 700 and top 0, top becomes
             // -100.
@@ -683,7 +696,10 @@ namespace MelvoBex.Control
                         if (textDiffPics[i] != null)
                         {
                             g.DrawImage(textDiffPics[i], origin_X, SumHeight, textDiffPics[i].Width * Zoom, textDiffPics[i].Height * Zoom);
+                            Rectangle rt = new Rectangle(origin_X, SumHeight + top, (int)(textDiffPics[i].Width * Zoom), (int)(textDiffPics[i].Height * Zoom));
+                            if (!HtRect.Contains(i)) HtRect.Add(i, rt);
                         }
+                        if (textDiffPics[i] == null) continue;
                         MelvoBex.Game.Game_Message.drawTextFont(g, text, itemFont,
                             MelvoBex.Game.Game_Message.StringToColor(TempVar.Pdata.System.FontColor_UI),
                             new PointF((float)(Zoom * (textDiffPics[i].Width - textSize.Width) / 2), (float)(SumHeight + Zoom * (textDiffPics[i].Height - textSize.Height) / 2)),
@@ -836,6 +852,7 @@ namespace MelvoBex.Control
         /// <param name="e"></param>
         private void pic_MouseClic(object sender, MouseEventArgs e)
         {
+            if (!isDiff) return;
             foreach (DictionaryEntry item in HtRect)
             {
                 if (isInRect((Rectangle)item.Value, e))
