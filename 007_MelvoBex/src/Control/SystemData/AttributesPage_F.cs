@@ -610,7 +610,8 @@ namespace MelvoBex.Control.SystemData
                 case AttImageType.VarBarBackImage:
                     if (image == null)
                     {
-                        varBarBgImageList = null;
+                        varBarBgImageList = new List<ViewportBitmap>();
+                        varBarImageView = null;
                         chaAttributes.VarBarBgImage.ImagePath = string.Empty;
                         chaAttributes.VarBarBgImage.X = chaAttributes.AttStartX;
                         chaAttributes.VarBarBgImage.Y = chaAttributes.AttStartY;
@@ -623,8 +624,11 @@ namespace MelvoBex.Control.SystemData
                         // bar position is set to the same point so that Init rebuilds it there.
                         varBarBgImageList = AddVarBarOrArea(chaAttributes.AttStartX, chaAttributes.AttStartY + chaAttributes.SingleHeigth * 2 / 3, (Bitmap)image, false);
                         chaAttributes.VarBarBgImage.ImagePath = currentImageFile.fileIn + "\\" + filename;
-                        chaAttributes.ChaAttributesList[0].VarBarX = chaAttributes.AttStartX;
-                        chaAttributes.ChaAttributesList[0].VarBarY = chaAttributes.AttStartY + chaAttributes.SingleHeigth * 2 / 3;
+                        if (chaAttributes.ChaAttributesList != null && chaAttributes.ChaAttributesList.Count > 0)
+                        {
+                            chaAttributes.ChaAttributesList[0].VarBarX = chaAttributes.AttStartX;
+                            chaAttributes.ChaAttributesList[0].VarBarY = chaAttributes.AttStartY + chaAttributes.SingleHeigth * 2 / 3;
+                        }
                         chaAttributes.VarBarBgImage.X = chaAttributes.AttStartX;
                         chaAttributes.VarBarBgImage.Y = chaAttributes.AttStartY;
                     }
@@ -1259,8 +1263,11 @@ namespace MelvoBex.Control.SystemData
                 // The portrait's new position is its saved position plus the background's shift,
                 // computed before BgImage is overwritten. For example, a background moved from 100
                 // to 130 takes the portrait from 150 to 180.
-                halfImageView.x = chaAttributes.HalfImage.X + (int)x - chaAttributes.BgImage.X;
-                halfImageView.y = chaAttributes.HalfImage.Y + (int)y - chaAttributes.BgImage.Y;
+                if (halfImageView != null)
+                {
+                    halfImageView.x = chaAttributes.HalfImage.X + (int)x - chaAttributes.BgImage.X;
+                    halfImageView.y = chaAttributes.HalfImage.Y + (int)y - chaAttributes.BgImage.Y;
+                }
                 if (chaAttributes.HalfImage != null && !string.IsNullOrEmpty(chaAttributes.HalfImage.ImagePath))
                 {
                     attributesPage.nubHalfX.Value = chaAttributes.HalfImage.X + (int)x - chaAttributes.BgImage.X;
@@ -1290,8 +1297,11 @@ namespace MelvoBex.Control.SystemData
             {
                 // The name text keeps its offset from the name box in the same way, using the
                 // box's old saved position.
-                nameTextImageView.x = chaAttributes.AttNameX + (int)x - chaAttributes.NameImage.X;
-                nameTextImageView.y = chaAttributes.AttNameY + (int)y - chaAttributes.NameImage.Y;
+                if (nameTextImageView != null)
+                {
+                    nameTextImageView.x = chaAttributes.AttNameX + (int)x - chaAttributes.NameImage.X;
+                    nameTextImageView.y = chaAttributes.AttNameY + (int)y - chaAttributes.NameImage.Y;
+                }
                 if (!string.IsNullOrEmpty(chaAttributes.AttName))
                 {
                     chaAttributes.AttNameX = chaAttributes.AttNameX + (int)x - chaAttributes.NameImage.X;
@@ -1346,8 +1356,8 @@ namespace MelvoBex.Control.SystemData
                     if (attAreaImageList[i].IsSelect)
                     {
                         isSelect = true;
-                        chaAttributes.AttStartX = attAreaImageList[0].x;
-                        chaAttributes.AttStartY = attAreaImageList[0].y;
+                        chaAttributes.AttStartX = attAreaImageList[0].x + (int)x - attAreaImageList[i].x;
+                        chaAttributes.AttStartY = attAreaImageList[0].y + (int)y - attAreaImageList[i].y;
                         if (attAreaImageList[0] != null)
                         {
                             // The shift is measured from the selected cell and then applied to the
@@ -1513,9 +1523,9 @@ namespace MelvoBex.Control.SystemData
                 }
                 if (chaAttributes.ChaAttributesList != null && chaAttributes.ChaAttributesList.Count >= 0)
                 {
-                    if (chaAttributes.ChaAttributesList.Count > chaAttributes.AttributeCount)
+                    while (chaAttributes.ChaAttributesList.Count > chaAttributes.AttributeCount)
                         chaAttributes.ChaAttributesList.RemoveAt(chaAttributes.ChaAttributesList.Count - 1);
-                    if (chaAttributes.ChaAttributesList.Count < chaAttributes.AttributeCount)
+                    while (chaAttributes.ChaAttributesList.Count < chaAttributes.AttributeCount)
                         chaAttributes.ChaAttributesList.Add(new ChaAttributesItem());
                 }
                 #endregion
@@ -1523,7 +1533,7 @@ namespace MelvoBex.Control.SystemData
                 {
                     // The size of the first cell is kept and applied to the rebuilt cells, so a
                     // resize made by dragging survives a change in count or spacing.
-                    Size currentSize = new Size(attAreaImageList[0].width, attAreaImageList[0].height);
+                    Size currentSize = attAreaImageList.Count > 0 ? new Size(attAreaImageList[0].width, attAreaImageList[0].height) : new Size(chaAttributes.SingleWidth, chaAttributes.SingleHeigth);
                     attAreaImageList = AddVarBarOrArea(chaAttributes.AttStartX, chaAttributes.AttStartY, attAreaImageView, true);
                     for (int i = 0; i < attAreaImageList.Count; i++)
                     {
@@ -1533,9 +1543,9 @@ namespace MelvoBex.Control.SystemData
                     #region 增加或者删除属性名图片
                     if (attNameImageList != null && attNameImageList.Count >= 0)
                     {
-                        if (attNameImageList.Count > chaAttributes.AttributeCount)
+                        while (attNameImageList.Count > chaAttributes.AttributeCount)
                             attNameImageList.RemoveAt(attNameImageList.Count - 1);
-                        if (attNameImageList.Count < chaAttributes.AttributeCount)
+                        while (attNameImageList.Count < chaAttributes.AttributeCount)
                             attNameImageList.Add(new ViewportBitmap(DrawTextToViewportBitmap("属性", attributesPage.picValueColor.BackColor), 0, 0));
                     }
                     #endregion
@@ -1545,9 +1555,9 @@ namespace MelvoBex.Control.SystemData
                     {
                         if (attValueImageList != null && attValueImageList.Count >= 0)
                         {
-                            if (attValueImageList.Count > chaAttributes.AttributeCount)
+                            while (attValueImageList.Count > chaAttributes.AttributeCount)
                                 attValueImageList.RemoveAt(attValueImageList.Count - 1);
-                            if (attValueImageList.Count < chaAttributes.AttributeCount)
+                            while (attValueImageList.Count < chaAttributes.AttributeCount)
                                 attValueImageList.Add(new ViewportBitmap(DrawTextToViewportBitmap("[V001]" + "/" + "[V" + string.Format("{0:D3}", chaAttributes.AttributeMax + 1) + "]", attributesPage.picValueColor.BackColor), 0, 0));
                         }
                     }
@@ -1555,9 +1565,9 @@ namespace MelvoBex.Control.SystemData
                     {
                         if (attValueImageList != null && attValueImageList.Count >= 0)
                         {
-                            if (attValueImageList.Count > chaAttributes.AttributeCount)
+                            while (attValueImageList.Count > chaAttributes.AttributeCount)
                                 attValueImageList.RemoveAt(attValueImageList.Count - 1);
-                            if (attValueImageList.Count < chaAttributes.AttributeCount)
+                            while (attValueImageList.Count < chaAttributes.AttributeCount)
                                 attValueImageList.Add(new ViewportBitmap(DrawTextToViewportBitmap("[V001]" + "       ", attributesPage.picValueColor.BackColor), 0, 0));
                         }
                     }
@@ -1909,7 +1919,7 @@ namespace MelvoBex.Control.SystemData
             Bitmap bitmap;
             int i;
             string msg;
-            if (chaAtt.ChaAttributesList != null && chaAtt.ChaAttributesList.Count >= 0)
+            if (chaAtt.ChaAttributesList != null && chaAtt.ChaAttributesList.Count > 0)
             {
                 #region 生成属性名和属性值
                 if (attNameImageList == null)
