@@ -108,8 +108,8 @@ namespace MelvoBex.Control.SystemData
             // Counts whole button rows that fit the viewport height. Each row takes the button
             // image height, then SpanRow follows only when another row may come. Example: height
             // 300, image 80, SpanRow 20 gives 80+20+80+20+80 = 280, so 3 rows; a fourth image
-            // would overrun. An image height of 0 with SpanRow 0 never leaves the loop.
-            while (temp > 0)
+            // would overrun. A row step (image height plus SpanRow) of 0 or less counts no rows.
+            while (temp > 0 && imageHeight + data.SpanRow > 0)
             {
                 temp -= imageHeight;
                 if (temp < 0) break;
@@ -127,9 +127,9 @@ namespace MelvoBex.Control.SystemData
         {
             cgBtnsV = new ViewportBitmap[data.CGs.Count];
             cgPicV = new ViewportBitmap[data.CGs.Count];
-            // An index at or past the button count gives no icon; the buttons are still created
-            // without one.
-            var icon = data.BackButtonEx.Index >= SystemWin.systemData.Buttons.Count
+            // A negative index or one at or past the button count gives no icon; the buttons are
+            // still created without one.
+            var icon = data.BackButtonEx.Index < 0 || data.BackButtonEx.Index >= SystemWin.systemData.Buttons.Count
                 ? null
                 : (Bitmap) ImageClass.SpeedLoadImage("Button",
                     SystemWin.systemData.Buttons[data.BackButtonEx.Index].NoneImage.name);
@@ -196,7 +196,7 @@ namespace MelvoBex.Control.SystemData
 
         private void closeBtnInit()
         {
-            var bmpNone = data.CloseButtonEx.Index >= SystemWin.systemData.Buttons.Count
+            var bmpNone = data.CloseButtonEx.Index < 0 || data.CloseButtonEx.Index >= SystemWin.systemData.Buttons.Count
                 ? null
                 : (Bitmap) ImageClass.SpeedLoadImage("Button",
                     SystemWin.systemData.Buttons[data.CloseButtonEx.Index].NoneImage.name);
@@ -290,9 +290,8 @@ namespace MelvoBex.Control.SystemData
                 // Null slots are skipped and do not advance the grid, so later entries move up
                 // into the gap.
                 if (cgBtnsV[i] == null) continue;
-                // Unlike getShowCount, only an index that is too large is clamped to 0 here; a
-                // negative index is used as is.
-                var j = data.BackButtonEx.Index < TempVar.Pdata.System.Buttons.Count ? data.BackButtonEx.Index : 0;
+                // As in getShowCount, an index that is negative or too large is clamped to 0 here.
+                var j = data.BackButtonEx.Index >= 0 && data.BackButtonEx.Index < TempVar.Pdata.System.Buttons.Count ? data.BackButtonEx.Index : 0;
                 var X2 = TempVar.Pdata.System.Buttons[j].X + data.Viewport.X + X * data.SpanCol;
                 var Y2 = TempVar.Pdata.System.Buttons[j].Y + data.Viewport.Y + Y * data.SpanRow;
                 cgBtnsV[i].setXY(X2, Y2, 1, 0, 0);
@@ -406,8 +405,10 @@ namespace MelvoBex.Control.SystemData
             }
             for (var i = start; i < end; i++)
             {
-                var btnImage = (Bitmap) ImageClass.SpeedLoadImage("Button",
-                    SystemWin.systemData.Buttons[data.BackButtonEx.Index].NoneImage.name);
+                var btnImage = data.BackButtonEx.Index < 0 || data.BackButtonEx.Index >= SystemWin.systemData.Buttons.Count
+                    ? null
+                    : (Bitmap) ImageClass.SpeedLoadImage("Button",
+                        SystemWin.systemData.Buttons[data.BackButtonEx.Index].NoneImage.name);
                 // A missing button image stops filling, so the remaining new slots stay null and
                 // are not drawn.
                 if (btnImage == null) return;
