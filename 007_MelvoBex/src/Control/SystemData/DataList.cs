@@ -14,6 +14,7 @@ namespace MelvoBex.Control.SystemData
     public class DataList : ListBox
     {
         private Font otherTextFont = null;
+        private readonly Font rowFont = new Font("宋体", 9);
         public delegate void CopyEvent(object sender,EventArgs e);
         public delegate void CutEvent(object sender, EventArgs e);
         public delegate void PasteEvent(object sender, EventArgs e);
@@ -140,12 +141,12 @@ namespace MelvoBex.Control.SystemData
             
             // The height of one CJK glyph in the row font is used to centre the text vertically
             // within the row bounds.
-            Size f = ImageClass.getTextSize(g, "橙", new Font("宋体", 9));
+            Size f = ImageClass.getTextSize(g, "橙", rowFont);
             int y = r.Y + (r.Height - f.Height) / 2;
             if (isSelect)
             {
-                LinearGradientBrush ba = new LinearGradientBrush(r, Color.DarkOrange, Color.OrangeRed, LinearGradientMode.Vertical);
-                g.FillRectangle(ba, r);
+                using (LinearGradientBrush ba = new LinearGradientBrush(r, Color.DarkOrange, Color.OrangeRed, LinearGradientMode.Vertical))
+                    g.FillRectangle(ba, r);
                 
                 // This assigns the property during paint, so a TextLength of 0 becomes a lasting
                 // 20 after the first time a selected row is drawn.
@@ -155,7 +156,7 @@ namespace MelvoBex.Control.SystemData
                 // buttons, and its text is not shortened. On other rows, the text is cut to
                 // TextLength so it does not run under the buttons.
                 msg = (AllItem || index < Items.Count - 1) && (OpenOtherButton || OpenOtherButton2) ? FileClass.getStringByLength(msg, TextLength, true) : msg;
-                g.DrawString(msg, new Font("宋体", 9), new SolidBrush(Color.White), new PointF(3, y));
+                g.DrawString(msg, rowFont, Brushes.White, new PointF(3, y));
 
                 // The font is created on first paint if it is still unset. This only fills the
                 // field and does not go through the property setter, so the cached OtherTextSize
@@ -164,11 +165,13 @@ namespace MelvoBex.Control.SystemData
                     otherTextFont = new Font("宋体", 9);
                 if ((AllItem || index < Items.Count - 1) && OpenOtherButton)
                 {
-                    g.DrawString(OtherText, OtherTextFont, new SolidBrush(this.OtherTextColor), new PointF(r.X + OtherTextPoint.X, r.Y + OtherTextPoint.Y));
+                    using (SolidBrush sb = new SolidBrush(this.OtherTextColor))
+                        g.DrawString(OtherText, OtherTextFont, sb, new PointF(r.X + OtherTextPoint.X, r.Y + OtherTextPoint.Y));
                 }
                 if ((AllItem || index < Items.Count - 1) && OpenOtherButton2)
                 {
-                    g.DrawString(OtherText2, OtherTextFont, new SolidBrush(this.OtherTextColor), new PointF(r.X + OtherTextPoint2.X, r.Y + OtherTextPoint2.Y));
+                    using (SolidBrush sb = new SolidBrush(this.OtherTextColor))
+                        g.DrawString(OtherText2, OtherTextFont, sb, new PointF(r.X + OtherTextPoint2.X, r.Y + OtherTextPoint2.Y));
                 }
             }
             else
@@ -176,15 +179,18 @@ namespace MelvoBex.Control.SystemData
                 // Only unselected even rows get the translucent stripe, while the selected row is
                 // always fully covered by the gradient.
                 if (index % 2 == 0)
-                    g.FillRectangle(new SolidBrush(Color.FromArgb(90, 160, 210, 210)), r);
+                    using (SolidBrush stripe = new SolidBrush(Color.FromArgb(90, 160, 210, 210)))
+                        g.FillRectangle(stripe, r);
                 // The marker texts sit at fixed X positions, 220 and 320, regardless of the
                 // control's width. They are drawn only on unselected rows whose index is in the
                 // list given to DrawOther or DrawOther2.
                 if (DrawOtherIndex.IndexOf(index) != -1)
-                    g.DrawString(DrawOtherText, new Font("宋体", 9), new SolidBrush(Color.FromArgb(125, Color.Black)), new PointF(220, r.Y));
+                    using (SolidBrush mark = new SolidBrush(Color.FromArgb(125, Color.Black)))
+                        g.DrawString(DrawOtherText, rowFont, mark, new PointF(220, r.Y));
                 if (DrawOtherIndex2.IndexOf(index) != -1)
-                    g.DrawString(DrawOtherText2, new Font("宋体", 9), new SolidBrush(Color.FromArgb(125, Color.Black)), new PointF(320, r.Y));
-                g.DrawString(msg, new Font("宋体", 9), new SolidBrush(Color.Black), new PointF(3, y));
+                    using (SolidBrush mark = new SolidBrush(Color.FromArgb(125, Color.Black)))
+                        g.DrawString(DrawOtherText2, rowFont, mark, new PointF(320, r.Y));
+                g.DrawString(msg, rowFont, Brushes.Black, new PointF(3, y));
             }
         }
         public void DrawOther(string text,List<int> indexs)
@@ -323,6 +329,8 @@ namespace MelvoBex.Control.SystemData
             {
                 // Delete blanks the row's text instead of removing it, so indices of later rows
                 // stay stable.
+                if (this.SelectedIndex < 0)
+                    return;
                 setListMsg(this.SelectedIndex, "");
                 OnDelEvent(e);
             }
@@ -330,7 +338,7 @@ namespace MelvoBex.Control.SystemData
 
         private void Past_Click(object sender, EventArgs e)
         {
-            if (tempString != null)
+            if (tempString != null && this.SelectedIndex >= 0)
             {
                 // Paste overwrites the selected row with the stored text. Copy and Cut only set
                 // that text from within this control; it is not the system clipboard.
@@ -341,7 +349,9 @@ namespace MelvoBex.Control.SystemData
 
         private void Copy_Click(object sender, EventArgs e)
         {
-            // This assumes a row is selected. SelectedItem is null otherwise, and ToString throws.
+            // Nothing is copied when no row is selected.
+            if (SelectedItem == null)
+                return;
             tempString = SelectedItem.ToString();
             Past.Enabled = true;
             OnCopyEvent(e);
@@ -351,6 +361,8 @@ namespace MelvoBex.Control.SystemData
         {
             // cutEvent is raised before the row is blanked, so handlers still see the original
             // text at SelectedIndex.
+            if (SelectedItem == null)
+                return;
             OnCutEvent(e);
             tempString = SelectedItem.ToString();
             Past.Enabled = true;
@@ -758,6 +770,8 @@ namespace MelvoBex.Control.SystemData
             {
                 components.Dispose();
             }
+            if (disposing)
+                rowFont.Dispose();
             base.Dispose(disposing);
         }
 
