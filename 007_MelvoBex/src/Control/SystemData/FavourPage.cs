@@ -532,14 +532,14 @@ namespace MelvoBex.Control.SystemData
         {
             // Called only from BuildEventCommands with a non-empty list; personFavourList[0] is
             // read unconditionally further down. Every string whose name contains face_name is
-            // reused in list order and paired with a person by position. When GameStr.Data is null
-            // or empty, the whole block is skipped and FaceShowNameList stays empty.
+            // reused in list order and paired with a person by position. When GameStr.Data is null,
+            // the whole block is skipped and FaceShowNameList stays empty.
             UIEventParameters upd_Parameters = new UIEventParameters();
             string face_name = "好感人物名称";
             int static_max_value = 0;
             int extract_max_value = 100;
             //if the str is existed, then get the value; else create new string;
-            if (TempVar.Pdata.GameStr.Data != null && TempVar.Pdata.GameStr.Data.Count > 0)
+            if (TempVar.Pdata.GameStr.Data != null)
             {
                 for (int i = 0; i < TempVar.Pdata.GameStr.Data.Count; i++)
                 {
