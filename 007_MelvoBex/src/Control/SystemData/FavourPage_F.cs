@@ -211,6 +211,10 @@ namespace MelvoBex.Control.SystemData
 
             _personFavour.FaceStartY = _personFavour.FaceStartY == 0 ? _faceStartLocation.Y : _personFavour.FaceStartY;
 
+            _personFavour.MaxFaceCount = _personFavour.MaxFaceCount == 0 ? 6 : _personFavour.MaxFaceCount;
+
+            _personFavour.FaceColumnCount = _personFavour.FaceColumnCount == 0 ? 3 : _personFavour.FaceColumnCount;
+
             // The work bitmap matches the game screen size; element positions are in screen pixels
             // and are scaled only when painted.
             _bitmap = new Bitmap(TempVar.Pdata.Screen_hash.Width, TempVar.Pdata.Screen_hash.Height);
@@ -271,11 +275,10 @@ namespace MelvoBex.Control.SystemData
             {
                 fileName = "当前立绘名称";
 
-                // FavourNameColor is indexed before the null check at 485, so ExtractName being
-                // present implies the colour array exists.
+                // Without a stored name colour, the colour shown in the form is used.
                 currentImage = DrawTextToViewportBitmap(
                     fileName,
-                    Color.FromArgb(
+                    _personFavour.FavourNameColor == null ? _favourPage.picFavourNameColor.BackColor : Color.FromArgb(
                         _personFavour.FavourNameColor[0],
                         _personFavour.FavourNameColor[1],
                         _personFavour.FavourNameColor[2],
@@ -442,7 +445,7 @@ namespace MelvoBex.Control.SystemData
 
                 currentImage = DrawTextToViewportBitmap(
                     fileName, 
-                    Color.FromArgb(
+                    _personFavour.FavourValueColor == null ? _favourPage.picFavourValueColor.BackColor : Color.FromArgb(
                         _personFavour.FavourValueColor[0],
                         _personFavour.FavourValueColor[1],
                         _personFavour.FavourValueColor[2],
@@ -1094,9 +1097,9 @@ namespace MelvoBex.Control.SystemData
             // rebuilds the list.
             ViewportBitmap[] faceViews = new ViewportBitmap[_fcImageViewList.Count];
 
-            // UpdateFaceCount adds or removes at most one entry per list per call, which matches a
-            // numeric control stepping by one; a larger jump leaves the side lists out of step
-            // with the avatar count.
+            // UpdateFaceCount trims longer lists to the count but adds at most one entry per list
+            // per call, which matches a numeric control stepping by one; a larger increase leaves
+            // the side lists shorter than the avatar count.
             UpdateFaceCount(_personFavour.MaxFaceCount);
 
             _fcImageViewList.CopyTo(faceViews);
@@ -1173,7 +1176,7 @@ namespace MelvoBex.Control.SystemData
         {
             // Grid shape: MaxFaceCount 7 with FaceColumnCount 3 gives count 2 full rows and
             // remainder 1, so 3+3+1 = 7 cells. FaceColumnCount must be non-zero here or the
-            // division throws; Init seeds it to 3 in the form, but this reads the stored value.
+            // division throws; the constructor seeds a stored 0 to 3.
             var count = _personFavour.MaxFaceCount / _personFavour.FaceColumnCount;
 
             var remainder = _personFavour.MaxFaceCount % _personFavour.FaceColumnCount;
@@ -1294,9 +1297,12 @@ namespace MelvoBex.Control.SystemData
             if (string.IsNullOrEmpty(name))
             {
                 _etNameInfo = null;
-                _personFavour.ExtractName.ImagePath = string.Empty;
-                _personFavour.ExtractName.X = 0;
-                _personFavour.ExtractName.Y = 0;
+                if (_personFavour.ExtractName != null)
+                {
+                    _personFavour.ExtractName.ImagePath = string.Empty;
+                    _personFavour.ExtractName.X = 0;
+                    _personFavour.ExtractName.Y = 0;
+                }
             }
             else
             {
@@ -1325,12 +1331,10 @@ namespace MelvoBex.Control.SystemData
 
                 _personFavour.ExtractName.ImagePath = string.Empty;
 
-                // The stored position is always reset to the portrait offset, even when the view
-                // above kept its dragged position, so the two can differ until the next drag or
-                // typed change.
-                _personFavour.ExtractName.X = _etImageView.x;
+                // The stored position follows the view, so a kept dragged position is saved too.
+                _personFavour.ExtractName.X = _etNameInfo.x;
 
-                _personFavour.ExtractName.Y = _etImageView.y + _etNameFixedSpaceValue;
+                _personFavour.ExtractName.Y = _etNameInfo.y;
             }
         }
 
@@ -1347,9 +1351,12 @@ namespace MelvoBex.Control.SystemData
             {
                 _etFavourInfo = null;
 
-                _personFavour.ExtractFavourValue.ImagePath = string.Empty;
-                _personFavour.ExtractFavourValue.X = 0;
-                _personFavour.ExtractFavourValue.Y = 0;
+                if (_personFavour.ExtractFavourValue != null)
+                {
+                    _personFavour.ExtractFavourValue.ImagePath = string.Empty;
+                    _personFavour.ExtractFavourValue.X = 0;
+                    _personFavour.ExtractFavourValue.Y = 0;
+                }
             }
             else
             {
@@ -1377,11 +1384,10 @@ namespace MelvoBex.Control.SystemData
 
                 _personFavour.ExtractFavourValue.ImagePath = string.Empty;
 
-                // As with the name, the stored position is reset to the background offset while an
-                // existing view keeps its own.
-                _personFavour.ExtractFavourValue.X = _fbgImageView.x + 1;
+                // As with the name, the stored position follows the view.
+                _personFavour.ExtractFavourValue.X = _etFavourInfo.x;
 
-                _personFavour.ExtractFavourValue.Y = _fbgImageView.y + 1;
+                _personFavour.ExtractFavourValue.Y = _etFavourInfo.y;
             }
 
             bitmap = null;
@@ -2005,12 +2011,12 @@ namespace MelvoBex.Control.SystemData
         /// <param name="count"></param>
         private void UpdateFaceCount(Int32 count)
         {
-            // Each list grows or shrinks by one only when it is already non-empty; an empty list
-            // stays empty. Added portrait and name views have no bitmap; AddFaceName fills missing
+            // Each list shrinks to the count or grows by one only when it is already non-empty; an
+            // empty list stays empty. Added portrait and name views have no bitmap; AddFaceName fills missing
             // name bitmaps later.
             if (_fcImageInfoList != null && _fcImageInfoList.Count > 0)
             {
-                if (_fcImageInfoList.Count > count)
+                while (_fcImageInfoList.Count > count)
                 {
                     _fcImageInfoList.RemoveAt(_fcImageInfoList.Count - 1);
                 }
@@ -2023,7 +2029,7 @@ namespace MelvoBex.Control.SystemData
 
             if (_fcNameInfoList != null && _fcNameInfoList.Count > 0)
             {
-                if (_fcNameInfoList.Count > count)
+                while (_fcNameInfoList.Count > count)
                 {
                     _fcNameInfoList.RemoveAt(_fcNameInfoList.Count - 1);
                 }
@@ -2036,7 +2042,7 @@ namespace MelvoBex.Control.SystemData
 
             if (_personFavour.FaceShowList != null && _personFavour.FaceShowList.Count > 0)
             {
-                if (_personFavour.FaceShowList.Count > count)
+                while (_personFavour.FaceShowList.Count > count)
                 {
                     _personFavour.FaceShowList.RemoveAt(_personFavour.FaceShowList.Count - 1);
                 }
@@ -2049,7 +2055,7 @@ namespace MelvoBex.Control.SystemData
 
             if (_personFavour.FaceNameList != null && _personFavour.FaceNameList.Count > 0)
             {
-                if (_personFavour.FaceNameList.Count > count)
+                while (_personFavour.FaceNameList.Count > count)
                 {
                     _personFavour.FaceNameList.RemoveAt(_personFavour.FaceNameList.Count - 1);
                 }
@@ -2062,7 +2068,7 @@ namespace MelvoBex.Control.SystemData
 
             if (_personFavour.PersonFavoutList != null && _personFavour.PersonFavoutList.Count > 0)
             {
-                if (_personFavour.PersonFavoutList.Count > count)
+                while (_personFavour.PersonFavoutList.Count > count)
                 {
                     _personFavour.PersonFavoutList.RemoveAt(_personFavour.PersonFavoutList.Count - 1);
                 }
