@@ -275,6 +275,9 @@ namespace MelvoBex.Control.SystemData {
             // Each paint keeps a copy of the whole preview for the selected entry; Building only
             // saves entries that have such a copy, so an entry never shown in the preview is
             // skipped.
+            if(_extractImages[_ctlDetails.lbxPersonList.SelectedIndex] != null) {
+                _extractImages[_ctlDetails.lbxPersonList.SelectedIndex].Dispose();
+            }
             _extractImages[_ctlDetails.lbxPersonList.SelectedIndex] = (Bitmap)_bitmap.Clone();
         }
         public void MouseDownPictureBox(object sender, MouseEventArgs e) {
