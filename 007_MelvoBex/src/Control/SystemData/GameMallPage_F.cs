@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.IO;
 using System.Drawing;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Drawing.Text;
 using MelvoBex.Root;
@@ -29,6 +30,7 @@ namespace MelvoBex.Control.SystemData
                 using (Stream ms = new MemoryStream(data))
                 {
                     BinaryFormatter binFormat = new BinaryFormatter();
+                    binFormat.Binder = new MallBinder();
 
                     mall = binFormat.Deserialize(ms) as GameMallModel;
                 }
@@ -36,6 +38,31 @@ namespace MelvoBex.Control.SystemData
             catch
             {
                 mall = new GameMallModel();
+            }
+        }
+
+        private sealed class MallBinder : SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type t = Type.GetType(typeName + ", " + assemblyName);
+                if (t == null || !IsAllowed(t))
+                    throw new SerializationException(typeName);
+                return t;
+            }
+
+            private static bool IsAllowed(Type t)
+            {
+                if (t.IsArray) return IsAllowed(t.GetElementType());
+                if (t.Assembly == typeof(GameMallModel).Assembly) return true;
+                if (t.IsPrimitive || t.IsEnum || t == typeof(string) || t == typeof(decimal) || t == typeof(DateTime)) return true;
+                if (t.IsGenericType && t.Assembly == typeof(object).Assembly && t.Namespace == "System.Collections.Generic")
+                {
+                    foreach (Type a in t.GetGenericArguments())
+                        if (!IsAllowed(a)) return false;
+                    return true;
+                }
+                return false;
             }
         }
 
