@@ -54,6 +54,8 @@ namespace MelvoBex.Control.SystemData
 
             if (SystemWin.systemData == null)
                 return;
+
+            update();
         }
 
         /// <summary>
