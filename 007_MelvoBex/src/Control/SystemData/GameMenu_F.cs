@@ -256,8 +256,9 @@ namespace MelvoBex.Control.SystemData
         {
             if (startPos != null && startPos.Count > 0)
             {
-                main.startX.Value = (int)data.ButtonsEx[0].X;
-                main.startY.Value = (int)data.ButtonsEx[0].Y;
+                int gI = getFirstI() == -1 ? 0 : getFirstI();
+                main.startX.Value = (int)data.ButtonsEx[gI].X;
+                main.startY.Value = (int)data.ButtonsEx[gI].Y;
             }
             main.span.Value = getSpan(main.chbRow.Checked);
             
@@ -349,9 +350,8 @@ namespace MelvoBex.Control.SystemData
             if (canSetLog) LogClass.AddLog(LogClass.操作类型.鼠标单击, "按钮设置", logName + "按钮-" + data.ButtonsEx[index].Index + "=>" + btnIndex);
             data.ButtonsEx[index].Index = btnIndex;
             AvgButton btn = btnIndex >= SystemWin.systemData.Buttons.Count ? null : SystemWin.systemData.Buttons[btnIndex];
-            // Indexes Buttons with the new value directly, so btnIndex must be below
-            // Buttons.Count.
-            if (SystemWin.systemData.Buttons[data.ButtonsEx[index].Index].NoneImage.name == "") buttonsV[index] = null;
+            // An index past the button list gives no button, so the slot gets no viewport.
+            if (btn == null || btn.NoneImage.name == "") buttonsV[index] = null;
             else setBtnVIndex(index);
         }
         /// <summary>
@@ -372,7 +372,7 @@ namespace MelvoBex.Control.SystemData
                 // index does not change.
                 setIndexButton(index, data.ButtonsEx[index].Index);
                 canSetLog = true;
-                ((TextButton)btnHash[index]).setText(SystemWin.systemData.Buttons[data.ButtonsEx[index].Index].Name, false, data.ButtonsEx[index].Index);
+                ((TextButton)btnHash[index]).setText(data.ButtonsEx[index].Index >= SystemWin.systemData.Buttons.Count ? "" : SystemWin.systemData.Buttons[data.ButtonsEx[index].Index].Name, false, data.ButtonsEx[index].Index);
             }
             else
             {
