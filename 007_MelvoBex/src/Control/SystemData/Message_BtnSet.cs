@@ -104,9 +104,16 @@ namespace MelvoBex.Control.SystemData
             }
 
             // 设置坐标
+            int start = 0;
+            for (int i = tempData.TalkWin.ButtonsEx.Length - 1; i >= 0; i--)
+            {
+                if (!(SystemWin.systemData.Buttons[tempData.TalkWin.ButtonsEx[i].Index].MoveImage.name == ""
+                    && SystemWin.systemData.Buttons[tempData.TalkWin.ButtonsEx[i].Index].NoneImage.name == ""))
+                    start = i;
+            }
             try
             {
-                buttonX.Value = tempData.TalkWin.ButtonsEx[SelectButtonIndex != -1 ? SelectButtonIndex : 0].X;
+                buttonX.Value = tempData.TalkWin.ButtonsEx[start].X;
             }
             catch
             {
@@ -114,7 +121,7 @@ namespace MelvoBex.Control.SystemData
             }
             try
             {
-                buttonY.Value = tempData.TalkWin.ButtonsEx[SelectButtonIndex != -1 ? SelectButtonIndex : 0].Y;
+                buttonY.Value = tempData.TalkWin.ButtonsEx[start].Y;
             }
             catch
             {
