@@ -151,9 +151,8 @@ namespace MelvoBex.Control.SystemData
                 else
                     imageButtons[i] = new ImageButton(img, data.TalkWin.ButtonsEx[i].X, data.TalkWin.ButtonsEx[i].Y, true, false);
             }
-            // SelectPic is used to index the button list directly here, unlike initTalkWin, which
-            // goes through the range-checked getAvgButton.
-            main.textButton1.setText(SystemWin.systemData.Buttons[data.SelectPic].Name, false, data.SelectPic);
+            // SelectPic goes through the range-checked getAvgButton here, as in initTalkWin.
+            main.textButton1.setText(getAvgButton(data.SelectPic) == null ? "" : getAvgButton(data.SelectPic).Name, false, data.SelectPic);
         }
         /// <summary>
         /// Returns false only when every visible button among the first five sits where an evenly
@@ -671,10 +670,10 @@ namespace MelvoBex.Control.SystemData
         /// </summary>
         public void setShowXY(int x = 0, int y = 0)
         {
-            isInit = true;
             //X与Y
             if (tempBSF == null || tempBSF.isInit)
                 return;
+            isInit = true;
             tempBSF.buttonX.ValueChanged -= new EventHandler(tempBSF.buttonX_ValueChanged);
             tempBSF.buttonY.ValueChanged -= new EventHandler(tempBSF.buttonY_ValueChanged);
             tempBSF.buttonX.Value = x;
@@ -933,8 +932,8 @@ namespace MelvoBex.Control.SystemData
             int vY = viewport.y;
             data.TalkWin.P_x1 = viewport.x = getX;
             data.TalkWin.P_y1 = viewport.y = getY;
-            int w = viewport.width + vX - getX;
-            int h = viewport.height + vY - getY;
+            int w = viewport.width + vX - picTalk.x - getX;
+            int h = viewport.height + vY - picTalk.y - getY;
             viewport.width = data.TalkWin.P_viewW = w <= 0 ? 1 : w;
             viewport.height = data.TalkWin.P_viewH = h <= 0 ? 1 : h;
         }
@@ -947,7 +946,7 @@ namespace MelvoBex.Control.SystemData
             // The right edge follows the pointer directly. The side margin, converted to game
             // pixels, is taken off the pointer position first.
             int w = (int)(e.X / zoom) - viewport.x - (int)(d_val / zoom);
-            int h = viewport.height + vY - y2 - (int)(d_val_y / zoom);
+            int h = viewport.height + vY - picTalk.y - y2;
             viewport.width = data.TalkWin.P_viewW = w <= 0 ? 1 : w;
             viewport.height = data.TalkWin.P_viewH = h <= 0 ? 1 : h;
             isInit = false;
@@ -959,8 +958,8 @@ namespace MelvoBex.Control.SystemData
             int vX = viewport.x;
             int vY = viewport.y;
             data.TalkWin.P_x1 = viewport.x = getX;
-            int w = viewport.width + vX - getX;
-            int h = (int)(e.Y / zoom) - viewport.y;
+            int w = viewport.width + vX - picTalk.x - getX;
+            int h = (int)(e.Y / zoom) - viewport.y - (int)(d_val_y / zoom);
             viewport.width = data.TalkWin.P_viewW = w <= 0 ? 1 : w;
             viewport.height = data.TalkWin.P_viewH = h <= 0 ? 1 : h;
             isInit = false;
