@@ -72,7 +72,7 @@ namespace MelvoBex.Control.SystemData
             main.t_height.Value = data.Viewport.Height;
             //关闭按钮
             int b = data.CloseEx.Index >= Dialog._2.SystemWin.systemData.Buttons.Count ? Dialog._2.SystemWin.systemData.Buttons.Count - 1 : data.CloseEx.Index;
-            main.buttonIndex.setText(Dialog._2.SystemWin.systemData.Buttons[b].Name, false);
+            if (b >= 0) main.buttonIndex.setText(Dialog._2.SystemWin.systemData.Buttons[b].Name, false);
             main.b_x.Value = data.CloseEx.X;
             main.b_y.Value = data.CloseEx.Y;
         }
