@@ -34,6 +34,15 @@ namespace MelvoBex.Control
 
             int xp = 30;
 
+            if (typePanelList != null)
+            {
+                foreach (Panel old in typePanelList)
+                {
+                    this.Controls.Remove(old);
+                    old.Dispose();
+                }
+            }
+
             typeLabelList = new List<Label>();
             typePanelList = new List<Panel>();
 
