@@ -171,7 +171,7 @@ namespace MelvoBex.Control_F.BladeControl_F
         public bool canBreak()
         {
             // This is the net count of loops entered before the current index. Each 进入循环 adds one,
-            // each 中断循环 removes one, and 重复循环 is not counted. E.g. [进入循环, 等待, 进入循环, 中断循环] with
+            // each 重复循环 removes one, and 中断循环 is not counted. E.g. [进入循环, 等待, 进入循环, 重复循环] with
             // index 4 gives 2 - 1 = 1, so true; index 0 or an empty list gives false. An index
             // above the list's Count throws.
             int nLoopIndex = 0;
@@ -187,7 +187,7 @@ namespace MelvoBex.Control_F.BladeControl_F
                     nLoopIndex++;
                 }
 
-                if (dataList[i].Code == DataStructure.EventCommand.EventID.中断循环)
+                if (dataList[i].Code == DataStructure.EventCommand.EventID.重复循环)
                 {
                     //已经结束
                     nLoopIndex--;
