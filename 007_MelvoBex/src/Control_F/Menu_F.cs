@@ -827,9 +827,9 @@ namespace MelvoBex.Control_F
 
             LogClass.AddLog(LogClass.操作类型.鼠标单击, "作品发布-旧版", "");
             //保存
-            saveProject();
             if (!TempVar.Pdata.HardMode)
                 TempVar.MainForm.eventPanel.eventListEasy2.function.C_dataToTag();
+            saveProject();
             if (!ShowProtocol(0))
                 return;
 
