@@ -272,7 +272,7 @@ namespace MelvoBex.CustomUI
             // Other extensions show on the canvas but leave the earlier bytes.
             if (file_name.Contains(".png") || file_name.Contains(".PNG"))
                 cuitem.PreImge = ImageClass.BitmapToBytes(new Bitmap(img), true);
-            else if (file_name.Contains(".Jpeg") || file_name.Contains(".JPEG"))
+            else if (file_name.Contains(".jpg") || file_name.Contains(".JPG") || file_name.Contains(".jpeg") || file_name.Contains(".Jpeg") || file_name.Contains(".JPEG"))
                 cuitem.PreImge = ImageClass.BitmapToBytes(new Bitmap(img), false);
             cuitem.Pre_x = prebefore_x; cuitem.Pre_y = prebefore_y;
             main.picUIGood.Refresh();
@@ -779,6 +779,12 @@ namespace MelvoBex.CustomUI
                 d_y = 0;
                 d_x = (main.picUIGood.Width - (int)(bmp.Width * zoomU)) / 2;
                 d_x = d_x < 0 ? 0 : d_x;
+            }
+            if (zoomU > 1)
+            {
+                zoomU = 1;
+                d_x = (main.picUIGood.Width - bmp.Width) / 2;
+                d_y = (main.picUIGood.Height - bmp.Height) / 2;
             }
         }
         /// <summary>
