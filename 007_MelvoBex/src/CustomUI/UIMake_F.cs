@@ -205,6 +205,8 @@ namespace MelvoBex.CustomUI
             {
                 main.btnBgImage.setText(cuigs.BgImage.ImagePath, true);
                 main.btnBgImage.returns = new string[] { cuigs.BgImage.ImagePath };
+                bgbefore_x = cuigs.BgImage.X;
+                bgbefore_y = cuigs.BgImage.Y;
                 textOver(3, main.btnBgImage);
             }
             // g_count must be set before the goods area, because drawGood, run on the next paint,
@@ -711,9 +713,10 @@ namespace MelvoBex.CustomUI
             cuitemTemp = modGood.cuitem;
             // The goods dialog yields three controls per good (button, bought image, price text),
             // so gdData holds good i at positions i*3 to i*3+2.
+            int ctrlPos = (delIDList.Count > 0 && cuigs.GoodList.Count >= cuitem.Id) ? Math.Min((cuitem.Id - 1) * 3, gdData.ControlList.Count) : gdData.ControlList.Count;
             for (int i = 0; i < 3; i++)
             {
-                gdData.ControlList.Add(temdata.ControlList[i]);
+                gdData.ControlList.Insert(ctrlPos + i, temdata.ControlList[i]);
             }
             #endregion
             main.g_count.Enabled = false;
@@ -766,7 +769,7 @@ namespace MelvoBex.CustomUI
             int index = main.dataView_good.SelectedRows[0].Index;
             for (int i = index * 3; i < index * 3 + 3; i++)
             {
-                if (i >= gdData.ControlList.Count) continue;
+                if (index * 3 >= gdData.ControlList.Count) continue;
                 // The same position is removed each time, because later entries shift down; this
                 // takes out the three controls of this good.
                 gdData.ControlList.RemoveAt(index * 3);
@@ -1341,7 +1344,7 @@ namespace MelvoBex.CustomUI
                 UIExClass.makeEvent(Rdata, EventCommand.EventID.IF语句开始); //IF(变量==数值){
                 {
                     UIExClass.makeEvent(Rdata, EventCommand.EventID.系统_商城切换显示, 1, (int)VarComputeUnit.Computer.等于, "已购买_" + cuIndex + "_" + gbmp.Id, "kong.png", gbmp.BuyedIndex);
-                    UIExClass.makeEvent(Rdata, EventCommand.EventID.系统_随时间换UI按键, 1, (int)VarComputeUnit.Computer.绑定, "购买按钮_" + cuIndex + "_" + gbmp.Id, "购买按钮_" + cuIndex, gbmp.BuyedIndex, cuigs.BuyBtnIndex);
+                    UIExClass.makeEvent(Rdata, EventCommand.EventID.系统_随时间换UI按键, 1, (int)VarComputeUnit.Computer.绑定, "购买按钮_" + cuIndex + "_" + gbmp.Id, "购买按钮_" + cuIndex, gbmp.BuyVarIndex, cuigs.BuyBtnIndex);
                     UIExClass.makeEvent(Rdata, EventCommand.EventID.系统_随时间数字数组_更新_寒必胜, 1, (int)VarComputeUnit.Computer.绑定, "商品_" + cuIndex + "_" + gbmp.Id, "", gbmp.GoodExIndex);
 
                     if (cuigs.TipsF.ImagePath != "" && cuigs.TipsOk.ImagePath != "")
