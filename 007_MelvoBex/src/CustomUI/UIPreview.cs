@@ -235,7 +235,7 @@ namespace MelvoBex.CustomUI
         {
             Bitmap background = new Bitmap(TempVar.Pdata.Screen_hash.Width, TempVar.Pdata.Screen_hash.Height);
             Graphics g = Graphics.FromImage(background);  //创建画布
-            for (int i = 0; i < mainUIData.ControlList.Count; i++)
+            for (int i = 0; mainUIData.ControlList != null && i < mainUIData.ControlList.Count; i++)
             {
                 
                 CustomUIItem item = mainUIData.ControlList[i];
