@@ -253,6 +253,10 @@ namespace MelvoBex.Dialog
             {
                 this._AbsolutePositionTable = AbsolutePositionTable;
                 this._RelativePositionTable = RelativePositionTable;
+                this.Speed = speed;
+                InitHashtable();
+                InitControl();
+                InitParams();
                 return this.ShowDialog();
             }
 
