@@ -79,6 +79,10 @@ namespace MelvoBex.Dialog._11 {
                     }
                 }
             }
+            for (int p = 0; p < TempVar.Pdata.System.FBtnList.Count; p++) {
+                DataStructure.FloatButtonData fBtn = TempVar.Pdata.System.FBtnList[p];
+                changeMusicNewEx(fBtn.EventList);
+            }
             #endregion
 
             // The selected map goes to whichever list shows it: eventListHard takes the event
@@ -105,6 +109,7 @@ namespace MelvoBex.Dialog._11 {
         private string getNewName(string oldName, string nameEx) {
             // Everything before the part getEndFile returns is kept, and nameEx is appended in its
             // place. If getEndFile gives "ogg" for BGM\a.ogg, nameEx "mp3" yields BGM\a.mp3.
+            if (oldName == "") return oldName;
             string temp = FileClass.getEndFile(oldName);
             return oldName.Substring(0, oldName.Length - temp.Length) + nameEx;
         }
@@ -797,6 +802,10 @@ namespace MelvoBex.Dialog._11 {
                         listRemoveMusic(cuiItem.EventList);
                     }
                 }
+            }
+            for (int p = 0; p < TempVar.Pdata.System.FBtnList.Count; p++) {
+                DataStructure.FloatButtonData fBtn = TempVar.Pdata.System.FBtnList[p];
+                listRemoveMusic(fBtn.EventList);
             }
 
             if (musicList.Count == 0) {
