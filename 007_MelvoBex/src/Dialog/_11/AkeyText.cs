@@ -160,6 +160,8 @@ namespace MelvoBex.Dialog._11
                     setBar(getV(num), num);
                 }
             }
+            if (isShowBar && num != count)
+                setBar(getV(count), count);
         }
         /// <summary>
         /// 剧本文本优化
@@ -208,6 +210,8 @@ namespace MelvoBex.Dialog._11
                 }
                  setBar(getV(num), num);
             }
+            if (num != count)
+                setBar(getV(count), count);
         }
         private void btnClose_Click(object sender, EventArgs e)
         {
@@ -270,7 +274,7 @@ namespace MelvoBex.Dialog._11
                     if (Regex.IsMatch(arr[i].ToString(), sign)&&i-1>0)//当前字符是符号
                     {
                         if (i + 1 < arr.Length && Regex.IsMatch(arr[i + 1].ToString(), sign))//后面是符号
-                            continue;
+                        { }
                         else if (!Regex.IsMatch(arr[i - 1].ToString(), sign))
                         {
                             // LastIndexOf finds the last copy of the previous character in
@@ -349,7 +353,7 @@ namespace MelvoBex.Dialog._11
                 for (int j = 0; j < var_list.Count;j++ )
                 {
                     // A marker is placed once new_text has reached its position, shifted by d_x.
-                    // Only one marker is handled per character, because RemoveAt followed by break
+                    // Every reached marker is handled per character, because RemoveAt followed by j--
                     // keeps the loop from skipping entries.
                     if (var_list[j].index + d_x > new_text.Length)
                         continue;
@@ -372,7 +376,7 @@ namespace MelvoBex.Dialog._11
                         new_text = new_text.Insert(var_list[j].index + d_x, var_list[j].value);
                     d_x += var_list[j].value.Length;
                     var_list.RemoveAt(j);
-                    break;
+                    j--;
                 }
             }
             int H = message.GetTextDrawHeight(this.CreateGraphics(), new_text);
@@ -445,7 +449,7 @@ namespace MelvoBex.Dialog._11
             List<string> textList = new List<string>();
             List<itemEx> colorList = new List<itemEx>();
             //记录颜色变量字符串
-            string[] arr0 = Regex.Split(finText, @"(\\[Cc]\[[0-9]+,[0-9]+,[0-9]+\])+");
+            string[] arr0 = Regex.Split(finText, @"(\\[Cc]\[[0-9]+,[0-9]+,[0-9]+\])");
             foreach (string s0 in arr0)
             {
                 if (Regex.IsMatch(s0, @"(\\[Cc]\[[0-9]+,[0-9]+,[0-9]+\])+")) 
@@ -453,7 +457,7 @@ namespace MelvoBex.Dialog._11
                     colorList.Add(new itemEx(s0, ""));
                     continue;//为颜色标记，跳过
                 }
-                string[] arr = Regex.Split(s0, @"(\\[\|\.\>\=])+");
+                string[] arr = Regex.Split(s0, @"(\\[\|\.\>\=])");
                 foreach (string s in arr)
                 {
                     if (Regex.IsMatch(s, @"(\\[\|\.\>\=])+"))
@@ -461,7 +465,7 @@ namespace MelvoBex.Dialog._11
                         colorList.Add(new itemEx(s, ""));
                         continue;//为颜色标记，跳过
                     }
-                    string[] arr2 = Regex.Split(s, @"(\\[WwSs]\[[0-9]+])+");
+                    string[] arr2 = Regex.Split(s, @"(\\[WwSs]\[[0-9]+])");
                     foreach (string s2 in arr2)
                     {
                         if (Regex.IsMatch(s2, @"(\\[WwSs]\[[0-9]+])+"))
@@ -469,7 +473,7 @@ namespace MelvoBex.Dialog._11
                             colorList.Add(new itemEx(s2, ""));
                             continue;//为颜色标记，跳过
                         }
-                        string[] arr1 = Regex.Split(s2, @"(\\[VvXxTt]\[[0-9]+])+");
+                        string[] arr1 = Regex.Split(s2, @"(\\[VvXxTt]\[[0-9]+])");
                         foreach (string s1 in arr1)
                         {
                             if (Regex.IsMatch(s1, @"(\\[VvXx]\[[0-9]+])+"))
