@@ -548,11 +548,14 @@ namespace MelvoBex.Dialog._11
         }
         public void bindLocalInfo()
         {
-            this.writertags = "";
-            this.activity = "";
-            this.world = "";
             string gindex = webindex;
-            if (gindex != "")
+            if (gindex != "-1")
+            {
+                this.writertags = "";
+                this.activity = "";
+                this.world = "";
+            }
+            if (gindex != "" && gindex != "-1")
             {
                 IList<SortObject> LocalPlist = new List<SortObject>();
                 LocalPlist.Add(new SortObject("action", "get_game_tags"));
@@ -636,7 +639,7 @@ namespace MelvoBex.Dialog._11
 				','
 			});
 
-            if(gindex != null && gindex.Length > 0)
+            if(gindex != null && gindex.Length > 0 && gindex != "-1")
             {
                 int status = CheckAudited(Convert.ToInt32(gindex));
                 if (status == 2 || status == 3 || status == -6)
@@ -1673,7 +1676,7 @@ namespace MelvoBex.Dialog._11
                 Size size = ImageClass.getTextSize(graphics, ((Label)sender).Text, font);
                 graphics.FillPath(new SolidBrush(Color.FromArgb(247, 248, 250)), this.roundedRect6);
                 e.Graphics.DrawImage(bitmap, 0, 0, bitmap.Width, bitmap.Height);
-                e.Graphics.DrawString(((Control)sender).Text, new Font("黑体", 11), new SolidBrush(Color.DarkGray), (((Control)sender).Width - size.Width) / 2 - 4, (((Control)sender).Height - size.Height) / 2 - 1);
+                e.Graphics.DrawString(((Label)sender).Text, new Font("黑体", 11), new SolidBrush(Color.DarkGray), (((Label)sender).Width - size.Width) / 2 - 4, (((Label)sender).Height - size.Height) / 2 - 1);
             }
             else
             {
@@ -1683,7 +1686,7 @@ namespace MelvoBex.Dialog._11
                     Size size = ImageClass.getTextSize(graphics, ((Label)sender).Text, font);
                     graphics.FillPath(new SolidBrush(Color.FromArgb(255, 172, 40)), this.roundedRect6);
                     e.Graphics.DrawImage(bitmap, 0, 0, bitmap.Width, bitmap.Height);
-                    e.Graphics.DrawString(((Control)sender).Text, new Font("黑体", 11), new SolidBrush(Color.White), (((Control)sender).Width - size.Width) / 2 - 4, (((Control)sender).Height - size.Height) / 2 - 1);
+                    e.Graphics.DrawString(((Label)sender).Text, new Font("黑体", 11), new SolidBrush(Color.White), (((Label)sender).Width - size.Width) / 2 - 4, (((Label)sender).Height - size.Height) / 2 - 1);
                 }
                 else
                 {
@@ -1692,7 +1695,7 @@ namespace MelvoBex.Dialog._11
                     graphics.FillPath(new SolidBrush(Color.LightGray), this.roundedRect6);
                     graphics.DrawPath(Pens.LightGray, this.roundedRect6);
                     e.Graphics.DrawImage(bitmap, 0, 0, bitmap.Width, bitmap.Height);
-                    e.Graphics.DrawString(((Control)sender).Text, new Font("黑体", 11), new SolidBrush(Color.FromArgb(43,43,43)), (((Control)sender).Width - size.Width) / 2 - 4, (((Control)sender).Height - size.Height) / 2 - 1);
+                    e.Graphics.DrawString(((Label)sender).Text, new Font("黑体", 11), new SolidBrush(Color.FromArgb(43,43,43)), (((Label)sender).Width - size.Width) / 2 - 4, (((Label)sender).Height - size.Height) / 2 - 1);
                 }
             }
             graphics.Dispose();
