@@ -56,6 +56,7 @@ namespace MelvoBex.Dialog._11
                 successCount = 0;
 
                 string savePath = objArrayss[1].ToString();
+                if (fileCount == 0) setBar(savePath);
 
                 foreach (string item in path)
                 {
@@ -70,7 +71,14 @@ namespace MelvoBex.Dialog._11
                     setBar(savePath);
                 }
             }
-            catch { }
+            catch (Exception ex)
+            {
+                this.BeginInvoke(new MethodInvoker(delegate
+                {
+                    MessageBox.Show(this, ex.Message, this.Text);
+                    this.Close();
+                }));
+            }
         }
 
         delegate void Flush(String path);
@@ -89,7 +97,7 @@ namespace MelvoBex.Dialog._11
                 {
                     // The double casts avoid integer division, e.g. 3 of 4 files gives 75 rather
                     // than 0.
-                    int c = (int)((double)this.successCount / (double)this.fileCount * 100.0);//进度比
+                    int c = this.fileCount == 0 ? 100 : (int)((double)this.successCount / (double)this.fileCount * 100.0);//进度比
                     if (c > 100) return;
                     this.progressBar1.Value = c;
                     if (this.successCount >= this.fileCount)
