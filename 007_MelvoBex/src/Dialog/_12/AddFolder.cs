@@ -92,7 +92,7 @@ namespace MelvoBex.Dialog._12
 
                     // Replacing nameOri inside the last segment keeps the extension, e.g.
                     // "a.b.png" with "c" becomes "c.png". A false result keeps the dialog open.
-                    if(!FileClass.Rename(path,headPath + spilts[spilts.Length-1].Replace(nameOri,txtName.Text)))
+                    if(!FileClass.Rename(path,headPath + txtName.Text + spilts[spilts.Length-1].Substring(nameOri.Length)))
                     {
                         MessageBox.Show("已有同名文件，请尝试重新命名哦！=。=", "提示");
                         return;
