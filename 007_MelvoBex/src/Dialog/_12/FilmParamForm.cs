@@ -166,7 +166,7 @@ namespace MelvoBex.Dialog._12
             // Init runs first. Each SelectedIndex assignment also fires the change handler, so the
             // layout is redone with partly set indexes before this final pass.
             InitControlValue(ParamsString);
-            RefreshPosition(ParamsString);
+            RefreshPosition(AssignParams());
         }
 
         private void StartXComboBox_SelectedIndexChanged(object sender, EventArgs e)
