@@ -154,6 +154,8 @@ namespace MelvoBex.Dialog._13
                 if (hash["ret"] == null)
                 {
                     MessageBox.Show("  QAQ登录失败\n\n  " + fTask.content, "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    TempVar.IsSigIning = false;
+                    TempVar.MainForm.userPanel.function.update(true);
                     return;
                 }
                 if (hash["ret"] != null && (int)WebClass.JPropertyToObj(hash["ret"], typeof(int)) == 1)
@@ -304,6 +306,11 @@ namespace MelvoBex.Dialog._13
             }
             catch
             {
+                TempVar.IsSigIning = false;
+                TempVar.MainForm.userPanel.function.update(true);
+                MessageBox.Show("登录出现异常，请联系客服~", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                Close();
+                CloseWin();
             }
         }
 
