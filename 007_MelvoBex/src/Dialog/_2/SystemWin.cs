@@ -216,9 +216,9 @@ namespace MelvoBex.Dialog._2
 
             //保存数据
             TempVar.isNeedMakeBitmapFont = true;
-            // The working copy itself becomes the project's settings. Any later edit in this
-            // window writes straight into the project until the window closes.
-            TempVar.Pdata.System = systemData;
+            // A deep copy of the working copy becomes the project's settings. Later edits in this
+            // window stay in the working copy until OK or Apply is pressed again.
+            TempVar.Pdata.System = (DataStructure.SystemData)ProjectClass.DeepCopy(systemData);
             // CanOpen is false only while setUnSaveText runs. The constructor also resets it to
             // true.
             CanOpen = false;
