@@ -70,6 +70,7 @@ namespace MelvoBex.Dialog._9
 		{
 			InitializeComponent();
 			isDelButton = isDel;
+			FormClosing += (s, e) => { if (!btnClose.Enabled && e.CloseReason == CloseReason.UserClosing) e.Cancel = true; };
 		}
 
 		private void Akey_Load(object sender, EventArgs e)
@@ -195,43 +196,29 @@ namespace MelvoBex.Dialog._9
 				ImageClass.SaveImagePng(bitmap_2, s2);
 				bitmap_1.Dispose();
 				bitmap_2.Dispose();
-				// Must run before the loop below, because getXYWH there overwrites the clip fields
-				// that changeData reads.
+				// The loop below reuses the same clip fields, so buttons sharing a file get the
+				// same rectangle and shift.
 				changeData(index);
 				for (int i = 0; i < TempVar.Pdata.System.Buttons.Count; i++){
 					if (i == index)
 						continue;
 					string s3 = TempVar.Pdata.Project_path + "\\Graphics\\Button\\" + TempVar.Pdata.System.Buttons[i].MoveImage.name;
-					if (FileClass.getSubFileName(s3) == FileClass.getSubFileName(s1)) {
-						s3 = TempVar.Pdata.Project_path + "\\Graphics\\Button\\" + TempVar.Pdata.System.Buttons[i].NoneImage.name;
-						Bitmap bitmap3 = (Bitmap)ImageClass.loadImage(s3);
-						if (bitmap3 != null && bitmap3.Width == TempVar.Pdata.Screen_hash.Width && bitmap3.Height == TempVar.Pdata.Screen_hash.Height) {
-							getXYWH(bitmap1, bitmap3);
-							bitmap_1 = new Bitmap(clipW, clipH, bitmap3.PixelFormat); 
-							graphics_1 = Graphics.FromImage(bitmap_1);
-							graphics_1.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
-							graphics_1.DrawImage(bitmap3, clipX * -1, clipY * -1, TempVar.Pdata.Screen_hash.Width, TempVar.Pdata.Screen_hash.Height);
-							ImageClass.SaveImagePng(bitmap_1, s3);
-							bitmap_1.Dispose();
-							changeData(i);
-						}
+					string s4 = TempVar.Pdata.Project_path + "\\Graphics\\Button\\" + TempVar.Pdata.System.Buttons[i].NoneImage.name;
+					bool shareMove = FileClass.getSubFileName(s3) == FileClass.getSubFileName(s1);
+					if (!shareMove && FileClass.getSubFileName(s4) != FileClass.getSubFileName(s2))
+						continue;
+					s3 = shareMove ? s4 : s3;
+					Bitmap bitmap3 = (Bitmap)ImageClass.loadImage(s3);
+					if (bitmap3 != null && bitmap3.Width == TempVar.Pdata.Screen_hash.Width && bitmap3.Height == TempVar.Pdata.Screen_hash.Height) {
+						bitmap_1 = new Bitmap(clipW, clipH, bitmap3.PixelFormat); 
+						graphics_1 = Graphics.FromImage(bitmap_1);
+						graphics_1.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
+						graphics_1.DrawImage(bitmap3, clipX * -1, clipY * -1, TempVar.Pdata.Screen_hash.Width, TempVar.Pdata.Screen_hash.Height);
+						ImageClass.SaveImagePng(bitmap_1, s3);
+						bitmap_1.Dispose();
+						bitmap3.Dispose();
 					}
-					s3 = TempVar.Pdata.Project_path + "\\Graphics\\Button\\" + TempVar.Pdata.System.Buttons[i].NoneImage.name;
-					if (FileClass.getSubFileName(s3) == FileClass.getSubFileName(s2)) {
-						s3 = TempVar.Pdata.Project_path + "\\Graphics\\Button\\" + TempVar.Pdata.System.Buttons[i].MoveImage.name;
-						Bitmap bitmap3 = (Bitmap)ImageClass.loadImage(s3);
-						if (bitmap3 != null && bitmap3.Width == TempVar.Pdata.Screen_hash.Width && bitmap3.Height == TempVar.Pdata.Screen_hash.Height) {
-							clipH = clipW = clipY = clipX = 0;
-							getXYWH(bitmap2, bitmap3);
-							bitmap_2 = new Bitmap(clipW, clipH, bitmap3.PixelFormat); 
-							graphics_2 = Graphics.FromImage(bitmap_2);
-							graphics_2.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
-							graphics_2.DrawImage(bitmap3, clipX * -1, clipY * -1, TempVar.Pdata.Screen_hash.Width, TempVar.Pdata.Screen_hash.Height);
-							ImageClass.SaveImagePng(bitmap_2, s3);
-							bitmap_2.Dispose();
-							changeData(i);
-						}
-					}
+					changeData(i);
 				}
 				bitmap1.Dispose();
 				bitmap2.Dispose();
@@ -239,8 +226,7 @@ namespace MelvoBex.Dialog._9
 		}
 
 		/// <summary>
-		/// The rectangle comes entirely from one image, the one whose left edge is smaller; on a
-		/// tie bitmap1 wins. Its bounds are not merged with the other image's. Example: left 80 and
+		/// The rectangle covers the visible areas of both images merged. Example: left 80 and
 		/// right 380 give clipX 80 and clipW 300.
 		/// </summary>
 		private void getXYWH(Bitmap bitmap1, Bitmap bitmap2)
@@ -256,8 +242,14 @@ namespace MelvoBex.Dialog._9
 			var y22 = ImageClass.getBottomFirstY(bitmap2);
 			if(x11 > x21){
 				x11 = x21;
+			}
+			if(x12 < x22){
 				x12 = x22;
+			}
+			if(y11 > y21){
 				y11 = y21;
+			}
+			if(y12 < y22){
 				y12 = y22;
 			}
 
