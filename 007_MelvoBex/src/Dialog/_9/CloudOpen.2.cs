@@ -125,7 +125,7 @@ namespace MelvoBex.Dialog._9
         /// </summary>
         public void cloudProjceItem1_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (TempVar.uInfo == null && beforeIndex == cloudProjceItem1.SelectedIndex && totalIndex == cloudProjceItem1.Items.Count)
+            if (TempVar.uInfo == null || (beforeIndex == cloudProjceItem1.SelectedIndex && totalIndex == cloudProjceItem1.Items.Count))
                 return;
 
             beforeIndex = cloudProjceItem1.SelectedIndex;
