@@ -114,7 +114,7 @@ namespace MelvoBex.Dialog._9
 
         public void cloudProjceItem1_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (TempVar.uInfo == null && this.beforeIndex == this.cloudProjceItem1.SelectedIndex && this.totalIndex == this.cloudProjceItem1.Items.Count)
+            if (TempVar.uInfo == null || (this.beforeIndex == this.cloudProjceItem1.SelectedIndex && this.totalIndex == this.cloudProjceItem1.Items.Count))
                 return;
             this.beforeIndex = this.cloudProjceItem1.SelectedIndex;
             this.totalIndex = this.cloudProjceItem1.Items.Count;
