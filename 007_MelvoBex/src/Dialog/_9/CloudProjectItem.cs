@@ -127,6 +127,8 @@ namespace MelvoBex.Dialog._9
                 // requests per page before giving up with a message.
                 if (count >= 3)
                 {
+                    // The page is given up, so the next "load more" asks for it again.
+                    projectPages--;
                     MessageBox.Show("网络连接异常，请重新打开", "提示");
                     return;
                 }
@@ -175,22 +177,27 @@ namespace MelvoBex.Dialog._9
             List<FileItem> temp = new List<FileItem>();
             while (true)
             {
-                // Any exception during the scan restarts it from the beginning; files already
-                // added stay in temp, so a restarted scan can list them twice.
+                // A change to the collection during the scan restarts it from the beginning with
+                // an emptied temp; any other exception ends the scan.
                 try
                 {
                     foreach (FileItem f in TempVar.Files.NetDiskFileList)
                     {
-                        if (f.Name.IndexOf(guid) != 0)
+                        if (f == null || f.Name == null || f.Name.IndexOf(guid) != 0)
                         {
                             continue;
                         }
                         temp.Add(f);
                     }
                 }
+                catch (InvalidOperationException)
+                {
+                    temp.Clear();
+                    continue;
+                }
                 catch
                 {
-                    continue;
+                    break;
                 }
                 break;
             }
