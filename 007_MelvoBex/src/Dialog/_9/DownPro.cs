@@ -119,7 +119,6 @@ namespace MelvoBex.Dialog._9
             {
                 if (file.Shared == "0")
                 {
-                    fileCount--;
                     if (DataList.IndexOf(file) == -1)
                         DataList.Add(file);
                     if (file.Name.IndexOf("Story") != -1)
@@ -276,8 +275,10 @@ namespace MelvoBex.Dialog._9
                             {
                                 CopyBaseFile();
                                 Close();
+                                return;
                             }
                             downFileTaskList = new List<AsyncFetchurlTaskCloud>();
+                            successCount = 0;
                             foreach (FileItem file in files)
                             {
                                 if (DataList.IndexOf(file) != -1)
@@ -460,14 +461,25 @@ namespace MelvoBex.Dialog._9
             {
                 successCount++;
                 string savePath = isNew ? getSaveName(csdt.FileName) : getFileSaveName(csdt.FileName.Replace('/', '\\'));
-                showProResult(savePath);
+                if (isNew)
+                    setBarRes(savePath);
+                else
+                    showProResult(savePath);
             }
             else
             {
                 num++;
                 AsyncFetchurlTaskCloud task = new AsyncFetchurlTaskCloud();
-                task.eventError += new RENVALOR.AsyncTaskEvent.TaskEventHandler(aftDownFile_eventError);
-                task.eventSuccess += new RENVALOR.AsyncTaskEvent.TaskEventHandler(aftDownFile_eventSuccess);
+                if (isNew)
+                {
+                    task.eventError += new RENVALOR.AsyncTaskEvent.TaskEventHandler(aftDownNewFile_eventError);
+                    task.eventSuccess += new RENVALOR.AsyncTaskEvent.TaskEventHandler(aftDownNewFile_eventSuccess);
+                }
+                else
+                {
+                    task.eventError += new RENVALOR.AsyncTaskEvent.TaskEventHandler(aftDownFile_eventError);
+                    task.eventSuccess += new RENVALOR.AsyncTaskEvent.TaskEventHandler(aftDownFile_eventSuccess);
+                }
                 task.Tag = num;
                 task.load(csdt.URL, csdt.FileName, true);
                 downFileTaskList.Add(task);
