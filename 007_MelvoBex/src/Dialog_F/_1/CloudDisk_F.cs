@@ -153,15 +153,17 @@ namespace MelvoBex.Dialog_F._1
                         if (TempVar.Files.UpErrorList.Count != 0)
                         {
                             // Each refresh of the running list with errors uses one of five
-                            // automatic retries. After the fifth, this returns before the list is
-                            // redrawn or selection restored.
+                            // automatic retries. After the fifth, the list is still redrawn
+                            // without retrying.
                             reUpCount++;
                             //5次机会，防止无法上传的文件卡住整个列表　
-                            if (reUpCount > 5) return;
-                            // reStartAll clears the grid rows before the list is rebuilt just
-                            // below.
-                            this.reStartAll();
+                            if (reUpCount <= 5)
+                                // reStartAll clears the grid rows before the list is rebuilt just
+                                // below.
+                                this.reStartAll();
                         }
+                        else
+                            reUpCount = 0;
                         ShowUploadFileList();
                     }
                     //已经完成
