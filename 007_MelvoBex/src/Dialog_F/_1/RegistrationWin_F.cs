@@ -74,6 +74,7 @@ namespace MelvoBex.Dialog_F._1
             // bad must be cleared before timer1 starts, or the first tick would unlock the form at
             // once.
             bad = false;
+            time = 0;
             userCv(false);
             main.timer1.Start();
             thread = new Thread(new ThreadStart(upToRun));
@@ -161,6 +162,8 @@ namespace MelvoBex.Dialog_F._1
             }
             catch
             {
+                bad = true;
+                MessageBox.Show("网络接连失败，请检查网络重新尝试。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 IDictionary<string, string> rParams = new Dictionary<string, string>(); 
                 rParams.Add("password", WebClass.StrToHex(main.tbPassword.Text));
                 rParams.Add("phonenumber", WebClass.StrToHex(main.tbPhoneNumber.Text));
@@ -279,9 +282,10 @@ namespace MelvoBex.Dialog_F._1
                 else if (focusIndex == 5)   main.tbVerifyPassword.Focus();
                 focusIndex = -1;
                 main.timer2.Stop();
-                // Setting second to 0 makes the next timer2 tick show 0 and the one after
-                // re-enable the resend button, in case timer2 starts again.
-                second = 0;
+                // Setting second below 0 and running timer2Tick once ends the countdown now,
+                // re-enabling the resend button and resetting second to 59.
+                second = -1;
+                timer2Tick();
             }
         }
 
