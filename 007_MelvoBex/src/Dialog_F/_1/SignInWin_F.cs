@@ -206,6 +206,7 @@ namespace MelvoBex.Dialog_F._1
                     this.load_x = -60;
                     CvUser(true);
                     MessageBox.Show("  QAQ登录失败\n\n  " + aftEvent.content, "错误", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    TempVar.IsSigIning = false;
                     ShowWin();
                     return;
                 }
@@ -356,7 +357,13 @@ namespace MelvoBex.Dialog_F._1
 
                 LogClass.AddLog(LogClass.操作类型.鼠标单击, main.button1.Text, "登录成功");
             }
-            catch { }
+            catch
+            {
+                // Once signed in the window is closed, so a later failure is not a failed login.
+                if (IsSignInOK) return;
+                TempVar.uInfo = null;
+                this.onLoginFailed(-1, "登录出现异常，请联系客服~");
+            }
         }
         /// <summary>
         /// 发送请求查询用户云盘文件数量
@@ -599,7 +606,16 @@ namespace MelvoBex.Dialog_F._1
         {//设置登陆处保存用户登陆方式
             string path = userDataPath + "pelraZo.usr";
             TempVar.uInfo.Face = userDataPath + "face.jpg";
-            ProjectClass.saveEntity(path, TempVar.uInfo, false);
+            string psd = TempVar.uInfo.PassWord;
+            if (!TempVar.uInfo.RemberPassword) TempVar.uInfo.PassWord = "";
+            try
+            {
+                ProjectClass.saveEntity(path, TempVar.uInfo, false);
+            }
+            finally
+            {
+                TempVar.uInfo.PassWord = psd;
+            }
         }
         public UserInfo loadUser()
         {
@@ -766,7 +782,7 @@ namespace MelvoBex.Dialog_F._1
 
             if (main.pictureBox2.InvokeRequired)
             {
-                flash fl = getVimageRun;
+                flash fl = delegate { main.pictureBox2.Image = image ?? Properties.Resources.Rerror; };
                 main.pictureBox2.Invoke(fl);
             }
             else
