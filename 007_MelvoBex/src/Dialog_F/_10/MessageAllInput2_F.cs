@@ -407,6 +407,8 @@ namespace MelvoBex.Dialog_F._10
             // The wait on ResourcesLock together with Monitor keeps a single loader adding rows at
             // a time.
             Monitor.Enter(this);
+            try
+            {
             ResourcesLock = true;
             
             //加载
@@ -418,8 +420,12 @@ namespace MelvoBex.Dialog_F._10
                     setBar(i);
             }
             setBar(miniList.Count);
-            ResourcesLock = false;
-            Monitor.Exit(this);
+            }
+            finally
+            {
+                ResourcesLock = false;
+                Monitor.Exit(this);
+            }
             eThread.Abort();
         }
         bool ResourcesLock = false;
@@ -539,9 +545,11 @@ namespace MelvoBex.Dialog_F._10
             // Each group except the last ends with a jump to the next group. The ids go up from
             // newId in the same order the groups are created.
             int newId = TempVar.MainForm.storyTree.function.getNewId();
+            MapInfo selInfo = TempVar.MainForm.storyTree.function.getSelectMapInfo();
+            int firstNew = (selInfo != null && (eventHash[0].Name == "" || eventHash[0].Name == selInfo.Name)) ? 0 : 1;
             for (int i = 0; i < eventHash.Count - 1; i++)
             {
-                ((List<EventCommand>)eventHash[i].Tag).Add(new EventCommand(EventCommand.EventID.QIEHUANQUJIAN, 0, new string[] { (newId + i) + "", "0", eventHash[i + 1].Name }));
+                ((List<EventCommand>)eventHash[i].Tag).Add(new EventCommand(EventCommand.EventID.QIEHUANQUJIAN, 0, new string[] { (newId + i + firstNew) + "", "0", eventHash[i + 1].Name }));
             }
             //开线程
             main.panel2.Visible = true;
