@@ -59,8 +59,9 @@ namespace MelvoBex.Dialog_F._11
         public void SetSaveLoad()
         {
             main.returnEvent.Parameter[0] = main.cboSaveLoad.SelectedIndex.ToString();
-            // A slot must be selected, because SelectedItem is converted to text directly.
-            main.returnEvent.Parameter[1] = main.cboSaveNum.SelectedItem.ToString();
+            // If no slot is selected, the stored slot is kept as it is.
+            if (main.cboSaveNum.SelectedItem != null)
+                main.returnEvent.Parameter[1] = main.cboSaveNum.SelectedItem.ToString();
             if (main.deleteChk.Checked)
             {
                 main.returnEvent.Parameter[2] = "1";
