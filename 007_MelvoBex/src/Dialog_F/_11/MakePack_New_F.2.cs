@@ -1483,8 +1483,17 @@ namespace MelvoBex.Dialog_F._11
                     TempVar.BuryingPointSocketClient.SendMsg(JsonConvert.SerializeObject(eventParamInfo), eventParamInfo.UserId.ToString(), ProjectClass.ToolVersion);
                 }
             }
+            catch (ThreadAbortException)
+            {
+                uploadRate_p = 0;
+            }
             catch
             {
+                // A failure before the success step restores the button and shows the failure text.
+                if (uploadRate_p != 100)
+                {
+                    try { ShutReturn(); } catch { }
+                }
                 uploadRate_p = 0;
             }
         }
