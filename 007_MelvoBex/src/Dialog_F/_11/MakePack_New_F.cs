@@ -1115,7 +1115,12 @@ namespace MelvoBex.Dialog_F._11 {
                     else { followOperation(); }
                 }
             }
-            catch {
+            catch (Exception ex) {
+                // A failure after the success step (100) is not reported as a failed publish.
+                if (!(ex is ThreadAbortException) && uploadRate_p != 100) {
+                    MessageBox.Show("打包失败QAQ，请尝试重新打包", "提示");
+                    ShutReturn();
+                }
                 uploadRate_p = 0;
                 return;
             }
