@@ -869,7 +869,7 @@ namespace MelvoBex.Dialog_F._11
                 return;
             int value = (int)main.nudZoom.Value;
             halfItem cbo = main.cboHalf.SelectedItem as halfItem;
-            if (cbo == null)
+            if (cbo == null || cbo.halfView.Image == null)
                 return;
             // Width and height both use the X percentage, so the aspect ratio stays fixed even if
             // PercentY differs. Example: 75 on a 400x600 image gives 300x450.
