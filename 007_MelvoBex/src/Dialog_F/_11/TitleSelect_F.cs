@@ -91,6 +91,8 @@ namespace MelvoBex.Dialog_F._11
         private List<int> pageLoad = new List<int>();
 
         private Thread threadRead;
+        private List<ImageButton> loadingImage;
+        private readonly object readLock = new object();
         private int total;
         private int count;
         #endregion
@@ -329,7 +331,8 @@ namespace MelvoBex.Dialog_F._11
             }
             else
             {
-
+                listImage = new List<ImageButton>(loadingImage);
+                selectBtnIndex = -1;
 
                 ArrayList keys = new ArrayList(picBoxHash.Keys);
                 keys.Sort();
@@ -456,14 +459,26 @@ namespace MelvoBex.Dialog_F._11
         private void getTitleTemplateData(bool isAgain = false)
         {
             main.panelLoad.Visible = true;
-            // This is a blocking network call on the UI thread during init. Any failure in the
-            // request or JSON parsing propagates to the caller.
-            Hashtable resultTable = WebClass.jsonToHash(WebClass.requestURL(WebClass.BASE_CG_URL + "interapi/cover/v1/templet/get_cover_templet_version"));
-            List<Hashtable> remoteResultTable = WebClass.jsonItemToHash(resultTable["data"].ToString(), true);
-            string remote_version = remoteResultTable[0]["new_version"].ToString();
-            string local_version_file = TempVar.Cache.getSavePath() + "MallData\\version.von";
             listImage = new List<ImageButton>();
             needDownLoadName.Clear();
+            // This is a blocking network call on the UI thread during init. If the request or
+            // JSON parsing fails, the local templates are loaded without a comparison.
+            Hashtable resultTable;
+            List<Hashtable> remoteResultTable;
+            string remote_version;
+            try
+            {
+                resultTable = WebClass.jsonToHash(WebClass.requestURL(WebClass.BASE_CG_URL + "interapi/cover/v1/templet/get_cover_templet_version"));
+                remoteResultTable = WebClass.jsonItemToHash(resultTable["data"].ToString(), true);
+                remote_version = remoteResultTable[0]["new_version"].ToString();
+            }
+            catch (Exception)
+            {
+                main.panelLoad.Visible = false;
+                StartLoadFile();
+                return;
+            }
+            string local_version_file = TempVar.Cache.getSavePath() + "MallData\\version.von";
 
             if (!File.Exists(local_version_file))
             {
@@ -591,9 +606,10 @@ namespace MelvoBex.Dialog_F._11
         /// </summary>
         private void readAllTemplate()
         {
+            lock (readLock)
             try
             {
-                listImage.Clear();
+                loadingImage = new List<ImageButton>();
                 picHash.Clear();
                 picBoxHash.Clear();
                 int marginTop = 35;
@@ -626,12 +642,12 @@ namespace MelvoBex.Dialog_F._11
                         }
                         else
                         {
-                            marginY += listImage[i - 1 - currentPageIndex * pageCount].getRect().Height + 10;
+                            marginY += loadingImage[i - 1 - currentPageIndex * pageCount].getRect().Height + 10;
                         }
                     }
                     else
                     {
-                        margin += listImage[i - 1 - currentPageIndex * pageCount].getRect().Width + 10;
+                        margin += loadingImage[i - 1 - currentPageIndex * pageCount].getRect().Width + 10;
                     }
 
                     readSingleTemplate(templatePathList[i], margin, marginY, i);
@@ -680,7 +696,7 @@ namespace MelvoBex.Dialog_F._11
                     y);
 
                 img.Tag = name;
-                if (listImage.IndexOf(img) == -1) listImage.Add(img);
+                if (loadingImage.IndexOf(img) == -1) loadingImage.Add(img);
                 if (picHash[name] == null) picHash.Add(name, img);
                 if (picBoxHash[name] == null)
                 {
@@ -690,7 +706,7 @@ namespace MelvoBex.Dialog_F._11
             else
             {
                 ImageButton img = (ImageButton)picHash[name];
-                listImage.Add(img);
+                loadingImage.Add(img);
 
             }
         }
