@@ -237,6 +237,7 @@ namespace MelvoBex.Dialog_F._2
             foreach (int index in data)
             {
                 gStr.setVar(main.dataList.D_index + index, "");
+                main.dataList.setListMsg(index, "");
             }
             varListChange(start);
             setAppEnabled();
