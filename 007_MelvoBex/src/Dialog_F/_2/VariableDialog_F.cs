@@ -263,6 +263,7 @@ namespace MelvoBex.Dialog_F._2
             {
                 gVar.setVar(main.dataList.D_index + index, "");
             }
+            groupChange(main.lsbGroup.SelectedIndex);
             varListChange(start);
             setAppEnabled();
         }
