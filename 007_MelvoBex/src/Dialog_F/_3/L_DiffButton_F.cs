@@ -149,7 +149,7 @@ namespace MelvoBex.Dialog_F._3
         public void Add()
         {
             int start = this.main.dataList1.SelectedIndex;
-            if (this.main.txtBtnSelect.returns == null)
+            if (this.main.txtBtnSelect.returns == null || this.main.dataList1.Items.Count >= 65)
                 return;
             int num = 0;
             try
