@@ -586,6 +586,7 @@ namespace MelvoBex.Dialog_F._4
 					main.rdoCustom.Checked = true;
 					main.rdoCenter.Checked = false;
 					main.rdoLeftUp.Checked = false;
+					if (imageView == null) return;
 					beforeX = anchor.x - imageView.x;
 					beforeY = anchor.y - imageView.y;
 					return;
