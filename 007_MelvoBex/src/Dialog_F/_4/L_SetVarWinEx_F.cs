@@ -55,6 +55,7 @@ namespace MelvoBex.Dialog_F._4
 					// variable type (index 5, defaulting to "0" when absent), then resets the
 					// second operand to "none" ("-1", "0", "0") so the nine-slot numeric layout is
 					// filled.
+					this.main.returnEvent = eCmd;
 					this.main.returnEvent.Parameter = new string[]
 					{
 						eCmd.Parameter[0],
@@ -222,6 +223,12 @@ namespace MelvoBex.Dialog_F._4
 			}
 			// A target of "-1" from the text button is stored as variable 0; second-playthrough
 			// events prefix "EX|", which cInit strips again by splitting on '|'.
+			if (this.main.returnEvent.Parameter.Length < 9)
+			{
+				string[] pars = new string[9];
+				this.main.returnEvent.Parameter.CopyTo(pars, 0);
+				this.main.returnEvent.Parameter = pars;
+			}
 			this.main.returnEvent.Parameter[0] = (this.isEx ? "EX|" : "") + ((this.main.txtBtnEx.returns[0] == "-1") ? "0" : this.main.txtBtnEx.returns[0]);
 			this.main.returnEvent.Parameter[1] = this.main.cboOperateEx.SelectedValue.ToString();
 			this.main.returnEvent.Parameter[2] = info[0];
