@@ -517,7 +517,7 @@ namespace MelvoBex.Dialog_F._4
             {
                 main.indexList.RemoveAt(main.indexList.Count - 1);
             }
-            else if (main.chbHard.Checked == true && timerStr[0] == "0")
+            else if (main.chbHard.Checked == true && timerStr[0] != "0")
             {
                 main.indexList.Add(getMax() + 1);
             }
@@ -567,18 +567,21 @@ namespace MelvoBex.Dialog_F._4
             {
                 // Only the first five timer fields are copied, whatever length the timer dialog
                 // returns.
+                bool wasOn = timerStr[0] != "0";
                 Array.Copy(diffTimer.msg, timerStr, timerStr.Length);
                 main.btnTimeOn.Text = main.btnTimeOn.Text.Replace("√", "");
                 // Switching the timer off removes the trailing id that stood for the timer option,
                 // and switching it on appends one.
                 if (diffTimer.msg[0] == "0")
                 {
-                    main.indexList.RemoveAt(main.indexList.Count - 1);
+                    if (wasOn)
+                        main.indexList.RemoveAt(main.indexList.Count - 1);
                 }
                 else
                 {
                     main.btnTimeOn.Text = "√" + main.btnTimeOn.Text;
-                    main.indexList.Add(getMax()+1);
+                    if (!wasOn)
+                        main.indexList.Add(getMax()+1);
                 }
             }
         }
