@@ -202,12 +202,12 @@ namespace MelvoBex.Dialog_F._7
             int selectIndex = main.dataListBtnSelect.SelectedIndex;
             if (selectIndex < 0) return;
 
-            // Every pass removes the item at the first selected index, so one removal happens per
-            // selected row, always at that same position.
-            foreach (int ssIndex in main.dataListBtnSelect.SelectedIndices)
+            // Selected rows are removed from the highest index down, so one removal happens per
+            // selected row without shifting the rows still to be removed.
+            foreach (int ssIndex in main.dataListBtnSelect.SelectedIndices.Cast<int>().OrderByDescending(i => i).ToList())
             {
-                otherBtnIndexs.RemoveAt(selectIndex);
-                selectButton.RemoveAt(selectIndex);
+                otherBtnIndexs.RemoveAt(ssIndex);
+                selectButton.RemoveAt(ssIndex);
             }
 
             main.dataListBtnSelect.InitList(selectButton);
