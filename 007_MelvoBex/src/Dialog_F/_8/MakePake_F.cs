@@ -414,6 +414,7 @@ namespace MelvoBex.Dialog_F._8
                 foreach (EventCommand item2 in item.List)
                 {
                     EventCommand command = item2;
+                    if (command == null) continue;
                     if (command!=null && command.Code == EventCommand.EventID.对话事件)
                     {
                         // Older dialogue commands have 8 parameters. A ninth "2" (local) is
