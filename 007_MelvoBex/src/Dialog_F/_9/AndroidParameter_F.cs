@@ -129,6 +129,8 @@ namespace MelvoBex.Dialog_F._9
                 MessageBox.Show(msg, "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
             }
+            if (TempVar.uInfo == null)
+                return;
             imgNameList = new System.Collections.Generic.List<string>();
             main.panel2.Enabled = main.btnOK.Enabled = false;
             main.panel1.Visible = true;
@@ -179,8 +181,8 @@ namespace MelvoBex.Dialog_F._9
         }
         private void aut_task_eventSuccess(TaskEvent t)
         {
-            successCount++;
-            setBar(successCount, FileClass.getSubFileName(((itemEx)t.Task.Tag).Name));
+            int count = System.Threading.Interlocked.Increment(ref successCount);
+            setBar(count, FileClass.getSubFileName(((itemEx)t.Task.Tag).Name));
         }
         /// <summary>
         /// A failed upload is reissued with the same local path and remote name and the same
