@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Text;
+using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
 using RENVALOR.AsyncTask;
@@ -264,6 +265,8 @@ namespace MelvoBex.Dialog_F._9
             // Reassigns the field, so calling clipIcon twice on one instance would prefix the
             // folder again.
             smallIconNameTemp = iconDir + "\\" + smallIconNameTemp;
+            if (main.chbChangeIcon.Checked && smallBit == null)
+                smallBit = (Bitmap)Root.ImageClass.loadImage(main.txtIconSmall.Text);
             foreach (clipItemEx item in imgSmallList)
             {
                 string path = iconDir + "\\" + item.name;
@@ -283,6 +286,8 @@ namespace MelvoBex.Dialog_F._9
             }
             bigIconName = iconDir + "\\" + imgBig.name;
             bigIconNameTemp = iconDir + "\\" + bigIconNameTemp;
+            if (main.chbChangeIcon.Checked && bigBit == null)
+                bigBit = (Bitmap)Root.ImageClass.loadImage(main.txtIconBig.Text);
             if (main.chbChangeIcon.Checked)
             {
                 Bitmap zoomed = Root.ImageClass.ZoomBitmap(bigBit, imgBig.width, imgBig.height);
@@ -375,7 +380,15 @@ namespace MelvoBex.Dialog_F._9
             if (!File.Exists(path))
                 return null;
             // FromFile keeps the file locked until the returned image is disposed.
-            Image image = Image.FromFile(path);
+            Image image;
+            try
+            {
+                image = Image.FromFile(path);
+            }
+            catch (OutOfMemoryException)
+            {
+                return null;
+            }
             // The decoded format is checked, so a non-PNG file renamed to .png is rejected.
             if (image.RawFormat.Equals(ImageFormat.Png))
                 return image;
@@ -446,8 +459,8 @@ namespace MelvoBex.Dialog_F._9
         private void aut_task_eventSuccess(TaskEvent t)
         {
             // Handlers may run off the UI thread; setBar marshals the display update.
-            successCount++;
-            setBar(successCount, Root.FileClass.getSubFileName(((DataStructure.itemEx)t.Task.Tag).Name));
+            int count = Interlocked.Increment(ref successCount);
+            setBar(count, Root.FileClass.getSubFileName(((DataStructure.itemEx)t.Task.Tag).Name));
         }
 
         private void aut_task_eventError(TaskEvent t)
@@ -482,7 +495,7 @@ namespace MelvoBex.Dialog_F._9
             main.lblValue.Text = value + "/" + total;
             // Reaching the expected count is the only path that remembers the settings and closes
             // the dialog.
-            if (successCount == total)
+            if (value == total)
             {
                 saveISOInfo();
                 main.panel1.Enabled = main.btnOk.Enabled = true;
