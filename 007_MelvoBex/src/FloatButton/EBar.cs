@@ -75,13 +75,15 @@ namespace MelvoBex.FloatButton {
                 MessageBox.Show("请选择数据条当前值显示图片！","提示");
                 return;
             }
-            Main.Image=FileClass.getSubFileName("\\"+tbxValueBackImage.getShowTextEx());
-            Main.FontColor=FileClass.getSubFileName("\\"+tbxValueCurrentImage.getShowTextEx());
-            Main.StrIndex=tbxMaxValue.returns[0];
-            Main.VarIndex=tbxCurrentValue.returns[0];
-            Main.X=(int)nudX.Value;
-            Main.Y=(int)nudY.Value;
-            Main.Type=3;
+            if(Main!=null) {
+                Main.Image=FileClass.getSubFileName("\\"+tbxValueBackImage.getShowTextEx());
+                Main.FontColor=FileClass.getSubFileName("\\"+tbxValueCurrentImage.getShowTextEx());
+                Main.StrIndex=tbxMaxValue.returns[0];
+                Main.VarIndex=tbxCurrentValue.returns[0];
+                Main.X=(int)nudX.Value;
+                Main.Y=(int)nudY.Value;
+                Main.Type=3;
+            }
             // Setting DialogResult closes the dialog when it was shown with ShowDialog.
             DialogResult=DialogResult.OK;
         }
