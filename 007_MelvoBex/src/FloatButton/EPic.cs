@@ -76,6 +76,10 @@ namespace MelvoBex.FloatButton {
         }
 
         private void button2_Click(object sender,EventArgs e) {
+            if(Main==null) {
+                Close();
+                return;
+            }
             Main.X=Convert.ToInt32(numericUpDown1.Value);
             Main.Y=Convert.ToInt32(numericUpDown2.Value);
             Main.Type=0;
