@@ -47,7 +47,8 @@ namespace MelvoBex.FloatButton
                     old.EventCommandList = TempVar.Pdata.System.FBtnList[i].EventList;
                     old.cName = TempVar.Pdata.System.FBtnList[i].Name;
                     FBCItem.Add(old);
-                    // Deep copies keep a snapshot of each button as loaded, taken before any edit.
+                    // Deep copies keep a snapshot of each button as loaded, taken before any edit
+                    // and refreshed on Apply.
                     FBCBefore.Add((FloatButtonData)ProjectClass.DeepCopy(old.data));
                 }
             }
@@ -56,11 +57,13 @@ namespace MelvoBex.FloatButton
 
             this.ImageInt();
 
+            this.numericUpDownX.Maximum = Math.Max(this.numericUpDownX.Maximum, TempVar.Pdata.Screen_hash.Width);
+            this.numericUpDownY.Maximum = Math.Max(this.numericUpDownY.Maximum, TempVar.Pdata.Screen_hash.Height);
             if (FBCItem.Count > 0)
             {
                 this.FBCItem[0].IsSelect = true;
                 // Setting Value raises ValueChanged, which writes the same position back to the
-                // selected item. Positions outside -999..999 make this assignment throw.
+                // selected item. Positions outside the controls' range make this assignment throw.
                 this.numericUpDownX.Value = this.FBCItem[0].X;
                 this.numericUpDownY.Value = this.FBCItem[0].Y;
             }
@@ -239,7 +242,12 @@ namespace MelvoBex.FloatButton
 
         private void btnCancel_Click(object sender, EventArgs e)
         {
-            // Closes without writing, so changes already applied stay in the project.
+            // Restores the last applied state, so changes already applied stay in the project.
+            if (TempVar.Pdata.System.FBtnList != null)
+            {
+                TempVar.Pdata.System.FBtnList.Clear();
+                TempVar.Pdata.System.FBtnList.AddRange(FBCBefore);
+            }
             this.Close();
         }
 
@@ -247,9 +255,11 @@ namespace MelvoBex.FloatButton
         {
             if (TempVar.Pdata.System.FBtnList == null) TempVar.Pdata.System.FBtnList = new List<FloatButtonData>();
             TempVar.Pdata.System.FBtnList.Clear();
+            FBCBefore.Clear();
             for (int i = 0; i < FBCItem.Count; i++)
             {
                 TempVar.Pdata.System.FBtnList.Add(FBCItem[i].data);
+                FBCBefore.Add((FloatButtonData)ProjectClass.DeepCopy(FBCItem[i].data));
             }
             this.btnApply.Enabled = false;
         }
