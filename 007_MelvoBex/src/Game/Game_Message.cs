@@ -931,7 +931,7 @@ namespace MelvoBex.Game
                 if (c == intToCharToASCII(200))
                 {//换行
                     y += MT.Height + MT.Height / 2;
-                    if (y > line_height)
+                    if (y + MT.Height > line_height)
                         line_height = y + MT.Height;
                     x = 0;
                 }
