@@ -37,12 +37,13 @@ namespace MelvoBex.Mall
         }
         public void init(MallClass.Category c)
         {
-            GList.Clear();
+            GList = new List<MallClass.Good>();
             cat = c;
             type = c.Extra;
             TempVar.Mall.QueryGoodsCid(c.Id);
-            // The handler removes itself when it fires, so repeated calls do not stack
-            // subscriptions.
+            // Any earlier subscription is dropped first, so repeated calls do not stack
+            // subscriptions; the handler removes itself when the current category's result arrives.
+            TempVar.Mall.QueryCGoodsOver -= new MallClass.QueryCGoodsOverEvent(Mall_QueryCGoodsOver);
             TempVar.Mall.QueryCGoodsOver += new MallClass.QueryCGoodsOverEvent(Mall_QueryCGoodsOver);
             updateCGWidth();
         }
@@ -72,20 +73,21 @@ namespace MelvoBex.Mall
         }
         void Mall_QueryCGoodsOver(object sender, List<int> e)
         {
-            TempVar.Mall.QueryCGoodsOver -= new MallClass.QueryCGoodsOverEvent(Mall_QueryCGoodsOver);
             // sender is the category id of this result; a null id list counts as no goods.
             int cid = (int)sender;
-            GList.Clear();
+            List<MallClass.Good> gl = new List<MallClass.Good>();
             List<int> lid = e == null ? new List<int>() : e;
             foreach (var i in lid)
             {
-                GList.Add(TempVar.Mall.GetGoodById(i));
+                gl.Add(TempVar.Mall.GetGoodById(i));
             }
-            TempVar.Cache.Add_Msg("c_" + cid, GList);
+            TempVar.Cache.Add_Msg("c_" + cid, gl);
             // Results are cached even if the user has switched category meanwhile; only the
             // current one is drawn.
             if (cid == cat.Id)
             {
+                TempVar.Mall.QueryCGoodsOver -= new MallClass.QueryCGoodsOverEvent(Mall_QueryCGoodsOver);
+                GList = gl;
                 GetPGoodsData();
             }
         }
@@ -153,7 +155,7 @@ namespace MelvoBex.Mall
                         X += l.Width + span;
                         main.panel1.Controls.Add(l);
                     }
-                    lBeSelect(page[2], true);
+                    lBeSelect(page[PageIndex + 2], true);
                 }
                 else
                 {
@@ -299,6 +301,7 @@ namespace MelvoBex.Mall
             }
             main.cGoods1.buy = main.Buy;
             main.pGoods1.init(GList);
+            PageIndex = 0;
             MakerPGoodPage();
             if (GList.Count > 0)
             {
