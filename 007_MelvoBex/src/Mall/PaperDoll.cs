@@ -530,14 +530,13 @@ namespace MelvoBex.Mall
         //生成预览相关按钮,立绘部件对应的按钮
         private void makePreButton(ItemDoll item)
         {
-            List<int> sizelist = new List<int>();
-            int tValue = 0;
-            // Keys are variant ids and must parse as integers, or Convert throws before the try.
-            // Keys with leading zeros do not survive the round trip: "05" becomes 5,
-            // item.hash["5"] is null, and that variant gets no button.
+            List<string> sizelist = new List<string>();
+            string tValue = "";
+            // Keys are variant ids and are ordered by their integer value when sorted below.
+            // The keys themselves are kept, so "05" still finds item.hash["05"].
             foreach (string size in item.hash.Keys)
             {
-                sizelist.Add(Convert.ToInt32(size));
+                sizelist.Add(size);
             }
             if (sizelist == null) return;
 
@@ -549,7 +548,7 @@ namespace MelvoBex.Mall
                 {
                     for (int i = j + 1; i < sizelist.Count; i++)
                     {
-                        if (sizelist[j] > sizelist[i])//不符合则两数相互交换。
+                        if (Convert.ToInt32(sizelist[j]) > Convert.ToInt32(sizelist[i]))//不符合则两数相互交换。
                         {
                             tValue = sizelist[j];
                             sizelist[j] = sizelist[i];
@@ -576,7 +575,7 @@ namespace MelvoBex.Mall
             {
                 for (int i = 0; i < sizelist.Count; i++)
                 {
-                    string scHeight = sizelist[i] + "";
+                    string scHeight = sizelist[i];
                     Button nbtn = new Button();
                     Hashtable ht = (Hashtable)item.hash[scHeight];
                     if (ht != null)
@@ -1497,7 +1496,7 @@ namespace MelvoBex.Mall
             Image[] imgs = new Image[selectItems.Length];
             foreach (ItemDoll item in selectItems)
             {
-                if (item == null || item.hash == null) continue;
+                if (item == null || item.hash == null || item.hash[size] == null) continue;
                 imgs[item.id] = (Image)s_images[((itemEx)item.hash[size]).Tag.ToString()];
             }
             if (imgs == null || imgs[20] == null) return null;
