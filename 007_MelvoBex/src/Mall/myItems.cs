@@ -480,7 +480,8 @@ namespace MelvoBex.Mall
                 {
                     mp.cGoods1.Visible = false;
                     TempVar.Mall.QueryResGid(TempG.Id);
-                    // The handler removes itself after one reply.
+                    // The handler is subscribed once and removes itself after the reply for the current good.
+                    TempVar.Mall.QueryResOver -= new MallClass.QueryResOverEvent(Mall_QueryResOver);
                     TempVar.Mall.QueryResOver += new MallClass.QueryResOverEvent(Mall_QueryResOver);
                 }
                 TempSelectIndex = SelectIndex;
@@ -527,15 +528,17 @@ namespace MelvoBex.Mall
         //资源加载完毕
         private void Mall_QueryResOver(object sender,List<MallClass.Resources> e)
         {
-            RList = e;
             if (e != null)
             {
                 // sender carries the queried good id as a boxed int, and the cache key comes from
                 // it rather than TempG. A null reply is not cached, so selecting that good again
                 // queries again.
-                TempVar.Cache.Add_Msg("gid_" + (int)sender, RList);
-                updateCData();
+                TempVar.Cache.Add_Msg("gid_" + (int)sender, e);
             }
+            // A reply for an earlier selection is only cached; the handler keeps waiting for the current good.
+            if ((int)sender != TempG.Id) return;
+            RList = e;
+            if (e != null) updateCData();
             // Removing a new delegate works because delegates compare by target and method.
             TempVar.Mall.QueryResOver -= new MallClass.QueryResOverEvent(Mall_QueryResOver);
         }
