@@ -119,7 +119,7 @@ namespace MelvoBex.Mall_New
                     size = "540";
                 }
                 Resources resC = (Resources)item.hash[size];
-                if (TempVar.Cache.Cache_Exits(resC.Resmd5))
+                if (resC != null && TempVar.Cache.Cache_Exits(resC.Resmd5))
                 {
                     Image image = TempVar.Cache.Get_Image(resC.Resmd5);
                     b_images.Add(item.key, image);
@@ -544,6 +544,7 @@ namespace MelvoBex.Mall_New
                 else
                 {
                     //部位选择了不是00
+                    if (!partData.hash.ContainsKey(size)) size = "540";
                     itemEx dollItem = (itemEx)partData.hash[size];
                     Image image = (Image)s_images[dollItem.Tag.ToString()];
                     //s_image中有没有这个【部位名_分辨率.png】的名字的image变量，没有的话读取下载到缓存中，有的话直接获取
@@ -661,6 +662,18 @@ namespace MelvoBex.Mall_New
                 x_next = main.picBoxBg.Width - width;
                 y = main.picBoxBg.Height / 2 - height / 2;
 
+                for (int i = 0; i < partImagesDoll.Length; i++)
+                {
+                    if (partImagesDoll[i] == null) continue;
+                    // Each layer is fitted to the picture box by AutoSize and then stretched to
+                    // its full size.
+                    using (Bitmap layer = AutoSize(partImagesDoll[i]))
+                        g.DrawImage(layer, 0, 0, main.picBoxBg.Width, main.picBoxBg.Height);
+                }
+
+                using (Bitmap mark = AutoSize(temp))
+                    g.DrawImage(mark, rectangle.X, rectangle.Y + main.picBoxBg.Height - temp.Height, temp.Width, temp.Height);
+
                 // Previous/next arrows are drawn only when more than one background is loaded;
                 // ChangeNext uses the same rule.
                 if (b_images.Count > 1)
@@ -671,16 +684,6 @@ namespace MelvoBex.Mall_New
                     g.DrawString("<", new Font("宋体", 23f, FontStyle.Bold), sb2, new PointF(x_befor, main.picBoxBg.Height / 2 - 16));
                     g.FillRectangle(new SolidBrush(c2), new Rectangle(x_befor, y, width, height));
                 }
-
-                for (int i = 0; i < partImagesDoll.Length; i++)
-                {
-                    if (partImagesDoll[i] == null) continue;
-                    // Each layer is fitted to the picture box by AutoSize and then stretched to
-                    // its full size.
-                    g.DrawImage(AutoSize(partImagesDoll[i]), 0, 0, main.picBoxBg.Width, main.picBoxBg.Height);
-                }
-
-                g.DrawImage(AutoSize(temp), rectangle.X, rectangle.Y + main.picBoxBg.Height - temp.Height, temp.Width, temp.Height);
 
             }
         }
@@ -1188,7 +1191,7 @@ namespace MelvoBex.Mall_New
             //把部位添加到列表
             foreach (ItemDoll w in selectItems)
             {
-                if (w == null || w.hash == null) continue;
+                if (w == null || w.hash == null || w.hash[size] == null) continue;
                 imgs[w.id] = (Image)s_images[((itemEx)w.hash[size]).Tag.ToString()];
             }
 
@@ -1261,7 +1264,12 @@ namespace MelvoBex.Mall_New
             }
             catch
             {
+                bitmap.Dispose();
                 return null;
+            }
+            finally
+            {
+                g.Dispose();
             }
         }
     }
