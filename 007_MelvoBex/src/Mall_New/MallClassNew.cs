@@ -131,8 +131,7 @@ namespace MelvoBex.Mall_New
             {
                 RENVALOR.AsyncTaskEvent.TaskEventFetchurl taskevent = (RENVALOR.AsyncTaskEvent.TaskEventFetchurl)t;
                 Hashtable hash = Root.WebClass.jsonToHash(taskevent.content);
-                // On success no QueryCategoryOver event is raised here; only failures are
-                // reported.
+                // Both success and failure are reported through QueryCategoryOver.
                 if ((int)Root.WebClass.JPropertyToObj(hash["ret"], typeof(int)) == 1)
                 {
                     int id = Convert.ToInt32(t.Task.Tag.ToString());
@@ -146,6 +145,7 @@ namespace MelvoBex.Mall_New
                     {
                         cateList[id] = MakerCategoryList((Newtonsoft.Json.Linq.JToken)hash["list"]);
                     }
+                    OnQueryCategoryOver(true);
                 }
                 else
                     OnQueryCategoryOver(false);
@@ -1135,9 +1135,9 @@ namespace MelvoBex.Mall_New
 
 
                 Newtonsoft.Json.Linq.JToken json = (Newtonsoft.Json.Linq.JToken)hash["list"];
-                // This replaces listGood, the same list GetGoodById searches, so goods loaded by
-                // QueryGoods are no longer found after this call.
-                listGood = new List<Good>();
+                // The page is built in its own list; goods not yet in listGood are added to it so
+                // GetGoodById finds both these and the goods loaded by QueryGoods.
+                List<Good> pageGoods = new List<Good>();
                 // Returning here raises no OldGoodsOver event, so a listener waiting on it gets no
                 // answer for a null list.
                 if (json == null || json.Type == Newtonsoft.Json.Linq.JTokenType.Null)
@@ -1148,11 +1148,13 @@ namespace MelvoBex.Mall_New
                     Newtonsoft.Json.Linq.JObject jo = (Newtonsoft.Json.Linq.JObject)job;
                     Hashtable ht = Root.WebClass.AllHashToString(Root.WebClass.jsonToHash(jo));
                     Good good = new Good(ht);
-                    listGood.Add(good);
+                    pageGoods.Add(good);
+                    if (GetGoodById(good.Id) == null)
+                        listGood.Add(good);
                 }
                 // An empty result is not cached, so the same page is requested again next time.
-                if (listGood.Count != 0)
-                    TempVar.Cache.Add_Msg("old_" + Convert.ToInt32(values[0]) + "_" + Convert.ToInt32(values[1]), listGood);
+                if (pageGoods.Count != 0)
+                    TempVar.Cache.Add_Msg("old_" + Convert.ToInt32(values[0]) + "_" + Convert.ToInt32(values[1]), pageGoods);
                 OnOldGoodsOver(true);
             }
             else
@@ -1169,14 +1171,15 @@ namespace MelvoBex.Mall_New
         {
             RENVALOR.AsyncTask.AsyncFetchurlTask aftoldPage = new RENVALOR.AsyncTask.AsyncFetchurlTask();
             aftoldPage.eventSuccess += new RENVALOR.AsyncTaskEvent.TaskEventHandler(AftoldPage_eventSuccess);
+            aftoldPage.Tag = gid;
             // The page size of 15 must match the page size used when showing the category, or the
             // position points to the wrong page.
             aftoldPage.load(Root.WebClass.BASE_CG_URL + "tool/goods_belongto_category/get_goods_page_postion?uid=" + TempVar.uInfo.UID + "&sessionid=" + TempVar.uInfo.SessionId + "&gid=" + gid + "&cid=" + cid + "&page_count=" + 15, false, false, "");
         }
 
         /// <summary>
-        /// Only the first remembered item receives the page position, and a failed request is
-        /// ignored.
+        /// Only the remembered item with the requested gid receives the page position, and a
+        /// failed request is ignored.
         /// </summary>
         public void AftoldPage_eventSuccess(RENVALOR.AsyncTaskEvent.TaskEvent t)
         {
@@ -1187,7 +1190,12 @@ namespace MelvoBex.Mall_New
 
                 if (Root.WebClass.JPropertyToObj(hash["postion"], typeof(int)) != null)
                 {
-                    OldList[0].Page = (int)Root.WebClass.JPropertyToObj(hash["postion"], typeof(int));
+                    int gid = Convert.ToInt32(t.Task.Tag);
+                    foreach (Mall.Main_F_New.OldGoodsItem goodsItem in OldList)
+                    {
+                        if (goodsItem.Gid == gid)
+                            goodsItem.Page = (int)Root.WebClass.JPropertyToObj(hash["postion"], typeof(int));
+                    }
                 }
             }
         }
@@ -1296,7 +1304,7 @@ namespace MelvoBex.Mall_New
             if (OldbelongHt[oldItem.Bigcid] != null)
             {
                 // OldList now points at the remembered list of this big category, which
-                // AftoldPage_eventSuccess later writes into through OldList[0].
+                // AftoldPage_eventSuccess later writes page positions into.
                 OldList = (List<Mall.Main_F_New.OldGoodsItem>)OldbelongHt[oldItem.Bigcid];
                 if (OldList != null)
                 {
