@@ -145,7 +145,21 @@ namespace MelvoBex.Mall_New.NetGuide
             else
             {
                 _buffer = new Byte[(_kbValue * 1024)];
-                _readCount = _connectStream.Read(_buffer, 0, _buffer.Length);
+                try
+                {
+                    _readCount = _connectStream.Read(_buffer, 0, _buffer.Length);
+                }
+                catch (IOException)
+                {
+                    _readCount = 0;
+                }
+                if (_readCount == 0)
+                {
+                    _downloadWork.Stop();
+                    _styleWork.Stop();
+                    DialogResult = DialogResult.Cancel;
+                    return;
+                }
                 _setupStream.Seek(_currentLength, SeekOrigin.Begin);
                 _setupStream.Write(_buffer, 0, _readCount);
                 _currentLength += _readCount;
