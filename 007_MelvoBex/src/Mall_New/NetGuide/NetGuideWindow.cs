@@ -57,7 +57,27 @@ namespace MelvoBex.Mall_New.NetGuide
             {
                 _netSetupProcess = new Process();
                 _netSetupProcess.StartInfo.FileName = _downloadDialog.Tag.ToString();
-                _netSetupProcess.Start();
+                Boolean started = true;
+                try
+                {
+                    _netSetupProcess.Start();
+                }
+                catch (Win32Exception)
+                {
+                    started = false;
+                }
+                catch (InvalidOperationException)
+                {
+                    started = false;
+                }
+                if (!started)
+                {
+                    _netSetupProcess.Dispose();
+                    _netSetupProcess = null;
+                    MessageBox.Show("您未安装 .NET Framework 4.5 版本，\n已为您开启旧版素材库。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    DialogResult = DialogResult.Cancel;
+                    return;
+                }
                 _netSetupProcess.WaitForExit();
                 if (_netSetupProcess.ExitCode == 0)
                 {
