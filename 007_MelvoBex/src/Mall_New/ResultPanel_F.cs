@@ -77,6 +77,7 @@ namespace MelvoBex.Mall_New
             this.goodList = list;
             this.main.pGoodLabel.Visible = true;
             this.showText = searchText;
+            this.PageIndex = 0;
 
             // type must be set before GetPGoodsData, which picks the grid layout from it, and
             // before updateCGWidth.
