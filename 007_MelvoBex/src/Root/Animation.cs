@@ -15,6 +15,7 @@ namespace MelvoBex.Root
         public Animation setImages(Image[] images)
         {
             animation = images;
+            pos = 0;
             return this;
         }
         public Animation delImages()
