@@ -28,6 +28,14 @@ namespace MelvoBex.Root
                 return null;
             }
         }
+        private static string read_body(Request request, C_Response response)
+        {
+            long length = Convert.ToInt64(response.header["Content-Length"]);
+            List<byte> body = new List<byte>();
+            foreach (byte[] chunk in request.recv_resp_body(length))
+                body.AddRange(chunk);
+            return Encoding.UTF8.GetString(body.ToArray());
+        }
         public List<Obucket> list_bucket()
         {
             List<Obucket> list = new List<Obucket>();
@@ -41,7 +49,8 @@ namespace MelvoBex.Root
                 C_Response response = request.recv_resp_header();
                 if (response.IsSuccess())
                 {
-                    string xml = request.sock_readLine();
+                    string xml = read_body(request, response);
+                    request.sock.Close();
                     string buckparn = "<Bucket>[\\S\\s]+?</Bucket>";
                     MatchCollection matches = Regex.Matches(xml, buckparn);
                     for (int i = 0; i < matches.Count; i++)
@@ -109,7 +118,8 @@ namespace MelvoBex.Root
                 C_Response response = request.recv_resp_header();
                 if (response.IsSuccess())
                 {
-                    string xml = request.sock_readLine();
+                    string xml = read_body(request, response);
+                    request.sock.Close();
                     string nextpattern = "[\\S\\s]+?<NextMarker>(?<1>([\\S\\s]+?))</NextMarker>[\\S\\s]+";
                     string next = Regex.IsMatch(xml, nextpattern) ? Regex.Replace(xml, nextpattern, "${1}") : "";
                     string keypattern = "<Contents>[\\S\\s]+?</Contents>";
@@ -163,6 +173,7 @@ namespace MelvoBex.Root
             {
                 buffer.AddRange(b);
             }
+            ((Request)req[1]).sock.Close();
             return buffer.ToArray();
         }
         /// <summary>
@@ -217,6 +228,7 @@ namespace MelvoBex.Root
                 {
                     string xml = response_header.header["Last-Modified"].ToString();
                     date = Convert.ToDateTime(xml);
+                    req.sock.Close();
                 }else{
                     string err_xml = req.sock_readLine();
                     throw new Exception(err_xml);
@@ -256,10 +268,12 @@ namespace MelvoBex.Root
                 C_Response response = request.recv_resp_header();
                 if (response.IsSuccess())
                 {
+                    request.sock.Close();
                 }
                 else
                 {
                     string ssx = request.sock_readLine();
+                    request.sock.Close();
                     throw new Exception(ssx);
                 }
             }
@@ -352,9 +366,9 @@ namespace MelvoBex.Root
                     string prefix = "";
                     foreach (DictionaryEntry itm in ra)
                     {
-                        prefix = prefix + "&" + itm.Key.ToString();
+                        prefix = prefix + "&" + Uri.EscapeDataString(itm.Key.ToString());
                         if (itm.Value != null)
-                            prefix = prefix + "=" + itm.Value.ToString();
+                            prefix = prefix + "=" + Uri.EscapeDataString(itm.Value.ToString());
                     }
                     prefix = "?" + prefix.Substring(1);
                     rs += prefix;
@@ -502,12 +516,10 @@ namespace MelvoBex.Root
             public byte[] recv_resp_body_data()
             {
                 byte[] data = new byte[CHUNK_LENGTH];
-                while (true)
-                {
-                    int length = sock.Receive(data);
-                    if (length <= 0) break;
-                }
-                return data;
+                int length = sock.Receive(data);
+                byte[] rec = new byte[length > 0 ? length : 0];
+                Array.Copy(data, rec, rec.Length);
+                return rec;
             }
             /// <summary>
             /// 获取响应首行
