@@ -228,10 +228,10 @@ namespace MelvoBex.Root
             {
                 FileClass.BulidDir(TempVar.ProjectPath + "\\UploadFile");
             }
-            // The pending list and the source records are both cleared before the rebuild, so
-            // nothing stale survives.
+            // The pending list is cleared before the rebuild and the source records are replaced
+            // after the scan, so nothing stale survives.
             if (thread_data != null) thread_data.Clear();
-            if (TempVar.Pdata != null&&TempVar.Pdata.UserRm.compressfile!=null) TempVar.Pdata.UserRm.compressfile.Data.Clear();
+            List<CompressFileData> kept = new List<CompressFileData>();
             foreach (String filePath in FileClass.getFileList(TempVar.ProjectPath, true))
             {
                 //制作压缩文件列表
@@ -242,9 +242,13 @@ namespace MelvoBex.Root
                 CompressFileData cfd = new CompressFileData(MD5, path);
 
                 // A source is recorded only if its upload copy exists and matches the hash stored
-                // for that copy. Otherwise it is re-queued on the next scan.
-                if (IsExistAfter(TempVar.ProjectPath + "\\UploadFile" + path)) TempVar.Pdata.UserRm.compressfile.Data.Add(cfd);
+                // for that copy, and the source hash does not differ from its own record.
+                // Otherwise it is re-queued on the next scan.
+                CompressFileData old = IsExist(cfd);
+                if (IsExistAfter(TempVar.ProjectPath + "\\UploadFile" + path) && (old == null || old.MD5 != "-1")) kept.Add(cfd);
             }
+            if (TempVar.Pdata != null&&TempVar.Pdata.UserRm.compressfile!=null) TempVar.Pdata.UserRm.compressfile.Data.Clear();
+            foreach (CompressFileData k in kept) TempVar.Pdata.UserRm.compressfile.Data.Add(k);
         }
 
         /// <summary>
