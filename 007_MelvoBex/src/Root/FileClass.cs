@@ -589,9 +589,8 @@ namespace MelvoBex.Root
         {
             try
             {
-                // OpenOrCreate does not truncate. Writing a shorter array over a longer existing
-                // file leaves the old trailing bytes in place.
-                FileStream fs = new FileStream(file, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.Read);
+                // Create truncates an existing file, so no old trailing bytes remain.
+                FileStream fs = new FileStream(file, FileMode.Create, FileAccess.ReadWrite, FileShare.Read);
                 fs.Write(bytes, 0, bytes.Length);
                 fs.Close();
                 return true;
@@ -696,8 +695,8 @@ namespace MelvoBex.Root
                 stmFile = WebRes.GetResponseStream();
                 BinaryReader br = new BinaryReader(stmFile);
                 List<byte> _l = new List<byte>();
-                // The end of the stream or any read error ends the loop, so a body cut off partway
-                // returns a truncated array instead of null.
+                // The end of the stream ends the loop; any other read error reaches the outer
+                // catch, so a body cut off partway returns null.
                 while (true)
                 {
                     try
@@ -705,7 +704,7 @@ namespace MelvoBex.Root
                         byte temp = br.ReadByte();
                         _l.Add(temp);
                     }
-                    catch
+                    catch (EndOfStreamException)
                     {
                         break;
                     }
@@ -1024,14 +1023,14 @@ namespace MelvoBex.Root
         }
 
         /// <summary>
-        /// For files, the copy happens first and the source is deleted only afterwards. CopyFile's
-        /// false result is ignored, so the source is deleted even if the copy failed.
+        /// For files, the copy happens first and the source is deleted only afterwards. If
+        /// CopyFile returns false, the source is kept and false is returned.
         /// </summary>
         public static bool Rename(string srcdir, string desdir)
         {
             if(!File.Exists(desdir)&&File.Exists(srcdir))
             {
-                CopyFile(srcdir, desdir);
+                if (!CopyFile(srcdir, desdir)) return false;
                 File.Delete(srcdir);
                 return true;
             }
