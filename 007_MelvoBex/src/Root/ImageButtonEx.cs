@@ -59,9 +59,13 @@ namespace MelvoBex.Root
         public ImageButtonEx(String text, Font font, Image none, Image move, Color font_color, Graphics g)
             : this()
         {
-            // The images, colour and Graphics are not stored; only the text and font are.
+            // The Graphics is not stored.
             Text = text;
             Font = font;
+            NoneImage = none;
+            MoveImage = move;
+            MainImage = NoneImage;
+            FontColor = font_color;
         }
         public ImageButtonEx SetText(String text, Font font,Color color)
         {
