@@ -92,7 +92,7 @@ namespace MelvoBex.Root
             xml.AppendChild(root);
             XmlNode nroot = xml.SelectSingleNode("log");
             int i = 0;
-            foreach( LogST ll in list)
+            foreach( LogST ll in list ?? new List<LogST>())
             {
                 // The index in each element name lets SelectSingleNode find the node just added.
                 // Numbering starts at 0, oldest entry first.
