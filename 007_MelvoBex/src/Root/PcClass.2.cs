@@ -107,6 +107,7 @@ namespace MelvoBex.Root
         {
             // The enum member's name is used as the WMI class name, so each Informations member
             // must be spelled exactly like a WMI class.
+            Table = new Hashtable();
             ManagementClass mc = new ManagementClass(info.ToString());
             foreach (ManagementObject mo in mc.GetInstances())
             {
@@ -114,9 +115,9 @@ namespace MelvoBex.Root
                 {
                     try
                     {
-                        // Table is one static Hashtable shared by every call. Add throws on a key
+                        // Table is a fresh Hashtable for each call. Add throws on a key
                         // already present, and the catch swallows it, so the first value seen for
-                        // a property name is kept across all instances and all later calls. A
+                        // a property name is kept across all instances of this call. A
                         // property whose Value is null throws on ToString and is skipped.
                         Table.Add(pd.Name, mo.Properties[pd.Name].Value.ToString());
                     }
@@ -125,8 +126,8 @@ namespace MelvoBex.Root
                     }
                 }
             }
-            // The same shared table is returned each time, so callers see entries from earlier
-            // calls with other classes too.
+            // A new table is returned each time, so callers see only entries from this call's
+            // class.
             return Table;
         }
         #region 快捷获取属性方法
