@@ -100,6 +100,7 @@ namespace MelvoBex.Root
         public static Hashtable GetAllInfos(Informations info)
         {
             ManagementClass mc = new ManagementClass(info.ToString());
+            Table = new Hashtable();
             foreach (ManagementObject mo in mc.GetInstances())
             {
                 foreach (PropertyData pd in mo.Properties)
@@ -226,7 +227,7 @@ namespace MelvoBex.Root
                 try
                 {
                     physicalDisk.MediaType = mo.Properties["MediaType"].Value.ToString();
-                    physicalDisk.SizeBytes = mo.Properties["SizeBytes"].Value.ToString();
+                    physicalDisk.SizeBytes = mo.Properties["Size"].Value.ToString();
                 }
                 catch
                 {
