@@ -103,9 +103,9 @@ namespace MelvoBex.Root
                 throw new Exception("请求读取的数据长度超过内存缓冲区大小。");
             Byte[] temp = new Byte[len];
 
-            // Reads start at m_memory plus m_rpos, the same base as writes. The offset into the
-            // second half is not added here.
-            Marshal.Copy((IntPtr)(uint)((int)m_memory + (int)m_rpos), temp, 0, (int)len);  //拷贝指定地址到生成的数组
+            // Reads start at m_memory plus SHARED_WRITE_OFFSET plus m_rpos, in the second half
+            // of the mapping.
+            Marshal.Copy((IntPtr)(uint)((int)m_memory + (int)SHARED_WRITE_OFFSET + (int)m_rpos), temp, 0, (int)len);  //拷贝指定地址到生成的数组
             m_rpos += len;
             return temp;                                                        //输出
         }
