@@ -128,7 +128,7 @@ namespace MelvoBex.Root
             {
                 SendMessage(((TreeView)sender).Handle, 0x0115, 1, 0);
             }
-            else if (point.Y < ((TreeView)sender).Top + 20)
+            else if (point.Y < 20)
             {
                 SendMessage(((TreeView)sender).Handle, 0x0115, 0, 0);
             }
