@@ -496,6 +496,7 @@ namespace MelvoBex.Root
             TempVar.Pdata.System.Sldata = (FileData)ProjectClass.DeepCopy(data.Sys.Sldata);
             //注释菜单
             TempVar.Pdata.System.SystemMenu = (SystemMenu)ProjectClass.DeepCopy(data.Sys.SystemMenu);
+            if (!isNew)
             for (int i = 0; i < data.Sys.CUIList.Count; i++)
             {
                 if (data.Sys.CUIList[i].Cuigs != null)
