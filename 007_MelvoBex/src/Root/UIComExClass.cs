@@ -657,13 +657,13 @@ namespace MelvoBex.Root
             {
                 // Buttons with the same hover and normal image names are treated as identical and
                 // skipped without asking.
-                if (resourceBtn[i].MoveImage.name == buttons[i].MoveImage.name && resourceBtn[i].NoneImage.name == buttons[i].NoneImage.name)
+                if (i < buttons.Count && resourceBtn[i].MoveImage.name == buttons[i].MoveImage.name && resourceBtn[i].NoneImage.name == buttons[i].NoneImage.name)
                 {
                 }
                 else
                 {
                     {
-                        if ((resourceBtn[i].Name != "" || resourceBtn[i].MoveImage.name != "" || resourceBtn[i].NoneImage.name != ""))
+                        if (i < buttons.Count && (resourceBtn[i].Name != "" || resourceBtn[i].MoveImage.name != "" || resourceBtn[i].NoneImage.name != ""))
                         {
                             if (isSame == false)
                             {
@@ -1017,17 +1017,9 @@ namespace MelvoBex.Root
                 {
                     em.Parameter[3] = changeVarInMaxMin(em.Parameter[3],OldNewIndex);
                 }
-                // Parameter[0] is looked up again here. If it was already remapped above, the new
-                // value is looked up as an old key. It changes again only if that new index is
-                // also a key in the map.
+                // Parameter[0] was handled above and is not looked up again here.
                 if (Convert.ToInt32(em.Parameter[6]) != -1) //如果计时器开启
                 {
-                    var = Convert.ToInt32(em.Parameter[0]);
-                    if (OldNewIndex.ContainsKey(var)) //包含旧索引
-                    {
-                        em.Parameter[0] = OldNewIndex[var].ToString();
-                        updateEventMsg(em, var, (int)OldNewIndex[var], 0); 
-                    }
                     if (em.Parameter[7] == "1" || em.Parameter[7] == "4") //【计算类型为x】加减算法的值
                     {
                         var = Convert.ToInt32(em.Parameter[8]);
@@ -1211,7 +1203,8 @@ namespace MelvoBex.Root
                     var = Convert.ToInt32(temp[1]);
                     if (OldNewIndex.ContainsKey(var))
                     {
-                        em.Parameter[0] = "EX|" + OldNewIndex[var].ToString();
+                        temp[1] = OldNewIndex[var].ToString();
+                        em.Parameter[0] = string.Join("|", temp);
                         updateEventMsg(em, var, (int)OldNewIndex[var], 1);
                     }
                 }
