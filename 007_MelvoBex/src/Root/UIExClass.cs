@@ -78,7 +78,7 @@ namespace MelvoBex.Root
             extraVar.Sort();
             strVar.Sort();
             btns.Sort();
-            if (intVar.Count != 0 || extraVar.Count != 0 || (strVar.Count != 0 && strVar.Count != 0))
+            if (intVar.Count != 0 || extraVar.Count != 0 || strVar.Count != 0 || btns.Count != 0)
             {
                 if (isSys)
                 {
@@ -850,7 +850,7 @@ namespace MelvoBex.Root
                 }
             }
             gameExData.Data.Add(new GameVar.var(gameExData.Data.Count + 1, msg));
-            return gameExData.Data.Count;
+            return gameExData.Data.Count - 1;
         }
     }
 }
