@@ -257,7 +257,7 @@ namespace MelvoBex.Root{
             // IndexOutOfRangeException, which init absorbs.
             if (aMsg == "") return new Hashtable();
             string[] temp1 = aMsg.Split(',');
-            if (temp1.Length <= 1) return new Hashtable();
+            if (temp1.Length < 1) return new Hashtable();
             Hashtable tempHash = new Hashtable();
             foreach (string str in temp1) {
                 string[] temp2 = str.Split('=');
