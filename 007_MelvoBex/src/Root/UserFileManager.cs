@@ -121,9 +121,10 @@ namespace MelvoBex.Root
         {
             if (_netdisk_objectname_hash.ContainsKey(item.Name))
             {
-                _netdisk_usedbytes -= item.Size;
+                FileItem stored = _netdisk_objectname_hash[item.Name];
+                _netdisk_usedbytes -= stored.Size;
                 _netdisk_objectname_hash.Remove(item.Name);
-                _netdisk_filelist.Remove(item);
+                _netdisk_filelist.Remove(stored);
             }
         }
 
@@ -306,18 +307,9 @@ namespace MelvoBex.Root
                 templd.Add(p);
             }
 
-            _upload_error_list.Clear();
             foreach (UploadTask item in templd)
             {
-                p = item;
-                if (p.IsFromFile)
-                {
-                    AddUploadTask(p.fullpath, p.objectname_short, p.md5, p.shared, 0, false);
-                }
-                else
-                {
-                    AddUploadTask(p.filedata, p.objectname_short, p.md5, p.shared, 0, false);
-                }
+                ReStartErrorTask(item, true);
             }
         }
 
@@ -339,7 +331,18 @@ namespace MelvoBex.Root
             if (isHand)
                 up.reTryCount = 0;
 
-            if (up.IsFromFile)
+            if (up.isOweb)
+            {
+                if (!_upload_ready_hash.ContainsKey(up.keyObjectname) && !_uploading_namehash.ContainsKey(up.keyObjectname))
+                {
+                    up.status = UploadTask.Statu.暂停;
+                    _upload_ready_list.AddLast(up);
+                    _upload_ready_hash.Add(up.keyObjectname, up);
+                }
+                ProcessNextUploadTask();
+                if (_on_upload_list_change != null) _on_upload_list_change();
+            }
+            else if (up.IsFromFile)
             {
                 AddUploadTask(up.fullpath, up.objectname_short, up.md5, up.shared, up.reTryCount, false);
             }
