@@ -73,7 +73,7 @@ namespace MelvoBex.Root
                 {
                     byte[] return_bytes = new byte[getBytes.Length - 3];
                     System.Array.Copy(getBytes, 3, return_bytes, 0, return_bytes.Length);
-                    return getBytes;
+                    return return_bytes;
                 }
                 else
                 {
@@ -207,7 +207,7 @@ namespace MelvoBex.Root
             string Parameters = "";
             foreach (DictionaryEntry ht in message)
             {
-                Parameters += ht.Key.ToString() + "=" + ht.Value.ToString();
+                Parameters += (Parameters == "" ? "" : "&") + ht.Key.ToString() + "=" + ht.Value.ToString();
             }
 
             byte[] postData = Encoding.GetEncoding("UTF-8").GetBytes(Parameters);
