@@ -154,7 +154,7 @@ namespace MelvoBex.Root
             StringBuilder ret = new StringBuilder();
             for (int i = 0; i < b.Length; i++)
             {
-                ret.Append(b[i].ToString("x"));
+                ret.Append(b[i].ToString("x2"));
             }
 
             string re = ret.ToString();
@@ -365,7 +365,7 @@ namespace MelvoBex.Root
             string data = "";
             foreach (DictionaryEntry de in message)
             {
-                data += de.Key.ToString() + "=" + de.Value.ToString();
+                data += (data == "" ? "" : "&") + de.Key.ToString() + "=" + de.Value.ToString();
             }
             byte[] formData = Encoding.GetEncoding("UTF-8").GetBytes(data);
 
