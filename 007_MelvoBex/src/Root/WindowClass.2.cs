@@ -98,16 +98,18 @@ namespace MelvoBex.Root
             tempFr.Show();
             System.Threading.ParameterizedThreadStart tp = new System.Threading.ParameterizedThreadStart(closeTimeMesg);
             thread = new System.Threading.Thread(tp);
-            thread.Start(time);
+            thread.Start(new object[] { time, tempFr });
 
         }
 
         private static  void closeTimeMesg(object from)
         {
-            // The argument arrives boxed and must be an int.
-            System.Threading.Thread.Sleep((int)from);
-            CloseWin();
-            thread.Abort();
+            // The argument arrives as an array holding the boxed int delay and the form to close.
+            object[] args = (object[])from;
+            System.Threading.Thread.Sleep((int)args[0]);
+            Form fr = (Form)args[1];
+            fr.Invoke(new closeThis(fr.Close));
+            System.Threading.Thread.CurrentThread.Abort();
         }
 
         private delegate void closeThis();
