@@ -119,7 +119,7 @@ namespace MelvoBex.Root
             // The form is 8 pixels wider than the measured text, which leaves room for the
             // 10-pixel label offset and the painted border.
             tempFr.Width = size.Width + 8;
-            tempFr.Height = label1.Height;
+            tempFr.Height = label1.Top * 2 + label1.Height;
             tempFr.ShowInTaskbar = false;
             tempFr.TopMost = true;
             tempFr.StartPosition = FormStartPosition.CenterScreen;
@@ -127,17 +127,19 @@ namespace MelvoBex.Root
             tempFr.Show();
             ParameterizedThreadStart starter = new ParameterizedThreadStart(closeTimeMesg);
             thread = new System.Threading.Thread(starter);
-            // The delay in milliseconds is boxed and passed to the thread, so the sleep never
-            // blocks the UI thread.
-            thread.Start(time);
+            // The delay in milliseconds and this message's form are passed to the thread, so the
+            // sleep never blocks the UI thread.
+            thread.Start(new object[] { time, tempFr });
         }
 
         private static void closeTimeMesg(object from)
         {
-            // The argument must be a boxed int, because the cast fails on any other type.
-            System.Threading.Thread.Sleep((int)from);
-            CloseWin();
-            thread.Abort();
+            // The argument must hold a boxed int and the form, because the casts fail on any other type.
+            object[] args = (object[])from;
+            Form fr = (Form)args[1];
+            System.Threading.Thread.Sleep((int)args[0]);
+            fr.Invoke(new closeThis(fr.Close));
+            System.Threading.Thread.CurrentThread.Abort();
         }
 
         delegate void closeThis();
