@@ -387,8 +387,8 @@ namespace Material {
                 // Page count is a ceiling division of the category's item count by the page size.
                 // For example, 47 items at 15 per page gives 3 full pages plus 1 partial page, so
                 // 4 pages.
-                int modulo1 = (int)(_thirdSelectCategoryItem.GoodsCount / _countByOnePage);
-                int modulo2 = _thirdSelectCategoryItem.GoodsCount % _countByOnePage > 0 ? 1 : 0;
+                int modulo1 = _countByOnePage != 0 ? (int)(_thirdSelectCategoryItem.GoodsCount / _countByOnePage) : 0;
+                int modulo2 = _countByOnePage != 0 && _thirdSelectCategoryItem.GoodsCount % _countByOnePage > 0 ? 1 : 0;
                 int modulo_Sum = modulo1 + modulo2;
                 // 如果是历史记录
                 if (_isHistory)
@@ -721,6 +721,15 @@ namespace Material {
             if (_searchPanel.SearchText.Text != "" && _goodShow._type != null && _goodShow._type != "")
             {
                 _isSearch = true;
+                if (_isHistory)
+                {
+                    _isUpdateSize = false;
+                    _goodShow.Visible = true;
+                    pnlGoodsList.Controls.Remove(_historyGoodShow);
+                    _isUpdateSize = true;
+                    scrSplit.SplitterDistance = Convert.ToInt32(Resources.DefaultDistance);
+                    scrSplit.Panel2MinSize = Convert.ToInt32(Resources.MinResDistance);
+                }
                 _isHistory = false;
                 labReturn.Visible = true;
                 labShowText.Visible = true;
