@@ -433,7 +433,7 @@ namespace Material.Proxy
 			{
 				// Any I/O failure returns false instead of throwing; FileShare.Read lets other
 				// readers open the file during the write.
-				FileStream fileStream = new FileStream(file, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.Read);
+				FileStream fileStream = new FileStream(file, FileMode.Create, FileAccess.ReadWrite, FileShare.Read);
 				fileStream.Write(bytes, 0, bytes.Length);
 				fileStream.Dispose();
 				fileStream.Close();
@@ -522,7 +522,10 @@ namespace Material.Proxy
 				MemoryStream memoryStream = new MemoryStream(bytes);
 				try
 				{
-					bitmap = (Bitmap)Image.FromStream(memoryStream);
+					using (Image streamImage = Image.FromStream(memoryStream))
+					{
+						bitmap = new Bitmap(streamImage);
+					}
 				}
 				catch (Exception)
 				{
@@ -594,7 +597,8 @@ namespace Material.Proxy
 					}
 					return bitmap;
 				}
-				image = image2;
+				image = new Bitmap(image2);
+				image2.Dispose();
 			}
 			catch (Exception)
 			{
