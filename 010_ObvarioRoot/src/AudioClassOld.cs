@@ -125,6 +125,7 @@ namespace Obvario.Root
             durLength = "";
             durLength = durLength.PadLeft(128, Convert.ToChar(" "));
             APIClassOld.mciSendString(String.Format("seek media to " + position), durLength, durLength.Length, 0);
+            APIClassOld.mciSendString("play media", TemStr, TemStr.Length, 0);
 
         }
         /// <summary>
