@@ -72,6 +72,8 @@ namespace Material.UI.Logic
             if (listBoxR.SelectedItem == null)
             {
                 _goodsRelate = new GoodsRelate();
+                _gid = _goodsRelate.ID;
+                return;
             }
             else
             {
@@ -88,9 +90,10 @@ namespace Material.UI.Logic
                 pictureBox1.Image = cacheImage;
                 return;
             }
+            var requested = _goodsRelate;
             byte[] bytes = await GetImageByte(reListArrInfo[1]);
             // When no bytes come back, the previous picture stays shown.
-            if (bytes == null) return;
+            if (bytes == null || !ReferenceEquals(requested, _goodsRelate)) return;
 
             pictureBox1.Image = UiFunctions.GetBytesToBitmap(bytes);
         }
