@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Collections;
 using System.Drawing;
 using System.IO;
+using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Material.Data;
@@ -107,7 +108,7 @@ namespace Material.UI.Logic
                 for (int i = 0; i < _dataList.Count; i++)
                 {
                     var md5str = GetBrowseImageMd5(_dataList[i].BaseUrl);
-                    var img = UiFunctions.GetCacheImage(md5str[1]);
+                    var img = md5str == null ? null : UiFunctions.GetCacheImage(md5str[1]);
                     if (img != null)
                     {
                         _simages[_dataList[i].ID] = img;
@@ -213,9 +214,10 @@ namespace Material.UI.Logic
             _loadCount = -1;
             for (int i = 0; i < itemCount; i++)
             {
-                _loadCount++;
-                var md5str = GetBrowseImageMd5(_asyncDataList[_loadCount].BaseUrl);
-                SetSimage(_asyncDataList[_loadCount].ID, md5str[1]);
+                var index = Interlocked.Increment(ref _loadCount);
+                if (index > _asyncDataList.Count - 1) break;
+                var md5str = GetBrowseImageMd5(_asyncDataList[index].BaseUrl);
+                SetSimage(_asyncDataList[index].ID, md5str == null ? "" : md5str[1]);
             }
         }
 
@@ -258,12 +260,12 @@ namespace Material.UI.Logic
                 RefreshPicture(gid);
 
                 // Each finished download starts the next pending item, so at most four chains run
-                // at once. _loadCount is shared by all chains and advanced without a lock, which
-                // means the index each chain picks depends on timing.
-                if (_loadCount >= _asyncDataList.Count - 1) return;
-                _loadCount++;
-                var md5str = GetBrowseImageMd5(_asyncDataList[_loadCount].BaseUrl);
-                SetSimage(_asyncDataList[_loadCount].ID, md5str[1]);
+                // at once. _loadCount is shared by all chains and advanced atomically, so each
+                // pending item is taken by exactly one chain.
+                var next = Interlocked.Increment(ref _loadCount);
+                if (next > _asyncDataList.Count - 1) return;
+                var md5str = GetBrowseImageMd5(_asyncDataList[next].BaseUrl);
+                SetSimage(_asyncDataList[next].ID, md5str == null ? "" : md5str[1]);
             });
         }
 
