@@ -106,7 +106,7 @@ namespace Material.UI.Logic
             // The placeholder depends on the type: one image for text and QR codes, another for
             // full frame, and a third for everything else.
             _nullimage = _type == FormClassifyType.Text || _type == FormClassifyType.QrCode ? Properties.Resources.RES_load_back : _type == FormClassifyType.FullFrame ? Properties.Resources.RES_load_half1 : Properties.Resources.RES_load_half;
-            _simages = new Hashtable();
+            _simages = Hashtable.Synchronized(new Hashtable());
             AddPictureControl();
         }
         private void AddPictureControl()
@@ -124,7 +124,7 @@ namespace Material.UI.Logic
                 for (int i = 0; i < _dataList.Count; i++)
                 {
                     string[] arrayPath = GetBrowseImageMd5(_dataList[i].BaseUrl);
-                    Image image = UiFunctions.GetCacheImage(arrayPath[1]);
+                    Image image = arrayPath == null ? _nullimage : UiFunctions.GetCacheImage(arrayPath[1]);
                     if (image != null)
                     {
                         _simages[_dataList[i].ID] = image;
@@ -220,9 +220,11 @@ namespace Material.UI.Logic
 
             for (int i = 0; i < totalCount; i++)//总加载总数控制
             {
-                _loadCount++;
-                string[] array_path = GetBrowseImageMd5(_asyncDataList[_loadCount].BaseUrl);
-                SetSimage(_asyncDataList[_loadCount].ID, array_path[1]);
+                int next = System.Threading.Interlocked.Increment(ref _loadCount);
+                if (next >= _asyncDataList.Count)
+                    break;
+                string[] array_path = GetBrowseImageMd5(_asyncDataList[next].BaseUrl);
+                SetSimage(_asyncDataList[next].ID, array_path[1]);
             }
         }
 
@@ -252,13 +254,13 @@ namespace Material.UI.Logic
                     _simages[gid] = _nullimage;
                 RefreshPicture(gid);
                 // The chain stops once the last queued item has been handed out.
-                if (_loadCount >= _asyncDataList.Count - 1)
+                int next = System.Threading.Interlocked.Increment(ref _loadCount);
+                if (next >= _asyncDataList.Count)
                     return;
-                _loadCount++;
-                string[] array_path = GetBrowseImageMd5(_asyncDataList[_loadCount].BaseUrl);
+                string[] array_path = GetBrowseImageMd5(_asyncDataList[next].BaseUrl);
                 // The next download is started and not awaited, so each chain continues
                 // independently.
-                SetSimage(_asyncDataList[_loadCount].ID, array_path[1]);
+                SetSimage(_asyncDataList[next].ID, array_path[1]);
             });
         }
         #endregion
@@ -373,7 +375,7 @@ namespace Material.UI.Logic
         {
             // A single GID, or no GID, leaves the server's order as it is. Otherwise the result
             // follows the GID order, and any goods whose IDs are not in the string are dropped.
-            if (gids == "" || !gids.Contains(','))
+            if (gids == "" || !gids.Contains(',') || goodsList == null)
                 return goodsList;
             List<Goods> goodList;
             string[] arrayGid = gids.Split(',');
