@@ -45,6 +45,7 @@ namespace Material.UI.Logic
       private int _downTotal;
       private int downSuccess;
       private int downError;
+      private readonly object _downLock = new object();
       private int _selectBtnIndex;
       private bool _isSaving;
       private ImageButton[] _imgBtns;
@@ -648,16 +649,24 @@ namespace Material.UI.Logic
                bitmap = UiFunctions.GetBytesToBitmap(bytes);
                _preImages[md5] = bitmap;
 
-               downSuccess++;
+               bool isLast;
+               lock (_downLock) {
+                  downSuccess++;
+                  isLast = downSuccess + downError == _downTotal;
+               }
                //刷新下载进度显示
                RefreshDownProPic(GetDownValue());
                // Only the download that brings the finished count up to the total runs the save.
-               if (downSuccess + downError >= _downTotal) {
+               if (isLast) {
                   SaveAllHalfPic();
                }
             } catch {
-               downError++;
-               if (downSuccess + downError >= _downTotal) {
+               bool isLastError;
+               lock (_downLock) {
+                  downError++;
+                  isLastError = downSuccess + downError == _downTotal;
+               }
+               if (isLastError) {
                   SaveAllHalfPic();
                }
                return null;
@@ -694,6 +703,8 @@ namespace Material.UI.Logic
             return;
 
          if (_partImagesDoll != null && _partImagesDoll[20] != null) {
+            if (_mainBitmap != null)
+               _mainBitmap.Dispose();
             _mainBitmap = new Bitmap(_partImagesDoll[20].Width, _partImagesDoll[20].Height);
          }
 
@@ -930,7 +941,7 @@ namespace Material.UI.Logic
                if (_imgBtns[i].isVisible)
                   picParperPre.Cursor = Cursors.Hand;
 
-               _selectBtnIndex = i;
+               _selectBtnIndex = _imgBtns[i].isVisible ? i : -1;
 
                picParperPre.Refresh();
                return;
@@ -1058,6 +1069,7 @@ namespace Material.UI.Logic
          if (GlobalInfo.ProjectRootDirectory == "") {
             MessageBox.Show(Resources.DOWNLOAD_NO_PATH, Resources.PROMPT);
             SetPanelEnabel(true);
+            _isSaving = false;
          } else {
             var haveReald = false;
             var fileName = "";
@@ -1125,8 +1137,8 @@ namespace Material.UI.Logic
          var pictureAtSize = new Image[_selectItems.Length];
          foreach (var dollItem in _selectItems) {
             if (dollItem == null || dollItem.Hash == null) continue;
-            // Only size keys present for every selected part are looked up here. A missing key
-            // would throw on Tag.
+            // A part with no image for this size is left out of the composite.
+            if (dollItem.Hash[size] == null) continue;
             pictureAtSize[dollItem.Id] = (Image)_preImages[((ItemEx)dollItem.Hash[size]).Tag.ToString()];
          }
          // As in the preview, slot 20 must be loaded, because it sets the output size.
