@@ -266,11 +266,16 @@ namespace Material.UI.Logic
 
             foreach (string scrSize in chooseRes)
             {
+                if (_resItem.Hash[scrSize] != null)
+                    downResList.Add((GoodsResources)_resItem.Hash[scrSize]);
+            }
+
+            foreach (string scrSize in chooseRes)
+            {
                 if (_resItem.Hash[scrSize] == null)
                     continue;
 
                 GoodsResources goodsResource = (GoodsResources)_resItem.Hash[scrSize];
-                downResList.Add(goodsResource);
                 // Each selected resolution starts its own background download, and this handler
                 // returns without waiting for them; completion is detected inside the task once
                 // downCount reaches downResList.Count.
@@ -324,11 +329,11 @@ namespace Material.UI.Logic
                         bool isSave = UiFunctions.ByteToFile(saveFileName, resByte);
                         if (isSave)
                         {
-                            downCount++;
+                            int doneCount = System.Threading.Interlocked.Increment(ref downCount);
                             // Only the task whose save makes the count reach the list size sends
                             // the link, raises OnDownResource and calls ShowResult, so those steps
                             // use that task's file name and resource ids.
-                            if (downCount >= downResList.Count)
+                            if (doneCount == downResList.Count)
                             {
                                 // The downloaded file is sent to the current project only for the
                                 // use action on recordings, and only when not running
@@ -360,9 +365,19 @@ namespace Material.UI.Logic
                         this.UpdateSize(result);
                     }
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
                     result = null;
+                    MessageBox.Show("资源" + fileName + (isDown ? (isUse ? "使用" : "下载") : "预览") + "失败!" + ex.Message, "信息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    if (isDown && this.IsHandleCreated)
+                    {
+                        this.BeginInvoke(new MethodInvoker(() =>
+                        {
+                            btnDown.Text = "下载(&S)";
+                            btnUse.Text = "使用(&O)";
+                            btnDown.Enabled = btnUse.Enabled = true;
+                        }));
+                    }
                 }
                 return result;
             });
