@@ -207,7 +207,7 @@ namespace Material.UI.Logic
                             _RESList.Add(new ResItem(res.Key, hash));
                         }
                     }
-                    if (_RESList.Count == 0)
+                    if (_RESList.Count == 0 && res != null)
                         _RESList.Add(res);
                 }
                 else
@@ -670,19 +670,19 @@ namespace Material.UI.Logic
         {
             // The counter is shared by all chains. Each call takes the next unclaimed tile, so no
             // tile is fetched by two chains.
-            this._loadCount += 1;
-            if (!(this._loadCount < this.flpResources.Controls.Count))
+            int index = System.Threading.Interlocked.Increment(ref this._loadCount);
+            if (!(index < this.flpResources.Controls.Count))
                 return;
 
             // Reaching a tile that is not a PictureBox ends this chain, and that chain loads
             // nothing after it.
-            if (!(this.flpResources.Controls[this._loadCount] is PictureBox))
+            if (!(this.flpResources.Controls[index] is PictureBox))
                 return;
 
-            if (!(this._loadCount < flpResources.Controls.Count))
+            if (!(index < flpResources.Controls.Count))
                 return;
 
-            PictureBox pb = ((PictureBox)this.flpResources.Controls[this._loadCount]);
+            PictureBox pb = ((PictureBox)this.flpResources.Controls[index]);
             var md5 = ((GoodsResources)((ResItem)pb.Tag).Hash["ACTIVE_1"]).Md5ByResource;
 
             await this.LoadRes(md5, pb);
@@ -1112,9 +1112,9 @@ namespace Material.UI.Logic
             _md5List.Clear();
 
 
-            foreach (Control c in flpResources.Controls)
+            foreach (Control c in flpResources.Controls.Cast<Control>().ToList())
             {
-                if (c is PictureBox)
+                if (c is PictureBox || c is MusicItem)
                 {
                     c.Dispose();
                 }
