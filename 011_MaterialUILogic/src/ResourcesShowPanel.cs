@@ -87,7 +87,14 @@ namespace Material.UI.Logic
                     // arrives while this load is running returns at once.
                     this._beforeGID = this._goods.ID;
 
+                    int loadGID = this._goods.ID;
                     List<GoodsResources> list = await this.LoadRes();
+
+                    // A newer selection made while this load was running takes precedence.
+                    if (this._beforeGID != loadGID)
+                    {
+                        return;
+                    }
 
                     // LoadRes returns an empty list when the request fails, so a failed load hides
                     // both views just as an item with no resources does.
