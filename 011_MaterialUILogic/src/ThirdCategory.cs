@@ -35,9 +35,12 @@ namespace Material.UI.Logic
             int top = 0;
             int left = 0;
             Category category = (Category)secondCategory;
+            int loadVersion = ++this._loadVersion;
 
             Task<List<Category>> t = this.GetThirdCategoryList(category.ID);
             List<Category> categories = await t;
+            if (loadVersion != this._loadVersion)
+                return;
             //市场
             if (category.CateName == "SHICHANG" && category.Name.Contains("沐鸟"))
             {
@@ -54,6 +57,8 @@ namespace Material.UI.Logic
 
             Task<int> g = this.GetUpdateOfThisWeek(category.ID);
             goodsCount = await g;
+            if (loadVersion != this._loadVersion)
+                return;
             // The "新品" row is added only when the weekly count is nonzero. A count of 0 leaves it
             // out, and every later row moves up by 75.
             if (goodsCount != 0)
@@ -114,6 +119,8 @@ namespace Material.UI.Logic
                 // Each icon is awaited in turn inside the loop, so the rows appear one at a time
                 // and the load takes the sum of all icon fetches.
                 this._categoryItemBar.CategoryImage = await this.DownloadCategoryIcon(categories[i].Md5ByPicture);
+                if (loadVersion != this._loadVersion)
+                    return;
 
                 this._categoryItemBar.Width = this.Width;
                 this._categoryItemBar.Height = 75;
@@ -282,6 +289,7 @@ namespace Material.UI.Logic
         private ExecEnter _execEnter;
         private IBusiness _business;
         private CategoryItem _categoryItemBar;
+        private int _loadVersion;
         private CategoryItem _currentSelectCategoryItem;
         private IContainer components = null;
     }
