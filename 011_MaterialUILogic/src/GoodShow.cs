@@ -85,7 +85,7 @@ namespace Material.UI.Logic
                 ? Resources.RES_load_back
                 : _type == UiFunctions.GetModelCateName() ? Resources.RES_load_half1 : Resources.RES_load_half;
 
-            _simages = new Hashtable();//缓存
+            _simages = Hashtable.Synchronized(new Hashtable());//缓存
             AddPictureControl();
             });
         }
