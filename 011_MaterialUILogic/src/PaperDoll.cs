@@ -97,7 +97,7 @@ namespace Material.UI.Logic
          _partDataList = new Hashtable();
          _bodyIndex = new Hashtable();
          _currentBodyIndex = 0;
-         _preImages = new Hashtable();
+         _preImages = Hashtable.Synchronized(new Hashtable());
          _md5List = new List<ItemEx>();
          _loadCount = 0;
          _sizeCheck = new List<CheckBox>();
@@ -585,17 +585,16 @@ namespace Material.UI.Logic
 
       private async void asyncLoadPicSingle() {
          try {
-            _loadCount++;
-            // The index is checked again after the increment because several chains share
-            // _loadCount.
-            if (_loadCount >= _loadPicBtnlist.Count)
+            // Several chains share _loadCount, so each takes its own index from one atomic
+            // increment.
+            var index = System.Threading.Interlocked.Increment(ref _loadCount);
+            if (index >= _loadPicBtnlist.Count)
                return;
-            var doll = (DollItem)_loadPicBtnlist[_loadCount].Tag;
+            var doll = (DollItem)_loadPicBtnlist[index].Tag;
             if (doll.Hash == null) return;
             var item = (ItemEx)doll.Hash[Resources.CDN298];
             var md5 = item.Tag.ToString();
-            if (_loadCount >= _loadPicBtnlist.Count) return;
-            await LoadRes(md5, item.Name, doll.Id, true, _loadPicBtnlist[_loadCount]);
+            await LoadRes(md5, item.Name, doll.Id, true, _loadPicBtnlist[index]);
          } catch {
          }
 
