@@ -121,7 +121,7 @@ namespace Material.UI.Logic
             this.flpResources.MouseWheel += new MouseEventHandler(flpResources_MouseWheel);
 
             _RESList = new List<ResItem>();
-            _small_images = new Hashtable();
+            _small_images = Hashtable.Synchronized(new Hashtable());
             _big_images = new Hashtable();
             _md5List = new List<string>();
             // Starts at -1 because LoadPicSingle increments before it reads, so the first tile it
