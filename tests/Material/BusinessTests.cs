@@ -121,6 +121,21 @@ namespace Tests.Material
         }
 
         [Fact]
+        public void History_AChangedListOfSavedIds_GivesTheGoodsOfTheNewIds()
+        {
+            using (var http = new LocalHttp((r, b) => (200, "{\"code\":1,\"data\":[" + string.Join(",", r.QueryString["gids"].Split(',')
+                .Select(g => "{\"gid\":" + g + ",\"name\":\"n\",\"base_url\":\"m" + g + "\"}")) + "]}")))
+            {
+                Business business = Catalogue.Business(http);
+                business.GoodsOfHistoryUrlTemplate = GlobalInfo.AppBaseUrl + GlobalInfo.AppUrlInfo.GoodsByHistory;
+                business.GetGoodsOfHistoryList(7311, "43,44", "bgm", 1, "u", "s");
+                List<Goods> goods = business.GetGoodsOfHistoryList(7311, "45,43", "bgm", 1, "u", "s");
+
+                Assert.Equal(new[] { 45, 43 }, goods.Select(g => g.ID));
+            }
+        }
+
+        [Fact]
         public void JumpFromHistory_FindsTheCategoriesOfAGoods_AndItsPage()
         {
             using (var http = new LocalHttp((r, b) => r.Url.AbsolutePath.EndsWith("get_goods_cid")

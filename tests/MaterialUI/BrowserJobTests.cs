@@ -127,6 +127,25 @@ namespace Tests.MaterialUI
         }
 
         [Fact]
+        public void Search_FromTheHistoryView_ShowsTheFoundGoodsInTheGoodsView()
+        {
+            Run(b =>
+            {
+                MainWindow w = b.Open();
+                GlobalInfo.HistoryGoodsGidsTable["1_WEB"] = "1002";
+                Call(w, "lblUserRecord_Click", null, EventArgs.Empty);
+                HistoryGoodShow history = Get<HistoryGoodShow>(w, "_historyGoodShow");
+                Until(() => Get<Control>(history, "flowLayoutHistoryGood").Controls.Count == 1);
+
+                Get<SearchPanel>(w, "_searchPanel").SearchText.Text = "湖";
+                Call(w, "Search_MouseClick", null, null);
+                Until(() => b.Goods().SequenceEqual(new[] { 1002 }));
+                Assert.True(Get<GoodShow>(w, "_goodShow").Visible);
+                Assert.Null(history.Parent);
+            });
+        }
+
+        [Fact]
         public void Resources_PreviewShowsTheLargePicture_AndDownloadSavesTheChosenSizeAndCountsIt()
         {
             Run(b =>
