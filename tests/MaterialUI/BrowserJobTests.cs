@@ -76,6 +76,20 @@ namespace Tests.MaterialUI
         }
 
         [Fact]
+        public void Goods_AnItemWithoutAPicture_IsListedWithTheOthers()
+        {
+            Run(b =>
+            {
+                MainWindow w = b.Open();
+                var goods = new List<object> { new Goods(new Hashtable { { "gid", "1003" }, { "name", "无图" }, { "base_url", "" } }),
+                    new Goods(new Hashtable { { "gid", "1002" }, { "name", "湖边" }, { "base_url", "x|" + Md5(Thumb) } }) };
+                System.Threading.Tasks.Task load = Get<GoodShow>(w, "_goodShow").Inite(goods, Get<CategoryItem>(w, "_thirdSelectCategoryItem").Tag);
+                Until(() => load.IsCompleted);
+                Assert.Equal(new[] { 1003, 1002 }, b.Goods());
+            });
+        }
+
+        [Fact]
         public void Paging_APageLabelLoadsThatPage_AndTheArrowGoesBack()
         {
             Run(b =>
