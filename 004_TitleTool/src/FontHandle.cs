@@ -61,6 +61,7 @@ namespace TitleTool
 
             // 重设变换参数
             g.ResetTransform();
+            g.DrawString(text, font, new SolidBrush(fontColor), new PointF(0, 30));
         }
 
         /// <summary>
