@@ -291,6 +291,19 @@ namespace TitleToolTests
         }
 
         [Fact]
+        public void GlowAppliesAfterAPortraitIsAdded()
+        {
+            Driver.Run(d =>
+            {
+                var text = Text(d);
+                d.File(Driver.Png(Color.Pink, 20, 40));
+                d.Call("addHalf_Click");
+                d.Get<CheckBox>("cbOutLight").Checked = true;
+                Assert.True(text.IsOutLight);
+            });
+        }
+
+        [Fact]
         public void StrokeOutlinesTheCharacter()
         {
             Driver.Run(d =>
@@ -355,6 +368,19 @@ namespace TitleToolTests
                 Assert.Equal(Color.Cyan.ToArgb(), d.Background.EffectImage.GetPixel(5, 5).ToArgb());
                 d.Get<RadioButton>("rbOriginal").Checked = true;
                 Assert.Equal(Color.Red.ToArgb(), d.Background.EffectImage.GetPixel(5, 5).ToArgb());
+            });
+        }
+
+        [Fact]
+        public void NegativeTurnsBlackWhite()
+        {
+            Driver.Run(d =>
+            {
+                d.File(Driver.Png(Color.Black, 960, 540));
+                d.Call("addImageMenu_Click");
+                d.Select(d.Background);
+                d.Get<RadioButton>("rbNegative").Checked = true;
+                Assert.Equal(Color.White.ToArgb(), d.Background.EffectImage.GetPixel(5, 5).ToArgb());
             });
         }
 
