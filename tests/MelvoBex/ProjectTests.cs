@@ -177,6 +177,30 @@ namespace Tests.MelvoBex
         }
 
         [Fact]
+        public void SaveAs_WhenAFileCannotBeCopied_SaysSoAndCloses()
+        {
+            EditorHost.Run(() =>
+            {
+                string dir = EditorHost.NewProject("另存失败");
+                string copy = Path.Combine(Path.GetDirectoryName(dir), "另存失败 - 副本");
+                List<string> files = FileClass.getFileList(TempVar.Pdata.Project_path, false);
+                files.Add("Graphics\\gone.png");    // a listed file that is no longer there
+                string before = TempVar.ProjectPath;
+                SaveOtherPro d = new SaveOtherPro(1, new object[] { files, copy });
+                try
+                {
+                    using (AnswerBoxes(DialogResult.OK))
+                    {
+                        d.Show();
+                        Until(() => Closed(d));
+                    }
+                }
+                finally { if (!Closed(d)) d.Close(); }
+                Assert.Equal(before, TempVar.ProjectPath);   // the editor stays on the project
+            });
+        }
+
+        [Fact]
         public void Close_AsksAboutUnsavedChanges_AndCancelKeepsTheProject()
         {
             EditorHost.Run(() =>

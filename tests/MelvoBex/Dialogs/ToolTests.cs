@@ -69,6 +69,28 @@ namespace Tests.MelvoBex.Dialogs
         }
 
         [Fact]
+        public void TextLayout_OfASelectionWithASound_FinishesAndKeepsEveryWait()
+        {
+            EditorHost.Run(() =>
+            {
+                MapInfo map = ProjectDialogTests.storyWith("排版选中", "好的\\W[10]\\W[20]");
+                map.List.Add(new EventCommand(EventID.bf播放音效, 0, new[] { "SE\\beep_a.wav", "80", "beep_a.wav", "" }, 0, 0));
+                AkeyText d = new AkeyText(new List<EventCommand>(map.List));   // 选中文本自动排版 on both commands
+                d.Show();
+                try
+                {
+                    using (AnswerBoxes(DialogResult.OK))   // 确定进行一键排版？ then 优化完成~
+                    {
+                        Press(d, "btnOk");
+                        Until(() => Closed(d));
+                    }
+                }
+                finally { if (!Closed(d)) d.Close(); }
+                Assert.Equal("好的\\W[10]\\W[20]", map.List[0].Parameter[2]);
+            });
+        }
+
+        [Fact]
         public void BatchProcessing_SetsTheSpeedOfEveryDialogue()
         {
             EditorHost.Run(() =>
@@ -107,6 +129,25 @@ namespace Tests.MelvoBex.Dialogs
         }
 
         [Fact]
+        public void ClearUnusedSounds_KeepsASoundOnlyAFloatingButtonPlays()
+        {
+            EditorHost.Run(() =>
+            {
+                ProjectDialogTests.storyWith("浮动按钮音效");
+                FloatButtonData button = new FloatButtonData();
+                button.EventList.Add(new EventCommand(EventID.bf播放音效, 0, new[] { "SE\\beep_c.wav", "80", "beep_c.wav", "" }, 0, 0));
+                TempVar.Pdata.System.FBtnList.Add(button);
+                string sound = Path.Combine(TempVar.ProjectPath, "Audio", "SE", "beep_c.wav");
+                File.WriteAllBytes(sound, new byte[44]);
+                AKeyMusic d = new AKeyMusic();
+                using (AnswerBoxes(DialogResult.OK))  // 工程文件夹下没有多余音乐音效。
+                    Press(d, "btnClearMusic");
+                d.Close();
+                Assert.True(File.Exists(sound));
+            });
+        }
+
+        [Fact]
         public void OptimiseButtons_CutsScreenSizedButtonPicturesToTheirVisiblePart()
         {
             EditorHost.Run(() =>
@@ -138,6 +179,41 @@ namespace Tests.MelvoBex.Dialogs
                     Assert.Equal(new Size(200, 60), cut.Size);   // the opaque part, whole
                 }
                 Assert.Equal(new[] { 100, 400 }, new[] { button.X, button.Y });
+            });
+        }
+
+        [Fact]
+        public void OptimiseButtons_KeepsTheVisiblePartsOfBothPictures()
+        {
+            EditorHost.Run(() =>
+            {
+                string dir = EditorHost.NewProject("按钮合并");
+                AvgButton button = TempVar.Pdata.System.Buttons[0];
+                button.NoneImage.name = "start.png";
+                button.MoveImage.name = "start_on.png";
+                Directory.CreateDirectory(Path.Combine(dir, "Graphics", "Button"));
+                foreach (string name in new[] { "start.png", "start_on.png" })
+                    using (Bitmap b = new Bitmap(960, 540))
+                    {
+                        // The idle picture reaches further right and lower than the hover one.
+                        using (Graphics g = Graphics.FromImage(b)) g.FillRectangle(Brushes.Orange, 100, 400, name == "start.png" ? 250 : 200, name == "start.png" ? 70 : 60);
+                        b.Save(Path.Combine(dir, "Graphics", "Button", name));
+                    }
+                Akey d = new Akey(false);
+                d.Show();
+                try
+                {
+                    using (AnswerBoxes(DialogResult.Yes))  // 将对按钮素材进行一键优化，是否继续？ then 优化完成~
+                    {
+                        Press(d, "btnOk");
+                        Until(() => Closed(d));
+                    }
+                }
+                finally { if (!Closed(d)) d.Close(); }
+                using (Image cut = Image.FromFile(Path.Combine(dir, "Graphics", "Button", "start.png")))
+                {
+                    Assert.Equal(new Size(250, 70), cut.Size);
+                }
             });
         }
 
