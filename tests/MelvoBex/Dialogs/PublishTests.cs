@@ -143,6 +143,34 @@ namespace Tests.MelvoBex.Dialogs
         }
 
         [Fact]
+        public void CloudOpen_TheLastSaveWithASharedPicture_DownloadsThePictureToo()
+        {
+            EditorHost.Run(() =>
+            {
+                signedInWithProject("云端共享");
+                string guid = TempVar.Pdata.ProjectHard.ID;
+                List<FileItem> files = backedUp();
+                // A shared material (Shared "1") in the object store under its md5, fewer than the data files.
+                byte[] picture = new byte[] { 1, 2, 3, 4 };
+                string h = BitConverter.ToString(System.Security.Cryptography.MD5.Create().ComputeHash(picture)).Replace("-", "").ToLower();
+                string stored = Path.Combine(web.DataDir, "oss", "shareres", h.Substring(0, 2), h);
+                Directory.CreateDirectory(Path.GetDirectoryName(stored));
+                File.WriteAllBytes(stored, picture);
+                files.Add(new FileItem(guid + "/graphics/background/shared.png", (ulong)picture.Length, h, "1", false));
+                ProjectClass.projectClose();
+                string dir = Path.Combine(Path.GetTempPath(), "melvobex-" + Guid.NewGuid().ToString("N"), "云端共享");
+                DownPro d = new DownPro(TempVar.uInfo.UID, "-1", "", dir + "\\", true, new ProjectItem(guid, "云端共享", files, ""), false);
+                using (AnswerBoxes(DialogResult.OK, 60))
+                {
+                    d.Show();
+                    Until(() => Closed(d), 60);
+                }
+                Assert.True(d.isOk);
+                Assert.Equal(picture, File.ReadAllBytes(Path.Combine(dir, "Graphics", "Background", "shared.png")));
+            });
+        }
+
+        [Fact]
         public void CloudBackup_OfTheNextProjectOpened_UploadsItsDataFiles()
         {
             EditorHost.Run(() =>
