@@ -181,6 +181,20 @@ namespace Tests.MelvoBex.Dialogs
         }
 
         [Fact]
+        public void Variables_AnOlderSixFieldEventIsSavedWithNineFields()
+        {
+            EditorHost.Run(() =>
+            {
+                EditorHost.NewProject("旧数值");
+                L_SetVarWin d = new L_SetVarWin(new EventCommand(EventID.sz数值操作, 0, new[] { "0", "0", "0", "5", "", "0" }, 0, 0), 0);
+                Press(d, "btnOk");
+                Assert.True(d.isOk);
+                string[] p = d.returnEvent.Parameter;
+                Assert.Equal(new[] { "5", "-1", "0", "0" }, new[] { p[3], p[6], p[7], p[8] });
+            });
+        }
+
+        [Fact]
         public void PictureMove_NewPositionOfAShownPicture()
         {
             EditorHost.Run(() =>
@@ -242,6 +256,20 @@ namespace Tests.MelvoBex.Dialogs
                 Press(d, "btnOk");
                 Assert.True(d.isOk);
                 Assert.Equal(new[] { "1", "3", "1" }, d.returnEvent.Parameter);
+            });
+        }
+
+        [Fact]
+        public void SaveLoad_ASlotAboveTheMaximumIsKept()
+        {
+            EditorHost.Run(() =>
+            {
+                EditorHost.NewProject("存档上限");
+                string slot = (TempVar.Pdata.System.Sldata.Max + 1).ToString();
+                L_SaveLoad d = new L_SaveLoad(new EventCommand(EventID.Save, 0, new[] { "1", slot, "0" }, 0, 0), 0);
+                Press(d, "btnOk");
+                Assert.True(d.isOk);
+                Assert.Equal(new[] { "1", slot, "0" }, d.returnEvent.Parameter);
             });
         }
 

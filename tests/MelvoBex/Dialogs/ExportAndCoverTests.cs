@@ -99,6 +99,29 @@ namespace Tests.MelvoBex.Dialogs
             });
         }
 
+        [Fact]
+        public void UIExport_DeletingNonAdjacentPickedButtons_RemovesOnlyThose()
+        {
+            EditorHost.Run(() =>
+            {
+                EditorHost.NewProject("删除");
+                UIExOutBox d = new UIExOutBox();
+                d.Show();
+                try
+                {
+                    d.dataListBtn.ClearSelected();
+                    for (int i = 0; i < 3; i++) d.dataListBtn.SetSelected(i, true);
+                    Press(d, "btnAdd");
+                    d.dataListBtnSelect.ClearSelected();
+                    d.dataListBtnSelect.SetSelected(0, true);
+                    d.dataListBtnSelect.SetSelected(2, true);
+                    Press(d, "btnDel");
+                    Assert.Equal(new[] { 1 }, d.otherBtnIndexs);
+                }
+                finally { if (!Closed(d)) d.Close(); }
+            });
+        }
+
         /// <summary>
         /// A cover template: a background, a portrait and, for each name length, a group of letter slots.
         /// </summary>
