@@ -224,7 +224,7 @@ namespace MelvoBex.Dialog_F._9
             main.lblValue.Text = value + "/" + total;
             // Reaching the full count stores the entered values in TempVar.android for loadInfo to
             // restore next time, then re-enables the controls and closes the dialog as accepted.
-            if (successCount == total)
+            if (value == total)
             {
                 TempVar.android = new AndroidPackRember(main.txtName.Text, main.txtICoPath.Text, main.rdoSys.Checked, main.txtDirecte.Text, imgNameList);
                 main.panel2.Enabled = main.btnOK.Enabled = true;
@@ -240,7 +240,15 @@ namespace MelvoBex.Dialog_F._9
             }
             // The file is opened by Image.FromFile, which keeps it locked while the image is
             // alive; a non-PNG file yields null so callers treat it as invalid.
-            Image img = Image.FromFile(path);
+            Image img;
+            try
+            {
+                img = Image.FromFile(path);
+            }
+            catch (OutOfMemoryException)
+            {
+                return null;
+            }
             if (img.RawFormat.Equals(ImageFormat.Png))
             {
                 return img;
