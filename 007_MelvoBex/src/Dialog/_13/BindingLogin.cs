@@ -107,7 +107,16 @@ namespace MelvoBex.Dialog._13
         {
             string path = userDataPath + "pelraZo.usr";
             TempVar.uInfo.Face = userDataPath + "face.jpg";
-            ProjectClass.saveEntity(path, TempVar.uInfo, false);
+            string psd = TempVar.uInfo.PassWord;
+            if (!TempVar.uInfo.RemberPassword) TempVar.uInfo.PassWord = "";
+            try
+            {
+                ProjectClass.saveEntity(path, TempVar.uInfo, false);
+            }
+            finally
+            {
+                TempVar.uInfo.PassWord = psd;
+            }
         }
 
         public void SignIn()
