@@ -88,7 +88,7 @@ namespace MelvoBex.Root
             lab.Width = (int)span.Width - 5;
             tempFr.Controls.Add(lab);
             tempFr.Width = (int)span.Width +8;
-            tempFr.Height = lab.Height;
+            tempFr.Height = lab.Top * 2 + lab.Height;
             tempFr.ShowInTaskbar = false;
             tempFr.TopMost = true;
             tempFr.StartPosition = FormStartPosition.CenterScreen;
