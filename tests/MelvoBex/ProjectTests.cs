@@ -157,6 +157,13 @@ namespace Tests.MelvoBex
                 Assert.StartsWith("保存", EditorHost.Window.Text);
                 ProjectMain saved = (ProjectMain)ProjectClass.loadEntity(Path.Combine(dir, "Data", "Story.data"));
                 Assert.Equal("改了", saved.Story_tree.List[0].List[0].Parameter[2]);
+
+                // Deleting the event and saving again leaves no bytes of the longer Game.bin behind.
+                string bin = Path.Combine(dir, "Data", "Game.bin");
+                long longer = new FileInfo(bin).Length;
+                TempVar.Pdata.Story_tree.List[0].List.Clear();
+                Assert.True(ProjectClass.saveProject());
+                Assert.True(new FileInfo(bin).Length < longer);
             });
         }
 

@@ -117,6 +117,16 @@ namespace Tests.MelvoBex.CustomUI
         }
 
         [Fact]
+        public void MallScreen_ANewSecondRunNumber_GetsTheIndexOfItsOwnEntry()
+        {
+            // As UIMake_F gives a goods item its second-run number when the mall screen is made.
+            GameVar ex = new GameVar(true);
+            int index = UIExClass.addExData(ex, "已花费鲜花数");
+            Assert.Equal(index, ex.Data.Count - 1);
+            Assert.Equal(index, UIExClass.addExData(ex, "已花费鲜花数"));
+        }
+
+        [Fact]
         public void FloatButton_AddedWithAnElement_IsWrittenToTheProject()
         {
             EditorHost.Run(() =>
