@@ -108,7 +108,11 @@ namespace Tests.MelvoBex.CustomUI
 
                 TempVar.Pdata.System.CUIList.Add(new CustomUIData(CustomUIData.customUIType.自制UI));
                 int index = TempVar.Pdata.System.CUIList.Count - 1;
+                // The screen uses a button, so the import asks how to number it.
+                bool asked = false;
+                OnModal<UIInputSelect>(f => { asked = true; Ok(f); });
                 Assert.True(new UIExClass().LoadUI(file, ref index, false));
+                Assert.True(asked);
                 CustomUIData read = TempVar.Pdata.System.CUIList[index];
                 Assert.Equal("菜单", read.Name);
                 Assert.Equal(30, read.ControlList.Single().X);
