@@ -292,7 +292,7 @@ namespace MelvoBex.AnimationMaker
             }
             GC.Collect();
 
-            if (OAFS.Count > itemList.SelectedIndex)
+            if (itemList.SelectedIndex >= 0 && OAFS.Count > itemList.SelectedIndex)
             {
                 mainoaf = OAFS[itemList.SelectedIndex];
                 float zoom = 1f;
@@ -351,7 +351,7 @@ namespace MelvoBex.AnimationMaker
                 }
 
                 showBitmaps = new List<Bitmap>();
-                if (mainoaf == null || mainoaf.Actions == null)
+                if (mainoaf == null || mainoaf.Actions == null || mainoaf.Actions.Count == 0)
                 {
                     framepos = 0;
                     g.DrawImage(pbPlay.BackgroundImage, new Point(0, 0));
