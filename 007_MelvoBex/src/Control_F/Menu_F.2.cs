@@ -835,10 +835,9 @@ namespace MelvoBex.Control_F
             ProjectClass.TestMapID = -1;
             ProjectClass.IsNeedMakeData = true;
             LogClass.AddLog(LogClass.操作类型.鼠标单击, "游戏发布-旧版", "");
-            // In this older path the save runs before the easy-mode edits are written back, unlike
-            // packGame.
-            saveProject();
+            // As in packGame, the easy-mode edits are written back before the save.
             if (!TempVar.Pdata.HardMode) TempVar.MainForm.eventPanel.eventListEasy2.function.C_dataToTag();
+            saveProject();
             if (!ShowProtocol(0)) return;
             ProjectClass.makeCGSmall();
 
