@@ -73,6 +73,24 @@ namespace Tests.MelvoBex.Controls
         }
 
         [Fact]
+        public void AdvancedList_BreakLoopIsOfferedOnlyInsideALoop()
+        {
+            EditorHost.Run(() =>
+            {
+                showMap(true);
+                EventListHard list = TempVar.MainForm.eventPanel.eventListHard;
+                EventClass.addLoop(EventID.进入循环, EventID.重复循环, "");
+                BladeLogic blade = new BladeLogic();
+                list.function.selectItems(1);                       // the loop's body
+                blade.updateBreak();
+                Assert.True(blade.Controls["button8"].Enabled);     // 中断循环
+                list.function.selectItems(list.Items.Count - 1);    // below the finished loop
+                blade.updateBreak();
+                Assert.False(blade.Controls["button8"].Enabled);
+            });
+        }
+
+        [Fact]
         public void AdvancedList_EditCutPasteCopyAndDelete()
         {
             EditorHost.Run(() =>

@@ -193,6 +193,57 @@ namespace Tests.MelvoBex.CustomUI
         }
 
         /// <summary>
+        /// The action editor open on an action of two frames held 3 and 5, as ManualForm opens it
+        /// to edit an action.
+        /// </summary>
+        private static ActionMakerForm actionOfTwo()
+        {
+            ORGAnimationFormat oaf = new ORGAnimationFormat();
+            OAFSaveAndUploaHelper helper = new OAFSaveAndUploaHelper();
+            List<byte[]> frames = new List<byte[]>();
+            foreach (System.Drawing.Color c in new[] { System.Drawing.Color.Red, System.Drawing.Color.Blue })
+            {
+                System.Drawing.Bitmap b = new System.Drawing.Bitmap(8, 8);
+                using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(b)) g.Clear(c);
+                frames.Add(ImageClass.BitmapToBytes(b, true));
+            }
+            oaf.AddAction("动作1", frames, new List<int> { 3, 5 });
+            helper.AddAction("动作1", frames, new List<int> { 3, 5 });
+            ActionMakerForm am = new ActionMakerForm(oaf, 0, helper);
+            am.Show();
+            return am;
+        }
+
+        [Fact]
+        public void Action_SecondFrameMovedFirstThenDoubled_HoldsTwiceItsTime()
+        {
+            EditorHost.Run(() =>
+            {
+                ActionMakerForm am = actionOfTwo();
+                Dialogs.DialogKit.Click(Dialogs.DialogKit.Field<List<FrameControl>>(am, "showcontrols")[1].pbShow);
+                Dialogs.DialogKit.Press(am, "btnMoveToBefore");
+                Dialogs.DialogKit.Press(am, "btnChangeSpeed");     // 2倍速: every hold doubled
+                Dialogs.DialogKit.Press(am, "btnOk");
+                Assert.Equal(new[] { 10, 6 }, am.beforeoaf.Actions[0].Frames.Select(f => f.Waitframe).ToArray());
+                Assert.Equal(new[] { 10, 6 }, am.beforeUploadHelper.Actions[0].Frames.Select(f => f.Waitframe).ToArray());
+            });
+        }
+
+        [Fact]
+        public void Action_LastFrameDeleted_MoveBeforeLeavesTheOtherFrame()
+        {
+            EditorHost.Run(() =>
+            {
+                ActionMakerForm am = actionOfTwo();
+                Dialogs.DialogKit.Click(Dialogs.DialogKit.Field<List<FrameControl>>(am, "showcontrols")[1].pbShow);
+                Dialogs.DialogKit.Press(am, "btnDelete");
+                Dialogs.DialogKit.Press(am, "btnMoveToBefore");
+                Dialogs.DialogKit.Press(am, "btnOk");
+                Assert.Equal(new[] { 3 }, am.beforeoaf.Actions[0].Frames.Select(f => f.Waitframe).ToArray());
+            });
+        }
+
+        /// <summary>
         /// A new show-animation dialog with Graphics\Oafs\ball.oaf (one action of one 8x8 frame)
         /// picked in its file box as Mono's file dialog gives it: joined to the folder with '/'.
         /// </summary>
