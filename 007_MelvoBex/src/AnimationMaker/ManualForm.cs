@@ -747,8 +747,8 @@ namespace MelvoBex.AnimationMaker
                     }
                     else
                     {
-                        oaf.BGImageData = ms.GetBuffer();
-                        uploadHelper.BGImageData = ms.GetBuffer();
+                        oaf.BGImageData = ms.ToArray();
+                        uploadHelper.BGImageData = ms.ToArray();
                     }
                     GC.Collect();
                 }
