@@ -1398,6 +1398,12 @@ namespace MelvoBex.CustomUI
                 d_x = (main.picUI.Width - (int)(bmp.Width * zoomU)) / 2;
                 d_x = d_x < 0 ? 0 : d_x;
             }
+            if (zoomU > 1)
+            {
+                zoomU = 1;
+                d_x = (main.picUI.Width - bmp.Width) / 2;
+                d_y = (main.picUI.Height - bmp.Height) / 2;
+            }
         }
         //制作空按钮
         private void kongBitmap(String path)
