@@ -679,7 +679,7 @@ namespace MelvoBex.CustomUI
             UIExClass.makeEvent(Rdata, EventCommand.EventID.subt, 1, 9, "剩余鲜花数_" + cuIndex, "商品价格_" + cuIndex + "_" + cuitem.Id, cuigs.FlowerIndex, cuitem.PricVarIndex, 0);
             UIExClass.makeEvent(Rdata, EventCommand.EventID.change_image, 0, 1, "", "", 0, 0, 0);
             UIExClass.makeEvent(Rdata, EventCommand.EventID.showString, 1, 2, "已购买_" + cuIndex + "_" + cuitem.Id, "kong.png", cuitem.BuyedIndex, 0, 0);
-            UIExClass.makeEvent(Rdata, EventCommand.EventID.k_jump, 1, 6, "购买按钮_" + cuIndex + "_" + cuitem.Id, "购买按钮_" + cuIndex, cuitem.BuyedIndex, cuigs.BuyBtnIndex, 0);
+            UIExClass.makeEvent(Rdata, EventCommand.EventID.k_jump, 1, 6, "购买按钮_" + cuIndex + "_" + cuitem.Id, "购买按钮_" + cuIndex, cuitem.BuyVarIndex, cuigs.BuyBtnIndex, 0);
             UIExClass.makeEvent(Rdata, EventCommand.EventID.exdata, 1, 6, "商品_" + cuIndex + "_" + cuitem.Id, "", cuitem.GoodExIndex, 0, 0);
             // A tip UI is only linked when both tip images exist. If the index stored for the tip
             // UI is valid it is used, otherwise it points to the next UI slot, CUIList.Count.
