@@ -114,6 +114,28 @@ namespace Tests.MelvoBex.Controls
         }
 
         [Fact]
+        public void MessageTab_OpensWhenItsChoiceButtonIsPastTheButtonList()
+        {
+            EditorHost.Run(() =>
+            {
+                EditorHost.NewProject("选项");
+                TempVar.Pdata.System.Talk.SelectPic = TempVar.Pdata.System.Buttons.Count + 2;
+                SystemWin win = new SystemWin(0);
+                win.Show();
+                try
+                {
+                    win.tabControl1.SelectedIndex = 2;
+                    Message message = win.Controls.Find("message1", true).OfType<Message>().Single();
+                    Assert.Equal("", message.textButton1.TextEX);
+                }
+                finally
+                {
+                    win.Close();
+                }
+            });
+        }
+
+        [Fact]
         public void SettingsOk_OnTheAttributesTab_ClosesWhenItsTemplateChooserWasCancelled()
         {
             EditorHost.Run(() =>
@@ -163,6 +185,37 @@ namespace Tests.MelvoBex.Controls
                     ChaAttributes saved = SystemWin.systemData.CUIList.First(u => u.Type == CustomUIData.customUIType.Attributes).ChaAttributes;
                     Assert.Equal(new[] { "Alpha", "Beta" }, saved.ChaAttributesList.Select(a => a.Name).ToArray());
                     Assert.Equal(new[] { 4, 9 }, saved.ChaAttributesList.Select(a => a.Attribute).ToArray());
+                }
+                finally
+                {
+                    win.Close();
+                    System.IO.File.Delete(template);
+                }
+            });
+        }
+
+        [Fact]
+        public void AttributesCount_TypedSeveralAboveOrBelow_LaysOutThatManyAttributes()
+        {
+            EditorHost.Run(() =>
+            {
+                EditorHost.NewProject("属性");
+                string template = Path.Combine(Application.StartupPath, "RTP", "UIEX", "AttributesPage", "人物属性界面.ouiex");
+                Directory.CreateDirectory(Path.GetDirectoryName(template));
+                System.IO.File.Copy(Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "RTP", "UIEX", "AttributesPage", "人物属性界面.ouiex"), template, true);
+                SystemWin win = new SystemWin(0);
+                win.Show();
+                try
+                {
+                    using (DialogKit.OnModal<AttriutesPageFileDialog>(d => d.DialogResult = DialogResult.OK))
+                        win.tabControl1.SelectedIndex = 9;
+                    AttributesPage page = win.Controls.Find("attributesPage1", true).OfType<AttributesPage>().Single();
+                    page.nudAttributeCount.Value = 2;
+                    page.nudAttributeCount.Value = 6;          // typed, not stepped
+                    ChaAttributes saved = SystemWin.systemData.CUIList.First(u => u.Type == CustomUIData.customUIType.Attributes).ChaAttributes;
+                    Assert.Equal(6, saved.ChaAttributesList.Count);
+                    page.nudAttributeCount.Value = 3;
+                    Assert.Equal(3, saved.ChaAttributesList.Count);
                 }
                 finally
                 {
