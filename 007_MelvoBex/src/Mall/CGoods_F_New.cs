@@ -272,7 +272,7 @@ namespace MelvoBex.Mall {
                 acts.Add(ac);
                 return true;
             }
-            if (res_f != null) {
+            if (res_f != null && (main.type != "oui" || r.hash[GetScreenStr()] != null)) {
                 // For skins the cache key joins the screen-size entry's main part with the small
                 // preview's name, the same key DrawOui and F_Load read back from s_images;
                 // changing one side breaks the lookup.
@@ -480,6 +480,7 @@ namespace MelvoBex.Mall {
         public void DrawPic(Graphics g, Rectangle rect, int index, bool isSelect, bool IsMoveing) {
             Hashtable temp_hash = (Hashtable)main.Items[index].Tag;
             MallClassNew.Resources r = (MallClassNew.Resources)temp_hash["f_small"];
+            if (r == null) return;
             Image temp_image = (Image)s_images[GetMain(r.Extra)];
             Rectangle r1 = new Rectangle(rect.X, rect.Y, rect.Width, rect.Height);
             if (null != temp_image)
@@ -518,7 +519,7 @@ namespace MelvoBex.Mall {
             if (r == null && res_f == null) return;
             // The shared "f_small" image is tried first; only without it is the per-item key used.
             Image temp_image = Root.ImageClass.ZoomBitmapEX((Image)s_images["f_small"], 320, 180);
-            if (temp_image == null) temp_image = Root.ImageClass.ZoomBitmapEX((Image)s_images[GetMain(r.Extra) + "_" + GetName(res_f.Extra)], 320, 180);
+            if (temp_image == null && r != null && res_f != null) temp_image = Root.ImageClass.ZoomBitmapEX((Image)s_images[GetMain(r.Extra) + "_" + GetName(res_f.Extra)], 320, 180);
             Rectangle r1 = new Rectangle(rect.X + 12, rect.Y + 1, rect.Width - 2, rect.Height - 2);         
             
             if (temp_image != null)
@@ -750,12 +751,15 @@ namespace MelvoBex.Mall {
                         // A skin whose preview is already cached is shown from s_images without a
                         // new download.
                         string key = GetMain(((MallClassNew.Resources)r.hash[GetScreenStr()]).Extra) + "_" + GetName(res.Extra);
-                        SetOUIForm(Root.ImageClass.ZoomBitmapEX((Image)s_images[key], 640, 360));
+                        if (s_images[key] != null) {
+                            SetOUIForm(Root.ImageClass.ZoomBitmapEX((Image)s_images[key], 640, 360));
+                            return;
+                        }
+                    } else {
+                        var good = main.good;
+                        ac.load(TempVar.uInfo.SessionId, good.Base_url.Split('|')[0], (uint)GID, "s", true);
                         return;
                     }
-                    var good = main.good;
-                    ac.load(TempVar.uInfo.SessionId, good.Base_url.Split('|')[0], (uint)GID, "s", true);
-                    return;
                 }
                 string md5 = res.Resmd5;
                 ac.load(TempVar.uInfo.SessionId, md5, (uint)GID, res.Id + "", true);
@@ -1079,8 +1083,15 @@ namespace MelvoBex.Mall {
             {
                 file += @"Graphics\Half\";
             }
-            // Only background and half types get a subfolder here; for bgm and se the check runs
-            // against the project root, so their names are tested there.
+            else if (main.type == "bgm")
+            {
+                file += @"Audio\BGM\";
+            }
+            else if (main.type == "se")
+            {
+                file += @"Audio\SE\";
+            }
+            // Each type checks the same subfolder its download is written to.
             if (System.IO.File.Exists(file + str + end))
             {
                 string newstr = str + "(" + index + ")";
