@@ -334,6 +334,7 @@ namespace MelvoBex.Mall
             else
             {
                 main.cGoodLabel.Visible = true;
+                TempVar.MallNew.QueryResOver -= new QueryResOverEvent(Mall_QueryResOver);
                 TempVar.MallNew.QueryResOver += new QueryResOverEvent(Mall_QueryResOver);
                 TempVar.MallNew.QueryResGid(TempG.Id);
             }
@@ -342,11 +343,11 @@ namespace MelvoBex.Mall
         //资源加载完毕
         private void Mall_QueryResOver(object sender, List<Resources> e)
         {
-            TempVar.MallNew.QueryResOver -= new QueryResOverEvent(Mall_QueryResOver);
-            if (e == null) return;
-            TempVar.Cache.Add_Msg("gid_" + (int)sender, e);
+            if (e != null) TempVar.Cache.Add_Msg("gid_" + (int)sender, e);
             // A reply for a goods item that is no longer selected only fills the cache.
             if (TempG == null || TempG.Id != (int)sender) return;
+            TempVar.MallNew.QueryResOver -= new QueryResOverEvent(Mall_QueryResOver);
+            if (e == null) return;
             RList = e;
             updateCData();
         }
