@@ -712,6 +712,7 @@ namespace MelvoBex.Mall
                 // The full-size image comes from s_images or from an async fetch;
                 // actBig_eventSuccess stores it into partImagesDoll under the id carried in the
                 // Tag.
+                if (item.hash[scHeight] == null) scHeight = "540";
                 itemEx fde = (itemEx)item.hash[scHeight];
                 Image img = (Image)s_images[fde.Tag.ToString()];
                 if (img == null)
