@@ -156,6 +156,24 @@ namespace Tests.MelvoBex.CustomUI
         }
 
         [Fact]
+        public void FloatButton_AtTheRightOfA1280Screen_OpensAndCancelKeepsItsPosition()
+        {
+            EditorHost.Run(() =>
+            {
+                EditorHost.NewProject("悬浮");
+                TempVar.Pdata.Screen_hash = new ScreenHash(1280, 720);
+                TempVar.Pdata.System.FBtnList = new List<FloatButtonData> { new FloatButtonData { X = 1100, Y = 600, Name = "右" } };
+                FBEditForm form = new FBEditForm();
+                form.Show();
+                Assert.Equal(1100, form.numericUpDownX.Value);
+                // Moved with the position field, then cancelled without applying.
+                form.numericUpDownX.Value = 50;
+                ((Button)form.CancelButton).PerformClick();
+                Assert.Equal(1100, TempVar.Pdata.System.FBtnList.Single().X);
+            });
+        }
+
+        [Fact]
         public void Animation_MadeOfImages_IsSavedAsOafAndOafxAndOpensAgain()
         {
             EditorHost.Run(() =>
