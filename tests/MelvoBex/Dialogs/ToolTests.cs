@@ -91,6 +91,19 @@ namespace Tests.MelvoBex.Dialogs
         }
 
         [Fact]
+        public void TextLayout_MeasuresADialogueOfTwoLinesTallerThanOneLine()
+        {
+            EditorHost.Run(() =>
+            {
+                ProjectDialogTests.storyWith("两行", "一");
+                global::MelvoBex.Game.Game_Message message = new global::MelvoBex.Game.Game_Message(TempVar.Pdata.System.Talk);
+                using (Bitmap b = new Bitmap(8, 8))
+                using (Graphics g = Graphics.FromImage(b))
+                    Assert.True(message.GetTextDrawHeight(g, "一\\n二") > message.GetTextDrawHeight(g, "一"));
+            });
+        }
+
+        [Fact]
         public void BatchProcessing_SetsTheSpeedOfEveryDialogue()
         {
             EditorHost.Run(() =>
