@@ -47,7 +47,7 @@ namespace Tests.MelvoBex.Dialogs
         }
 
         [Fact]
-        public void TextLayout_InAdvancedMode_SplitsAnOverflowingDialogueIntoTwoPassages()
+        public void TextLayout_InAdvancedMode_SplitsAnOverflowingDialogueIntoPassagesThatFitTheBox()
         {
             EditorHost.Run(() =>
             {
@@ -63,7 +63,9 @@ namespace Tests.MelvoBex.Dialogs
                 using (AnswerBoxes(DialogResult.OK))   // 确定进行一键排版？ then 优化完成~
                     list.akeyText2.PerformClick();     // 快捷操作 → 选中文本自动排版
                 string[] passages = map.List.Where(e => e.Code == EventID.xs显示文章).Select(e => e.Parameter[2]).ToArray();
-                Assert.Equal(2, passages.Length);
+                // The 90 px box holds one line of 43 px glyphs but not two (64 + 43 px), so each
+                // passage is one line of two clauses.
+                Assert.Equal(4, passages.Length);
                 Assert.Equal(text, string.Concat(passages).Replace("\\n", ""));
             });
         }
