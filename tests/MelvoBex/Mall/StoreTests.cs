@@ -175,6 +175,27 @@ namespace Tests.MelvoBex.Mall
         }
 
         [Fact]
+        public void Preview_OfMusicWhoseNameIsInTheProject_OffersANewName()
+        {
+            EditorHost.Run(() =>
+            {
+                MallMain_New store = Open();
+                File.WriteAllBytes(Path.Combine(TempVar.ProjectPath, "Audio", "BGM", "morning.wav"), new byte[1]);
+                ChooseTop(store, "音乐");
+                Until(() => store.cGoods_New1.Items.Count == 1 && store.cGoods_New1.good.Name == "晨曲");
+                store.cGoods_New1.Items[0].Focused = store.cGoods_New1.Items[0].Selected = true;
+                store.cGoods_New1.lvi = store.cGoods_New1.Items[0];
+                store.cGoods_New1.function.ShowBigBrowse();
+                Form preview = store.cGoods_New1.function.F;
+                TextBox name = preview.Controls.OfType<TextBox>().First();
+                Until(() => name.Text != "");
+                Assert.Equal("morning(2)", name.Text);
+                preview.Close();
+                Close(store);
+            });
+        }
+
+        [Fact]
         public void RelatedGoods_AreListed_AndChoosingOneJumpsToIt()
         {
             EditorHost.Run(() =>
