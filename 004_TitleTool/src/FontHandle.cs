@@ -61,6 +61,7 @@ namespace TitleTool
 
             // 重设变换参数
             g.ResetTransform();
+            g.DrawString(text, font, new SolidBrush(fontColor), new PointF(0, 30));
         }
 
         /// <summary>
@@ -165,6 +166,7 @@ namespace TitleTool
             SizeF textSize = g.MeasureString(text, font);
 
             g.DrawString(text, font, bkBrush, 4, 4);
+            g.DrawString(text, font, foreBrush, 0, 0);
         }
         /// <summary>
         /// 艺术字

@@ -45,6 +45,7 @@ namespace Material.UI.Logic
       private int _downTotal;
       private int downSuccess;
       private int downError;
+      private readonly object _downLock = new object();
       private int _selectBtnIndex;
       private bool _isSaving;
       private ImageButton[] _imgBtns;
@@ -96,7 +97,7 @@ namespace Material.UI.Logic
          _partDataList = new Hashtable();
          _bodyIndex = new Hashtable();
          _currentBodyIndex = 0;
-         _preImages = new Hashtable();
+         _preImages = Hashtable.Synchronized(new Hashtable());
          _md5List = new List<ItemEx>();
          _loadCount = 0;
          _sizeCheck = new List<CheckBox>();
@@ -584,17 +585,16 @@ namespace Material.UI.Logic
 
       private async void asyncLoadPicSingle() {
          try {
-            _loadCount++;
-            // The index is checked again after the increment because several chains share
-            // _loadCount.
-            if (_loadCount >= _loadPicBtnlist.Count)
+            // Several chains share _loadCount, so each takes its own index from one atomic
+            // increment.
+            var index = System.Threading.Interlocked.Increment(ref _loadCount);
+            if (index >= _loadPicBtnlist.Count)
                return;
-            var doll = (DollItem)_loadPicBtnlist[_loadCount].Tag;
+            var doll = (DollItem)_loadPicBtnlist[index].Tag;
             if (doll.Hash == null) return;
             var item = (ItemEx)doll.Hash[Resources.CDN298];
             var md5 = item.Tag.ToString();
-            if (_loadCount >= _loadPicBtnlist.Count) return;
-            await LoadRes(md5, item.Name, doll.Id, true, _loadPicBtnlist[_loadCount]);
+            await LoadRes(md5, item.Name, doll.Id, true, _loadPicBtnlist[index]);
          } catch {
          }
 
@@ -648,16 +648,24 @@ namespace Material.UI.Logic
                bitmap = UiFunctions.GetBytesToBitmap(bytes);
                _preImages[md5] = bitmap;
 
-               downSuccess++;
+               bool isLast;
+               lock (_downLock) {
+                  downSuccess++;
+                  isLast = downSuccess + downError == _downTotal;
+               }
                //刷新下载进度显示
                RefreshDownProPic(GetDownValue());
                // Only the download that brings the finished count up to the total runs the save.
-               if (downSuccess + downError >= _downTotal) {
+               if (isLast) {
                   SaveAllHalfPic();
                }
             } catch {
-               downError++;
-               if (downSuccess + downError >= _downTotal) {
+               bool isLastError;
+               lock (_downLock) {
+                  downError++;
+                  isLastError = downSuccess + downError == _downTotal;
+               }
+               if (isLastError) {
                   SaveAllHalfPic();
                }
                return null;
@@ -694,6 +702,8 @@ namespace Material.UI.Logic
             return;
 
          if (_partImagesDoll != null && _partImagesDoll[20] != null) {
+            if (_mainBitmap != null)
+               _mainBitmap.Dispose();
             _mainBitmap = new Bitmap(_partImagesDoll[20].Width, _partImagesDoll[20].Height);
          }
 
@@ -930,7 +940,7 @@ namespace Material.UI.Logic
                if (_imgBtns[i].isVisible)
                   picParperPre.Cursor = Cursors.Hand;
 
-               _selectBtnIndex = i;
+               _selectBtnIndex = _imgBtns[i].isVisible ? i : -1;
 
                picParperPre.Refresh();
                return;
@@ -1058,6 +1068,7 @@ namespace Material.UI.Logic
          if (GlobalInfo.ProjectRootDirectory == "") {
             MessageBox.Show(Resources.DOWNLOAD_NO_PATH, Resources.PROMPT);
             SetPanelEnabel(true);
+            _isSaving = false;
          } else {
             var haveReald = false;
             var fileName = "";
@@ -1125,8 +1136,8 @@ namespace Material.UI.Logic
          var pictureAtSize = new Image[_selectItems.Length];
          foreach (var dollItem in _selectItems) {
             if (dollItem == null || dollItem.Hash == null) continue;
-            // Only size keys present for every selected part are looked up here. A missing key
-            // would throw on Tag.
+            // A part with no image for this size is left out of the composite.
+            if (dollItem.Hash[size] == null) continue;
             pictureAtSize[dollItem.Id] = (Image)_preImages[((ItemEx)dollItem.Hash[size]).Tag.ToString()];
          }
          // As in the preview, slot 20 must be loaded, because it sets the output size.

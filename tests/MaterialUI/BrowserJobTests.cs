@@ -76,6 +76,20 @@ namespace Tests.MaterialUI
         }
 
         [Fact]
+        public void Goods_AnItemWithoutAPicture_IsListedWithTheOthers()
+        {
+            Run(b =>
+            {
+                MainWindow w = b.Open();
+                var goods = new List<object> { new Goods(new Hashtable { { "gid", "1003" }, { "name", "无图" }, { "base_url", "" } }),
+                    new Goods(new Hashtable { { "gid", "1002" }, { "name", "湖边" }, { "base_url", "x|" + Md5(Thumb) } }) };
+                System.Threading.Tasks.Task load = Get<GoodShow>(w, "_goodShow").Inite(goods, Get<CategoryItem>(w, "_thirdSelectCategoryItem").Tag);
+                Until(() => load.IsCompleted);
+                Assert.Equal(new[] { 1003, 1002 }, b.Goods());
+            });
+        }
+
+        [Fact]
         public void Paging_APageLabelLoadsThatPage_AndTheArrowGoesBack()
         {
             Run(b =>
@@ -123,6 +137,25 @@ namespace Tests.MaterialUI
                 Until(() => b.Goods().SequenceEqual(new[] { 1002 }) && Get<GoodShow>(w, "_goodShow")._gid == 1002);
                 Assert.False(w.labShowText.Visible);
                 Assert.Contains(b.Paths(), p => p.Contains("get_goods_page_postion?uid=9&sessionid=s9&gid=1002&cid=111&"));
+            });
+        }
+
+        [Fact]
+        public void Search_FromTheHistoryView_ShowsTheFoundGoodsInTheGoodsView()
+        {
+            Run(b =>
+            {
+                MainWindow w = b.Open();
+                GlobalInfo.HistoryGoodsGidsTable["1_WEB"] = "1002";
+                Call(w, "lblUserRecord_Click", null, EventArgs.Empty);
+                HistoryGoodShow history = Get<HistoryGoodShow>(w, "_historyGoodShow");
+                Until(() => Get<Control>(history, "flowLayoutHistoryGood").Controls.Count == 1);
+
+                Get<SearchPanel>(w, "_searchPanel").SearchText.Text = "湖";
+                Call(w, "Search_MouseClick", null, null);
+                Until(() => b.Goods().SequenceEqual(new[] { 1002 }));
+                Assert.True(Get<GoodShow>(w, "_goodShow").Visible);
+                Assert.Null(history.Parent);
             });
         }
 

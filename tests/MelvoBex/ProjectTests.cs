@@ -157,6 +157,13 @@ namespace Tests.MelvoBex
                 Assert.StartsWith("保存", EditorHost.Window.Text);
                 ProjectMain saved = (ProjectMain)ProjectClass.loadEntity(Path.Combine(dir, "Data", "Story.data"));
                 Assert.Equal("改了", saved.Story_tree.List[0].List[0].Parameter[2]);
+
+                // Deleting the event and saving again leaves no bytes of the longer Game.bin behind.
+                string bin = Path.Combine(dir, "Data", "Game.bin");
+                long longer = new FileInfo(bin).Length;
+                TempVar.Pdata.Story_tree.List[0].List.Clear();
+                Assert.True(ProjectClass.saveProject());
+                Assert.True(new FileInfo(bin).Length < longer);
             });
         }
 
@@ -173,6 +180,30 @@ namespace Tests.MelvoBex
                 Assert.True(File.Exists(Path.Combine(copy, "avgEditor.pelrazoO")));
                 Assert.True(File.Exists(Path.Combine(copy, "Data", "Story.data")));
                 Assert.Equal(copy + "\\avgEditor.pelrazoO", ProjectClass.getBeforeProjectPath());
+            });
+        }
+
+        [Fact]
+        public void SaveAs_WhenAFileCannotBeCopied_SaysSoAndCloses()
+        {
+            EditorHost.Run(() =>
+            {
+                string dir = EditorHost.NewProject("另存失败");
+                string copy = Path.Combine(Path.GetDirectoryName(dir), "另存失败 - 副本");
+                List<string> files = FileClass.getFileList(TempVar.Pdata.Project_path, false);
+                files.Add("Graphics\\gone.png");    // a listed file that is no longer there
+                string before = TempVar.ProjectPath;
+                SaveOtherPro d = new SaveOtherPro(1, new object[] { files, copy });
+                try
+                {
+                    using (AnswerBoxes(DialogResult.OK))
+                    {
+                        d.Show();
+                        Until(() => Closed(d));
+                    }
+                }
+                finally { if (!Closed(d)) d.Close(); }
+                Assert.Equal(before, TempVar.ProjectPath);   // the editor stays on the project
             });
         }
 

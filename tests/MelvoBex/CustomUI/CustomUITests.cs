@@ -108,12 +108,26 @@ namespace Tests.MelvoBex.CustomUI
 
                 TempVar.Pdata.System.CUIList.Add(new CustomUIData(CustomUIData.customUIType.自制UI));
                 int index = TempVar.Pdata.System.CUIList.Count - 1;
+                // The screen uses a button, so the import asks how to number it.
+                bool asked = false;
+                OnModal<UIInputSelect>(f => { asked = true; Ok(f); });
                 Assert.True(new UIExClass().LoadUI(file, ref index, false));
+                Assert.True(asked);
                 CustomUIData read = TempVar.Pdata.System.CUIList[index];
                 Assert.Equal("菜单", read.Name);
                 Assert.Equal(30, read.ControlList.Single().X);
                 Assert.Equal(EventID.UnCallUi, read.ControlList.Single().EventList.Single().Code);
             });
+        }
+
+        [Fact]
+        public void MallScreen_ANewSecondRunNumber_GetsTheIndexOfItsOwnEntry()
+        {
+            // As UIMake_F gives a goods item its second-run number when the mall screen is made.
+            GameVar ex = new GameVar(true);
+            int index = UIExClass.addExData(ex, "已花费鲜花数");
+            Assert.Equal(index, ex.Data.Count - 1);
+            Assert.Equal(index, UIExClass.addExData(ex, "已花费鲜花数"));
         }
 
         [Fact]
@@ -138,6 +152,24 @@ namespace Tests.MelvoBex.CustomUI
                 Assert.Equal("菜单", fb.Name);
                 Assert.Equal(10, fb.X);
                 Assert.Equal(FloatButtonElementData.controlType.Str, fb.ElementList.Single().Type);
+            });
+        }
+
+        [Fact]
+        public void FloatButton_AtTheRightOfA1280Screen_OpensAndCancelKeepsItsPosition()
+        {
+            EditorHost.Run(() =>
+            {
+                EditorHost.NewProject("悬浮");
+                TempVar.Pdata.Screen_hash = new ScreenHash(1280, 720);
+                TempVar.Pdata.System.FBtnList = new List<FloatButtonData> { new FloatButtonData { X = 1100, Y = 600, Name = "右" } };
+                FBEditForm form = new FBEditForm();
+                form.Show();
+                Assert.Equal(1100, form.numericUpDownX.Value);
+                // Moved with the position field, then cancelled without applying.
+                form.numericUpDownX.Value = 50;
+                ((Button)form.CancelButton).PerformClick();
+                Assert.Equal(1100, TempVar.Pdata.System.FBtnList.Single().X);
             });
         }
 
@@ -175,6 +207,57 @@ namespace Tests.MelvoBex.CustomUI
                 readx.InitOAFData(File.ReadAllBytes(file + "x"));
                 Assert.Equal("眨眼", readx.Name);
                 Assert.Equal(2, readx.Actions.Single().Frames.Count);
+            });
+        }
+
+        /// <summary>
+        /// The action editor open on an action of two frames held 3 and 5, as ManualForm opens it
+        /// to edit an action.
+        /// </summary>
+        private static ActionMakerForm actionOfTwo()
+        {
+            ORGAnimationFormat oaf = new ORGAnimationFormat();
+            OAFSaveAndUploaHelper helper = new OAFSaveAndUploaHelper();
+            List<byte[]> frames = new List<byte[]>();
+            foreach (System.Drawing.Color c in new[] { System.Drawing.Color.Red, System.Drawing.Color.Blue })
+            {
+                System.Drawing.Bitmap b = new System.Drawing.Bitmap(8, 8);
+                using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(b)) g.Clear(c);
+                frames.Add(ImageClass.BitmapToBytes(b, true));
+            }
+            oaf.AddAction("动作1", frames, new List<int> { 3, 5 });
+            helper.AddAction("动作1", frames, new List<int> { 3, 5 });
+            ActionMakerForm am = new ActionMakerForm(oaf, 0, helper);
+            am.Show();
+            return am;
+        }
+
+        [Fact]
+        public void Action_SecondFrameMovedFirstThenDoubled_HoldsTwiceItsTime()
+        {
+            EditorHost.Run(() =>
+            {
+                ActionMakerForm am = actionOfTwo();
+                Dialogs.DialogKit.Click(Dialogs.DialogKit.Field<List<FrameControl>>(am, "showcontrols")[1].pbShow);
+                Dialogs.DialogKit.Press(am, "btnMoveToBefore");
+                Dialogs.DialogKit.Press(am, "btnChangeSpeed");     // 2倍速: every hold doubled
+                Dialogs.DialogKit.Press(am, "btnOk");
+                Assert.Equal(new[] { 10, 6 }, am.beforeoaf.Actions[0].Frames.Select(f => f.Waitframe).ToArray());
+                Assert.Equal(new[] { 10, 6 }, am.beforeUploadHelper.Actions[0].Frames.Select(f => f.Waitframe).ToArray());
+            });
+        }
+
+        [Fact]
+        public void Action_LastFrameDeleted_MoveBeforeLeavesTheOtherFrame()
+        {
+            EditorHost.Run(() =>
+            {
+                ActionMakerForm am = actionOfTwo();
+                Dialogs.DialogKit.Click(Dialogs.DialogKit.Field<List<FrameControl>>(am, "showcontrols")[1].pbShow);
+                Dialogs.DialogKit.Press(am, "btnDelete");
+                Dialogs.DialogKit.Press(am, "btnMoveToBefore");
+                Dialogs.DialogKit.Press(am, "btnOk");
+                Assert.Equal(new[] { 3 }, am.beforeoaf.Actions[0].Frames.Select(f => f.Waitframe).ToArray());
             });
         }
 

@@ -47,7 +47,7 @@ namespace Tests.MelvoBex.Dialogs
         }
 
         [Fact]
-        public void TextLayout_InAdvancedMode_SplitsAnOverflowingDialogueIntoTwoPassages()
+        public void TextLayout_InAdvancedMode_SplitsAnOverflowingDialogueIntoPassagesThatFitTheBox()
         {
             EditorHost.Run(() =>
             {
@@ -63,8 +63,45 @@ namespace Tests.MelvoBex.Dialogs
                 using (AnswerBoxes(DialogResult.OK))   // 确定进行一键排版？ then 优化完成~
                     list.akeyText2.PerformClick();     // 快捷操作 → 选中文本自动排版
                 string[] passages = map.List.Where(e => e.Code == EventID.xs显示文章).Select(e => e.Parameter[2]).ToArray();
-                Assert.Equal(2, passages.Length);
+                // The 90 px box holds one line of 43 px glyphs but not two (64 + 43 px), so each
+                // passage is one line of two clauses.
+                Assert.Equal(4, passages.Length);
                 Assert.Equal(text, string.Concat(passages).Replace("\\n", ""));
+            });
+        }
+
+        [Fact]
+        public void TextLayout_OfASelectionWithASound_FinishesAndKeepsEveryWait()
+        {
+            EditorHost.Run(() =>
+            {
+                MapInfo map = ProjectDialogTests.storyWith("排版选中", "好的\\W[10]\\W[20]");
+                map.List.Add(new EventCommand(EventID.bf播放音效, 0, new[] { "SE\\beep_a.wav", "80", "beep_a.wav", "" }, 0, 0));
+                AkeyText d = new AkeyText(new List<EventCommand>(map.List));   // 选中文本自动排版 on both commands
+                d.Show();
+                try
+                {
+                    using (AnswerBoxes(DialogResult.OK))   // 确定进行一键排版？ then 优化完成~
+                    {
+                        Press(d, "btnOk");
+                        Until(() => Closed(d));
+                    }
+                }
+                finally { if (!Closed(d)) d.Close(); }
+                Assert.Equal("好的\\W[10]\\W[20]", map.List[0].Parameter[2]);
+            });
+        }
+
+        [Fact]
+        public void TextLayout_MeasuresADialogueOfTwoLinesTallerThanOneLine()
+        {
+            EditorHost.Run(() =>
+            {
+                ProjectDialogTests.storyWith("两行", "一");
+                global::MelvoBex.Game.Game_Message message = new global::MelvoBex.Game.Game_Message(TempVar.Pdata.System.Talk);
+                using (Bitmap b = new Bitmap(8, 8))
+                using (Graphics g = Graphics.FromImage(b))
+                    Assert.True(message.GetTextDrawHeight(g, "一\\n二") > message.GetTextDrawHeight(g, "一"));
             });
         }
 
@@ -107,6 +144,25 @@ namespace Tests.MelvoBex.Dialogs
         }
 
         [Fact]
+        public void ClearUnusedSounds_KeepsASoundOnlyAFloatingButtonPlays()
+        {
+            EditorHost.Run(() =>
+            {
+                ProjectDialogTests.storyWith("浮动按钮音效");
+                FloatButtonData button = new FloatButtonData();
+                button.EventList.Add(new EventCommand(EventID.bf播放音效, 0, new[] { "SE\\beep_c.wav", "80", "beep_c.wav", "" }, 0, 0));
+                TempVar.Pdata.System.FBtnList.Add(button);
+                string sound = Path.Combine(TempVar.ProjectPath, "Audio", "SE", "beep_c.wav");
+                File.WriteAllBytes(sound, new byte[44]);
+                AKeyMusic d = new AKeyMusic();
+                using (AnswerBoxes(DialogResult.OK))  // 工程文件夹下没有多余音乐音效。
+                    Press(d, "btnClearMusic");
+                d.Close();
+                Assert.True(File.Exists(sound));
+            });
+        }
+
+        [Fact]
         public void OptimiseButtons_CutsScreenSizedButtonPicturesToTheirVisiblePart()
         {
             EditorHost.Run(() =>
@@ -138,6 +194,41 @@ namespace Tests.MelvoBex.Dialogs
                     Assert.Equal(new Size(200, 60), cut.Size);   // the opaque part, whole
                 }
                 Assert.Equal(new[] { 100, 400 }, new[] { button.X, button.Y });
+            });
+        }
+
+        [Fact]
+        public void OptimiseButtons_KeepsTheVisiblePartsOfBothPictures()
+        {
+            EditorHost.Run(() =>
+            {
+                string dir = EditorHost.NewProject("按钮合并");
+                AvgButton button = TempVar.Pdata.System.Buttons[0];
+                button.NoneImage.name = "start.png";
+                button.MoveImage.name = "start_on.png";
+                Directory.CreateDirectory(Path.Combine(dir, "Graphics", "Button"));
+                foreach (string name in new[] { "start.png", "start_on.png" })
+                    using (Bitmap b = new Bitmap(960, 540))
+                    {
+                        // The idle picture reaches further right and lower than the hover one.
+                        using (Graphics g = Graphics.FromImage(b)) g.FillRectangle(Brushes.Orange, 100, 400, name == "start.png" ? 250 : 200, name == "start.png" ? 70 : 60);
+                        b.Save(Path.Combine(dir, "Graphics", "Button", name));
+                    }
+                Akey d = new Akey(false);
+                d.Show();
+                try
+                {
+                    using (AnswerBoxes(DialogResult.Yes))  // 将对按钮素材进行一键优化，是否继续？ then 优化完成~
+                    {
+                        Press(d, "btnOk");
+                        Until(() => Closed(d));
+                    }
+                }
+                finally { if (!Closed(d)) d.Close(); }
+                using (Image cut = Image.FromFile(Path.Combine(dir, "Graphics", "Button", "start.png")))
+                {
+                    Assert.Equal(new Size(250, 70), cut.Size);
+                }
             });
         }
 
