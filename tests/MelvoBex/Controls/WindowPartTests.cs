@@ -155,47 +155,46 @@ namespace Tests.MelvoBex.Controls
         [Fact]
         public void AttributesDetails_NamesAndVariablesReachTheSavedUIData()
         {
-            EditorHost.Run(() =>
+            onAttributesPage(page =>
             {
-                EditorHost.NewProject("属性");
-                // The attribute screen template of the program's RTP, as 属性界面 offers it.
-                string template = Path.Combine(Application.StartupPath, "RTP", "UIEX", "AttributesPage", "人物属性界面.ouiex");
-                Directory.CreateDirectory(Path.GetDirectoryName(template));
-                System.IO.File.Copy(Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "RTP", "UIEX", "AttributesPage", "人物属性界面.ouiex"), template, true);
-                SystemWin win = new SystemWin(0);
-                win.Show();
-                try
+                page.nudAttributeCount.Value = 2;          // 属性总数
+                using (DialogKit.OnModal<AttributesPageDetails>(d =>
                 {
-                    using (DialogKit.OnModal<AttriutesPageFileDialog>(d => d.DialogResult = DialogResult.OK))
-                        win.tabControl1.SelectedIndex = 9;
-                    AttributesPage page = win.Controls.Find("attributesPage1", true).OfType<AttributesPage>().Single();
-                    page.nudAttributeCount.Value = 2;          // 属性总数
-                    using (DialogKit.OnModal<AttributesPageDetails>(d =>
-                    {
-                        Control list = d.Controls.OfType<Panel>().Single();
-                        TextBox[] names = list.Controls.OfType<TextBox>().ToArray();
-                        TextButton[] vars = list.Controls.OfType<TextButton>().ToArray();
-                        names[0].Text = "Alpha";
-                        names[1].Text = "Beta";
-                        vars[0].returns = new[] { "4", "" };
-                        vars[1].returns = new[] { "9", "" };
-                        DialogKit.Click(d.Controls.OfType<System.Windows.Forms.Button>().First(b => b.Text == "确定"));
-                    }))
-                        DialogKit.Press(page, "btnDetail");   // 详细设置
-                    ChaAttributes saved = SystemWin.systemData.CUIList.First(u => u.Type == CustomUIData.customUIType.Attributes).ChaAttributes;
-                    Assert.Equal(new[] { "Alpha", "Beta" }, saved.ChaAttributesList.Select(a => a.Name).ToArray());
-                    Assert.Equal(new[] { 4, 9 }, saved.ChaAttributesList.Select(a => a.Attribute).ToArray());
-                }
-                finally
-                {
-                    win.Close();
-                    System.IO.File.Delete(template);
-                }
+                    Control list = d.Controls.OfType<Panel>().Single();
+                    TextBox[] names = list.Controls.OfType<TextBox>().ToArray();
+                    TextButton[] vars = list.Controls.OfType<TextButton>().ToArray();
+                    names[0].Text = "Alpha";
+                    names[1].Text = "Beta";
+                    vars[0].returns = new[] { "4", "" };
+                    vars[1].returns = new[] { "9", "" };
+                    DialogKit.Click(d.Controls.OfType<System.Windows.Forms.Button>().First(b => b.Text == "确定"));
+                }))
+                    DialogKit.Press(page, "btnDetail");   // 详细设置
+                ChaAttributes saved = SystemWin.systemData.CUIList.First(u => u.Type == CustomUIData.customUIType.Attributes).ChaAttributes;
+                Assert.Equal(new[] { "Alpha", "Beta" }, saved.ChaAttributesList.Select(a => a.Name).ToArray());
+                Assert.Equal(new[] { 4, 9 }, saved.ChaAttributesList.Select(a => a.Attribute).ToArray());
             });
         }
 
         [Fact]
         public void AttributesCount_TypedSeveralAboveOrBelow_LaysOutThatManyAttributes()
+        {
+            onAttributesPage(page =>
+            {
+                page.nudAttributeCount.Value = 2;
+                page.nudAttributeCount.Value = 6;          // typed, not stepped
+                ChaAttributes saved = SystemWin.systemData.CUIList.First(u => u.Type == CustomUIData.customUIType.Attributes).ChaAttributes;
+                Assert.Equal(6, saved.ChaAttributesList.Count);
+                page.nudAttributeCount.Value = 3;
+                Assert.Equal(3, saved.ChaAttributesList.Count);
+            });
+        }
+
+        /// <summary>
+        /// Runs body on 属性界面 of a new project's settings window, the attribute screen template of the
+        /// program's RTP chosen as 属性界面 offers it.
+        /// </summary>
+        private static void onAttributesPage(System.Action<AttributesPage> body)
         {
             EditorHost.Run(() =>
             {
@@ -209,13 +208,7 @@ namespace Tests.MelvoBex.Controls
                 {
                     using (DialogKit.OnModal<AttriutesPageFileDialog>(d => d.DialogResult = DialogResult.OK))
                         win.tabControl1.SelectedIndex = 9;
-                    AttributesPage page = win.Controls.Find("attributesPage1", true).OfType<AttributesPage>().Single();
-                    page.nudAttributeCount.Value = 2;
-                    page.nudAttributeCount.Value = 6;          // typed, not stepped
-                    ChaAttributes saved = SystemWin.systemData.CUIList.First(u => u.Type == CustomUIData.customUIType.Attributes).ChaAttributes;
-                    Assert.Equal(6, saved.ChaAttributesList.Count);
-                    page.nudAttributeCount.Value = 3;
-                    Assert.Equal(3, saved.ChaAttributesList.Count);
+                    body(win.Controls.Find("attributesPage1", true).OfType<AttributesPage>().Single());
                 }
                 finally
                 {

@@ -179,18 +179,7 @@ namespace Tests.MelvoBex.CustomUI
             EditorHost.Run(() =>
             {
                 string dir = EditorHost.NewProject("动画");
-                // An action of two frames, as the action editor adds images.
-                ORGAnimationFormat oaf = new ORGAnimationFormat();
-                OAFSaveAndUploaHelper helper = new OAFSaveAndUploaHelper();
-                List<byte[]> frames = new List<byte[]>();
-                foreach (System.Drawing.Color c in new[] { System.Drawing.Color.Red, System.Drawing.Color.Blue })
-                {
-                    System.Drawing.Bitmap b = new System.Drawing.Bitmap(8, 8);
-                    using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(b)) g.Clear(c);
-                    frames.Add(ImageClass.BitmapToBytes(b, true));
-                }
-                oaf.AddAction("动作1", frames, new List<int> { 3, 5 });
-                helper.AddAction("动作1", frames, new List<int> { 3, 5 });
+                List<byte[]> frames = actionOfTwo(out ORGAnimationFormat oaf, out OAFSaveAndUploaHelper helper);
                 ManualForm mf = new ManualForm(oaf, helper);
                 mf.Show();
                 mf.txbName.Text = "眨眼";
@@ -211,13 +200,13 @@ namespace Tests.MelvoBex.CustomUI
         }
 
         /// <summary>
-        /// The action editor open on an action of two frames held 3 and 5, as ManualForm opens it
-        /// to edit an action.
+        /// An action "动作1" of two frames (red, blue) held 3 and 5 in a new animation and its upload
+        /// helper, as the action editor adds images; gives the frames.
         /// </summary>
-        private static ActionMakerForm actionOfTwo()
+        private static List<byte[]> actionOfTwo(out ORGAnimationFormat oaf, out OAFSaveAndUploaHelper helper)
         {
-            ORGAnimationFormat oaf = new ORGAnimationFormat();
-            OAFSaveAndUploaHelper helper = new OAFSaveAndUploaHelper();
+            oaf = new ORGAnimationFormat();
+            helper = new OAFSaveAndUploaHelper();
             List<byte[]> frames = new List<byte[]>();
             foreach (System.Drawing.Color c in new[] { System.Drawing.Color.Red, System.Drawing.Color.Blue })
             {
@@ -227,6 +216,15 @@ namespace Tests.MelvoBex.CustomUI
             }
             oaf.AddAction("动作1", frames, new List<int> { 3, 5 });
             helper.AddAction("动作1", frames, new List<int> { 3, 5 });
+            return frames;
+        }
+
+        /// <summary>
+        /// The action editor open on that action, as ManualForm opens it to edit an action.
+        /// </summary>
+        private static ActionMakerForm actionOfTwo()
+        {
+            actionOfTwo(out ORGAnimationFormat oaf, out OAFSaveAndUploaHelper helper);
             ActionMakerForm am = new ActionMakerForm(oaf, 0, helper);
             am.Show();
             return am;

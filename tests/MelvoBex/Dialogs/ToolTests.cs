@@ -167,69 +167,44 @@ namespace Tests.MelvoBex.Dialogs
         {
             EditorHost.Run(() =>
             {
-                string dir = EditorHost.NewProject("按钮优化");
+                Assert.Equal(new Size(200, 60), optimiseButtons("按钮优化", new Size(200, 60), new Size(200, 60)));   // the opaque part, whole
                 AvgButton button = TempVar.Pdata.System.Buttons[0];
-                button.NoneImage.name = "start.png";
-                button.MoveImage.name = "start_on.png";
-                Directory.CreateDirectory(Path.Combine(dir, "Graphics", "Button"));
-                foreach (string name in new[] { "start.png", "start_on.png" })
-                    using (Bitmap b = new Bitmap(960, 540))
-                    {
-                        using (Graphics g = Graphics.FromImage(b)) g.FillRectangle(Brushes.Orange, 100, 400, 200, 60);
-                        b.Save(Path.Combine(dir, "Graphics", "Button", name));
-                    }
-                Akey d = new Akey(false);
-                d.Show();
-                try
-                {
-                    using (AnswerBoxes(DialogResult.Yes))  // 将对按钮素材进行一键优化，是否继续？ then 优化完成~
-                    {
-                        Press(d, "btnOk");
-                        Until(() => Closed(d));
-                    }
-                }
-                finally { if (!Closed(d)) d.Close(); }
-                using (Image cut = Image.FromFile(Path.Combine(dir, "Graphics", "Button", "start.png")))
-                {
-                    Assert.Equal(new Size(200, 60), cut.Size);   // the opaque part, whole
-                }
                 Assert.Equal(new[] { 100, 400 }, new[] { button.X, button.Y });
+                // The idle picture reaches further right and lower than the hover one.
+                Assert.Equal(new Size(250, 70), optimiseButtons("按钮合并", new Size(250, 70), new Size(200, 60)));
             });
         }
 
-        [Fact]
-        public void OptimiseButtons_KeepsTheVisiblePartsOfBothPictures()
+        /// <summary>
+        /// 一键优化 of a new project whose first button shows, on a screen-sized picture, an orange block at
+        /// (100, 400) of the given size when idle and on hover; gives the size of the idle picture it cut.
+        /// </summary>
+        private static Size optimiseButtons(string project, Size idle, Size hover)
         {
-            EditorHost.Run(() =>
+            string dir = EditorHost.NewProject(project);
+            AvgButton button = TempVar.Pdata.System.Buttons[0];
+            button.NoneImage.name = "start.png";
+            button.MoveImage.name = "start_on.png";
+            Directory.CreateDirectory(Path.Combine(dir, "Graphics", "Button"));
+            foreach (string name in new[] { "start.png", "start_on.png" })
+                using (Bitmap b = new Bitmap(960, 540))
+                {
+                    using (Graphics g = Graphics.FromImage(b)) g.FillRectangle(Brushes.Orange, new Rectangle(new Point(100, 400), name == "start.png" ? idle : hover));
+                    b.Save(Path.Combine(dir, "Graphics", "Button", name));
+                }
+            Akey d = new Akey(false);
+            d.Show();
+            try
             {
-                string dir = EditorHost.NewProject("按钮合并");
-                AvgButton button = TempVar.Pdata.System.Buttons[0];
-                button.NoneImage.name = "start.png";
-                button.MoveImage.name = "start_on.png";
-                Directory.CreateDirectory(Path.Combine(dir, "Graphics", "Button"));
-                foreach (string name in new[] { "start.png", "start_on.png" })
-                    using (Bitmap b = new Bitmap(960, 540))
-                    {
-                        // The idle picture reaches further right and lower than the hover one.
-                        using (Graphics g = Graphics.FromImage(b)) g.FillRectangle(Brushes.Orange, 100, 400, name == "start.png" ? 250 : 200, name == "start.png" ? 70 : 60);
-                        b.Save(Path.Combine(dir, "Graphics", "Button", name));
-                    }
-                Akey d = new Akey(false);
-                d.Show();
-                try
+                using (AnswerBoxes(DialogResult.Yes))  // 将对按钮素材进行一键优化，是否继续？ then 优化完成~
                 {
-                    using (AnswerBoxes(DialogResult.Yes))  // 将对按钮素材进行一键优化，是否继续？ then 优化完成~
-                    {
-                        Press(d, "btnOk");
-                        Until(() => Closed(d));
-                    }
+                    Press(d, "btnOk");
+                    Until(() => Closed(d));
                 }
-                finally { if (!Closed(d)) d.Close(); }
-                using (Image cut = Image.FromFile(Path.Combine(dir, "Graphics", "Button", "start.png")))
-                {
-                    Assert.Equal(new Size(250, 70), cut.Size);
-                }
-            });
+            }
+            finally { if (!Closed(d)) d.Close(); }
+            using (Image cut = Image.FromFile(Path.Combine(dir, "Graphics", "Button", "start.png")))
+                return cut.Size;
         }
 
         [Fact]
