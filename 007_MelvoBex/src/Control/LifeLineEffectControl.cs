@@ -593,17 +593,7 @@ namespace MelvoBex.Control
             SumHeight += (int)(height * Zoom);
             //判断每段文字的高度累积加上button的高度是否大于显示区域的高度
             isBack = SumHeight + top > _height;
-            if (isBack)
-            {
-                Hashtable ht = new Hashtable();
-                foreach (var item in HtRect.Keys)
-                {
-                    Rectangle rt = (Rectangle)HtRect[item];
-                    rt.Y += _height - SumHeight - top;
-                    ht.Add(item, rt);
-                }
-                HtRect = ht;
-            }
+            if (isBack) moveHitRects();
             // On overflow, top becomes _height - SumHeight, so the content bottom lines up with
             // the view bottom. For example, with _height 600, SumHeight 700 and top 0, top becomes
             // -100.
@@ -756,16 +746,7 @@ namespace MelvoBex.Control
                 // The hit rectangles move by the same amount that top moves below, so clicks keep
                 // matching the drawn buttons after the scroll.
                 if (isBack)//如果超出间距了,则应该把选项显示在对话区域的右下角
-                {
-                    Hashtable ht = new Hashtable();
-                    foreach (var item in HtRect.Keys)
-                    {
-                        Rectangle rt = (Rectangle)HtRect[item];
-                        rt.Y += _height - SumHeight - top;
-                        ht.Add(item, rt);
-                    }
-                    HtRect = ht;
-                }
+                    moveHitRects();
                 top += SumHeight + top > _height ? _height - SumHeight - top : 0;
                 isButtonEvent = true;
                 #endregion
@@ -843,6 +824,21 @@ namespace MelvoBex.Control
             pic.MouseClick += new MouseEventHandler(pic_MouseClic);
             pic.Paint += new PaintEventHandler(pic_Paint);
             this.Controls.Add(pic);
+        }
+
+        /// <summary>
+        /// Moves the hit rectangles by the amount that top moves on overflow.
+        /// </summary>
+        private void moveHitRects()
+        {
+            Hashtable ht = new Hashtable();
+            foreach (var item in HtRect.Keys)
+            {
+                Rectangle rt = (Rectangle)HtRect[item];
+                rt.Y += _height - SumHeight - top;
+                ht.Add(item, rt);
+            }
+            HtRect = ht;
         }
 
         /// <summary>
