@@ -19,6 +19,8 @@ namespace Material.UI.Search
 		{
 			public string type;
 
+			public string text;
+
 			public SearchPanel owner;
 
 			public Category category;
@@ -40,10 +42,9 @@ namespace Material.UI.Search
 					this.owner._execEnter = ExecEnter.Create();
 					this.owner._execEnter.QueryFuncHandle.SearchGoodsCountUrlTemplate = GlobalInfo.AppBaseUrl + GlobalInfo.AppUrlInfo.SearchGoodsCount;
 					this.owner._execEnter.QueryFuncHandle.ToolVersion = GlobalInfo.Version;
-					// Reads SearchText.Text from the thread-pool thread that Task.Run uses, not
-					// the UI thread, so the text is whatever the box holds when the task runs, not
-					// when the search was asked for.
-					result = this.owner._execEnter.QueryFuncHandle.SearchGoodsCount(this.owner.SearchText.Text, this.category, this.type, GlobalInfo.CurrentUserInfo.UID, GlobalInfo.CurrentUserInfo.SessionID);
+					// Uses the text read from SearchText on the calling thread when the search
+					// was asked for.
+					result = this.owner._execEnter.QueryFuncHandle.SearchGoodsCount(this.text, this.category, this.type, GlobalInfo.CurrentUserInfo.UID, GlobalInfo.CurrentUserInfo.SessionID);
 				}
 				return result;
 			}
@@ -56,6 +57,8 @@ namespace Material.UI.Search
 			public int countOfOnePage;
 
 			public int pageIndex;
+
+			public string text;
 
 			public SearchPanel owner;
 
@@ -83,7 +86,7 @@ namespace Material.UI.Search
 					this.owner._execEnter.QueryFuncHandle.ToolVersion = GlobalInfo.Version;
 					// Only the page selected by countOfOnePage and pageIndex is fetched, so a
 					// caller walks the results by raising pageIndex, not by calling once.
-					this.goodsList = this.owner._execEnter.QueryFuncHandle.SearchGoodsList(this.owner.SearchText.Text, this.category, this.type, this.countOfOnePage, this.pageIndex, GlobalInfo.CurrentUserInfo.UID, GlobalInfo.CurrentUserInfo.SessionID);
+					this.goodsList = this.owner._execEnter.QueryFuncHandle.SearchGoodsList(this.text, this.category, this.type, this.countOfOnePage, this.pageIndex, GlobalInfo.CurrentUserInfo.UID, GlobalInfo.CurrentUserInfo.SessionID);
 					// Copies the typed goods into the untyped list the caller receives; an empty
 					// page yields an empty list, not null.
 					for (int num = 0; num < this.goodsList.Count; num++)
@@ -121,6 +124,7 @@ namespace Material.UI.Search
 			SearchPanel.SearchCountState countState = new SearchPanel.SearchCountState();
 			countState.type = type;
 			countState.owner = this;
+			countState.text = this.SearchText.Text;
 			// A categoryObject that is not a Category throws InvalidCastException here, on the
 			// calling thread, before any task starts.
 			countState.category = (Category)categoryObject;
@@ -135,6 +139,7 @@ namespace Material.UI.Search
 			listState.countOfOnePage = countOfOnePage;
 			listState.pageIndex = pageIndex;
 			listState.owner = this;
+			listState.text = this.SearchText.Text;
 			listState.category = (Category)categoryObject;
 			listState.objectList = new List<object>();
 			return Task.Run<List<object>>(new Func<List<object>>(listState.QueryList));
