@@ -23,17 +23,17 @@ namespace Material.UI.Logic
         }
         public void IniteSize(string type)
         {
-            if (type == StringTable.StringTable.ol99ukmDA(1070))
+            if (type == StringTable.StringTable.Get(1070))
             {
                 // The types are tested in sequence and none match each other, so at most one size
                 // is applied; an unmatched type keeps the current image size.
                 picGoodShow.Size = new Size(129, 186);
             }
-            if (type == StringTable.StringTable.ol99ukmDA(1036) || type == StringTable.StringTable.ol99ukmDA(1060))
+            if (type == StringTable.StringTable.Get(1036) || type == StringTable.StringTable.Get(1060))
             {
                 picGoodShow.Size = new Size(189, 105);
             }
-            if (type == StringTable.StringTable.ol99ukmDA(1270) || type == StringTable.StringTable.ol99ukmDA(1280))
+            if (type == StringTable.StringTable.Get(1270) || type == StringTable.StringTable.Get(1280))
             {
                 // Wide, flat types hide the caption bar by giving it zero size, so the tile is
                 // exactly the image with no margin.
@@ -56,15 +56,15 @@ namespace Material.UI.Logic
         private void panelClassfy_Paint(object sender, PaintEventArgs e)
         {
             GraphicsPath gp = new GraphicsPath();
-            Font fontSmall = new Font(StringTable.StringTable.ol99ukmDA(34), 11);
-            SizeF strSize = UiFunctions.GetStringSize(e.Graphics, StringTable.StringTable.ol99ukmDA(1374), fontSmall);
+            Font fontSmall = new Font(StringTable.StringTable.Get(34), 11);
+            SizeF strSize = UiFunctions.GetStringSize(e.Graphics, StringTable.StringTable.Get(1374), fontSmall);
             // The width and height are reduced by 1 so the right and bottom edges of the outline
             // fall inside the panel and are not clipped.
             gp = getRetPath(new Rectangle(0, 0, panelClassfy.Width - 1, panelClassfy.Height - 1), 7);
             Pen freepen = new Pen(Color.FromArgb(203, 201, 202));
             e.Graphics.DrawPath(freepen, gp);
             // The caption is centred using its measured size, then moved 3 pixels down.
-            e.Graphics.DrawString(StringTable.StringTable.ol99ukmDA(1374), fontSmall, new SolidBrush(Color.Black), (panelClassfy.Width - strSize.Width) / 2, (panelClassfy.Height - strSize.Height) / 2+3);
+            e.Graphics.DrawString(StringTable.StringTable.Get(1374), fontSmall, new SolidBrush(Color.Black), (panelClassfy.Width - strSize.Width) / 2, (panelClassfy.Height - strSize.Height) / 2+3);
 
         }
         private void panelClassfy_MouseMove(object sender, MouseEventArgs e)
@@ -119,7 +119,7 @@ namespace Material.UI.Logic
             // 
             this.picGoodShow.Cursor = Cursors.Hand;
             this.picGoodShow.Location = new Point(7, 3);
-            this.picGoodShow.Name = StringTable.StringTable.ol99ukmDA(1386);
+            this.picGoodShow.Name = StringTable.StringTable.Get(1386);
             this.picGoodShow.Size = new Size(129, 186);
             this.picGoodShow.TabIndex = 0;
             this.picGoodShow.TabStop = false;
@@ -128,7 +128,7 @@ namespace Material.UI.Logic
             // 
             this.panelClassfy.Cursor = Cursors.Hand;
             this.panelClassfy.Location = new Point(7, 194);
-            this.panelClassfy.Name = StringTable.StringTable.ol99ukmDA(1412);
+            this.panelClassfy.Name = StringTable.StringTable.Get(1412);
             this.panelClassfy.Size = new Size(129, 30);
             this.panelClassfy.TabIndex = 1;
             this.panelClassfy.Paint += new PaintEventHandler(this.panelClassfy_Paint);
@@ -142,7 +142,7 @@ namespace Material.UI.Logic
             this.BackColor = Color.Transparent;
             this.Controls.Add(this.panelClassfy);
             this.Controls.Add(this.picGoodShow);
-            this.Name = StringTable.StringTable.ol99ukmDA(1440);
+            this.Name = StringTable.StringTable.Get(1440);
             this.Size = new Size(142, 231);
             ((ISupportInitialize)(this.picGoodShow)).EndInit();
             this.ResumeLayout(false);

@@ -5,7 +5,7 @@ namespace StringTable
 {
     internal static class StringTable
     {
-        public static string ol99ukmDA(int index)
+        public static string Get(int index)
         {
             return string.Empty;
         }
