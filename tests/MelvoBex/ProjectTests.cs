@@ -15,7 +15,7 @@ using static Tests.MelvoBex.Dialogs.DialogKit;
 namespace Tests.MelvoBex
 {
     /// <summary>
-    /// The editor's project jobs (issue 15), run through its own classes in its main window.
+    /// The editor's project jobs, run through its own classes in its main window.
     /// </summary>
     [Collection("editor")]
     public class ProjectTests
@@ -68,7 +68,7 @@ namespace Tests.MelvoBex
         {
             EditorHost.Run(() =>
             {
-                // As the new-project window passes the template it lists from RTP\UI (issue 23).
+                // As the new-project window passes the template it lists from RTP\UI.
                 string dir = Path.Combine(Path.GetTempPath(), "melvobex-" + Guid.NewGuid().ToString("N"), "模板");
                 if (TempVar.Pdata != null) ProjectClass.projectClose();
                 bool asked = false;   // 导入冲突: the template taken as into an old project

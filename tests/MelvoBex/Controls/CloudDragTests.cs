@@ -14,7 +14,7 @@ using Xunit;
 namespace Tests.MelvoBex.Controls
 {
     /// <summary>
-    /// A picture of a cloud pack in the left resource list, dragged onto the editor (issue 33).
+    /// A picture of a cloud pack in the left resource list, dragged onto the editor.
     /// </summary>
     [Collection("editor")]
     public class CloudDragTests : IClassFixture<WebStandInFixture>

@@ -14,7 +14,7 @@ using static Tests.MelvoBex.Dialogs.DialogKit;
 namespace Tests.MelvoBex.Controls
 {
     /// <summary>
-    /// The event lists of the main window (issue 7): what the blades add through EventClass, and
+    /// The event lists of the main window: what the blades add through EventClass, and
     /// the lists' own edit, move, copy/paste and delete, in advanced and in simple mode.
     /// </summary>
     [Collection("editor")]

@@ -18,8 +18,7 @@ using File = MelvoBex.Control.SystemData.File;
 namespace Tests.MelvoBex.Controls
 {
     /// <summary>
-    /// The scene preview, the game settings tabs and the menu commands of the main window
-    /// (issue 7).
+    /// The scene preview, the game settings tabs and the menu commands of the main window.
     /// </summary>
     [Collection("editor")]
     public class WindowPartTests

@@ -19,7 +19,7 @@ using TextButton = MelvoBex.Control.SystemData.TextButton;
 namespace Tests.MelvoBex.CustomUI
 {
     /// <summary>
-    /// The three editors of issue 8, driven as a user drives them: the custom screen page and its
+    /// The three editors, driven as a user drives them: the custom screen page and its
     /// screen editor, the float button editor, and the animation editor.
     /// </summary>
     [Collection("editor")]

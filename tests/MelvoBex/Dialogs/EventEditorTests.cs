@@ -15,7 +15,7 @@ using static Tests.MelvoBex.Dialogs.DialogKit;
 namespace Tests.MelvoBex.Dialogs
 {
     /// <summary>
-    /// The event-command editors (issue 9): each builds its EventCommand from what is entered, as
+    /// The event-command editors: each builds its EventCommand from what is entered, as
     /// the blades and the event lists take it (their ok flag and returned event).
     /// </summary>
     [Collection("editor")]

@@ -19,7 +19,7 @@ using EventListTests = Tests.MelvoBex.Controls.EventListTests;
 namespace Tests.MelvoBex.Dialogs
 {
     /// <summary>
-    /// The project-wide dialogs of issue 9: new project, the story a test starts from, replace,
+    /// The project-wide dialogs: new project, the story a test starts from, replace,
     /// search and jump, batch import of text.
     /// </summary>
     [Collection("editor")]

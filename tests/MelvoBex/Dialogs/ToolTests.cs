@@ -16,7 +16,7 @@ using static Tests.MelvoBex.Dialogs.DialogKit;
 namespace Tests.MelvoBex.Dialogs
 {
     /// <summary>
-    /// The one-key tools of issue 9: text layout, batch processing, button optimising.
+    /// The one-key tools: text layout, batch processing, button optimising.
     /// </summary>
     [Collection("editor")]
     public class ToolTests

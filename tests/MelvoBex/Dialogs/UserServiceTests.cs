@@ -21,7 +21,7 @@ using static Tests.MelvoBex.Dialogs.DialogKit;
 namespace Tests.MelvoBex.Dialogs
 {
     /// <summary>
-    /// What the editor asks of the web stand-in beside a project (issue 20): the user's face, the
+    /// What the editor asks of the web stand-in beside a project: the user's face, the
     /// update check, feedback and crash reports; signing out; the resource list's start.
     /// </summary>
     [Collection("editor")]

@@ -17,7 +17,7 @@ using Xunit;
 namespace Tests.MelvoBex.Mall
 {
     /// <summary>
-    /// The editor's material store (issue 10) against the web stand-in: signed in, a project open, the store
+    /// The editor's material store against the web stand-in: signed in, a project open, the store
     /// window made and shown as Menu_F.supermarket does, its controls clicked as a user would.
     /// </summary>
     [Collection("editor")]
