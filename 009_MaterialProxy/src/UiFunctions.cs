@@ -33,15 +33,15 @@ namespace Material.Proxy
 		{
 			// Resolution must look like "width*height". With any other number of parts the
 			// fallback is 960x540. A non-numeric part makes Convert.ToInt32 throw.
-			string[] array = GlobalInfo.Resolution.Split(new char[]
+			string[] parts = GlobalInfo.Resolution.Split(new char[]
 			{
 				'*'
 			});
-			bool flag = array.Length == 2;
+			bool flag = parts.Length == 2;
 			int result;
 			if (flag)
 			{
-				result = Convert.ToInt32(array[0]);
+				result = Convert.ToInt32(parts[0]);
 			}
 			else
 			{
@@ -53,15 +53,15 @@ namespace Material.Proxy
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static int GetResolutionHeight()
 		{
-			string[] array = GlobalInfo.Resolution.Split(new char[]
+			string[] parts = GlobalInfo.Resolution.Split(new char[]
 			{
 				'*'
 			});
-			bool flag = array.Length == 2;
+			bool flag = parts.Length == 2;
 			int result;
 			if (flag)
 			{
-				result = Convert.ToInt32(array[1]);
+				result = Convert.ToInt32(parts[1]);
 			}
 			else
 			{
@@ -132,14 +132,14 @@ namespace Material.Proxy
 			// Datagram layout: 4-byte type, 4-byte payload length, then UTF-8 payload, using
 			// BitConverter's machine byte order. Type 2 with "hi" gives 10 bytes: 4 + 4 + 2. The
 			// receiver must read the fields in this order.
-			byte[] bytes = BitConverter.GetBytes((int)type);
-			byte[] bytes2 = Encoding.UTF8.GetBytes(msg);
-			byte[] bytes3 = BitConverter.GetBytes(bytes2.Length);
+			byte[] typeBytes = BitConverter.GetBytes((int)type);
+			byte[] msgBytes = Encoding.UTF8.GetBytes(msg);
+			byte[] lengthBytes = BitConverter.GetBytes(msgBytes.Length);
 			List<byte> list = new List<byte>();
-			list.AddRange(bytes);
-			list.AddRange(bytes3);
-			list.AddRange(bytes2);
-			byte[] array = list.ToArray();
+			list.AddRange(typeBytes);
+			list.AddRange(lengthBytes);
+			list.AddRange(msgBytes);
+			byte[] datagram = list.ToArray();
 			int port = Convert.ToInt32(Resources.LocalPort);
 			IPAddress address = IPAddress.Parse(Resources.LocalIP);
 			IPEndPoint remoteEP = new IPEndPoint(address, port);
@@ -147,7 +147,7 @@ namespace Material.Proxy
 			// Any send error is discarded, so the caller cannot tell whether the datagram left.
 			try
 			{
-				udpClient.Send(array, array.Length, remoteEP);
+				udpClient.Send(datagram, datagram.Length, remoteEP);
 			}
 			catch (Exception)
 			{
@@ -156,10 +156,10 @@ namespace Material.Proxy
 			{
 				list.Clear();
 				list = null;
-				bytes3 = null;
-				bytes2 = null;
-				bytes = null;
-				array = null;
+				lengthBytes = null;
+				msgBytes = null;
+				typeBytes = null;
+				datagram = null;
 				// Closed in finally so the socket is released even when Send throws.
 				udpClient.Close();
 				udpClient = null;
@@ -172,21 +172,21 @@ namespace Material.Proxy
 		public static void SaveCategorySelectStatus(int firstCategoryID, int secondCategoryID, int thirdCategoryID)
 		{
 			string tempPath = Path.GetTempPath();
-			string value = StringTable.Get(3210);
-			string value2 = StringTable.Get(3226);
-			string text = tempPath + value;
-			string path = text + value2;
-			bool flag = !Directory.Exists(text);
+			string folderName = StringTable.Get(3210);
+			string fileName = StringTable.Get(3226);
+			string folder = tempPath + folderName;
+			string path = folder + fileName;
+			bool flag = !Directory.Exists(folder);
 			if (flag)
 			{
-				Directory.CreateDirectory(text);
+				Directory.CreateDirectory(folder);
 			}
 			// LoadCategorySelectStatus splits the decoded text on ',' and int.Parses each piece.
 			// This format must therefore produce comma-separated integers in first, second, third
 			// order.
-			string value3 = string.Format(StringTable.Get(3266), firstCategoryID, secondCategoryID, thirdCategoryID);
-			string s = UiFunctions.SetStringToBase64(value3);
-			byte[] bytes = Encoding.UTF8.GetBytes(s);
+			string statusText = string.Format(StringTable.Get(3266), firstCategoryID, secondCategoryID, thirdCategoryID);
+			string base64 = UiFunctions.SetStringToBase64(statusText);
+			byte[] bytes = Encoding.UTF8.GetBytes(base64);
 			// FileMode.Create truncates, so no bytes from an older, longer save remain.
 			Stream stream = File.Open(path, FileMode.Create, FileAccess.Write);
 			stream.Write(bytes, 0, bytes.Length);
@@ -194,12 +194,12 @@ namespace Material.Proxy
 			stream.Dispose();
 			stream = null;
 			bytes = null;
-			s = null;
-			value3 = null;
+			base64 = null;
+			statusText = null;
 			path = null;
-			text = null;
-			value2 = null;
-			value = null;
+			folder = null;
+			fileName = null;
+			folderName = null;
 			tempPath = null;
 		}
 
@@ -207,12 +207,12 @@ namespace Material.Proxy
 		public static int[] LoadCategorySelectStatus()
 		{
 			string tempPath = Path.GetTempPath();
-			string value = StringTable.Get(3210);
-			string value2 = StringTable.Get(3226);
-			string text = tempPath + value;
-			string text2 = text + value2;
+			string folderName = StringTable.Get(3210);
+			string fileName = StringTable.Get(3226);
+			string folder = tempPath + folderName;
+			string path = folder + fileName;
 			// Returns null when nothing was ever saved; callers must handle that.
-			bool flag = !File.Exists(text2);
+			bool flag = !File.Exists(path);
 			int[] result;
 			if (flag)
 			{
@@ -220,34 +220,34 @@ namespace Material.Proxy
 			}
 			else
 			{
-				Stream stream = File.Open(text2, FileMode.Open, FileAccess.Read);
-				byte[] array = new byte[stream.Length];
-				stream.Read(array, 0, array.Length);
+				Stream stream = File.Open(path, FileMode.Open, FileAccess.Read);
+				byte[] bytes = new byte[stream.Length];
+				stream.Read(bytes, 0, bytes.Length);
 				stream.Close();
 				stream.Dispose();
-				string @base = Encoding.UTF8.GetString(array);
-				string base64ToString = GetBase64ToString(@base);
-				string[] array2 = base64ToString.Split(new char[]
+				string base64 = Encoding.UTF8.GetString(bytes);
+				string statusText = GetBase64ToString(base64);
+				string[] parts = statusText.Split(new char[]
 				{
 					','
 				});
-				int[] array3 = new int[array2.Length];
-				for (int i = 0; i < array2.Length; i++)
+				int[] ids = new int[parts.Length];
+				for (int i = 0; i < parts.Length; i++)
 				{
 					// Malformed content throws here; there is no catch.
-					array3[i] = int.Parse(array2[i]);
+					ids[i] = int.Parse(parts[i]);
 				}
 				stream = null;
-				array2 = null;
-				base64ToString = null;
-				@base = null;
-				array = null;
-				text2 = null;
-				text = null;
-				value2 = null;
-				value = null;
+				parts = null;
+				statusText = null;
+				base64 = null;
+				bytes = null;
+				path = null;
+				folder = null;
+				fileName = null;
+				folderName = null;
 				tempPath = null;
-				result = array3;
+				result = ids;
 			}
 			return result;
 		}
@@ -269,25 +269,25 @@ namespace Material.Proxy
 			bool flag = File.Exists(oldPath);
 			if (flag)
 			{
-				int num = 1;
+				int number = 1;
 				// Tries the base name with counter 1, 2, 3 and so on plus the extension, and keeps
 				// the first name not on disk. A path that does not exist yet comes back unchanged.
-				string str = UiFunctions.GetFilePath(oldPath) + StringTable.Get(178) + UiFunctions.GetFileNameEx(oldPath);
+				string basePath = UiFunctions.GetFilePath(oldPath) + StringTable.Get(178) + UiFunctions.GetFileNameEx(oldPath);
 				string endFile = UiFunctions.GetEndFile(oldPath);
-				string text;
+				string newPath;
 				for (;;)
 				{
-					text = str + StringTable.Get(3292) + num.ToString() + StringTable.Get(3298) + endFile;
-					bool flag2 = !File.Exists(text);
+					newPath = basePath + StringTable.Get(3292) + number.ToString() + StringTable.Get(3298) + endFile;
+					bool flag2 = !File.Exists(newPath);
 					if (flag2)
 					{
 						break;
 					}
-					num++;
+					number++;
 				}
-				str = null;
+				basePath = null;
 				endFile = null;
-				result = text;
+				result = newPath;
 			}
 			return result;
 		}
@@ -381,8 +381,8 @@ namespace Material.Proxy
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static string GetStringByLength(string msg, int length, bool isDot = false)
 		{
-			int num = 0;
-			string text = string.Empty;
+			int width = 0;
+			string cut = string.Empty;
 			bool flag = msg == null;
 			string result;
 			if (flag)
@@ -391,35 +391,35 @@ namespace Material.Proxy
 			}
 			else
 			{
-				int length2 = msg.Length;
+				int originalLength = msg.Length;
 				while (msg.Length > 0)
 				{
-					bool flag2 = num > length;
+					bool flag2 = width > length;
 					if (flag2)
 					{
 						break;
 					}
-					string text2 = msg.Substring(0, 1);
+					string firstChar = msg.Substring(0, 1);
 					// Width is counted in Encoding.Default bytes, so under a double-byte ANSI code
 					// page a wide character counts 2 and an ASCII one counts 1.
-					byte[] bytes = Encoding.Default.GetBytes(text2);
+					byte[] bytes = Encoding.Default.GetBytes(firstChar);
 					bool flag3 = bytes != null;
 					if (flag3)
 					{
-						num += bytes.Length;
+						width += bytes.Length;
 					}
-					text += text2;
+					cut += firstChar;
 					msg = msg.Remove(0, 1);
 				}
 				// The suffix is added only when isDot is set and characters were actually cut.
-				bool flag4 = isDot && text.Length < length2;
+				bool flag4 = isDot && cut.Length < originalLength;
 				if (flag4)
 				{
-					result = text + StringTable.Get(3304);
+					result = cut + StringTable.Get(3304);
 				}
 				else
 				{
-					result = text;
+					result = cut;
 				}
 			}
 			return result;
@@ -450,43 +450,43 @@ namespace Material.Proxy
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static string GetSaveFloder(string type)
 		{
-			string text = GlobalInfo.ProjectRootDirectory;
+			string folder = GlobalInfo.ProjectRootDirectory;
 			if (type == StringTable.Get(3312))
 			{
-				text += StringTable.Get(702);
+				folder += StringTable.Get(702);
 			}
 			else if (type == StringTable.Get(3324))
 			{
-				text += StringTable.Get(626);
+				folder += StringTable.Get(626);
 			}
 			else if (type == StringTable.Get(3152))
 			{
-				text += StringTable.Get(554);
+				folder += StringTable.Get(554);
 			}
 			else if (type == StringTable.Get(3142))
 			{
-				text += StringTable.Get(530);
+				folder += StringTable.Get(530);
 			}
 			else if (type == StringTable.Get(3160))
 			{
-				text += StringTable.Get(576);
+				folder += StringTable.Get(576);
 			}
 			else if (type == StringTable.Get(3348))
 			{
-				text += StringTable.Get(766);
+				folder += StringTable.Get(766);
 			}
 			else
 			{
-				text = string.Empty;
+				folder = string.Empty;
 			}
 			// Known types end with the separator so a file name can be appended directly. Unknown
 			// types return an empty string with no separator.
-			bool flag = text != "";
+			bool flag = folder != "";
 			if (flag)
 			{
-				text += StringTable.Get(178);
+				folder += StringTable.Get(178);
 			}
-			return text;
+			return folder;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -494,11 +494,11 @@ namespace Material.Proxy
 		{
 			Image result = null;
 			// The cache file name is the md5 string itself; a missing file returns null.
-			string text = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + StringTable.Get(3358) + md5;
-			bool flag = File.Exists(text);
+			string cachePath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + StringTable.Get(3358) + md5;
+			bool flag = File.Exists(cachePath);
 			if (flag)
 			{
-				result = UiFunctions.GetImage(text);
+				result = UiFunctions.GetImage(cachePath);
 			}
 			else
 			{
@@ -563,29 +563,29 @@ namespace Material.Proxy
 			{
 				// The first 6 bytes are read as ASCII and matched against two signatures. A
 				// matching file returns null before any decoding.
-				byte[] array = binaryReader.ReadBytes(6);
-				string @string = Encoding.ASCII.GetString(array);
-				bool flag3 = @string == StringTable.Get(3396) || @string == StringTable.Get(3412);
+				byte[] header = binaryReader.ReadBytes(6);
+				string signature = Encoding.ASCII.GetString(header);
+				bool flag3 = signature == StringTable.Get(3396) || signature == StringTable.Get(3412);
 				if (flag3)
 				{
 					return null;
 				}
 				// Rewind so the decoder sees the stream from byte 0, not after the 6 probe bytes.
 				stream.Seek(0L, SeekOrigin.Begin);
-				Image image2 = Image.FromStream(stream);
+				Image sourceImage = Image.FromStream(stream);
 				// Graphics.FromImage cannot draw into these formats, so the image is redrawn into
 				// a 32bpp ARGB copy that later drawing code can use.
-				bool flag4 = UiFunctions.CheckPixelFormatIndexed(image2.PixelFormat);
+				bool flag4 = UiFunctions.CheckPixelFormatIndexed(sourceImage.PixelFormat);
 				if (flag4)
 				{
-					Bitmap bitmap = new Bitmap(image2.Width, image2.Height, PixelFormat.Format32bppArgb);
+					Bitmap bitmap = new Bitmap(sourceImage.Width, sourceImage.Height, PixelFormat.Format32bppArgb);
 					Graphics graphics = Graphics.FromImage(bitmap);
 					try
 					{
 						graphics.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
 						graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
 						graphics.CompositingQuality = System.Drawing.Drawing2D.CompositingQuality.HighQuality;
-						graphics.DrawImage(image2, 0, 0, image2.Width, image2.Height);
+						graphics.DrawImage(sourceImage, 0, 0, sourceImage.Width, sourceImage.Height);
 					}
 					finally
 					{
@@ -597,8 +597,8 @@ namespace Material.Proxy
 					}
 					return bitmap;
 				}
-				image = new Bitmap(image2);
-				image2.Dispose();
+				image = new Bitmap(sourceImage);
+				sourceImage.Dispose();
 			}
 			catch (Exception)
 			{
@@ -639,26 +639,26 @@ namespace Material.Proxy
 				}
 				else
 				{
-					string[] array = new string[]
+					string[] extensions = new string[]
 					{
 						StringTable.Get(3428),
 						StringTable.Get(3440),
 						StringTable.Get(3452)
 					};
-					string[] array2 = array;
+					string[] candidates = extensions;
 					// Candidate extensions are tried in order and the first existing file wins. If
 					// none exists the name comes back as given.
-					for (int i = 0; i < array2.Length; i++)
+					for (int i = 0; i < candidates.Length; i++)
 					{
-						string text = array2[i];
-						bool flag3 = File.Exists(filename + text);
+						string extension = candidates[i];
+						bool flag3 = File.Exists(filename + extension);
 						if (flag3)
 						{
-							array = null;
-							return filename + text;
+							extensions = null;
+							return filename + extension;
 						}
 					}
-					array = null;
+					extensions = null;
 					result = filename;
 				}
 			}
@@ -752,18 +752,18 @@ namespace Material.Proxy
 				}
 				else
 				{
-					// Example: 800x600 into 400x400 gives num 0.5 and num2 about 0.667.
+					// Example: 800x600 into 400x400 gives widthScale 0.5 and heightScale about 0.667.
 					// 800*0.5=400 and 600*0.5=300 both fit, so the result is 400x300.
-					float num = (float)width / (float)img.Width;
-					float num2 = (float)height / (float)img.Height;
-					bool flag3 = (int)((float)img.Width * num) <= width && (int)((float)img.Height * num) <= height;
+					float widthScale = (float)width / (float)img.Width;
+					float heightScale = (float)height / (float)img.Height;
+					bool flag3 = (int)((float)img.Width * widthScale) <= width && (int)((float)img.Height * widthScale) <= height;
 					if (flag3)
 					{
-						result = UiFunctions.ZoomBitmap(img, num);
+						result = UiFunctions.ZoomBitmap(img, widthScale);
 					}
 					else
 					{
-						result = UiFunctions.ZoomBitmap(img, num2);
+						result = UiFunctions.ZoomBitmap(img, heightScale);
 					}
 				}
 			}
@@ -793,11 +793,11 @@ namespace Material.Proxy
 					else
 					{
 						// Sizes are truncated: 333 * 0.5 gives 166.
-						int num = (int)((float)img.Width * f);
-						int num2 = (int)((float)img.Height * f);
-						Bitmap bitmap = new Bitmap(num, num2);
+						int width = (int)((float)img.Width * f);
+						int height = (int)((float)img.Height * f);
+						Bitmap bitmap = new Bitmap(width, height);
 						Graphics graphics = Graphics.FromImage(bitmap);
-						graphics.DrawImage(img, 0, 0, num, num2);
+						graphics.DrawImage(img, 0, 0, width, height);
 						graphics.Dispose();
 						graphics = null;
 						result = bitmap;
