@@ -37,9 +37,8 @@ namespace Material.Proxy
 			{
 				'*'
 			});
-			bool flag = parts.Length == 2;
 			int result;
-			if (flag)
+			if (parts.Length == 2)
 			{
 				result = Convert.ToInt32(parts[0]);
 			}
@@ -57,9 +56,8 @@ namespace Material.Proxy
 			{
 				'*'
 			});
-			bool flag = parts.Length == 2;
 			int result;
-			if (flag)
+			if (parts.Length == 2)
 			{
 				result = Convert.ToInt32(parts[1]);
 			}
@@ -176,8 +174,7 @@ namespace Material.Proxy
 			string fileName = StringTable.Get(3226);
 			string folder = tempPath + folderName;
 			string path = folder + fileName;
-			bool flag = !Directory.Exists(folder);
-			if (flag)
+			if (!Directory.Exists(folder))
 			{
 				Directory.CreateDirectory(folder);
 			}
@@ -212,9 +209,8 @@ namespace Material.Proxy
 			string folder = tempPath + folderName;
 			string path = folder + fileName;
 			// Returns null when nothing was ever saved; callers must handle that.
-			bool flag = !File.Exists(path);
 			int[] result;
-			if (flag)
+			if (!File.Exists(path))
 			{
 				result = null;
 			}
@@ -255,8 +251,7 @@ namespace Material.Proxy
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void CreateDirectory(string path)
 		{
-			bool flag = !Directory.Exists(path);
-			if (flag)
+			if (!Directory.Exists(path))
 			{
 				Directory.CreateDirectory(path);
 			}
@@ -266,8 +261,7 @@ namespace Material.Proxy
 		public static string GetNewNamePath(string oldPath)
 		{
 			string result = oldPath;
-			bool flag = File.Exists(oldPath);
-			if (flag)
+			if (File.Exists(oldPath))
 			{
 				int number = 1;
 				// Tries the base name with counter 1, 2, 3 and so on plus the extension, and keeps
@@ -278,8 +272,7 @@ namespace Material.Proxy
 				for (;;)
 				{
 					newPath = basePath + StringTable.Get(3292) + number.ToString() + StringTable.Get(3298) + endFile;
-					bool flag2 = !File.Exists(newPath);
-					if (flag2)
+					if (!File.Exists(newPath))
 					{
 						break;
 					}
@@ -304,9 +297,8 @@ namespace Material.Proxy
 		public static string GetFilePath(string file)
 		{
 			// With no separator the directory part is the empty string.
-			bool flag = file.LastIndexOf(StringTable.Get(178)) < 0;
 			string result;
-			if (flag)
+			if (file.LastIndexOf(StringTable.Get(178)) < 0)
 			{
 				result = string.Empty;
 			}
@@ -320,9 +312,8 @@ namespace Material.Proxy
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static string GetFileName(string file)
 		{
-			bool flag = file == null || file == "";
 			string result;
-			if (flag)
+			if (file == null || file == "")
 			{
 				result = string.Empty;
 			}
@@ -383,9 +374,8 @@ namespace Material.Proxy
 		{
 			int width = 0;
 			string cut = string.Empty;
-			bool flag = msg == null;
 			string result;
-			if (flag)
+			if (msg == null)
 			{
 				result = string.Empty;
 			}
@@ -394,8 +384,7 @@ namespace Material.Proxy
 				int originalLength = msg.Length;
 				while (msg.Length > 0)
 				{
-					bool flag2 = width > length;
-					if (flag2)
+					if (width > length)
 					{
 						break;
 					}
@@ -403,8 +392,7 @@ namespace Material.Proxy
 					// Width is counted in Encoding.Default bytes, so under a double-byte ANSI code
 					// page a wide character counts 2 and an ASCII one counts 1.
 					byte[] bytes = Encoding.Default.GetBytes(firstChar);
-					bool flag3 = bytes != null;
-					if (flag3)
+					if (bytes != null)
 					{
 						width += bytes.Length;
 					}
@@ -412,8 +400,7 @@ namespace Material.Proxy
 					msg = msg.Remove(0, 1);
 				}
 				// The suffix is added only when isDot is set and characters were actually cut.
-				bool flag4 = isDot && cut.Length < originalLength;
-				if (flag4)
+				if (isDot && cut.Length < originalLength)
 				{
 					result = cut + StringTable.Get(3304);
 				}
@@ -481,8 +468,7 @@ namespace Material.Proxy
 			}
 			// Known types end with the separator so a file name can be appended directly. Unknown
 			// types return an empty string with no separator.
-			bool flag = folder != "";
-			if (flag)
+			if (folder != "")
 			{
 				folder += StringTable.Get(178);
 			}
@@ -495,8 +481,7 @@ namespace Material.Proxy
 			Image result = null;
 			// The cache file name is the md5 string itself; a missing file returns null.
 			string cachePath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + StringTable.Get(3358) + md5;
-			bool flag = File.Exists(cachePath);
-			if (flag)
+			if (File.Exists(cachePath))
 			{
 				result = UiFunctions.GetImage(cachePath);
 			}
@@ -510,9 +495,8 @@ namespace Material.Proxy
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static Bitmap GetBytesToBitmap(byte[] bytes)
 		{
-			bool flag = bytes == null;
 			Bitmap result;
-			if (flag)
+			if (bytes == null)
 			{
 				result = null;
 			}
@@ -545,19 +529,16 @@ namespace Material.Proxy
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static Image GetImage(string path)
 		{
-			bool flag = !File.Exists(path);
-			if (flag)
+			if (!File.Exists(path))
 			{
 				path = UiFunctions.SetFileName(path);
-				bool flag2 = !File.Exists(UiFunctions.SetFileName(path));
-				if (flag2)
+				if (!File.Exists(UiFunctions.SetFileName(path)))
 				{
 					return null;
 				}
 			}
 			Stream stream = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read);
 			BinaryReader binaryReader = new BinaryReader(stream);
-			byte[] array2;
 			Image image;
 			try
 			{
@@ -565,8 +546,7 @@ namespace Material.Proxy
 				// matching file returns null before any decoding.
 				byte[] header = binaryReader.ReadBytes(6);
 				string signature = Encoding.ASCII.GetString(header);
-				bool flag3 = signature == StringTable.Get(3396) || signature == StringTable.Get(3412);
-				if (flag3)
+				if (signature == StringTable.Get(3396) || signature == StringTable.Get(3412))
 				{
 					return null;
 				}
@@ -575,8 +555,7 @@ namespace Material.Proxy
 				Image sourceImage = Image.FromStream(stream);
 				// Graphics.FromImage cannot draw into these formats, so the image is redrawn into
 				// a 32bpp ARGB copy that later drawing code can use.
-				bool flag4 = UiFunctions.CheckPixelFormatIndexed(sourceImage.PixelFormat);
-				if (flag4)
+				if (UiFunctions.CheckPixelFormatIndexed(sourceImage.PixelFormat))
 				{
 					Bitmap bitmap = new Bitmap(sourceImage.Width, sourceImage.Height, PixelFormat.Format32bppArgb);
 					Graphics graphics = Graphics.FromImage(bitmap);
@@ -589,8 +568,7 @@ namespace Material.Proxy
 					}
 					finally
 					{
-						bool flag5 = graphics != null;
-						if (flag5)
+						if (graphics != null)
 						{
 							graphics.Dispose();
 						}
@@ -607,11 +585,9 @@ namespace Material.Proxy
 			}
 			finally
 			{
-				array2 = null;
 				binaryReader.Dispose();
 				binaryReader = null;
-				bool flag6 = stream != null;
-				if (flag6)
+				if (stream != null)
 				{
 					stream.Dispose();
 					stream.Close();
@@ -624,16 +600,14 @@ namespace Material.Proxy
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static string SetFileName(string filename)
 		{
-			bool flag = filename == null;
 			string result;
-			if (flag)
+			if (filename == null)
 			{
 				result = string.Empty;
 			}
 			else
 			{
-				bool flag2 = filename.LastIndexOf(StringTable.Get(3298)) == 3;
-				if (flag2)
+				if (filename.LastIndexOf(StringTable.Get(3298)) == 3)
 				{
 					result = filename;
 				}
@@ -651,8 +625,7 @@ namespace Material.Proxy
 					for (int i = 0; i < candidates.Length; i++)
 					{
 						string extension = candidates[i];
-						bool flag3 = File.Exists(filename + extension);
-						if (flag3)
+						if (File.Exists(filename + extension))
 						{
 							extensions = null;
 							return filename + extension;
@@ -669,8 +642,7 @@ namespace Material.Proxy
 		private static bool CheckPixelFormatIndexed(PixelFormat imgPixelFormat)
 		{
 			// The table is built on first use and reused after that.
-			bool flag = UiFunctions._indexedPixelFormats == null || UiFunctions._indexedPixelFormats.Length == 0;
-			if (flag)
+			if (UiFunctions._indexedPixelFormats == null || UiFunctions._indexedPixelFormats.Length == 0)
 			{
 				// Not only indexed formats: every entry is one Graphics.FromImage refuses.
 				UiFunctions._indexedPixelFormats = new PixelFormat[]
@@ -687,8 +659,7 @@ namespace Material.Proxy
 			for (int i = 0; i < indexedPixelFormats.Length; i++)
 			{
 				PixelFormat pixelFormat = indexedPixelFormats[i];
-				bool flag2 = pixelFormat.Equals(imgPixelFormat);
-				if (flag2)
+				if (pixelFormat.Equals(imgPixelFormat))
 				{
 					return true;
 				}
@@ -735,9 +706,8 @@ namespace Material.Proxy
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static Bitmap ZoomBitmapEX(Image img, int width, int height)
 		{
-			bool flag = img == null;
 			Bitmap result;
-			if (flag)
+			if (img == null)
 			{
 				result = null;
 			}
@@ -745,8 +715,7 @@ namespace Material.Proxy
 			{
 				// An image smaller than the box on both sides is returned as the same instance,
 				// not a copy.
-				bool flag2 = img.Width < width && img.Height < height;
-				if (flag2)
+				if (img.Width < width && img.Height < height)
 				{
 					result = (Bitmap)img;
 				}
@@ -756,8 +725,7 @@ namespace Material.Proxy
 					// 800*0.5=400 and 600*0.5=300 both fit, so the result is 400x300.
 					float widthScale = (float)width / (float)img.Width;
 					float heightScale = (float)height / (float)img.Height;
-					bool flag3 = (int)((float)img.Width * widthScale) <= width && (int)((float)img.Height * widthScale) <= height;
-					if (flag3)
+					if ((int)((float)img.Width * widthScale) <= width && (int)((float)img.Height * widthScale) <= height)
 					{
 						result = UiFunctions.ZoomBitmap(img, widthScale);
 					}
@@ -777,16 +745,14 @@ namespace Material.Proxy
 			try
 			{
 				// Scales below 0.001 return null instead of a near-empty bitmap.
-				bool flag = img == null || f < 0.001f;
-				if (flag)
+				if (img == null || f < 0.001f)
 				{
 					result = null;
 				}
 				else
 				{
 					// Images 1 pixel wide or high come back unchanged.
-					bool flag2 = img.Width <= 1 || img.Height <= 1;
-					if (flag2)
+					if (img.Width <= 1 || img.Height <= 1)
 					{
 						result = (Bitmap)img;
 					}

@@ -23,8 +23,7 @@ namespace Material.UI.Search.Properties
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				bool flag = object.ReferenceEquals(Resources.resourceMan, null);
-				if (flag)
+				if (object.ReferenceEquals(Resources.resourceMan, null))
 				{
 					ResourceManager resourceManager = new ResourceManager("Material.UI.Search.Properties.Resources", typeof(Resources).Assembly);
 					Resources.resourceMan = resourceManager;
