@@ -79,7 +79,7 @@ namespace Material.Search
         {
             int retCode = 0;
             Hashtable ht;
-            List<Hashtable> array;
+            List<Hashtable> goodsTables;
             List<Goods> list;
             // The cache key holds search text, category ID, type, uid, language and page index;
             // session and page size are left out, so a cached page is reused across
@@ -128,9 +128,9 @@ namespace Material.Search
             ht = JsonHelper.GetKeyValueTable(result);
             if ((int)JsonHelper.GetJsonObject(ht["Success"], typeof(int)) == 1)
             {
-                array = JsonHelper.GetKeyValueTableOfList(ht["ValueList"]);
-                for (int i = 0; i < array.Count; i++)
-                    list.Add(new Goods(array[i]));
+                goodsTables = JsonHelper.GetKeyValueTableOfList(ht["ValueList"]);
+                for (int i = 0; i < goodsTables.Count; i++)
+                    list.Add(new Goods(goodsTables[i]));
             }
 
             // The list is cached even when the request returned no goods, so an empty page is

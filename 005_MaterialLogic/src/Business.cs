@@ -42,7 +42,7 @@ namespace Material.Logic
             List<Hashtable> keyValueTableOfList;
             int ret;
             string url, content;
-            object obj;
+            object code;
             //先从Cache缓存获取
             if (SysCache.KeyValueTable.ContainsKey(pid.ToString()))
             {
@@ -90,10 +90,10 @@ namespace Material.Logic
             }
 
             keyValueTable = JsonHelper.GetKeyValueTable(content);
-            obj = JsonHelper.GetJsonObject(keyValueTable["code"], typeof(int));
+            code = JsonHelper.GetJsonObject(keyValueTable["code"], typeof(int));
             // A response code other than 1 returns an empty list without logging and without
             // caching, so the next call retries.
-            if ((int)obj != 1)
+            if ((int)code != 1)
             {
                 return categorylist;
             }
@@ -120,7 +120,7 @@ namespace Material.Logic
 
             // The parsed tables are emptied after the Category objects are built. Category must
             // not depend on keeping its Hashtable contents, because those tables are cleared here.
-            obj = null;
+            code = null;
             content = null;
             url = null;
             if (keyValueTable != null)
@@ -182,9 +182,9 @@ namespace Material.Logic
 
             Hashtable keyValueTable;
             keyValueTable = JsonHelper.GetKeyValueTable(content);
-            object obj;
-            obj = JsonHelper.GetJsonObject(keyValueTable["code"], typeof(int));
-            if ((int)obj != 1)
+            object code;
+            code = JsonHelper.GetJsonObject(keyValueTable["code"], typeof(int));
+            if ((int)code != 1)
             {
                 return count;
             }
@@ -194,7 +194,7 @@ namespace Material.Logic
 
             url = null;
             content = null;
-            obj = null;
+            code = null;
             if (keyValueTable != null)
             {
                 keyValueTable.Clear();

@@ -620,10 +620,10 @@ namespace Material.UI.Logic
                 _execEnter = ExecEnter.Create();
                 _execEnter.BusinessFuncHandle.PageIndexUrlTemplate = GlobalInfo.AppBaseUrl + GlobalInfo.AppUrlInfo.GoodsInPage;
                 _execEnter.BusinessFuncHandle.ToolVersion = GlobalInfo.Version;
-                var num = _execEnter.BusinessFuncHandle.GetPageIndex(cid, gid, countOfOnePage,
+                var pageIndex = _execEnter.BusinessFuncHandle.GetPageIndex(cid, gid, countOfOnePage,
                                                         GlobalInfo.CurrentUserInfo.UID,
                                                         GlobalInfo.CurrentUserInfo.SessionID);
-                return num;
+                return pageIndex;
             });
         }
         /// <summary>

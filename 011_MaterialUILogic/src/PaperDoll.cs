@@ -283,10 +283,10 @@ namespace Material.UI.Logic
                var item = new Hashtable();
                item.Add(size, new ItemEx(res.ID.ToString(), res.Md5ByResource));
 
-               var item2 = new Hashtable();
-               item2.Add(nameId, item);
+               var dollHash = new Hashtable();
+               dollHash.Add(nameId, item);
 
-               doll = new DollItem(Convert.ToInt32(partId), partName, item2);
+               doll = new DollItem(Convert.ToInt32(partId), partName, dollHash);
             } else {
                var subitem = (Hashtable)doll.Hash[nameId];
                if (subitem == null) {
@@ -470,11 +470,11 @@ namespace Material.UI.Logic
                var id = groupList[i].ToString();
                var hashItem = (Hashtable)item.Hash[id];
                if (hashItem == null) continue;
-               var item2 = new DollItem();
-               item2.Id = item.Id;
-               item2.Name = id;
-               item2.Hash = hashItem;
-               btn.Tag = item2;
+               var buttonItem = new DollItem();
+               buttonItem.Id = item.Id;
+               buttonItem.Name = id;
+               buttonItem.Hash = hashItem;
+               btn.Tag = buttonItem;
                btn.Width = _btnW;
                btn.Height = _btnH;
 
@@ -874,13 +874,13 @@ namespace Material.UI.Logic
 
 
             if (item.Hash[size] != null) {
-               var item2 = (ItemEx)item.Hash[size];
-               var image = (Image)_preImages[((ItemEx)item2).Tag.ToString()];
+               var sizeItem = (ItemEx)item.Hash[size];
+               var image = (Image)_preImages[((ItemEx)sizeItem).Tag.ToString()];
                // If the image is not cached, it is downloaded and the layer is set inside LoadRes,
                // which also repaints.
                if (image == null) {
-                  var md5 = ((ItemEx)item2).Tag.ToString();
-                  await LoadRes(md5, item2.Name, item.Id, false);
+                  var md5 = ((ItemEx)sizeItem).Tag.ToString();
+                  await LoadRes(md5, sizeItem.Name, item.Id, false);
                   return;
                }
 

@@ -494,11 +494,11 @@ namespace Material.UI.Logic
             if (_beforeClickMusicItem != null)
             {
                 var item = (ResItem)_beforeClickMusicItem.Tag;
-                var item2 = (ResItem)((MusicItem)sender).Tag;
+                var clickedItem = (ResItem)((MusicItem)sender).Tag;
 
                 // Clicking a different row marks the previously clicked row as lost. Clicking the
                 // same row again keeps it as current.
-                if (((GoodsResources)item2.Hash[item2.Key]).ID != ((GoodsResources)item.Hash[item.Key]).ID)
+                if (((GoodsResources)clickedItem.Hash[clickedItem.Key]).ID != ((GoodsResources)item.Hash[item.Key]).ID)
                 {
                     _beforeClickMusicItem.IsLost = true;
                     _beforeClickMusicItem = (MusicItem)sender;
@@ -824,22 +824,22 @@ namespace Material.UI.Logic
         /// </summary>
         private string GetScreenStr()
         {
-            string obj = "common";
+            string screenStr = "common";
             if (UiFunctions.CheckMusicType(_type))
             {
-                obj = "物种原创";
+                screenStr = "物种原创";
             }
             else
             {
                 // Height 960 with accessory or doll material uses "common". Any other case uses
                 // the screen height as text.
                 if (UiFunctions.GetResolutionHeight() == 960 && (_type == "配件素材" || _type == "人偶素材"))
-                    obj = "common";
+                    screenStr = "common";
                 else
-                    obj = UiFunctions.GetResolutionHeight().ToString();
+                    screenStr = UiFunctions.GetResolutionHeight().ToString();
             }
 
-            return obj;
+            return screenStr;
         }
 
         /// <summary>

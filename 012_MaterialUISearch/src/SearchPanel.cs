@@ -89,9 +89,9 @@ namespace Material.UI.Search
 					this.goodsList = this.owner._execEnter.QueryFuncHandle.SearchGoodsList(this.text, this.category, this.type, this.countOfOnePage, this.pageIndex, GlobalInfo.CurrentUserInfo.UID, GlobalInfo.CurrentUserInfo.SessionID);
 					// Copies the typed goods into the untyped list the caller receives; an empty
 					// page yields an empty list, not null.
-					for (int num = 0; num < this.goodsList.Count; num++)
+					for (int i = 0; i < this.goodsList.Count; i++)
 					{
-						this.objectList.Add(this.goodsList[num]);
+						this.objectList.Add(this.goodsList[i]);
 					}
 					result = this.objectList;
 				}
@@ -101,7 +101,7 @@ namespace Material.UI.Search
 
 		private Material.Proxy.ExecEnter _execEnter;
 
-		private MouseEventHandler m;
+		private MouseEventHandler searchMouseClick;
 
 		private IContainer components;
 
@@ -168,10 +168,10 @@ namespace Material.UI.Search
 		{
 			// Copies the delegate first so a handler removed on another thread between the check
 			// and the call cannot leave it null.
-			MouseEventHandler mouseEventHandler = this.m;
-			if (mouseEventHandler != null)
+			MouseEventHandler handler = this.searchMouseClick;
+			if (handler != null)
 			{
-				mouseEventHandler(sender, e);
+				handler(sender, e);
 			}
 		}
 
@@ -199,28 +199,28 @@ namespace Material.UI.Search
 			{
 				// Lock-free add: retries Combine until no other thread changed the handler list
 				// between read and swap.
-				MouseEventHandler mouseEventHandler = this.m;
-				MouseEventHandler mouseEventHandler2;
+				MouseEventHandler current = this.searchMouseClick;
+				MouseEventHandler expected;
 				do
 				{
-					mouseEventHandler2 = mouseEventHandler;
-					MouseEventHandler value2 = (MouseEventHandler)Delegate.Combine(mouseEventHandler2, value);
-					mouseEventHandler = Interlocked.CompareExchange<MouseEventHandler>(ref this.m, value2, mouseEventHandler2);
+					expected = current;
+					MouseEventHandler changed = (MouseEventHandler)Delegate.Combine(expected, value);
+					current = Interlocked.CompareExchange<MouseEventHandler>(ref this.searchMouseClick, changed, expected);
 				}
-				while (mouseEventHandler != mouseEventHandler2);
+				while (current != expected);
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
-				MouseEventHandler mouseEventHandler = this.m;
-				MouseEventHandler mouseEventHandler2;
+				MouseEventHandler current = this.searchMouseClick;
+				MouseEventHandler expected;
 				do
 				{
-					mouseEventHandler2 = mouseEventHandler;
-					MouseEventHandler value2 = (MouseEventHandler)Delegate.Remove(mouseEventHandler2, value);
-					mouseEventHandler = Interlocked.CompareExchange<MouseEventHandler>(ref this.m, value2, mouseEventHandler2);
+					expected = current;
+					MouseEventHandler changed = (MouseEventHandler)Delegate.Remove(expected, value);
+					current = Interlocked.CompareExchange<MouseEventHandler>(ref this.searchMouseClick, changed, expected);
 				}
-				while (mouseEventHandler != mouseEventHandler2);
+				while (current != expected);
 			}
 		}
 
