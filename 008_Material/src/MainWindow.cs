@@ -387,7 +387,7 @@ namespace Material {
                 // Page count is a ceiling division of the category's item count by the page size.
                 // For example, 47 items at 15 per page gives 3 full pages plus 1 partial page, so
                 // 4 pages.
-                int modulo1 = _countByOnePage != 0 ? (int)(_thirdSelectCategoryItem.GoodsCount / _countByOnePage) : 0;
+                int modulo1 = _countByOnePage != 0 ? _thirdSelectCategoryItem.GoodsCount / _countByOnePage : 0;
                 int modulo2 = _countByOnePage != 0 && _thirdSelectCategoryItem.GoodsCount % _countByOnePage > 0 ? 1 : 0;
                 int modulo_Sum = modulo1 + modulo2;
                 // 如果是历史记录
@@ -573,7 +573,7 @@ namespace Material {
                             // 获取展示页数按钮
                             if (_countByOnePage != 0)
                             {
-                                int modulo1 = (int)(_thirdSelectCategoryItem.GoodsCount / _countByOnePage);
+                                int modulo1 = _thirdSelectCategoryItem.GoodsCount / _countByOnePage;
                                 int modulo2 = _thirdSelectCategoryItem.GoodsCount % _countByOnePage > 0 ? 1 : 0;
                                 int modulo_Sum = modulo1 + modulo2;
 
@@ -758,7 +758,7 @@ namespace Material {
                 // results at 10 per page gives 4 pages. A page size of 0 leaves 0 pages.
                 if (_countByOnePage != 0)
                 {
-                    int modulo1 = (int)(searchCount / _countByOnePage);
+                    int modulo1 = searchCount / _countByOnePage;
                     int modulo2 = searchCount % _countByOnePage > 0 ? 1 : 0;
                     modulo_Sum = modulo1 + modulo2;
                 }

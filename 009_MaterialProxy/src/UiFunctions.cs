@@ -723,9 +723,9 @@ namespace Material.Proxy
 				{
 					// Example: 800x600 into 400x400 gives widthScale 0.5 and heightScale about 0.667.
 					// 800*0.5=400 and 600*0.5=300 both fit, so the result is 400x300.
-					float widthScale = (float)width / (float)img.Width;
-					float heightScale = (float)height / (float)img.Height;
-					if ((int)((float)img.Width * widthScale) <= width && (int)((float)img.Height * widthScale) <= height)
+					float widthScale = (float)width / img.Width;
+					float heightScale = (float)height / img.Height;
+					if ((int)(img.Width * widthScale) <= width && (int)(img.Height * widthScale) <= height)
 					{
 						result = UiFunctions.ZoomBitmap(img, widthScale);
 					}
@@ -759,8 +759,8 @@ namespace Material.Proxy
 					else
 					{
 						// Sizes are truncated: 333 * 0.5 gives 166.
-						int width = (int)((float)img.Width * f);
-						int height = (int)((float)img.Height * f);
+						int width = (int)(img.Width * f);
+						int height = (int)(img.Height * f);
 						Bitmap bitmap = new Bitmap(width, height);
 						Graphics graphics = Graphics.FromImage(bitmap);
 						graphics.DrawImage(img, 0, 0, width, height);

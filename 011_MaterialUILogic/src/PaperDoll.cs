@@ -875,11 +875,11 @@ namespace Material.UI.Logic
 
             if (item.Hash[size] != null) {
                var sizeItem = (ItemEx)item.Hash[size];
-               var image = (Image)_preImages[((ItemEx)sizeItem).Tag.ToString()];
+               var image = (Image)_preImages[sizeItem.Tag.ToString()];
                // If the image is not cached, it is downloaded and the layer is set inside LoadRes,
                // which also repaints.
                if (image == null) {
-                  var md5 = ((ItemEx)sizeItem).Tag.ToString();
+                  var md5 = sizeItem.Tag.ToString();
                   await LoadRes(md5, sizeItem.Name, item.Id, false);
                   return;
                }
