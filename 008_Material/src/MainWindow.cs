@@ -387,9 +387,9 @@ namespace Material {
                 // Page count is a ceiling division of the category's item count by the page size.
                 // For example, 47 items at 15 per page gives 3 full pages plus 1 partial page, so
                 // 4 pages.
-                int modulo1 = _countByOnePage != 0 ? _thirdSelectCategoryItem.GoodsCount / _countByOnePage : 0;
-                int modulo2 = _countByOnePage != 0 && _thirdSelectCategoryItem.GoodsCount % _countByOnePage > 0 ? 1 : 0;
-                int modulo_Sum = modulo1 + modulo2;
+                int fullPages = _countByOnePage != 0 ? _thirdSelectCategoryItem.GoodsCount / _countByOnePage : 0;
+                int partialPage = _countByOnePage != 0 && _thirdSelectCategoryItem.GoodsCount % _countByOnePage > 0 ? 1 : 0;
+                int pageCount = fullPages + partialPage;
                 // 如果是历史记录
                 if (_isHistory)
                 {
@@ -403,7 +403,7 @@ namespace Material {
                 {
                     // 获取指定分类 ，当前物料 ，以及历史记录true指示所属页数
                     _currentPageIndex = await _historyGoodShow.GetGoodOfHistoryInPage(_countByOnePage);
-                    _pagination.InitializeOfCustom(modulo_Sum, _currentPageIndex, true);
+                    _pagination.InitializeOfCustom(pageCount, _currentPageIndex, true);
                     pageChangeLabel = await _historyGoodShow.GetControlOfCategory(_pagination.panelPage1);
                     if (pageChangeLabel != null)
                     {
@@ -429,7 +429,7 @@ namespace Material {
                     await _goodShow.Inite(goods, _thirdSelectCategoryItem.Tag);
 
                     // 显示页码
-                    _pagination.InitializeOfCustom(modulo_Sum, 1, false);
+                    _pagination.InitializeOfCustom(pageCount, 1, false);
                 }
                 // 移除小龙猫
                 if (_loadingBar != null)
@@ -573,18 +573,18 @@ namespace Material {
                             // 获取展示页数按钮
                             if (_countByOnePage != 0)
                             {
-                                int modulo1 = _thirdSelectCategoryItem.GoodsCount / _countByOnePage;
-                                int modulo2 = _thirdSelectCategoryItem.GoodsCount % _countByOnePage > 0 ? 1 : 0;
-                                int modulo_Sum = modulo1 + modulo2;
+                                int fullPages = _thirdSelectCategoryItem.GoodsCount / _countByOnePage;
+                                int partialPage = _thirdSelectCategoryItem.GoodsCount % _countByOnePage > 0 ? 1 : 0;
+                                int pageCount = fullPages + partialPage;
 
                                 // 显示页码
-                                if (_currentPageIndex >= modulo_Sum)
+                                if (_currentPageIndex >= pageCount)
                                 {
-                                    _pagination.InitializeOfCustom(modulo_Sum, modulo_Sum, false);
+                                    _pagination.InitializeOfCustom(pageCount, pageCount, false);
                                 }
                                 else
                                 {
-                                    _pagination.InitializeOfCustom(modulo_Sum, _currentPageIndex, false);
+                                    _pagination.InitializeOfCustom(pageCount, _currentPageIndex, false);
                                 }
                             }
                             else
@@ -753,17 +753,17 @@ namespace Material {
                 // 加载
                 await _goodShow.Inite(goods, _thirdSelectCategoryItem.Tag, -1);
 
-                int modulo_Sum = 0;
+                int pageCount = 0;
                 // The search count is split into pages the same way as a category. For example, 31
                 // results at 10 per page gives 4 pages. A page size of 0 leaves 0 pages.
                 if (_countByOnePage != 0)
                 {
-                    int modulo1 = searchCount / _countByOnePage;
-                    int modulo2 = searchCount % _countByOnePage > 0 ? 1 : 0;
-                    modulo_Sum = modulo1 + modulo2;
+                    int fullPages = searchCount / _countByOnePage;
+                    int partialPage = searchCount % _countByOnePage > 0 ? 1 : 0;
+                    pageCount = fullPages + partialPage;
                 }
 
-                _pagination.InitializeOfCustom(modulo_Sum, 1, false);
+                _pagination.InitializeOfCustom(pageCount, 1, false);
             }
         }
         #endregion
