@@ -205,10 +205,10 @@ namespace Material.Common
             try
             {
                 FileStream pFileStream = new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.Read);
-                var l2 = pFileStream.Length;
+                var length = pFileStream.Length;
                 // The length goes through text to int, so a file of 2 GB or more throws and the
                 // catch turns it into null.
-                var tBytes = new byte[int.Parse(l2.ToString())];
+                var tBytes = new byte[int.Parse(length.ToString())];
                 // A single Read call is trusted to fill the whole buffer.
                 pFileStream.Read(tBytes, 0, int.Parse(pFileStream.Length.ToString()));
                 pFileStream.Close();
