@@ -50,8 +50,8 @@ namespace Material.UI.Search.Properties
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				object @object = Resources.ResourceManager.GetObject("fangdajing", Resources.resourceCulture);
-				return (Bitmap)@object;
+				object obj = Resources.ResourceManager.GetObject("fangdajing", Resources.resourceCulture);
+				return (Bitmap)obj;
 			}
 		}
 
@@ -60,8 +60,8 @@ namespace Material.UI.Search.Properties
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				object @object = Resources.ResourceManager.GetObject("sou_moren", Resources.resourceCulture);
-				return (Bitmap)@object;
+				object obj = Resources.ResourceManager.GetObject("sou_moren", Resources.resourceCulture);
+				return (Bitmap)obj;
 			}
 		}
 
@@ -70,8 +70,8 @@ namespace Material.UI.Search.Properties
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				object @object = Resources.ResourceManager.GetObject("sou_输入时", Resources.resourceCulture);
-				return (Bitmap)@object;
+				object obj = Resources.ResourceManager.GetObject("sou_输入时", Resources.resourceCulture);
+				return (Bitmap)obj;
 			}
 		}
 
