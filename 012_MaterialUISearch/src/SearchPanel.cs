@@ -28,9 +28,8 @@ namespace Material.UI.Search
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public int QueryCount()
 			{
-				Category category = this.category;
 				int result;
-				if (category == null)
+				if (this.category == null)
 				{
 					result = 0;
 				}
@@ -71,11 +70,10 @@ namespace Material.UI.Search
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public List<object> QueryList()
 			{
-				Category category = this.category;
 				List<object> result;
 				// A null category gives null here, while QueryCount gives 0, so callers must check
 				// the list result for null.
-				if (category == null)
+				if (this.category == null)
 				{
 					result = null;
 				}
