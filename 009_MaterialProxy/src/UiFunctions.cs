@@ -33,15 +33,14 @@ namespace Material.Proxy
 		{
 			// Resolution must look like "width*height". With any other number of parts the
 			// fallback is 960x540. A non-numeric part makes Convert.ToInt32 throw.
-			string[] array = GlobalInfo.Resolution.Split(new char[]
+			string[] parts = GlobalInfo.Resolution.Split(new char[]
 			{
 				'*'
 			});
-			bool flag = array.Length == 2;
 			int result;
-			if (flag)
+			if (parts.Length == 2)
 			{
-				result = Convert.ToInt32(array[0]);
+				result = Convert.ToInt32(parts[0]);
 			}
 			else
 			{
@@ -53,15 +52,14 @@ namespace Material.Proxy
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static int GetResolutionHeight()
 		{
-			string[] array = GlobalInfo.Resolution.Split(new char[]
+			string[] parts = GlobalInfo.Resolution.Split(new char[]
 			{
 				'*'
 			});
-			bool flag = array.Length == 2;
 			int result;
-			if (flag)
+			if (parts.Length == 2)
 			{
-				result = Convert.ToInt32(array[1]);
+				result = Convert.ToInt32(parts[1]);
 			}
 			else
 			{
@@ -132,14 +130,14 @@ namespace Material.Proxy
 			// Datagram layout: 4-byte type, 4-byte payload length, then UTF-8 payload, using
 			// BitConverter's machine byte order. Type 2 with "hi" gives 10 bytes: 4 + 4 + 2. The
 			// receiver must read the fields in this order.
-			byte[] bytes = BitConverter.GetBytes((int)type);
-			byte[] bytes2 = Encoding.UTF8.GetBytes(msg);
-			byte[] bytes3 = BitConverter.GetBytes(bytes2.Length);
+			byte[] typeBytes = BitConverter.GetBytes((int)type);
+			byte[] msgBytes = Encoding.UTF8.GetBytes(msg);
+			byte[] lengthBytes = BitConverter.GetBytes(msgBytes.Length);
 			List<byte> list = new List<byte>();
-			list.AddRange(bytes);
-			list.AddRange(bytes3);
-			list.AddRange(bytes2);
-			byte[] array = list.ToArray();
+			list.AddRange(typeBytes);
+			list.AddRange(lengthBytes);
+			list.AddRange(msgBytes);
+			byte[] datagram = list.ToArray();
 			int port = Convert.ToInt32(Resources.LocalPort);
 			IPAddress address = IPAddress.Parse(Resources.LocalIP);
 			IPEndPoint remoteEP = new IPEndPoint(address, port);
@@ -147,7 +145,7 @@ namespace Material.Proxy
 			// Any send error is discarded, so the caller cannot tell whether the datagram left.
 			try
 			{
-				udpClient.Send(array, array.Length, remoteEP);
+				udpClient.Send(datagram, datagram.Length, remoteEP);
 			}
 			catch (Exception)
 			{
@@ -156,10 +154,10 @@ namespace Material.Proxy
 			{
 				list.Clear();
 				list = null;
-				bytes3 = null;
-				bytes2 = null;
-				bytes = null;
-				array = null;
+				lengthBytes = null;
+				msgBytes = null;
+				typeBytes = null;
+				datagram = null;
 				// Closed in finally so the socket is released even when Send throws.
 				udpClient.Close();
 				udpClient = null;
@@ -172,21 +170,20 @@ namespace Material.Proxy
 		public static void SaveCategorySelectStatus(int firstCategoryID, int secondCategoryID, int thirdCategoryID)
 		{
 			string tempPath = Path.GetTempPath();
-			string value = StringTable.Get(3210);
-			string value2 = StringTable.Get(3226);
-			string text = tempPath + value;
-			string path = text + value2;
-			bool flag = !Directory.Exists(text);
-			if (flag)
+			string folderName = StringTable.Get(3210);
+			string fileName = StringTable.Get(3226);
+			string folder = tempPath + folderName;
+			string path = folder + fileName;
+			if (!Directory.Exists(folder))
 			{
-				Directory.CreateDirectory(text);
+				Directory.CreateDirectory(folder);
 			}
 			// LoadCategorySelectStatus splits the decoded text on ',' and int.Parses each piece.
 			// This format must therefore produce comma-separated integers in first, second, third
 			// order.
-			string value3 = string.Format(StringTable.Get(3266), firstCategoryID, secondCategoryID, thirdCategoryID);
-			string s = UiFunctions.SetStringToBase64(value3);
-			byte[] bytes = Encoding.UTF8.GetBytes(s);
+			string statusText = string.Format(StringTable.Get(3266), firstCategoryID, secondCategoryID, thirdCategoryID);
+			string base64 = UiFunctions.SetStringToBase64(statusText);
+			byte[] bytes = Encoding.UTF8.GetBytes(base64);
 			// FileMode.Create truncates, so no bytes from an older, longer save remain.
 			Stream stream = File.Open(path, FileMode.Create, FileAccess.Write);
 			stream.Write(bytes, 0, bytes.Length);
@@ -194,12 +191,12 @@ namespace Material.Proxy
 			stream.Dispose();
 			stream = null;
 			bytes = null;
-			s = null;
-			value3 = null;
+			base64 = null;
+			statusText = null;
 			path = null;
-			text = null;
-			value2 = null;
-			value = null;
+			folder = null;
+			fileName = null;
+			folderName = null;
 			tempPath = null;
 		}
 
@@ -207,47 +204,46 @@ namespace Material.Proxy
 		public static int[] LoadCategorySelectStatus()
 		{
 			string tempPath = Path.GetTempPath();
-			string value = StringTable.Get(3210);
-			string value2 = StringTable.Get(3226);
-			string text = tempPath + value;
-			string text2 = text + value2;
+			string folderName = StringTable.Get(3210);
+			string fileName = StringTable.Get(3226);
+			string folder = tempPath + folderName;
+			string path = folder + fileName;
 			// Returns null when nothing was ever saved; callers must handle that.
-			bool flag = !File.Exists(text2);
 			int[] result;
-			if (flag)
+			if (!File.Exists(path))
 			{
 				result = null;
 			}
 			else
 			{
-				Stream stream = File.Open(text2, FileMode.Open, FileAccess.Read);
-				byte[] array = new byte[stream.Length];
-				stream.Read(array, 0, array.Length);
+				Stream stream = File.Open(path, FileMode.Open, FileAccess.Read);
+				byte[] bytes = new byte[stream.Length];
+				stream.Read(bytes, 0, bytes.Length);
 				stream.Close();
 				stream.Dispose();
-				string @base = Encoding.UTF8.GetString(array);
-				string base64ToString = GetBase64ToString(@base);
-				string[] array2 = base64ToString.Split(new char[]
+				string base64 = Encoding.UTF8.GetString(bytes);
+				string statusText = GetBase64ToString(base64);
+				string[] parts = statusText.Split(new char[]
 				{
 					','
 				});
-				int[] array3 = new int[array2.Length];
-				for (int i = 0; i < array2.Length; i++)
+				int[] ids = new int[parts.Length];
+				for (int i = 0; i < parts.Length; i++)
 				{
 					// Malformed content throws here; there is no catch.
-					array3[i] = int.Parse(array2[i]);
+					ids[i] = int.Parse(parts[i]);
 				}
 				stream = null;
-				array2 = null;
-				base64ToString = null;
-				@base = null;
-				array = null;
-				text2 = null;
-				text = null;
-				value2 = null;
-				value = null;
+				parts = null;
+				statusText = null;
+				base64 = null;
+				bytes = null;
+				path = null;
+				folder = null;
+				fileName = null;
+				folderName = null;
 				tempPath = null;
-				result = array3;
+				result = ids;
 			}
 			return result;
 		}
@@ -255,8 +251,7 @@ namespace Material.Proxy
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void CreateDirectory(string path)
 		{
-			bool flag = !Directory.Exists(path);
-			if (flag)
+			if (!Directory.Exists(path))
 			{
 				Directory.CreateDirectory(path);
 			}
@@ -266,28 +261,26 @@ namespace Material.Proxy
 		public static string GetNewNamePath(string oldPath)
 		{
 			string result = oldPath;
-			bool flag = File.Exists(oldPath);
-			if (flag)
+			if (File.Exists(oldPath))
 			{
-				int num = 1;
+				int number = 1;
 				// Tries the base name with counter 1, 2, 3 and so on plus the extension, and keeps
 				// the first name not on disk. A path that does not exist yet comes back unchanged.
-				string str = UiFunctions.GetFilePath(oldPath) + StringTable.Get(178) + UiFunctions.GetFileNameEx(oldPath);
+				string basePath = UiFunctions.GetFilePath(oldPath) + StringTable.Get(178) + UiFunctions.GetFileNameEx(oldPath);
 				string endFile = UiFunctions.GetEndFile(oldPath);
-				string text;
+				string newPath;
 				for (;;)
 				{
-					text = str + StringTable.Get(3292) + num.ToString() + StringTable.Get(3298) + endFile;
-					bool flag2 = !File.Exists(text);
-					if (flag2)
+					newPath = basePath + StringTable.Get(3292) + number.ToString() + StringTable.Get(3298) + endFile;
+					if (!File.Exists(newPath))
 					{
 						break;
 					}
-					num++;
+					number++;
 				}
-				str = null;
+				basePath = null;
 				endFile = null;
-				result = text;
+				result = newPath;
 			}
 			return result;
 		}
@@ -304,9 +297,8 @@ namespace Material.Proxy
 		public static string GetFilePath(string file)
 		{
 			// With no separator the directory part is the empty string.
-			bool flag = file.LastIndexOf(StringTable.Get(178)) < 0;
 			string result;
-			if (flag)
+			if (file.LastIndexOf(StringTable.Get(178)) < 0)
 			{
 				result = string.Empty;
 			}
@@ -320,9 +312,8 @@ namespace Material.Proxy
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static string GetFileName(string file)
 		{
-			bool flag = file == null || file == "";
 			string result;
-			if (flag)
+			if (file == null || file == "")
 			{
 				result = string.Empty;
 			}
@@ -381,45 +372,41 @@ namespace Material.Proxy
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static string GetStringByLength(string msg, int length, bool isDot = false)
 		{
-			int num = 0;
-			string text = string.Empty;
-			bool flag = msg == null;
+			int width = 0;
+			string cut = string.Empty;
 			string result;
-			if (flag)
+			if (msg == null)
 			{
 				result = string.Empty;
 			}
 			else
 			{
-				int length2 = msg.Length;
+				int originalLength = msg.Length;
 				while (msg.Length > 0)
 				{
-					bool flag2 = num > length;
-					if (flag2)
+					if (width > length)
 					{
 						break;
 					}
-					string text2 = msg.Substring(0, 1);
+					string firstChar = msg.Substring(0, 1);
 					// Width is counted in Encoding.Default bytes, so under a double-byte ANSI code
 					// page a wide character counts 2 and an ASCII one counts 1.
-					byte[] bytes = Encoding.Default.GetBytes(text2);
-					bool flag3 = bytes != null;
-					if (flag3)
+					byte[] bytes = Encoding.Default.GetBytes(firstChar);
+					if (bytes != null)
 					{
-						num += bytes.Length;
+						width += bytes.Length;
 					}
-					text += text2;
+					cut += firstChar;
 					msg = msg.Remove(0, 1);
 				}
 				// The suffix is added only when isDot is set and characters were actually cut.
-				bool flag4 = isDot && text.Length < length2;
-				if (flag4)
+				if (isDot && cut.Length < originalLength)
 				{
-					result = text + StringTable.Get(3304);
+					result = cut + StringTable.Get(3304);
 				}
 				else
 				{
-					result = text;
+					result = cut;
 				}
 			}
 			return result;
@@ -450,43 +437,42 @@ namespace Material.Proxy
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static string GetSaveFloder(string type)
 		{
-			string text = GlobalInfo.ProjectRootDirectory;
+			string folder = GlobalInfo.ProjectRootDirectory;
 			if (type == StringTable.Get(3312))
 			{
-				text += StringTable.Get(702);
+				folder += StringTable.Get(702);
 			}
 			else if (type == StringTable.Get(3324))
 			{
-				text += StringTable.Get(626);
+				folder += StringTable.Get(626);
 			}
 			else if (type == StringTable.Get(3152))
 			{
-				text += StringTable.Get(554);
+				folder += StringTable.Get(554);
 			}
 			else if (type == StringTable.Get(3142))
 			{
-				text += StringTable.Get(530);
+				folder += StringTable.Get(530);
 			}
 			else if (type == StringTable.Get(3160))
 			{
-				text += StringTable.Get(576);
+				folder += StringTable.Get(576);
 			}
 			else if (type == StringTable.Get(3348))
 			{
-				text += StringTable.Get(766);
+				folder += StringTable.Get(766);
 			}
 			else
 			{
-				text = string.Empty;
+				folder = string.Empty;
 			}
 			// Known types end with the separator so a file name can be appended directly. Unknown
 			// types return an empty string with no separator.
-			bool flag = text != "";
-			if (flag)
+			if (folder != "")
 			{
-				text += StringTable.Get(178);
+				folder += StringTable.Get(178);
 			}
-			return text;
+			return folder;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -494,11 +480,10 @@ namespace Material.Proxy
 		{
 			Image result = null;
 			// The cache file name is the md5 string itself; a missing file returns null.
-			string text = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + StringTable.Get(3358) + md5;
-			bool flag = File.Exists(text);
-			if (flag)
+			string cachePath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + StringTable.Get(3358) + md5;
+			if (File.Exists(cachePath))
 			{
-				result = UiFunctions.GetImage(text);
+				result = UiFunctions.GetImage(cachePath);
 			}
 			else
 			{
@@ -510,9 +495,8 @@ namespace Material.Proxy
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static Bitmap GetBytesToBitmap(byte[] bytes)
 		{
-			bool flag = bytes == null;
 			Bitmap result;
-			if (flag)
+			if (bytes == null)
 			{
 				result = null;
 			}
@@ -545,60 +529,54 @@ namespace Material.Proxy
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static Image GetImage(string path)
 		{
-			bool flag = !File.Exists(path);
-			if (flag)
+			if (!File.Exists(path))
 			{
 				path = UiFunctions.SetFileName(path);
-				bool flag2 = !File.Exists(UiFunctions.SetFileName(path));
-				if (flag2)
+				if (!File.Exists(UiFunctions.SetFileName(path)))
 				{
 					return null;
 				}
 			}
 			Stream stream = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read);
 			BinaryReader binaryReader = new BinaryReader(stream);
-			byte[] array2;
 			Image image;
 			try
 			{
 				// The first 6 bytes are read as ASCII and matched against two signatures. A
 				// matching file returns null before any decoding.
-				byte[] array = binaryReader.ReadBytes(6);
-				string @string = Encoding.ASCII.GetString(array);
-				bool flag3 = @string == StringTable.Get(3396) || @string == StringTable.Get(3412);
-				if (flag3)
+				byte[] header = binaryReader.ReadBytes(6);
+				string signature = Encoding.ASCII.GetString(header);
+				if (signature == StringTable.Get(3396) || signature == StringTable.Get(3412))
 				{
 					return null;
 				}
 				// Rewind so the decoder sees the stream from byte 0, not after the 6 probe bytes.
 				stream.Seek(0L, SeekOrigin.Begin);
-				Image image2 = Image.FromStream(stream);
+				Image sourceImage = Image.FromStream(stream);
 				// Graphics.FromImage cannot draw into these formats, so the image is redrawn into
 				// a 32bpp ARGB copy that later drawing code can use.
-				bool flag4 = UiFunctions.CheckPixelFormatIndexed(image2.PixelFormat);
-				if (flag4)
+				if (UiFunctions.CheckPixelFormatIndexed(sourceImage.PixelFormat))
 				{
-					Bitmap bitmap = new Bitmap(image2.Width, image2.Height, PixelFormat.Format32bppArgb);
+					Bitmap bitmap = new Bitmap(sourceImage.Width, sourceImage.Height, PixelFormat.Format32bppArgb);
 					Graphics graphics = Graphics.FromImage(bitmap);
 					try
 					{
 						graphics.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
 						graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
 						graphics.CompositingQuality = System.Drawing.Drawing2D.CompositingQuality.HighQuality;
-						graphics.DrawImage(image2, 0, 0, image2.Width, image2.Height);
+						graphics.DrawImage(sourceImage, 0, 0, sourceImage.Width, sourceImage.Height);
 					}
 					finally
 					{
-						bool flag5 = graphics != null;
-						if (flag5)
+						if (graphics != null)
 						{
 							graphics.Dispose();
 						}
 					}
 					return bitmap;
 				}
-				image = new Bitmap(image2);
-				image2.Dispose();
+				image = new Bitmap(sourceImage);
+				sourceImage.Dispose();
 			}
 			catch (Exception)
 			{
@@ -607,11 +585,9 @@ namespace Material.Proxy
 			}
 			finally
 			{
-				array2 = null;
 				binaryReader.Dispose();
 				binaryReader = null;
-				bool flag6 = stream != null;
-				if (flag6)
+				if (stream != null)
 				{
 					stream.Dispose();
 					stream.Close();
@@ -624,41 +600,38 @@ namespace Material.Proxy
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static string SetFileName(string filename)
 		{
-			bool flag = filename == null;
 			string result;
-			if (flag)
+			if (filename == null)
 			{
 				result = string.Empty;
 			}
 			else
 			{
-				bool flag2 = filename.LastIndexOf(StringTable.Get(3298)) == 3;
-				if (flag2)
+				if (filename.LastIndexOf(StringTable.Get(3298)) == 3)
 				{
 					result = filename;
 				}
 				else
 				{
-					string[] array = new string[]
+					string[] extensions = new string[]
 					{
 						StringTable.Get(3428),
 						StringTable.Get(3440),
 						StringTable.Get(3452)
 					};
-					string[] array2 = array;
+					string[] candidates = extensions;
 					// Candidate extensions are tried in order and the first existing file wins. If
 					// none exists the name comes back as given.
-					for (int i = 0; i < array2.Length; i++)
+					for (int i = 0; i < candidates.Length; i++)
 					{
-						string text = array2[i];
-						bool flag3 = File.Exists(filename + text);
-						if (flag3)
+						string extension = candidates[i];
+						if (File.Exists(filename + extension))
 						{
-							array = null;
-							return filename + text;
+							extensions = null;
+							return filename + extension;
 						}
 					}
-					array = null;
+					extensions = null;
 					result = filename;
 				}
 			}
@@ -669,8 +642,7 @@ namespace Material.Proxy
 		private static bool CheckPixelFormatIndexed(PixelFormat imgPixelFormat)
 		{
 			// The table is built on first use and reused after that.
-			bool flag = UiFunctions._indexedPixelFormats == null || UiFunctions._indexedPixelFormats.Length == 0;
-			if (flag)
+			if (UiFunctions._indexedPixelFormats == null || UiFunctions._indexedPixelFormats.Length == 0)
 			{
 				// Not only indexed formats: every entry is one Graphics.FromImage refuses.
 				UiFunctions._indexedPixelFormats = new PixelFormat[]
@@ -687,8 +659,7 @@ namespace Material.Proxy
 			for (int i = 0; i < indexedPixelFormats.Length; i++)
 			{
 				PixelFormat pixelFormat = indexedPixelFormats[i];
-				bool flag2 = pixelFormat.Equals(imgPixelFormat);
-				if (flag2)
+				if (pixelFormat.Equals(imgPixelFormat))
 				{
 					return true;
 				}
@@ -735,9 +706,8 @@ namespace Material.Proxy
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static Bitmap ZoomBitmapEX(Image img, int width, int height)
 		{
-			bool flag = img == null;
 			Bitmap result;
-			if (flag)
+			if (img == null)
 			{
 				result = null;
 			}
@@ -745,25 +715,23 @@ namespace Material.Proxy
 			{
 				// An image smaller than the box on both sides is returned as the same instance,
 				// not a copy.
-				bool flag2 = img.Width < width && img.Height < height;
-				if (flag2)
+				if (img.Width < width && img.Height < height)
 				{
 					result = (Bitmap)img;
 				}
 				else
 				{
-					// Example: 800x600 into 400x400 gives num 0.5 and num2 about 0.667.
+					// Example: 800x600 into 400x400 gives widthScale 0.5 and heightScale about 0.667.
 					// 800*0.5=400 and 600*0.5=300 both fit, so the result is 400x300.
-					float num = (float)width / (float)img.Width;
-					float num2 = (float)height / (float)img.Height;
-					bool flag3 = (int)((float)img.Width * num) <= width && (int)((float)img.Height * num) <= height;
-					if (flag3)
+					float widthScale = (float)width / img.Width;
+					float heightScale = (float)height / img.Height;
+					if ((int)(img.Width * widthScale) <= width && (int)(img.Height * widthScale) <= height)
 					{
-						result = UiFunctions.ZoomBitmap(img, num);
+						result = UiFunctions.ZoomBitmap(img, widthScale);
 					}
 					else
 					{
-						result = UiFunctions.ZoomBitmap(img, num2);
+						result = UiFunctions.ZoomBitmap(img, heightScale);
 					}
 				}
 			}
@@ -777,27 +745,25 @@ namespace Material.Proxy
 			try
 			{
 				// Scales below 0.001 return null instead of a near-empty bitmap.
-				bool flag = img == null || f < 0.001f;
-				if (flag)
+				if (img == null || f < 0.001f)
 				{
 					result = null;
 				}
 				else
 				{
 					// Images 1 pixel wide or high come back unchanged.
-					bool flag2 = img.Width <= 1 || img.Height <= 1;
-					if (flag2)
+					if (img.Width <= 1 || img.Height <= 1)
 					{
 						result = (Bitmap)img;
 					}
 					else
 					{
 						// Sizes are truncated: 333 * 0.5 gives 166.
-						int num = (int)((float)img.Width * f);
-						int num2 = (int)((float)img.Height * f);
-						Bitmap bitmap = new Bitmap(num, num2);
+						int width = (int)(img.Width * f);
+						int height = (int)(img.Height * f);
+						Bitmap bitmap = new Bitmap(width, height);
 						Graphics graphics = Graphics.FromImage(bitmap);
-						graphics.DrawImage(img, 0, 0, num, num2);
+						graphics.DrawImage(img, 0, 0, width, height);
 						graphics.Dispose();
 						graphics = null;
 						result = bitmap;

@@ -23,8 +23,7 @@ namespace Material.UI.Search.Properties
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				bool flag = object.ReferenceEquals(Resources.resourceMan, null);
-				if (flag)
+				if (object.ReferenceEquals(Resources.resourceMan, null))
 				{
 					ResourceManager resourceManager = new ResourceManager("Material.UI.Search.Properties.Resources", typeof(Resources).Assembly);
 					Resources.resourceMan = resourceManager;
@@ -51,8 +50,8 @@ namespace Material.UI.Search.Properties
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				object @object = Resources.ResourceManager.GetObject("fangdajing", Resources.resourceCulture);
-				return (Bitmap)@object;
+				object obj = Resources.ResourceManager.GetObject("fangdajing", Resources.resourceCulture);
+				return (Bitmap)obj;
 			}
 		}
 
@@ -61,8 +60,8 @@ namespace Material.UI.Search.Properties
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				object @object = Resources.ResourceManager.GetObject("sou_moren", Resources.resourceCulture);
-				return (Bitmap)@object;
+				object obj = Resources.ResourceManager.GetObject("sou_moren", Resources.resourceCulture);
+				return (Bitmap)obj;
 			}
 		}
 
@@ -71,8 +70,8 @@ namespace Material.UI.Search.Properties
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				object @object = Resources.ResourceManager.GetObject("sou_输入时", Resources.resourceCulture);
-				return (Bitmap)@object;
+				object obj = Resources.ResourceManager.GetObject("sou_输入时", Resources.resourceCulture);
+				return (Bitmap)obj;
 			}
 		}
 
