@@ -195,7 +195,7 @@ namespace MelvoBex.AnimationMaker {
                 FrameControl frameCtrl = new FrameControl();
                 // The thumbnail is decoded again from the stored bytes and scaled to the box.
                 // showBit only supplies the null check and the path tag.
-                frameCtrl.pbShow.Image = (Image)ImageClass.AutoChangeBitmap(ImageClass.BytesToBitmap(oaf.GetImageBytes(actionIndex, i)), frameCtrl.pbShow.Size);
+                frameCtrl.pbShow.Image = ImageClass.AutoChangeBitmap(ImageClass.BytesToBitmap(oaf.GetImageBytes(actionIndex, i)), frameCtrl.pbShow.Size);
                 frameCtrl.pbShow.Image.Tag = oaf.GetImageBytes(actionIndex, i);
                 frameCtrl.pbShow.Tag = showBit[i].Tag;
                 frameCtrl.txbFrame.Text = oaf.Actions[actionIndex].Frames[i].Waitframe.ToString();
@@ -647,8 +647,8 @@ namespace MelvoBex.AnimationMaker {
                 return;
             // Scales to fit the whole image: the smaller ratio wins and the other axis is centred.
             // An 888×384 image in the 444×384 box gives zoom 0.5, drawn 444×192 at d_y 96.
-            float zoom1 = (float)pbPlayEdite.Width / (float)showBit[framepos].Width;
-            float zoom2 = (float)pbPlayEdite.Height / (float)showBit[framepos].Height;
+            float zoom1 = (float)pbPlayEdite.Width / showBit[framepos].Width;
+            float zoom2 = (float)pbPlayEdite.Height / showBit[framepos].Height;
             if (zoom1 < zoom2)
             {
                 zoom = zoom1;
@@ -667,9 +667,9 @@ namespace MelvoBex.AnimationMaker {
             if (zoom > 1) {
                 d_x = (pbPlayEdite.Width - showBit[framepos].Width) / 2;
                 d_y = (pbPlayEdite.Height - showBit[framepos].Height) / 2;
-                e.Graphics.DrawImage((Image)showBit[framepos], d_x, d_y, showBit[framepos].Width, showBit[framepos].Height);
+                e.Graphics.DrawImage(showBit[framepos], d_x, d_y, showBit[framepos].Width, showBit[framepos].Height);
             } else
-                e.Graphics.DrawImage((Image)showBit[framepos], d_x, d_y, showBit[framepos].Width * zoom, showBit[framepos].Height * zoom);
+                e.Graphics.DrawImage(showBit[framepos], d_x, d_y, showBit[framepos].Width * zoom, showBit[framepos].Height * zoom);
 
             // Drawn last so the play button stays over the frame.
             btnActionPlay.drawButton(e.Graphics, 0, 0);

@@ -246,7 +246,7 @@ namespace MelvoBex.AnimationMaker
             }
             // The shared background has to exist before any difference part is computed, because
             // each part is taken against it. That is why the files are read twice.
-            _bgBitmap = (Bitmap)ImageClass.AnalysisSamePartFormBitmaps(bitmaps);
+            _bgBitmap = ImageClass.AnalysisSamePartFormBitmaps(bitmaps);
             bitmaps.Clear();
             for (int i = 0; i < FilePaths.Length; i++)
             {

@@ -633,14 +633,14 @@ namespace MelvoBex.Control
                         int num = System.Convert.ToInt32(buttondif[i][0]);
                         // Out-of-range button numbers give a null image for that entry instead of
                         // throwing.
-                        textDiffPics.Add(num < TempVar.Pdata.System.Buttons.Count ? (Image)MelvoBex.Root.ImageClass.SpeedLoadImage("Button",TempVar.Pdata.System.Buttons[num].NoneImage.name) : null);
+                        textDiffPics.Add(num < TempVar.Pdata.System.Buttons.Count ? MelvoBex.Root.ImageClass.SpeedLoadImage("Button",TempVar.Pdata.System.Buttons[num].NoneImage.name) : null);
                     }
                 }
                 else//选择支
                 {
                     //0.选项图片文件(NoneImage)
                     DifImage = (TempVar.Pdata.System.Talk.SelectPic < TempVar.Pdata.System.Buttons.Count)
-                        ? (Image)MelvoBex.Root.ImageClass.SpeedLoadImage("Button",TempVar.Pdata.System.Buttons[TempVar.Pdata.System.Talk.SelectPic].NoneImage.name)
+                        ? MelvoBex.Root.ImageClass.SpeedLoadImage("Button",TempVar.Pdata.System.Buttons[TempVar.Pdata.System.Talk.SelectPic].NoneImage.name)
                         : null;
                     // With no choice image, the method returns with isDiff still set by the
                     // caller, so playback stays paused with no clickable rectangles.

@@ -124,7 +124,7 @@ namespace MelvoBex.CustomUI
             DrawTite(g, "按钮");
             // The value after the title starts at x 70. Longer titles (字符串, 数值条) shift it to 85 so
             // it does not overlap.
-            g.DrawString((data.IsUserIndex) ? "变量[" + GetVarStrEx((int)data.Index) + "]号指定按钮" : "[" + GetButtonStr((int)data.Index) + "]", new Font("宋体", 9), new SolidBrush(Color.Black), new Point(70, 6));
+            g.DrawString((data.IsUserIndex) ? "变量[" + GetVarStrEx(data.Index) + "]号指定按钮" : "[" + GetButtonStr(data.Index) + "]", new Font("宋体", 9), new SolidBrush(Color.Black), new Point(70, 6));
             DrawPoint(g);
         }
 
@@ -180,7 +180,7 @@ namespace MelvoBex.CustomUI
         private void DrawTite(Graphics g, String type)
         {
             // Shows the 1-based position padded to three digits: index 0 gives "001".
-            g.DrawString(string.Format("{0:D3}", index + 1) + ":" + type, new Font("宋体", 11, FontStyle.Bold), new SolidBrush(Color.Black), new PointF((float)5, (float)5));
+            g.DrawString(string.Format("{0:D3}", index + 1) + ":" + type, new Font("宋体", 11, FontStyle.Bold), new SolidBrush(Color.Black), new PointF(5, 5));
         }
 
         /// <summary>
@@ -191,7 +191,7 @@ namespace MelvoBex.CustomUI
         {
             // The second row sits at y 22 inside the 39 px high item. With IsUserVar set, X and Y
             // are variable numbers, not coordinates.
-            g.DrawString((data.IsUserVar) ? "X：[" + GetVarStrEx((int)data.X) + "]  Y:[" + GetVarStrEx((int)data.Y) + "]" : "X:" + data.X + "  Y:" + data.Y, new Font("宋体", 9), new SolidBrush(Color.Black), new Point(5, 22));
+            g.DrawString((data.IsUserVar) ? "X：[" + GetVarStrEx(data.X) + "]  Y:[" + GetVarStrEx(data.Y) + "]" : "X:" + data.X + "  Y:" + data.Y, new Font("宋体", 9), new SolidBrush(Color.Black), new Point(5, 22));
         }
 
         /// <summary>

@@ -764,8 +764,8 @@ namespace MelvoBex.CustomUI
         //放缩系数--原始的大小
         private void changeZoomU(Bitmap bmp)
         {
-            float zoomX = (float)main.picUIGood.Width / (float)bmp.Width;
-            float zoomY = (float)main.picUIGood.Height / (float)bmp.Height;
+            float zoomX = (float)main.picUIGood.Width / bmp.Width;
+            float zoomY = (float)main.picUIGood.Height / bmp.Height;
             if (zoomX < zoomY)//x轴比应当小于y轴比（x为长边）
             {
                 zoomU = zoomX;

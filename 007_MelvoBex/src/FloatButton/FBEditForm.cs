@@ -111,7 +111,7 @@ namespace MelvoBex.FloatButton
         {
 			// Fits the screen height to the preview height. For example, a 405 px panel and a 720
 			// px screen give zoom 0.5625, so a 1280 px width scales to 720.
-			this.zoom = (float)this.panelShow.Height / (float)TempVar.Pdata.Screen_hash.Height;
+			this.zoom = (float)this.panelShow.Height / TempVar.Pdata.Screen_hash.Height;
             this.ListVBitmap = new List<ViewportBitmap[]>();
             for (int i = 0; i < this.FBCItem.Count; i++)
             {

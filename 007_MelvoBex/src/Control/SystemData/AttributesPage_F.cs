@@ -150,7 +150,7 @@ namespace MelvoBex.Control.SystemData
             // The off-screen canvas matches the game screen size. Every element position is in
             // these game pixels, and zoomU maps them onto the picture box.
             bitmap = new Bitmap(TempVar.Pdata.Screen_hash.Width, TempVar.Pdata.Screen_hash.Height);
-            this.zoomU = (float)attributesPage.picUI.Height / (float)bitmap.Height;
+            this.zoomU = (float)attributesPage.picUI.Height / bitmap.Height;
             this.isMouseDraging = false;
             this.isLoading = false;
         }
@@ -1891,8 +1891,8 @@ namespace MelvoBex.Control.SystemData
             // 0.625. The drawn width is then 800, so d_x = (1000-800)/2 = 100 and d_y = 0. The
             // offsets are clamped at 0 so a rounding overshoot cannot push the canvas off the left
             // or top edge.
-            var zoomUWidth = (float)attributesPage.picUI.Width / (float)bmp.Width;
-            var zoomUHeight = (float)attributesPage.picUI.Height / (float)bmp.Height;
+            var zoomUWidth = (float)attributesPage.picUI.Width / bmp.Width;
+            var zoomUHeight = (float)attributesPage.picUI.Height / bmp.Height;
             if (zoomUWidth < zoomUHeight)
             {
                 zoomU = zoomUWidth;

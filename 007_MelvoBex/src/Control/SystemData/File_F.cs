@@ -121,7 +121,7 @@ namespace MelvoBex.Control.SystemData
         {
             // Scale from game-screen pixels to preview pixels, taken from the heights only. For
             // example, a 288 px tall box over a 720 px screen gives 0.4.
-            zoom = (float)main.pictureBox1.Height / (float)TempVar.Pdata.Screen_hash.Height;
+            zoom = (float)main.pictureBox1.Height / TempVar.Pdata.Screen_hash.Height;
             bitmap = new Bitmap(TempVar.Pdata.Screen_hash.Width,TempVar.Pdata.Screen_hash.Height);
             backImage = ImageClass.SpeedLoadImage("UI", data.BackPic.name);
             // The viewport must be built before SaveBtnInit, because that method ends with a

@@ -65,7 +65,7 @@ namespace MelvoBex.Control.SystemData
             // The screen-size bitmap is scaled to fit the box height and centred across its width.
             // For example, a 1280x720 screen in a 640x300 box gives zoom 0.4167, a scaled width of
             // 533 and d_x = 53.
-            zoom = (float)main.picBox.Height / (float)bitmap.Height;
+            zoom = (float)main.picBox.Height / bitmap.Height;
             d_x = (main.picBox.Width - (int)(bitmap.Width * zoom)) / 2;
             // When the scaled image is wider than the box it starts at the left edge and runs off
             // the right.
