@@ -185,15 +185,15 @@ TempVar.Pdata.System.FontSize));
 
                 if (AllCommands[i].Code == EventCommand.EventID.RemovePicture)
                 {
-                    int num = int.Parse(commands[i].Parameter[0]);
-                    HalfTable.Remove(num);
+                    int pictureNumber = int.Parse(commands[i].Parameter[0]);
+                    HalfTable.Remove(pictureNumber);
                     continue;
                 }
 
                 if (AllCommands[i].Code == EventCommand.EventID.ResizePicture)
                 {
-                    int num = int.Parse(commands[i].Parameter[0]);
-                    HalfTable[num] = new ViewportBitmap(
+                    int pictureNumber = int.Parse(commands[i].Parameter[0]);
+                    HalfTable[pictureNumber] = new ViewportBitmap(
                             (Bitmap)ImageClass.loadImage(TempVar.ProjectPath + "\\Graphics\\"
                             + commands[i].Parameter[1]), commands[i].Parameter[2] == "0" ?
                             Convert.ToInt32(commands[i].Parameter[3])
@@ -451,16 +451,16 @@ TempVar.Pdata.System.FontSize));
                 // Each parameter is "buttonId,x,y", where buttonId indexes the project's button
                 // list.
                 String[] buttonPar = em.Parameter[index_1].Split(',');
-                int num1 = Convert.ToInt32(buttonPar[0]);
+                int buttonIndex = Convert.ToInt32(buttonPar[0]);
                 int x = Convert.ToInt32(buttonPar[1]);
                 int y = Convert.ToInt32(buttonPar[2]);
                 Bitmap bitmap = (Bitmap)ImageClass.SpeedLoadImage("Button",
-                    TempVar.Pdata.System.Buttons[num1].NoneImage.name);
+                    TempVar.Pdata.System.Buttons[buttonIndex].NoneImage.name);
                 if (bitmap == null)
                     continue;
                 this.buttons[index_1] = new ViewportBitmap(
                     (Bitmap)ImageClass.SpeedLoadImage("Button",
-                    TempVar.Pdata.System.Buttons[num1].NoneImage.name), x, y);
+                    TempVar.Pdata.System.Buttons[buttonIndex].NoneImage.name), x, y);
                 this.buttons[index_1].openMove = true;
                 this.buttons[index_1].CanChangeColor = false;
                 this.buttons[index_1].ShowSelect = true;

@@ -539,12 +539,12 @@ namespace MelvoBex.Control
             for (int i = 0; i < em.Parameter.Length; i++)
             {
                 string[] buttondif = em.Parameter[i].Split(',');//buttondif的个数为3个，编号+坐标
-                int num = System.Convert.ToInt32(buttondif[0]);
+                int buttonIndex = System.Convert.ToInt32(buttondif[0]);
                 int btX = System.Convert.ToInt32(buttondif[1]);
                 int btY = System.Convert.ToInt32(buttondif[2]);
-                // num indexes the project's button list, and no range check is made here. Entries
+                // buttonIndex indexes the project's button list, and no range check is made here. Entries
                 // whose image does not load are skipped.
-                Bitmap buttonBitmap = (Bitmap)MelvoBex.Root.ImageClass.SpeedLoadImage("Button",TempVar.Pdata.System.Buttons[num].NoneImage.name);
+                Bitmap buttonBitmap = (Bitmap)MelvoBex.Root.ImageClass.SpeedLoadImage("Button",TempVar.Pdata.System.Buttons[buttonIndex].NoneImage.name);
                 if (buttonBitmap == null)
                 {
                     continue;
@@ -630,10 +630,10 @@ namespace MelvoBex.Control
                         // Each button's settings start at Parameter[17 + 3*i] as a comma list. The
                         // fields used are number, x, y, centre flag, and text x/y offsets.
                         buttondif.Add(em.Parameter[17 + 3 * i].Split(','));//buttondif的个数为3个，编号+坐标
-                        int num = System.Convert.ToInt32(buttondif[i][0]);
+                        int buttonIndex = System.Convert.ToInt32(buttondif[i][0]);
                         // Out-of-range button numbers give a null image for that entry instead of
                         // throwing.
-                        textDiffPics.Add(num < TempVar.Pdata.System.Buttons.Count ? MelvoBex.Root.ImageClass.SpeedLoadImage("Button",TempVar.Pdata.System.Buttons[num].NoneImage.name) : null);
+                        textDiffPics.Add(buttonIndex < TempVar.Pdata.System.Buttons.Count ? MelvoBex.Root.ImageClass.SpeedLoadImage("Button",TempVar.Pdata.System.Buttons[buttonIndex].NoneImage.name) : null);
                     }
                 }
                 else//选择支

@@ -125,21 +125,21 @@ namespace MelvoBex.CustomUI
         /// </summary>
         public void changeMax()
         {
-            int num = TempVar.Pdata.System.CUIList.Count;
-            MelvoBex.Dialog._2.NumberDialog nd = new MelvoBex.Dialog._2.NumberDialog(num);
+            int count = TempVar.Pdata.System.CUIList.Count;
+            MelvoBex.Dialog._2.NumberDialog nd = new MelvoBex.Dialog._2.NumberDialog(count);
             nd.ShowDialog();
             if (nd.ok)
             {
-                if (nd.num > num)
+                if (nd.num > count)
                 {
-                    for (int i = 0; i < nd.num - num; i++)
+                    for (int i = 0; i < nd.num - count; i++)
                     {
                         TempVar.Pdata.System.CUIList.Add(new CustomUIData(CustomUIData.customUIType.自制UI));
                     }
                 }
                 else
                 {
-                    for (int i = 0; i < num - nd.num; i++)
+                    for (int i = 0; i < count - nd.num; i++)
                     {
                         TempVar.Pdata.System.CUIList.RemoveAt(TempVar.Pdata.System.CUIList.Count - 1);
                     }
@@ -325,7 +325,7 @@ namespace MelvoBex.CustomUI
             // then one description block per item. Only commands whose Parameter[1] is "0" are
             // written.
             int length = list.Count;
-            int num = 0;//需要二周目ID的总数
+            int idCount = 0;//需要二周目ID的总数
 
             //记录ID,装载所有需要二周目ID的ID
             for (int i = 0; i < length; i++)
@@ -334,7 +334,7 @@ namespace MelvoBex.CustomUI
                 if (list[i].Parameter[1] == "0")
                 {
                     txt += id + ",";//记录里面的ID
-                    num++;
+                    idCount++;
                 }
             }
             txt += "\n";
@@ -349,7 +349,7 @@ namespace MelvoBex.CustomUI
                     txt += list[i].Parameter[0].Split('|')[1] + ",";
                 }
             }
-            txt += "|" + num + "\n\n";//结束并记录需要二周目ID总数
+            txt += "|" + idCount + "\n\n";//结束并记录需要二周目ID总数
             //记录各个物品的具体参数
             for (int i = 0; i < length; i++)
             {

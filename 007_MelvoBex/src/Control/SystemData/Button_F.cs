@@ -156,8 +156,8 @@ namespace MelvoBex.Control.SystemData {
         /// <param name="max"></param>
         public void setMaxNum(int max) {
             if (max > data.Count) {
-                int num = max - data.Count;
-                for (int i = 0; i < num; i++) {
+                int missing = max - data.Count;
+                for (int i = 0; i < missing; i++) {
                     data.Add(new AvgButton(new FileName[] { new FileName(FileName.typeF.UIC, ""), new FileName(FileName.typeF.UIC, "") }, "", 0, 0));
                 }
             }

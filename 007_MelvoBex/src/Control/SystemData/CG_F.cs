@@ -94,7 +94,7 @@ namespace MelvoBex.Control.SystemData
         /// </summary>
         private void getShowCount()
         {
-            var num = 0;
+            var rows = 0;
             var temp = data.Viewport.Height;
             // An out-of-range back-button index falls back to button 0 for the size calculation,
             // so a stale index still yields a count.
@@ -113,11 +113,11 @@ namespace MelvoBex.Control.SystemData
             {
                 temp -= imageHeight;
                 if (temp < 0) break;
-                num++;
+                rows++;
                 temp -= data.SpanRow;
             }
             // The capacity is rows times Column. With 3 rows and Column 4, showCount is 12.
-            showCount = num * data.Column;
+            showCount = rows * data.Column;
         }
 
         /// <summary>
@@ -434,9 +434,9 @@ namespace MelvoBex.Control.SystemData
                 {
                     return;
                 }
-                var num = data.CGs.Count;
+                var count = data.CGs.Count;
                 // Always removes at position max, because each removal shifts the tail down.
-                for (var i = max; i < num; i++)
+                for (var i = max; i < count; i++)
                 {
                     data.CGs.RemoveAt(max);
                 }
