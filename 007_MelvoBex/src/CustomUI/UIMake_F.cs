@@ -1312,8 +1312,7 @@ namespace MelvoBex.CustomUI
             List<CustomUIGoodItem> gbmptemlist = new List<CustomUIGoodItem>();
             foreach (CustomUIGoodItem item in cuigs.GoodList)
             {
-                object obj = item;
-                CustomUIGoodItem gbmp = (CustomUIGoodItem)obj;
+                CustomUIGoodItem gbmp = item;
                 if (gbmp.Width <= 0) gbmp.Width = 100;
                 if (gbmp.Height <= 0) gbmp.Height = 100;
                 Bitmap gdbitmap = new Bitmap(gbmp.Width, gbmp.Height); //必须和背景图片一样大
