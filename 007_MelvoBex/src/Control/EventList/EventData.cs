@@ -232,7 +232,7 @@ namespace MelvoBex.Control.EventList
             int nx = (width-(int)(TempVar.Pdata.Screen_hash.Width*ImageClass.MIN_ZOOM)) / 2, ny = (height-(int)(TempVar.Pdata.Screen_hash.Height * ImageClass.MIN_ZOOM)) / 2;
             // Array order is drawing order: far background first, then back, then the portraits,
             // with backBefore drawn last on top. The leading null is skipped.
-            var array = new ViewportBitmap[]
+            var layers = new ViewportBitmap[]
 			{
 				null,
                 getViewportMin(backFar),
@@ -248,7 +248,7 @@ namespace MelvoBex.Control.EventList
             Size s = ImageClass.ZoomBitmapSize(TempVar.Pdata.Screen_hash.Width, TempVar.Pdata.Screen_hash.Height, 60, 45);
             g.Clip = new Region(new Rectangle(rect.X + 5+deep, rect.Y + 5, width, height));
             g.Clear(Color.Black);
-            foreach (var vp in array)
+            foreach (var vp in layers)
             {
                 if (vp != null)
                 {
