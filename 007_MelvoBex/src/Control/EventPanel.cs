@@ -169,11 +169,11 @@ namespace MelvoBex.Control
                 }
 
                 //检测章节起始
-                if ((int)ec.Code == 202)
+                if (ec.Code == EventCommand.EventID.xh循环)
                     isChapter = true;
                 // 203 clears the flag before the check, so it converts while 202 and what follows
                 // stay unconverted.
-                if ((int)ec.Code == 203)
+                if (ec.Code == EventCommand.EventID.ys以上反复)
                     isChapter = false;
                 if (isChapter)
                     tx = -1;//章节内不转为高级模式组件
@@ -239,12 +239,12 @@ namespace MelvoBex.Control
         /// </summary>
         public int MakerToCode(EventCommand ec, List<EventCommand.EventID> l, ref int n,EventCommand upe)
         {
-            if ((int)ec.Code != 400 && (int)ec.Code != 402 && (int)ec.Code != 210 )
-                if ((int)ec.Code != 401)
+            if (ec.Code != EventCommand.EventID.xs显示图片 && ec.Code != EventCommand.EventID.yd移动图片 && ec.Code != EventCommand.EventID.dd等待 )
+                if (ec.Code != EventCommand.EventID.dc淡出图片)
                 {
                     if (ec.Code == EventCommand.EventID.v_Sound_Control)
                         return 35;//让立绘组件和声音控制组件采用相同的组件排序
-                    else if ((int)ec.Code == 214)
+                    else if (ec.Code == EventCommand.EventID.hj呼叫游戏界面)
                     {
                         // 214 converts only for the first 联动列表 or 安全域UI entry; the latter sorts
                         // one place later.
@@ -264,7 +264,7 @@ namespace MelvoBex.Control
                     return l.IndexOf(ec.Code);
                 }
 
-            if ((int)ec.Code == 400)//检查立绘是否可以容纳
+            if (ec.Code == EventCommand.EventID.xs显示图片)//检查立绘是否可以容纳
             {
                 if (!firstXS)
                 {
@@ -277,7 +277,7 @@ namespace MelvoBex.Control
                     // group.
                     if (!NumBack(ec))
                         return 0;
-                    if (!((int)upe.Code == 400))
+                    if (!(upe.Code == EventCommand.EventID.xs显示图片))
                     {
                         minArray[1]++;
                         n = 0;
@@ -293,7 +293,7 @@ namespace MelvoBex.Control
                 else
                     return -1;
             }
-            else if ((int)ec.Code == 402)//检查立绘是否可以容纳
+            else if (ec.Code == EventCommand.EventID.yd移动图片)//检查立绘是否可以容纳
             {
                 if (!firstYd)
                 {
@@ -304,7 +304,7 @@ namespace MelvoBex.Control
                 {
                     if (!NumBack(ec))
                         return 0;
-                    if (!((int)upe.Code == 402))
+                    if (!(upe.Code == EventCommand.EventID.yd移动图片))
                     {
                         minArray[0]++;
                         n = 0;
@@ -317,7 +317,7 @@ namespace MelvoBex.Control
                 else
                     return -1;
             }
-            else if ((int)ec.Code == 401)//检查立绘是否可以容纳
+            else if (ec.Code == EventCommand.EventID.dc淡出图片)//检查立绘是否可以容纳
             {
                 if (!firstX)
                 {
@@ -328,7 +328,7 @@ namespace MelvoBex.Control
                 {
                     if (!NumBack(ec))
                         return 0;
-                    if (!((int)upe.Code == 401))
+                    if (!(upe.Code == EventCommand.EventID.dc淡出图片))
                     {
                         minArray[3]++;
                         n = 0;
@@ -341,7 +341,7 @@ namespace MelvoBex.Control
                 else
                     return -1;
             }
-            else if ((int)ec.Code == 210)
+            else if (ec.Code == EventCommand.EventID.dd等待)
             {
                 // Before any 402 run in the group, 210 takes order index 2 instead.
                 if (minArray[0] == 0)
@@ -375,8 +375,8 @@ namespace MelvoBex.Control
         public bool IsCanPic(EventCommand ec)
         {
             // Codes 400 and 402 need at least seven parameters once the first one matches.
-            if ((int)ec.Code == 400 ||
-                (int)ec.Code == 402)
+            if (ec.Code == EventCommand.EventID.xs显示图片 ||
+                ec.Code == EventCommand.EventID.yd移动图片)
                 return (ec.Parameter[0] == "1" ||
                             ec.Parameter[0] == "2" ||
                             ec.Parameter[0] == "3" ||
@@ -384,7 +384,7 @@ namespace MelvoBex.Control
                             ec.Parameter[0] == "5"||
                             ec.Parameter[0]=="23") &&
                     ec.Parameter[5] == "100" && ec.Parameter[6] == "100";
-            else if ((int)ec.Code == 401)
+            else if (ec.Code == EventCommand.EventID.dc淡出图片)
                 return ec.Parameter[0] == "1" ||
                             ec.Parameter[0] == "2" ||
                             ec.Parameter[0] == "3" ||

@@ -291,7 +291,7 @@ namespace MelvoBex.CustomUI
                 foreach (EventCommand ec1 in cuiData.LoadEvent)
                 {
                     EventCommand data = ec1;
-                    if (200 == (int)data.Code && data.Parameter[0].ToString().Contains("PA"))
+                    if (EventCommand.EventID.tj条件分歧 == data.Code && data.Parameter[0].ToString().Contains("PA"))
                     {
                         list.Add(data);
                     }
@@ -299,7 +299,7 @@ namespace MelvoBex.CustomUI
                 foreach (EventCommand ec2 in cuiData.AfterEvent)
                 {
                     EventCommand data = ec2;
-                    if (200 == (int)data.Code && data.Parameter[0].ToString().Contains("PA"))
+                    if (EventCommand.EventID.tj条件分歧 == data.Code && data.Parameter[0].ToString().Contains("PA"))
                     {
                         list.Add(data);
                     }
@@ -310,7 +310,7 @@ namespace MelvoBex.CustomUI
                     foreach (EventCommand ec3 in item.EventList)
                     {
                         EventCommand data = ec3;
-                        if (200 == (int)data.Code && data.Parameter[0].ToString().Contains("PA"))
+                        if (EventCommand.EventID.tj条件分歧 == data.Code && data.Parameter[0].ToString().Contains("PA"))
                         {
                             list.Add(data);
                         }
