@@ -338,7 +338,7 @@ namespace MelvoBex.Control
                 DrawText(g1, ed.Parameter[2], new Font(font.FontFamily.Name, font.Size, GraphicsUnit.Pixel));
                 g.DrawImage(bitShow, (float)(origin_X + xTalk), (float)sumheight, bitShow.Width * Zoom, bitShow.Height * Zoom);
             }
-            else if ((int)ed.Code == (int)DataStructure.EventCommand.EventID.ButtonDif)//Button差分
+            else if (ed.Code == DataStructure.EventCommand.EventID.ButtonDif)//Button差分
             {
                 // A choice pauses the timer and sets isDiff. Playback resumes only through a click
                 // on one of the button rectangles.
@@ -348,7 +348,7 @@ namespace MelvoBex.Control
             }
             else if (ed.Code == EventCommand.EventID.CTextDif
                     || ed.Code == EventCommand.EventID.PlotVar
-                    || (int)ed.Code == (int)DataStructure.EventCommand.EventID.UnknowTextDif//Text/Variable差分
+                    || ed.Code == DataStructure.EventCommand.EventID.UnknowTextDif//Text/Variable差分
                 )//Text/Variable差分
             {
                 sysTimer.Stop();
@@ -364,11 +364,11 @@ namespace MelvoBex.Control
                     order = GetNextMovingIndex(ed.Indent);
                     return;
                 }
-                else if ((int)ed.Code == (int)DataStructure.EventCommand.EventID.ButtonStart)//选择支
+                else if (ed.Code == DataStructure.EventCommand.EventID.ButtonStart)//选择支
                 {
                     order = GetNextMovingIndex(ed.Indent);
                 }
-                else if ((int)ed.Code == (int)DataStructure.EventCommand.EventID.HalfPrint)
+                else if (ed.Code == DataStructure.EventCommand.EventID.HalfPrint)
                 {
                     var paramType = ed.Parameter[1].Split(new[]{'\\'});
                     if (paramType[0] == "Half")
@@ -401,13 +401,13 @@ namespace MelvoBex.Control
                                 (ed.Parameter[2] == "0" ? System.Convert.ToInt32(ed.Parameter[4]) : 0));
                     }
                 }
-                else if ((int)ed.Code == (int)DataStructure.EventCommand.EventID.HalfClear)
+                else if (ed.Code == DataStructure.EventCommand.EventID.HalfClear)
                 {
                     int halfnum = int.Parse(ed.Parameter[0]);
                     // Removing a slot number that is not present has no effect on a Hashtable.
                     HalfTable.Remove(halfnum);
                 }
-                else if ((int)ed.Code == (int)DataStructure.EventCommand.EventID.HalfDif)
+                else if (ed.Code == DataStructure.EventCommand.EventID.HalfDif)
                 {
                     int halfnumnew = int.Parse(ed.Parameter[0]);
                     Bitmap g3 = (Bitmap)MelvoBex.Root.ImageClass.loadImage(TempVar.ProjectPath + "\\Graphics\\" + ed.Parameter[1]);
@@ -419,7 +419,7 @@ namespace MelvoBex.Control
                             (ed.Parameter[2] == "0" ? System.Convert.ToInt32(ed.Parameter[4]) : 0));
                     }
                 }
-                else if ((int)ed.Code == (int)DataStructure.EventCommand.EventID.HalfPaint)
+                else if (ed.Code == DataStructure.EventCommand.EventID.HalfPaint)
                 {
                     // Animated overlays are added only when the slot is free and the file exists
                     // on disk. Parameter[14] selects the action inside the animation file.
@@ -607,11 +607,11 @@ namespace MelvoBex.Control
 
             if (em.Code == EventCommand.EventID.CTextDif
                     || em.Code == EventCommand.EventID.PlotVar
-                    || (int)em.Code == (int)DataStructure.EventCommand.EventID.UnknowTextDif//Text/Variable差分
+                    || em.Code == DataStructure.EventCommand.EventID.UnknowTextDif//Text/Variable差分
                 )//Text/Variable差分
             {
                 HtRect.Clear();
-                bool isButtonDif = ((int)em.Code == (int)DataStructure.EventCommand.EventID.UnknowTextDif
+                bool isButtonDif = (em.Code == DataStructure.EventCommand.EventID.UnknowTextDif
                     && em.Parameter[14] == "1");
                 #region 按钮差分
 
@@ -655,7 +655,7 @@ namespace MelvoBex.Control
                 #endregion
                 #region 内容差分
                 string[] msgs = MelvoBex.Root.EventClass.getPlotDiffPars(em, false, false);
-                bool containsDiffPic = ((int)em.Code == (int)DataStructure.EventCommand.EventID.UnknowTextDif && em.Parameter[9] == "1");
+                bool containsDiffPic = (em.Code == DataStructure.EventCommand.EventID.UnknowTextDif && em.Parameter[9] == "1");
                 if (containsDiffPic)
                 {
                     Image diffPic = MelvoBex.Root.ImageClass.SpeedLoadImage("UI",em.Parameter[10]);
@@ -706,8 +706,8 @@ namespace MelvoBex.Control
                         string message = msgs[i];
                         int offsetX = 0;
                         int offsetY = 0;
-                        if (((int)em.Code == (int)DataStructure.EventCommand.EventID.PlotVar
-                                || (int)em.Code == (int)DataStructure.EventCommand.EventID.UnknowTextDif)
+                        if ((em.Code == DataStructure.EventCommand.EventID.PlotVar
+                                || em.Code == DataStructure.EventCommand.EventID.UnknowTextDif)
                                 && em.Parameter[1] == "0")
                         {
                             offsetX = int.Parse(em.Parameter[2]);
@@ -905,9 +905,9 @@ namespace MelvoBex.Control
                     // Jump, ButtonStart, PlotVar and the text-dif code all count as branch markers
                     // when locating option n.
                     if (AllCommands[i].Code == EventCommand.EventID.Jump ||
-                        (int)AllCommands[i].Code == (int)DataStructure.EventCommand.EventID.ButtonStart ||
-                        (int)AllCommands[i].Code == (int)DataStructure.EventCommand.EventID.PlotVar||
-                        (int)AllCommands[i].Code == (int)DataStructure.EventCommand.EventID.UnknowTextDif)
+                        AllCommands[i].Code == DataStructure.EventCommand.EventID.ButtonStart ||
+                        AllCommands[i].Code == DataStructure.EventCommand.EventID.PlotVar||
+                        AllCommands[i].Code == DataStructure.EventCommand.EventID.UnknowTextDif)
                     {
                         m++;
                         if (m == Index)
