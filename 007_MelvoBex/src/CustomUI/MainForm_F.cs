@@ -288,17 +288,15 @@ namespace MelvoBex.CustomUI
             // after events and control events of every screen.
             foreach (CustomUIData cuiData in TempVar.Pdata.System.CUIList)
             {
-                foreach (EventCommand ec1 in cuiData.LoadEvent)
+                foreach (EventCommand data in cuiData.LoadEvent)
                 {
-                    EventCommand data = ec1;
                     if (EventCommand.EventID.tj条件分歧 == data.Code && data.Parameter[0].ToString().Contains("PA"))
                     {
                         list.Add(data);
                     }
                 }
-                foreach (EventCommand ec2 in cuiData.AfterEvent)
+                foreach (EventCommand data in cuiData.AfterEvent)
                 {
-                    EventCommand data = ec2;
                     if (EventCommand.EventID.tj条件分歧 == data.Code && data.Parameter[0].ToString().Contains("PA"))
                     {
                         list.Add(data);
@@ -307,9 +305,8 @@ namespace MelvoBex.CustomUI
                 foreach (CustomUIItem item in cuiData.ControlList)
                 {
                     if (item.EventList.Count == 0) continue;
-                    foreach (EventCommand ec3 in item.EventList)
+                    foreach (EventCommand data in item.EventList)
                     {
-                        EventCommand data = ec3;
                         if (EventCommand.EventID.tj条件分歧 == data.Code && data.Parameter[0].ToString().Contains("PA"))
                         {
                             list.Add(data);
