@@ -138,7 +138,7 @@ namespace MelvoBex.Control
                 indent = mainMap.List[i].Indent;
                 // The first command is compared with a dummy of code -1, so no same-code check
                 // matches it.
-                int listCount = MakerToCode(ec, eventList, ref toppic, i == 0 ? new EventCommand((EventCommand.EventID)(-1), 0, new string[] { "" }, 0, 0) : mainMap.List[i - 1]);
+                int listCount = MakerToCode(ec, eventList, ref toppic, i == 0 ? new EventCommand(EventCommand.EventID.bn不能选, 0, new string[] { "" }, 0, 0) : mainMap.List[i - 1]);
                 // A portrait command after an index of 13 or more starts a new group unless the
                 // previous command already joined one.
                 if (listCount == 13 && listCount <= tx && listCount != -1 && up != 13)
