@@ -377,16 +377,16 @@ namespace MelvoBex.AnimationMaker
                         _bg.Save(stream, ImageFormat.Jpeg);
                     byte[] buffer = stream.ToArray();
                     WriteData.writeInt(b, buffer.Length);//写入大小
-                    using (MemoryStream stream2 = new MemoryStream(buffer))
+                    using (MemoryStream decodeStream = new MemoryStream(buffer))
                     {
                         // The preview background is decoded from the same encoded bytes that go
                         // into the file, so the preview shows any JPEG loss exactly as it will be
                         // saved.
-                        using (Image decoded = Image.FromStream(stream2))
+                        using (Image decoded = Image.FromStream(decodeStream))
                         {
                             bgBitmap = new Bitmap(decoded);
                         }
-                        stream2.Flush();
+                        decodeStream.Flush();
                     }
                     b.AddRange(buffer);//写入背景图
                 }
