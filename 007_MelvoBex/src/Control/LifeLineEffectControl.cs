@@ -338,7 +338,7 @@ namespace MelvoBex.Control
                 DrawText(g1, ed.Parameter[2], new Font(font.FontFamily.Name, font.Size, GraphicsUnit.Pixel));
                 g.DrawImage(bitShow, (float)(origin_X + xTalk), (float)sumheight, bitShow.Width * Zoom, bitShow.Height * Zoom);
             }
-            else if ((int)ed.Code == (int)DataStructure.EventCommand.EventID.ButtonDif)//Button差分
+            else if (ed.Code == DataStructure.EventCommand.EventID.ButtonDif)//Button差分
             {
                 // A choice pauses the timer and sets isDiff. Playback resumes only through a click
                 // on one of the button rectangles.
@@ -348,7 +348,7 @@ namespace MelvoBex.Control
             }
             else if (ed.Code == EventCommand.EventID.CTextDif
                     || ed.Code == EventCommand.EventID.PlotVar
-                    || (int)ed.Code == (int)DataStructure.EventCommand.EventID.UnknowTextDif//Text/Variable差分
+                    || ed.Code == DataStructure.EventCommand.EventID.UnknowTextDif//Text/Variable差分
                 )//Text/Variable差分
             {
                 sysTimer.Stop();
@@ -364,11 +364,11 @@ namespace MelvoBex.Control
                     order = GetNextMovingIndex(ed.Indent);
                     return;
                 }
-                else if ((int)ed.Code == (int)DataStructure.EventCommand.EventID.ButtonStart)//选择支
+                else if (ed.Code == DataStructure.EventCommand.EventID.ButtonStart)//选择支
                 {
                     order = GetNextMovingIndex(ed.Indent);
                 }
-                else if ((int)ed.Code == (int)DataStructure.EventCommand.EventID.HalfPrint)
+                else if (ed.Code == DataStructure.EventCommand.EventID.HalfPrint)
                 {
                     var paramType = ed.Parameter[1].Split(new[]{'\\'});
                     if (paramType[0] == "Half")
@@ -401,13 +401,13 @@ namespace MelvoBex.Control
                                 (ed.Parameter[2] == "0" ? System.Convert.ToInt32(ed.Parameter[4]) : 0));
                     }
                 }
-                else if ((int)ed.Code == (int)DataStructure.EventCommand.EventID.HalfClear)
+                else if (ed.Code == DataStructure.EventCommand.EventID.HalfClear)
                 {
                     int halfnum = int.Parse(ed.Parameter[0]);
                     // Removing a slot number that is not present has no effect on a Hashtable.
                     HalfTable.Remove(halfnum);
                 }
-                else if ((int)ed.Code == (int)DataStructure.EventCommand.EventID.HalfDif)
+                else if (ed.Code == DataStructure.EventCommand.EventID.HalfDif)
                 {
                     int halfnumnew = int.Parse(ed.Parameter[0]);
                     Bitmap g3 = (Bitmap)MelvoBex.Root.ImageClass.loadImage(TempVar.ProjectPath + "\\Graphics\\" + ed.Parameter[1]);
@@ -419,7 +419,7 @@ namespace MelvoBex.Control
                             (ed.Parameter[2] == "0" ? System.Convert.ToInt32(ed.Parameter[4]) : 0));
                     }
                 }
-                else if ((int)ed.Code == (int)DataStructure.EventCommand.EventID.HalfPaint)
+                else if (ed.Code == DataStructure.EventCommand.EventID.HalfPaint)
                 {
                     // Animated overlays are added only when the slot is free and the file exists
                     // on disk. Parameter[14] selects the action inside the animation file.
@@ -539,12 +539,12 @@ namespace MelvoBex.Control
             for (int i = 0; i < em.Parameter.Length; i++)
             {
                 string[] buttondif = em.Parameter[i].Split(',');//buttondif的个数为3个，编号+坐标
-                int num = System.Convert.ToInt32(buttondif[0]);
+                int buttonIndex = System.Convert.ToInt32(buttondif[0]);
                 int btX = System.Convert.ToInt32(buttondif[1]);
                 int btY = System.Convert.ToInt32(buttondif[2]);
-                // num indexes the project's button list, and no range check is made here. Entries
+                // buttonIndex indexes the project's button list, and no range check is made here. Entries
                 // whose image does not load are skipped.
-                Bitmap buttonBitmap = (Bitmap)MelvoBex.Root.ImageClass.SpeedLoadImage("Button",TempVar.Pdata.System.Buttons[num].NoneImage.name);
+                Bitmap buttonBitmap = (Bitmap)MelvoBex.Root.ImageClass.SpeedLoadImage("Button",TempVar.Pdata.System.Buttons[buttonIndex].NoneImage.name);
                 if (buttonBitmap == null)
                 {
                     continue;
@@ -607,11 +607,11 @@ namespace MelvoBex.Control
 
             if (em.Code == EventCommand.EventID.CTextDif
                     || em.Code == EventCommand.EventID.PlotVar
-                    || (int)em.Code == (int)DataStructure.EventCommand.EventID.UnknowTextDif//Text/Variable差分
+                    || em.Code == DataStructure.EventCommand.EventID.UnknowTextDif//Text/Variable差分
                 )//Text/Variable差分
             {
                 HtRect.Clear();
-                bool isButtonDif = ((int)em.Code == (int)DataStructure.EventCommand.EventID.UnknowTextDif
+                bool isButtonDif = (em.Code == DataStructure.EventCommand.EventID.UnknowTextDif
                     && em.Parameter[14] == "1");
                 #region 按钮差分
 
@@ -630,17 +630,17 @@ namespace MelvoBex.Control
                         // Each button's settings start at Parameter[17 + 3*i] as a comma list. The
                         // fields used are number, x, y, centre flag, and text x/y offsets.
                         buttondif.Add(em.Parameter[17 + 3 * i].Split(','));//buttondif的个数为3个，编号+坐标
-                        int num = System.Convert.ToInt32(buttondif[i][0]);
+                        int buttonIndex = System.Convert.ToInt32(buttondif[i][0]);
                         // Out-of-range button numbers give a null image for that entry instead of
                         // throwing.
-                        textDiffPics.Add(num < TempVar.Pdata.System.Buttons.Count ? (Image)MelvoBex.Root.ImageClass.SpeedLoadImage("Button",TempVar.Pdata.System.Buttons[num].NoneImage.name) : null);
+                        textDiffPics.Add(buttonIndex < TempVar.Pdata.System.Buttons.Count ? MelvoBex.Root.ImageClass.SpeedLoadImage("Button",TempVar.Pdata.System.Buttons[buttonIndex].NoneImage.name) : null);
                     }
                 }
                 else//选择支
                 {
                     //0.选项图片文件(NoneImage)
                     DifImage = (TempVar.Pdata.System.Talk.SelectPic < TempVar.Pdata.System.Buttons.Count)
-                        ? (Image)MelvoBex.Root.ImageClass.SpeedLoadImage("Button",TempVar.Pdata.System.Buttons[TempVar.Pdata.System.Talk.SelectPic].NoneImage.name)
+                        ? MelvoBex.Root.ImageClass.SpeedLoadImage("Button",TempVar.Pdata.System.Buttons[TempVar.Pdata.System.Talk.SelectPic].NoneImage.name)
                         : null;
                     // With no choice image, the method returns with isDiff still set by the
                     // caller, so playback stays paused with no clickable rectangles.
@@ -655,7 +655,7 @@ namespace MelvoBex.Control
                 #endregion
                 #region 内容差分
                 string[] msgs = MelvoBex.Root.EventClass.getPlotDiffPars(em, false, false);
-                bool containsDiffPic = ((int)em.Code == (int)DataStructure.EventCommand.EventID.UnknowTextDif && em.Parameter[9] == "1");
+                bool containsDiffPic = (em.Code == DataStructure.EventCommand.EventID.UnknowTextDif && em.Parameter[9] == "1");
                 if (containsDiffPic)
                 {
                     Image diffPic = MelvoBex.Root.ImageClass.SpeedLoadImage("UI",em.Parameter[10]);
@@ -706,8 +706,8 @@ namespace MelvoBex.Control
                         string message = msgs[i];
                         int offsetX = 0;
                         int offsetY = 0;
-                        if (((int)em.Code == (int)DataStructure.EventCommand.EventID.PlotVar
-                                || (int)em.Code == (int)DataStructure.EventCommand.EventID.UnknowTextDif)
+                        if ((em.Code == DataStructure.EventCommand.EventID.PlotVar
+                                || em.Code == DataStructure.EventCommand.EventID.UnknowTextDif)
                                 && em.Parameter[1] == "0")
                         {
                             offsetX = int.Parse(em.Parameter[2]);
@@ -905,9 +905,9 @@ namespace MelvoBex.Control
                     // Jump, ButtonStart, PlotVar and the text-dif code all count as branch markers
                     // when locating option n.
                     if (AllCommands[i].Code == EventCommand.EventID.Jump ||
-                        (int)AllCommands[i].Code == (int)DataStructure.EventCommand.EventID.ButtonStart ||
-                        (int)AllCommands[i].Code == (int)DataStructure.EventCommand.EventID.PlotVar||
-                        (int)AllCommands[i].Code == (int)DataStructure.EventCommand.EventID.UnknowTextDif)
+                        AllCommands[i].Code == DataStructure.EventCommand.EventID.ButtonStart ||
+                        AllCommands[i].Code == DataStructure.EventCommand.EventID.PlotVar||
+                        AllCommands[i].Code == DataStructure.EventCommand.EventID.UnknowTextDif)
                     {
                         m++;
                         if (m == Index)
