@@ -456,27 +456,27 @@ namespace MelvoBex.Control.SystemData
         {
             add
             {
-                EventHandler eventHandler = OtherButtonClick;
-                EventHandler eventHandler2;
+                EventHandler current = OtherButtonClick;
+                EventHandler expected;
                 do
                 {
-                    eventHandler2 = eventHandler;
-                    EventHandler value2 = (EventHandler)Delegate.Combine(eventHandler2, value);
-                    eventHandler = Interlocked.CompareExchange(ref OtherButtonClick, value2, eventHandler2);
+                    expected = current;
+                    EventHandler changed = (EventHandler)Delegate.Combine(expected, value);
+                    current = Interlocked.CompareExchange(ref OtherButtonClick, changed, expected);
                 }
-                while ((object)eventHandler != eventHandler2);
+                while ((object)current != expected);
             }
             remove
             {
-                EventHandler eventHandler = OtherButtonClick;
-                EventHandler eventHandler2;
+                EventHandler current = OtherButtonClick;
+                EventHandler expected;
                 do
                 {
-                    eventHandler2 = eventHandler;
-                    EventHandler value2 = (EventHandler)Delegate.Remove(eventHandler2, value);
-                    eventHandler = Interlocked.CompareExchange(ref OtherButtonClick, value2, eventHandler2);
+                    expected = current;
+                    EventHandler changed = (EventHandler)Delegate.Remove(expected, value);
+                    current = Interlocked.CompareExchange(ref OtherButtonClick, changed, expected);
                 }
-                while ((object)eventHandler != eventHandler2);
+                while ((object)current != expected);
             }
         }
         [Description("点击第二个附属选项的事件")]
@@ -485,27 +485,27 @@ namespace MelvoBex.Control.SystemData
         {
             add
             {
-                EventHandler eventHandler = OtherButton2Click;
-                EventHandler eventHandler2;
+                EventHandler current = OtherButton2Click;
+                EventHandler expected;
                 do
                 {
-                    eventHandler2 = eventHandler;
-                    EventHandler value2 = (EventHandler)Delegate.Combine(eventHandler2, value);
-                    eventHandler = Interlocked.CompareExchange(ref OtherButton2Click, value2, eventHandler2);
+                    expected = current;
+                    EventHandler changed = (EventHandler)Delegate.Combine(expected, value);
+                    current = Interlocked.CompareExchange(ref OtherButton2Click, changed, expected);
                 }
-                while ((object)eventHandler != eventHandler2);
+                while ((object)current != expected);
             }
             remove
             {
-                EventHandler eventHandler = OtherButton2Click;
-                EventHandler eventHandler2;
+                EventHandler current = OtherButton2Click;
+                EventHandler expected;
                 do
                 {
-                    eventHandler2 = eventHandler;
-                    EventHandler value2 = (EventHandler)Delegate.Remove(eventHandler2, value);
-                    eventHandler = Interlocked.CompareExchange(ref OtherButton2Click, value2, eventHandler2);
+                    expected = current;
+                    EventHandler changed = (EventHandler)Delegate.Remove(expected, value);
+                    current = Interlocked.CompareExchange(ref OtherButton2Click, changed, expected);
                 }
-                while ((object)eventHandler != eventHandler2);
+                while ((object)current != expected);
             }
         }
         [Category("操作")]
@@ -514,27 +514,27 @@ namespace MelvoBex.Control.SystemData
         {
             add
             {
-                EventHandler eventHandler = Deling;
-                EventHandler eventHandler2;
+                EventHandler current = Deling;
+                EventHandler expected;
                 do
                 {
-                    eventHandler2 = eventHandler;
-                    EventHandler value2 = (EventHandler)Delegate.Combine(eventHandler2, value);
-                    eventHandler = Interlocked.CompareExchange(ref Deling, value2, eventHandler2);
+                    expected = current;
+                    EventHandler changed = (EventHandler)Delegate.Combine(expected, value);
+                    current = Interlocked.CompareExchange(ref Deling, changed, expected);
                 }
-                while ((object)eventHandler != eventHandler2);
+                while ((object)current != expected);
             }
             remove
             {
-                EventHandler eventHandler = Deling;
-                EventHandler eventHandler2;
+                EventHandler current = Deling;
+                EventHandler expected;
                 do
                 {
-                    eventHandler2 = eventHandler;
-                    EventHandler value2 = (EventHandler)Delegate.Remove(eventHandler2, value);
-                    eventHandler = Interlocked.CompareExchange(ref Deling, value2, eventHandler2);
+                    expected = current;
+                    EventHandler changed = (EventHandler)Delegate.Remove(expected, value);
+                    current = Interlocked.CompareExchange(ref Deling, changed, expected);
                 }
-                while ((object)eventHandler != eventHandler2);
+                while ((object)current != expected);
             }
         }
         [Category("操作")]
@@ -543,27 +543,27 @@ namespace MelvoBex.Control.SystemData
         {
             add
             {
-                CopyEvent copyEvent = Copy_Event;
-                CopyEvent copyEvent2;
+                CopyEvent current = Copy_Event;
+                CopyEvent expected;
                 do
                 {
-                    copyEvent2 = copyEvent;
-                    CopyEvent value2 = (CopyEvent)Delegate.Combine(copyEvent2, value);
-                    copyEvent = Interlocked.CompareExchange(ref Copy_Event, value2, copyEvent2);
+                    expected = current;
+                    CopyEvent changed = (CopyEvent)Delegate.Combine(expected, value);
+                    current = Interlocked.CompareExchange(ref Copy_Event, changed, expected);
                 }
-                while ((object)copyEvent != copyEvent2);
+                while ((object)current != expected);
             }
             remove
             {
-                CopyEvent copyEvent = Copy_Event;
-                CopyEvent copyEvent2;
+                CopyEvent current = Copy_Event;
+                CopyEvent expected;
                 do
                 {
-                    copyEvent2 = copyEvent;
-                    CopyEvent value2 = (CopyEvent)Delegate.Remove(copyEvent2, value);
-                    copyEvent = Interlocked.CompareExchange(ref Copy_Event, value2, copyEvent2);
+                    expected = current;
+                    CopyEvent changed = (CopyEvent)Delegate.Remove(expected, value);
+                    current = Interlocked.CompareExchange(ref Copy_Event, changed, expected);
                 }
-                while ((object)copyEvent != copyEvent2);
+                while ((object)current != expected);
             }
         }
         [Description("剪切事件结束")]
@@ -572,27 +572,27 @@ namespace MelvoBex.Control.SystemData
         {
             add
             {
-                CutEvent cutEvent = Cut_Event;
-                CutEvent cutEvent2;
+                CutEvent current = Cut_Event;
+                CutEvent expected;
                 do
                 {
-                    cutEvent2 = cutEvent;
-                    CutEvent value2 = (CutEvent)Delegate.Combine(cutEvent2, value);
-                    cutEvent = Interlocked.CompareExchange(ref Cut_Event, value2, cutEvent2);
+                    expected = current;
+                    CutEvent changed = (CutEvent)Delegate.Combine(expected, value);
+                    current = Interlocked.CompareExchange(ref Cut_Event, changed, expected);
                 }
-                while ((object)cutEvent != cutEvent2);
+                while ((object)current != expected);
             }
             remove
             {
-                CutEvent cutEvent = Cut_Event;
-                CutEvent cutEvent2;
+                CutEvent current = Cut_Event;
+                CutEvent expected;
                 do
                 {
-                    cutEvent2 = cutEvent;
-                    CutEvent value2 = (CutEvent)Delegate.Remove(cutEvent2, value);
-                    cutEvent = Interlocked.CompareExchange(ref Cut_Event, value2, cutEvent2);
+                    expected = current;
+                    CutEvent changed = (CutEvent)Delegate.Remove(expected, value);
+                    current = Interlocked.CompareExchange(ref Cut_Event, changed, expected);
                 }
-                while ((object)cutEvent != cutEvent2);
+                while ((object)current != expected);
             }
         }
         [Category("操作")]
@@ -601,27 +601,27 @@ namespace MelvoBex.Control.SystemData
         {
             add
             {
-                PasteEvent pasteEvent = Paste_Event;
-                PasteEvent pasteEvent2;
+                PasteEvent current = Paste_Event;
+                PasteEvent expected;
                 do
                 {
-                    pasteEvent2 = pasteEvent;
-                    PasteEvent value2 = (PasteEvent)Delegate.Combine(pasteEvent2, value);
-                    pasteEvent = Interlocked.CompareExchange(ref Paste_Event, value2, pasteEvent2);
+                    expected = current;
+                    PasteEvent changed = (PasteEvent)Delegate.Combine(expected, value);
+                    current = Interlocked.CompareExchange(ref Paste_Event, changed, expected);
                 }
-                while ((object)pasteEvent != pasteEvent2);
+                while ((object)current != expected);
             }
             remove
             {
-                PasteEvent pasteEvent = Paste_Event;
-                PasteEvent pasteEvent2;
+                PasteEvent current = Paste_Event;
+                PasteEvent expected;
                 do
                 {
-                    pasteEvent2 = pasteEvent;
-                    PasteEvent value2 = (PasteEvent)Delegate.Remove(pasteEvent2, value);
-                    pasteEvent = Interlocked.CompareExchange(ref Paste_Event, value2, pasteEvent2);
+                    expected = current;
+                    PasteEvent changed = (PasteEvent)Delegate.Remove(expected, value);
+                    current = Interlocked.CompareExchange(ref Paste_Event, changed, expected);
                 }
-                while ((object)pasteEvent != pasteEvent2);
+                while ((object)current != expected);
             }
         }
         [Category("操作")]
@@ -630,27 +630,27 @@ namespace MelvoBex.Control.SystemData
         {
             add
             {
-                DelEvent delEvent = Del_Event;
-                DelEvent delEvent2;
+                DelEvent current = Del_Event;
+                DelEvent expected;
                 do
                 {
-                    delEvent2 = delEvent;
-                    DelEvent value2 = (DelEvent)Delegate.Combine(delEvent2, value);
-                    delEvent = Interlocked.CompareExchange(ref Del_Event, value2, delEvent2);
+                    expected = current;
+                    DelEvent changed = (DelEvent)Delegate.Combine(expected, value);
+                    current = Interlocked.CompareExchange(ref Del_Event, changed, expected);
                 }
-                while ((object)delEvent != delEvent2);
+                while ((object)current != expected);
             }
             remove
             {
-                DelEvent delEvent = Del_Event;
-                DelEvent delEvent2;
+                DelEvent current = Del_Event;
+                DelEvent expected;
                 do
                 {
-                    delEvent2 = delEvent;
-                    DelEvent value2 = (DelEvent)Delegate.Remove(delEvent2, value);
-                    delEvent = Interlocked.CompareExchange(ref Del_Event, value2, delEvent2);
+                    expected = current;
+                    DelEvent changed = (DelEvent)Delegate.Remove(expected, value);
+                    current = Interlocked.CompareExchange(ref Del_Event, changed, expected);
                 }
-                while ((object)delEvent != delEvent2);
+                while ((object)current != expected);
             }
         }
         /// <summary>
