@@ -46,7 +46,7 @@ namespace Tests.CommunicationLibrary
                 peer.Send(Encoding.UTF8.GetBytes("{\"ret\":5}"));
                 Thread.Sleep(300);
 
-                string msg = JsonConvert.SerializeObject(new EventParamInfo { actId = BuryingPointType.BP_103, IsSuccess = false, UserId = 7 });
+                string msg = JsonConvert.SerializeObject(new EventParamInfo { actId = BuryingPointType.ToolGameRelease, IsSuccess = false, UserId = 7 });
                 client.SendMsg(msg, "7", "2.0");
                 string first = Receive(peer);
                 JObject ev = Packet(first);

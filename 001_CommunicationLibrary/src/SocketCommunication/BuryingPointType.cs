@@ -11,7 +11,6 @@ namespace CommunicationLibrary.SocketCommunication
 		注册打开 = ToolRegist,
 		ToolNewProject,
 		ToolGameRelease,
-		BP_103 = ToolGameRelease,
 		ToolNoneData,
 		ToolLogout,
 		ToolReLogin,

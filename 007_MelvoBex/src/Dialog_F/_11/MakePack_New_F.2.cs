@@ -1463,7 +1463,7 @@ namespace MelvoBex.Dialog_F._11
 
                     EventParamInfo eventParamInfo = new EventParamInfo();
                     //埋点类型
-                    eventParamInfo.actId = CommunicationLibrary.SocketCommunication.BuryingPointType.BP_103;
+                    eventParamInfo.actId = CommunicationLibrary.SocketCommunication.BuryingPointType.ToolGameRelease;
                     //是否发布成功
                     eventParamInfo.IsSuccess = b;
                     //参数的意思分别为：发布类型（0:联机发布，1:单机发布）、是否仅发布近修改的文件、使用的花币值、是否填写封面图片
