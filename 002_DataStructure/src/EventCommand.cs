@@ -50,9 +50,9 @@ namespace DataStructure
             code = (EventID)read.ReadInt();
             indent = read.ReadInt();
             // A count of zero gives an empty argument array rather than null.
-            int num = read.ReadInt();
-            parameter = new string[num];
-            for (int i = 0; i < num; i++)
+            int count = read.ReadInt();
+            parameter = new string[count];
+            for (int i = 0; i < count; i++)
                 parameter[i] = read.ReadString();
         }
         /// <summary>

@@ -87,9 +87,9 @@ namespace DataStructure
             // The leading int is the record length that ReadObj uses to cut out the nested
             // FileName block.
             backPic = new FileName(read.ReadObj(read.ReadInt()));
-            int len2 = read.ReadInt();
-            buttonsEx = new AvgButtonIndex[len2];
-            for (int i = 0; i < len2; i++)
+            int count = read.ReadInt();
+            buttonsEx = new AvgButtonIndex[count];
+            for (int i = 0; i < count; i++)
             {
                 buttonsEx[i] = new AvgButtonIndex(read.ReadObj(read.ReadInt()));
             }

@@ -39,8 +39,8 @@ namespace DataStructure
             data = new List<Str>();
             // Entry count, then each Str as its own length-prefixed block; a count of zero yields
             // an empty list.
-            int len2 = read.ReadInt();
-            for (int i=0;i<len2;i++)
+            int count = read.ReadInt();
+            for (int i=0;i<count;i++)
             {
                 data.Add(new Str(read.ReadObj(read.ReadInt())));
             }

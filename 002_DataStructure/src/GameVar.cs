@@ -71,8 +71,8 @@ namespace DataStructure
         {
             data = new List<var>();
             // Entry count, then one length-prefixed var block per entry.
-            int len2 = read.ReadInt();
-            for (int i = 0; i < len2; i++)
+            int count = read.ReadInt();
+            for (int i = 0; i < count; i++)
             {
                 data.Add(new var(read.ReadObj(read.ReadInt())));
             }

@@ -321,8 +321,8 @@ namespace DataStructure
             // The count comes from the data. An empty list reads fine here, but any later getter
             // call will throw on it.
             this.buttons = new List<AvgButton>();
-            int num = read.ReadInt();
-            for (int i = 0; i < num; i++)
+            int count = read.ReadInt();
+            for (int i = 0; i < count; i++)
             {
                 this.buttons.Add(new AvgButton(read.ReadObj(read.ReadInt())));
             }
@@ -336,8 +336,8 @@ namespace DataStructure
             // appended after them.
             try
             {
-                num = read.ReadInt();
-                for (int i = 0; i < num; i++)
+                count = read.ReadInt();
+                for (int i = 0; i < count; i++)
                 {
                     this.cUIList.Add(new CustomUIData(read.ReadObj(read.ReadInt())));
                 }
@@ -369,8 +369,8 @@ namespace DataStructure
             this.fBtnList = new List<FloatButtonData>();
             try
             {
-                int num = read.ReadInt();
-                for (int i = 0; i < num; i++)
+                int count = read.ReadInt();
+                for (int i = 0; i < count; i++)
                 {
                     // FloatButtonData reads itself straight from the stream, with no length
                     // prefix, unlike the objects in the main record.
