@@ -287,27 +287,27 @@ namespace TitleTool
             // swap, the loop retries with the newer value. This behaves like a default event.
             add
             {
-                MouseEventHandler mouseDownEvent = this.MouseDownEvent;
-                MouseEventHandler mouseDownEvent1;
+                MouseEventHandler current = this.MouseDownEvent;
+                MouseEventHandler expected;
                 do
                 {
-                    mouseDownEvent1 = mouseDownEvent;
-                    mouseDownEvent = System.Threading.Interlocked.CompareExchange<MouseEventHandler>(ref this.MouseDownEvent, mouseDownEvent1 + value, mouseDownEvent1);
+                    expected = current;
+                    current = System.Threading.Interlocked.CompareExchange<MouseEventHandler>(ref this.MouseDownEvent, expected + value, expected);
                 }
-                while (mouseDownEvent != mouseDownEvent1);
+                while (current != expected);
             }
             // The same retry loop for unsubscribing. Removing a handler that was never added
             // leaves the list unchanged.
             remove
             {
-                MouseEventHandler mouseDownEvent = this.MouseDownEvent;
-                MouseEventHandler mouseDownEvent1;
+                MouseEventHandler current = this.MouseDownEvent;
+                MouseEventHandler expected;
                 do
                 {
-                    mouseDownEvent1 = mouseDownEvent;
-                    mouseDownEvent = System.Threading.Interlocked.CompareExchange<MouseEventHandler>(ref this.MouseDownEvent, mouseDownEvent1 - value, mouseDownEvent1);
+                    expected = current;
+                    current = System.Threading.Interlocked.CompareExchange<MouseEventHandler>(ref this.MouseDownEvent, expected - value, expected);
                 }
-                while (mouseDownEvent != mouseDownEvent1);
+                while (current != expected);
             }
         }
         protected virtual void OnMouseDown(object sender, MouseEventArgs e)
@@ -323,25 +323,25 @@ namespace TitleTool
         {
             add
             {
-                EventHandler mouseLeaveEvent = this.MouseLeaveEvent;
-                EventHandler mouseLeaveEvent1;
+                EventHandler current = this.MouseLeaveEvent;
+                EventHandler expected;
                 do
                 {
-                    mouseLeaveEvent1 = mouseLeaveEvent;
-                    mouseLeaveEvent = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.MouseLeaveEvent, mouseLeaveEvent1 + value, mouseLeaveEvent1);
+                    expected = current;
+                    current = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.MouseLeaveEvent, expected + value, expected);
                 }
-                while (mouseLeaveEvent != mouseLeaveEvent1);
+                while (current != expected);
             }
             remove
             {
-                EventHandler mouseLeaveEvent = this.MouseLeaveEvent;
-                EventHandler mouseLeaveEvent1;
+                EventHandler current = this.MouseLeaveEvent;
+                EventHandler expected;
                 do
                 {
-                    mouseLeaveEvent1 = mouseLeaveEvent;
-                    mouseLeaveEvent = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.MouseLeaveEvent, mouseLeaveEvent1 - value, mouseLeaveEvent1);
+                    expected = current;
+                    current = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.MouseLeaveEvent, expected - value, expected);
                 }
-                while (mouseLeaveEvent != mouseLeaveEvent1);
+                while (current != expected);
             }
         }
         /// <summary>
@@ -364,25 +364,25 @@ namespace TitleTool
         {
             add
             {
-                MouseEventHandler mouseMoveEvent = this.MouseMoveEvent;
-                MouseEventHandler mouseMoveEvent1;
+                MouseEventHandler current = this.MouseMoveEvent;
+                MouseEventHandler expected;
                 do
                 {
-                    mouseMoveEvent1 = mouseMoveEvent;
-                    mouseMoveEvent = System.Threading.Interlocked.CompareExchange<MouseEventHandler>(ref this.MouseMoveEvent, mouseMoveEvent1 + value, mouseMoveEvent1);
+                    expected = current;
+                    current = System.Threading.Interlocked.CompareExchange<MouseEventHandler>(ref this.MouseMoveEvent, expected + value, expected);
                 }
-                while (mouseMoveEvent != mouseMoveEvent1);
+                while (current != expected);
             }
             remove
             {
-                MouseEventHandler mouseMoveEvent = this.MouseMoveEvent;
-                MouseEventHandler mouseMoveEvent1;
+                MouseEventHandler current = this.MouseMoveEvent;
+                MouseEventHandler expected;
                 do
                 {
-                    mouseMoveEvent1 = mouseMoveEvent;
-                    mouseMoveEvent = System.Threading.Interlocked.CompareExchange<MouseEventHandler>(ref this.MouseMoveEvent, mouseMoveEvent1 - value, mouseMoveEvent1);
+                    expected = current;
+                    current = System.Threading.Interlocked.CompareExchange<MouseEventHandler>(ref this.MouseMoveEvent, expected - value, expected);
                 }
-                while (mouseMoveEvent != mouseMoveEvent1);
+                while (current != expected);
             }
         }
         protected virtual void OnMouseMove(object sender, MouseEventArgs e)

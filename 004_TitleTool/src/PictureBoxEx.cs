@@ -123,27 +123,27 @@ namespace TitleTool
         {
             add
             {
-                SelectionChangedHandle handle;
-                SelectionChangedHandle handle2 = this.selectionChangedHandler;
+                SelectionChangedHandle expected;
+                SelectionChangedHandle current = this.selectionChangedHandler;
                 do
                 {
-                    handle = handle2;
-                    SelectionChangedHandle handle3 = (SelectionChangedHandle)System.Delegate.Combine(handle, value);
-                    handle2 = System.Threading.Interlocked.CompareExchange<SelectionChangedHandle>(ref this.selectionChangedHandler, handle3, handle);
+                    expected = current;
+                    SelectionChangedHandle updated = (SelectionChangedHandle)System.Delegate.Combine(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange<SelectionChangedHandle>(ref this.selectionChangedHandler, updated, expected);
                 }
-                while ((handle2 != handle));
+                while ((current != expected));
             }
             remove
             {
-                SelectionChangedHandle handle;
-                SelectionChangedHandle handle2 = this.selectionChangedHandler;
+                SelectionChangedHandle expected;
+                SelectionChangedHandle current = this.selectionChangedHandler;
                 do
                 {
-                    handle = handle2;
-                    SelectionChangedHandle handle3 = (SelectionChangedHandle)System.Delegate.Remove(handle, value);
-                    handle2 = System.Threading.Interlocked.CompareExchange<SelectionChangedHandle>(ref this.selectionChangedHandler, handle3, handle);
+                    expected = current;
+                    SelectionChangedHandle updated = (SelectionChangedHandle)System.Delegate.Remove(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange<SelectionChangedHandle>(ref this.selectionChangedHandler, updated, expected);
                 }
-                while ((handle2 != handle));
+                while ((current != expected));
             }
         }
         private void OnSelected(object selected)

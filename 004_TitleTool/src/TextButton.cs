@@ -23,27 +23,27 @@ namespace TitleTool
         {
             add
             {
-                EventHandler handler;
-                EventHandler handler2 = this.clickHandler;
+                EventHandler expected;
+                EventHandler current = this.clickHandler;
                 do
                 {
-                    handler = handler2;
-                    EventHandler handler3 = (EventHandler)System.Delegate.Combine(handler, value);
-                    handler2 = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.clickHandler, handler3, handler);
+                    expected = current;
+                    EventHandler updated = (EventHandler)System.Delegate.Combine(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.clickHandler, updated, expected);
                 }
-                while ((handler2 != handler));
+                while ((current != expected));
             }
             remove
             {
-                EventHandler handler;
-                EventHandler handler2 = this.clickHandler;
+                EventHandler expected;
+                EventHandler current = this.clickHandler;
                 do
                 {
-                    handler = handler2;
-                    EventHandler handler3 = (EventHandler)System.Delegate.Remove(handler, value);
-                    handler2 = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.clickHandler, handler3, handler);
+                    expected = current;
+                    EventHandler updated = (EventHandler)System.Delegate.Remove(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.clickHandler, updated, expected);
                 }
-                while ((handler2 != handler));
+                while ((current != expected));
             }
         }
 
