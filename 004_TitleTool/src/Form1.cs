@@ -1030,18 +1030,18 @@ namespace TitleTool
 					else
 					{
 						DeleteNode((ImageViewEx)selectedNode.Tag);
-						ImageViewEx imgI2 = (ImageViewEx)selectedNode.Tag;
-						listIdx = ivgp.Members.IndexOf(imgI2);
-						imgI2.ZIndex = ((ItemContainer)items.Tag).ZIndex;
-						ImageView iv = pictureBoxEx1.getImageView(imgI2);
-						TreeNode treenode2 = new TreeNode();
-						ImageViewEx imgEx2 = pictureBoxEx1.getImageViewEx(iv, true, false);
-						treenode2.Tag = imgEx2;
-						treenode2.Text = iv.Name;
-						treenode2.Checked = iv.Visible;
-						dicItemContainer.Add(imgEx2, treenode2);
-						parentNode.Nodes.Insert(index, treenode2);
-						ivgp.Members[listIdx] = imgEx2;
+						ImageViewEx imgI = (ImageViewEx)selectedNode.Tag;
+						listIdx = ivgp.Members.IndexOf(imgI);
+						imgI.ZIndex = ((ItemContainer)items.Tag).ZIndex;
+						ImageView iv = pictureBoxEx1.getImageView(imgI);
+						TreeNode treenode = new TreeNode();
+						ImageViewEx imgEx = pictureBoxEx1.getImageViewEx(iv, true, false);
+						treenode.Tag = imgEx;
+						treenode.Text = iv.Name;
+						treenode.Checked = iv.Visible;
+						dicItemContainer.Add(imgEx, treenode);
+						parentNode.Nodes.Insert(index, treenode);
+						ivgp.Members[listIdx] = imgEx;
 					}
 					bool itemsIstext = items.Tag is TextImageEx;
 					if (itemsIstext)
@@ -1064,18 +1064,18 @@ namespace TitleTool
 					else
 					{
 						DeleteNode((ImageViewEx)items.Tag);
-						ImageViewEx imgI2 = (ImageViewEx)items.Tag;
-						listIdx = ivgp.Members.IndexOf(imgI2);
-						imgI2.ZIndex = currentZindex;
-						ImageView iv = pictureBoxEx1.getImageView(imgI2);
-						TreeNode treenode2 = new TreeNode();
-						ImageViewEx imgEx2 = pictureBoxEx1.getImageViewEx(iv, true, false);
-						treenode2.Tag = imgEx2;
-						treenode2.Text = iv.Name;
-						treenode2.Checked = iv.Visible;
-						dicItemContainer.Add(imgEx2, treenode2);
-						parentNode.Nodes.Insert(index, treenode2);
-						ivgp.Members[listIdx] = imgEx2;
+						ImageViewEx imgI = (ImageViewEx)items.Tag;
+						listIdx = ivgp.Members.IndexOf(imgI);
+						imgI.ZIndex = currentZindex;
+						ImageView iv = pictureBoxEx1.getImageView(imgI);
+						TreeNode treenode = new TreeNode();
+						ImageViewEx imgEx = pictureBoxEx1.getImageViewEx(iv, true, false);
+						treenode.Tag = imgEx;
+						treenode.Text = iv.Name;
+						treenode.Checked = iv.Visible;
+						dicItemContainer.Add(imgEx, treenode);
+						parentNode.Nodes.Insert(index, treenode);
+						ivgp.Members[listIdx] = imgEx;
 						pictureBoxEx1.Invalidate();
 					}
 				}
@@ -1998,13 +1998,13 @@ namespace TitleTool
 					// Each member is selected as it is added so its own members nest under it. A
 					// non-group member stays selected, and AddNode then inserts into that member's
 					// parent, which is the same group.
-					foreach (ItemContainer ivg2 in pictureBoxEx1.Tdc.FontGroup.Members.ToList())
+					foreach (ItemContainer member in pictureBoxEx1.Tdc.FontGroup.Members.ToList())
 					{
-						ivg2.Parent = pictureBoxEx1;
-						AddNode(ivg2, isSelect: true);
-						if (ivg2 is ImageViewGroupEx)
+						member.Parent = pictureBoxEx1;
+						AddNode(member, isSelect: true);
+						if (member is ImageViewGroupEx)
 						{
-							((ImageViewGroupEx)ivg2).Members.ToList().ForEach(delegate(ItemContainer ivg)
+							((ImageViewGroupEx)member).Members.ToList().ForEach(delegate(ItemContainer ivg)
 							{
 								ivg.Parent = pictureBoxEx1;
 								AddNode(ivg, isSelect: false, isclearSelect: false);
@@ -2021,13 +2021,13 @@ namespace TitleTool
 					pictureBoxEx1.Tdc.BtnGroup.Visible = true;
 					pictureBoxEx1.Tdc.BtnGroup.Parent = pictureBoxEx1;
 					TreeNode btnNode = AddNode(pictureBoxEx1.Tdc.BtnGroup, isSelect: true);
-					foreach (ItemContainer ivg3 in pictureBoxEx1.Tdc.BtnGroup.Members.ToList())
+					foreach (ItemContainer member in pictureBoxEx1.Tdc.BtnGroup.Members.ToList())
 					{
-						ivg3.Parent = pictureBoxEx1;
-						AddNode(ivg3, isSelect: true);
-						if (ivg3 is ImageViewGroupEx)
+						member.Parent = pictureBoxEx1;
+						AddNode(member, isSelect: true);
+						if (member is ImageViewGroupEx)
 						{
-							((ImageViewGroupEx)ivg3).Members.ToList().ForEach(delegate(ItemContainer ivg)
+							((ImageViewGroupEx)member).Members.ToList().ForEach(delegate(ItemContainer ivg)
 							{
 								ivg.Parent = pictureBoxEx1;
 								AddNode(ivg, isSelect: false, isclearSelect: false);
@@ -2082,11 +2082,11 @@ namespace TitleTool
 					}
 					else if (ivgp.Ishalflist)
 					{
-						foreach (ItemContainer childMem2 in ivgp.Members)
+						foreach (ItemContainer childMem in ivgp.Members)
 						{
-							if (childMem2 is ImageViewEx)
+							if (childMem is ImageViewEx)
 							{
-								if (isExists(childMem2.Name) && childMem2.Name.ToLower().IndexOf("logo") == -1)
+								if (isExists(childMem.Name) && childMem.Name.ToLower().IndexOf("logo") == -1)
 								{
 									MessageBox.Show("立绘组中图层名字要求为中文名，请检查后修改。", "提示");
 									return;
@@ -2150,8 +2150,8 @@ namespace TitleTool
 			}
 			else if (treeView1.SelectedNode.Parent != null && treeView1.SelectedNode.Parent.Tag is ImageViewGroupEx)
 			{
-				ImageViewGroupEx ivgpt2 = (ImageViewGroupEx)treeView1.SelectedNode.Parent.Tag;
-				if (ivgpt2.Isbtnlist && ivgpt2.CanAdd)
+				ImageViewGroupEx ivgpt = (ImageViewGroupEx)treeView1.SelectedNode.Parent.Tag;
+				if (ivgpt.Isbtnlist && ivgpt.CanAdd)
 				{
 					// Selecting the parent makes the group move below act on the whole button
 					// subgroup.
@@ -2542,11 +2542,11 @@ namespace TitleTool
 					{
 						continue;
 					}
-					ImageViewGroupEx imgGroup2 = (ImageViewGroupEx)node.Tag;
-					if (imgGroup2.Isfontlist && !imgGroup2.CanAdd)
+					ImageViewGroupEx imgGroup = (ImageViewGroupEx)node.Tag;
+					if (imgGroup.Isfontlist && !imgGroup.CanAdd)
 					{
 						fontNode = node;
-						imgGroup2.AddItem(newGroup);
+						imgGroup.AddItem(newGroup);
 						treeView1.SelectedNode = node;
 						newGroup.Parent = pictureBoxEx1;
 						TreeNode tn = AddNode(newGroup, isSelect: true);
@@ -2725,9 +2725,9 @@ namespace TitleTool
 						node.Checked = true;
 						foreach (ItemContainer child in imgGroup.Members)
 						{
-							ImageViewEx img2 = (ImageViewEx)child;
-							img2.parentVisible = imgGroup.Visible;
-							img2.Visible = true;
+							ImageViewEx img = (ImageViewEx)child;
+							img.parentVisible = imgGroup.Visible;
+							img.Visible = true;
 						}
 						tn = node;
 						// Tree nodes sit in reverse order of addition, so the first node gets the
@@ -2735,11 +2735,11 @@ namespace TitleTool
 						// "ABC" left to right. Trim removes only outer spaces; inner spaces count
 						// as characters.
 						int cI = text.Length - 1;
-						foreach (TreeNode child2 in node.Nodes)
+						foreach (TreeNode childNode in node.Nodes)
 						{
-							if (child2.Tag is TextImageEx)
+							if (childNode.Tag is TextImageEx)
 							{
-								TextImageEx timg = (TextImageEx)child2.Tag;
+								TextImageEx timg = (TextImageEx)childNode.Tag;
 								timg.Text = text.Substring(cI, 1);
 								cI--;
 							}
@@ -2748,10 +2748,10 @@ namespace TitleTool
 					}
 					imgGroup.Visible = false;
 					node.Checked = false;
-					foreach (ItemContainer child3 in imgGroup.Members)
+					foreach (ItemContainer child in imgGroup.Members)
 					{
-						ImageViewEx img3 = (ImageViewEx)child3;
-						img3.parentVisible = imgGroup.Visible;
+						ImageViewEx img = (ImageViewEx)child;
+						img.parentVisible = imgGroup.Visible;
 					}
 				}
 			}
