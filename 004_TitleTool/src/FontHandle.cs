@@ -279,7 +279,7 @@ namespace TitleTool
             // little larger than the font's point size.
             Size size = TextRenderer.MeasureText(text, font);
             GraphicsPath path = new GraphicsPath();
-            path.AddString(text, font.FontFamily, (int)font.Style, (float)size.Height, rect, StringFormat.GenericDefault);
+            path.AddString(text, font.FontFamily, (int)font.Style, size.Height, rect, StringFormat.GenericDefault);
             g.SmoothingMode = SmoothingMode.HighQuality;
             // The outline is drawn before the fill, so the fill covers the inner half of the pen
             // and only the outer half of borderWidth shows.

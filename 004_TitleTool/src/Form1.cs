@@ -1538,7 +1538,7 @@ namespace TitleTool
 				{
 					// The target size is the larger of the scaled width and height. For example,
 					// 120x130 at zoom 0.5 gives max(60, 65) = 65.
-					img2 = ImageHandle.MakeThumbnail(img, Math.Max((float)textImg.ImageOriginalSize.Width * pictureBoxEx1.ZoomX, (float)textImg.ImageOriginalSize.Height * pictureBoxEx1.ZoomY));
+					img2 = ImageHandle.MakeThumbnail(img, Math.Max(textImg.ImageOriginalSize.Width * pictureBoxEx1.ZoomX, textImg.ImageOriginalSize.Height * pictureBoxEx1.ZoomY));
 				}
 				if (textImg != null)
 				{
@@ -1556,7 +1556,7 @@ namespace TitleTool
 							{
 								if (img2 == null)
 								{
-									img2 = ImageHandle.MakeThumbnail(img, Math.Max((float)img3.ImageOriginalSize.Width * pictureBoxEx1.ZoomX, (float)img3.ImageOriginalSize.Height * pictureBoxEx1.ZoomY));
+									img2 = ImageHandle.MakeThumbnail(img, Math.Max(img3.ImageOriginalSize.Width * pictureBoxEx1.ZoomX, img3.ImageOriginalSize.Height * pictureBoxEx1.ZoomY));
 								}
 								((TextImageEx)img3).LiberalArtsImage = img2;
 							}
@@ -1843,11 +1843,11 @@ namespace TitleTool
 			// The smaller scale factor wins, so the other side is recomputed from it.
 			if (swidth < sheight)
 			{
-				height = (int)((float)view.Image.Height * swidth);
+				height = (int)(view.Image.Height * swidth);
 			}
 			else
 			{
-				width = (int)((float)view.Image.Width * sheight);
+				width = (int)(view.Image.Width * sheight);
 			}
 			// MakeSmallImage takes height before width.
 			Bitmap bitmap = (Bitmap)ImageHandle.MakeSmallImage(view.Image, height, width);
@@ -2527,7 +2527,7 @@ namespace TitleTool
 				// Centers the title horizontally in project space. With a width of 960 and font
 				// size 120, three characters take 360, so they start at 300 and sit at 300, 420
 				// and 540, all at y = 80.
-				int strX = ((int)((float)pictureBoxEx1.Width / pictureBoxEx1.ZoomX) - strWidth) / 2;
+				int strX = ((int)(pictureBoxEx1.Width / pictureBoxEx1.ZoomX) - strWidth) / 2;
 				List<TextImageEx> imgList = new List<TextImageEx>();
 				for (int j = 0; j < text.Length; j++)
 				{

@@ -391,7 +391,7 @@ namespace TitleTool
                         if (pR < 0) pR = 0;
                         if (pR > 255) pR = 255;
 
-                        double pG = (double)c.G / 255.0;
+                        double pG = c.G / 255.0;
                         pG -= 0.5;
                         pG *= contrast;
                         pG += 0.5;
@@ -399,7 +399,7 @@ namespace TitleTool
                         if (pG < 0) pG = 0;
                         if (pG > 255) pG = 255;
 
-                        double pB = (double)c.B / 255.0;
+                        double pB = c.B / 255.0;
                         pB -= 0.5;
                         pB *= contrast;
                         pB += 0.5;

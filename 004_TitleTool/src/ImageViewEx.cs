@@ -389,11 +389,11 @@ namespace TitleTool
 
             if (p < p2)
             {
-                return new Size(maxWidth, (int)((double)sourceHeight * p));
+                return new Size(maxWidth, (int)(sourceHeight * p));
             }
             else if (p > p2)
             {
-                return new Size((int)((double)sourceWidht * p2), maxHeight);
+                return new Size((int)(sourceWidht * p2), maxHeight);
             }
             else
             {
