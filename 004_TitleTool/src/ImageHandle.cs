@@ -531,7 +531,7 @@ namespace TitleTool
                 {
                     for (int y = 0; y < height - 1; y++)
                     {
-                        int r = 0, g = 0, b = 0, tValue1 = 0;
+                        int r = 0, g = 0, b = 0, alpha = 0;
                         pixel = newImg.GetPixel(x, y);
                         pixelNext = newImg.GetPixel(x + 1, y + 1);
                         // The diagonal difference is offset by 128, so flat areas become mid-gray;
@@ -540,10 +540,10 @@ namespace TitleTool
                         r = Math.Abs(pixel.R - pixelNext.R + 128);
                         g = Math.Abs(pixel.G - pixelNext.G + 128);
                         b = Math.Abs(pixel.B - pixelNext.B + 128);
-                        tValue1 = pixel.A;
+                        alpha = pixel.A;
                         // Fully transparent pixels stay transparent; every other pixel gets the
                         // opacity argument.
-                        if (tValue1 == 0) opacity = tValue1; else opacity = tValue;
+                        if (alpha == 0) opacity = alpha; else opacity = tValue;
                         if (r > 255)
                             r = 255;
                         if (r < 0)
@@ -583,7 +583,7 @@ namespace TitleTool
                 Color pixel;
                 // 3x3 Gaussian-style weights that sum to 16, which is why the totals are divided
                 // by 16.
-                int[] pixel3 = new int[] { 1, 2, 1, 2, 4, 2, 1, 2, 1 };
+                int[] weights = new int[] { 1, 2, 1, 2, 4, 2, 1, 2, 1 };
                 for (int x = 1; x < width - 1; x++)
                 {
                     for (int y = 1; y < height - 1; y++)
@@ -597,9 +597,9 @@ namespace TitleTool
                                 // (x-1, y-1), so later windows partly read already-smoothed
                                 // pixels.
                                 pixel = newImg.GetPixel(x + j, y + i);
-                                r = r + pixel.R * pixel3[n];
-                                g = g + pixel.G * pixel3[n];
-                                b = b + pixel.B * pixel3[n];
+                                r = r + pixel.R * weights[n];
+                                g = g + pixel.G * weights[n];
+                                b = b + pixel.B * weights[n];
                                 n++;
                             }
                         }
@@ -639,7 +639,7 @@ namespace TitleTool
                 Bitmap newImg = (Bitmap)img.Clone();
                 Color pixel, tempPixel;
                 // The weights sum to 1, so flat areas keep their color and edges are amplified.
-                int[] pixel3 = new int[] { -1, -1, -1, -1, 9, -1, -1, -1, -1 };
+                int[] weights = new int[] { -1, -1, -1, -1, 9, -1, -1, -1, -1 };
                 for (int x = 1; x < width - 1; x++)
                 {
                     for (int y = 1; y < height - 1; y++)
@@ -650,9 +650,9 @@ namespace TitleTool
                             for (int j = -1; j <= 1; j++)
                             {
                                 tempPixel = newImg.GetPixel(x + j, y + i);
-                                r = r + tempPixel.R * pixel3[n];
-                                g = g + tempPixel.G * pixel3[n];
-                                b = b + tempPixel.B * pixel3[n];
+                                r = r + tempPixel.R * weights[n];
+                                g = g + tempPixel.G * weights[n];
+                                b = b + tempPixel.B * weights[n];
                                 n++;
                                 // alpha is overwritten on each pass, so only the bottom-right
                                 // neighbour decides the final value.
@@ -792,11 +792,11 @@ namespace TitleTool
                 {
                     for (int y = 0; y < height - 1; y++)
                     {
-                        int num = tempRandom.Next(123456);
+                        int randomValue = tempRandom.Next(123456);
                         // Both coordinates use the same offset 0..18, so pixels are sampled along
                         // a diagonal and clamped to the edge.
-                        int xx = x + num % 19;
-                        int yy = y + num % 19;
+                        int xx = x + randomValue % 19;
+                        int yy = y + randomValue % 19;
                         if (xx >= width)
                             xx = width - 1;
                         if (yy >= height)
