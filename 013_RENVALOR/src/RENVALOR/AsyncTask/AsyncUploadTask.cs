@@ -114,10 +114,10 @@ namespace RENVALOR.AsyncTask
                 string obj = (string)ret["objectname"];
                 string sign = (string)ret["sign"];
                 string date = (string)ret["date"];
-                bool flg = _data != null
+                bool uploaded = _data != null
                     ? MiniOSS.put_object(bkt, obj, _data, sign, date, new MiniOSS.UploadProgressNotify(onUploadNotify), new MiniOSS.BreakCheck(onBreakCheck), null)
                     : MiniOSS.put_object(bkt, obj, _localPath, sign, date, new MiniOSS.UploadProgressNotify(onUploadNotify), new MiniOSS.BreakCheck(onBreakCheck));
-                if (!flg)
+                if (!uploaded)
                 {
                     if (_stop)
                         return;
