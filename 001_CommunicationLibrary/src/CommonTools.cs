@@ -197,8 +197,7 @@ namespace CommunicationLibrary
         {
             // Seconds since the Unix epoch in UTC, rounded to the nearest second by
             // Convert.ToInt64, returned as a decimal string.
-            var ts = Convert.ToInt64((DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, 0)).TotalSeconds).ToString();
-            return ts;
+            return Convert.ToInt64((DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, 0)).TotalSeconds).ToString();
         }
 
         #endregion

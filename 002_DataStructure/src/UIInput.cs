@@ -139,8 +139,7 @@ namespace DataStructure
 				Files.Add (new FileItem (read.ReadObj (read.ReadInt ())));
 			}
 			//判断读取是否结束
-			bool isRead = read.isReadEnd ();
-			if (!isRead) {
+			if (!read.isReadEnd ()) {
 				gameVar = new GameVar (read.ReadObj (read.ReadInt ()));
 				gameVarEx = new GameVar (read.ReadObj (read.ReadInt ()));
 				gameStr = new GameStr (read.ReadObj (read.ReadInt ()));

@@ -1956,8 +1956,7 @@ namespace TitleTool
 			openFileDialog1.Filter = "橙光封面模板|*.ovg";
 			if (openFileDialog1.ShowDialog() == DialogResult.OK)
 			{
-				bool result = pictureBoxEx1.DeserializeChildren(openFileDialog1.FileName, ImportAll: true);
-				if (!result)
+				if (!pictureBoxEx1.DeserializeChildren(openFileDialog1.FileName, ImportAll: true))
 				{
 					MessageBox.Show("导入失败。", "提示");
 					return;
