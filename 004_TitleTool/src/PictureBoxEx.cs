@@ -128,8 +128,8 @@ namespace TitleTool
                 do
                 {
                     expected = current;
-                    SelectionChangedHandle updated = (SelectionChangedHandle)System.Delegate.Combine(expected, value);
-                    current = System.Threading.Interlocked.CompareExchange<SelectionChangedHandle>(ref this.selectionChangedHandler, updated, expected);
+                    SelectionChangedHandle changed = (SelectionChangedHandle)System.Delegate.Combine(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange<SelectionChangedHandle>(ref this.selectionChangedHandler, changed, expected);
                 }
                 while ((current != expected));
             }
@@ -140,8 +140,8 @@ namespace TitleTool
                 do
                 {
                     expected = current;
-                    SelectionChangedHandle updated = (SelectionChangedHandle)System.Delegate.Remove(expected, value);
-                    current = System.Threading.Interlocked.CompareExchange<SelectionChangedHandle>(ref this.selectionChangedHandler, updated, expected);
+                    SelectionChangedHandle changed = (SelectionChangedHandle)System.Delegate.Remove(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange<SelectionChangedHandle>(ref this.selectionChangedHandler, changed, expected);
                 }
                 while ((current != expected));
             }

@@ -28,8 +28,8 @@ namespace TitleTool
                 do
                 {
                     expected = current;
-                    EventHandler updated = (EventHandler)System.Delegate.Combine(expected, value);
-                    current = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.clickHandler, updated, expected);
+                    EventHandler changed = (EventHandler)System.Delegate.Combine(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.clickHandler, changed, expected);
                 }
                 while ((current != expected));
             }
@@ -40,8 +40,8 @@ namespace TitleTool
                 do
                 {
                     expected = current;
-                    EventHandler updated = (EventHandler)System.Delegate.Remove(expected, value);
-                    current = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.clickHandler, updated, expected);
+                    EventHandler changed = (EventHandler)System.Delegate.Remove(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.clickHandler, changed, expected);
                 }
                 while ((current != expected));
             }
