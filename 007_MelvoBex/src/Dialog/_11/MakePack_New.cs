@@ -342,17 +342,17 @@ namespace MelvoBex.Dialog._11
                 cboActivity.Items.Clear();
                 cboActivity.Items.Add("无");
                 signEnActivity.Clear();
-                int num = 0;
+                int worldIndex = 0;
                 for (int i = 0; i < workList.Count; i++)
                 {
                     if (workList[i]["status"].ToString() == "10" && workList[i]["tname"].ToString() != "基本")
                     {
                         if (workList[i]["tname"].ToString() != "小说")
                         {
-                            worldText[num].worldTextLabel.Text = workList[i]["tname"].ToString();
-                            worldText[num].name = workList[i]["tname"].ToString();
+                            worldText[worldIndex].worldTextLabel.Text = workList[i]["tname"].ToString();
+                            worldText[worldIndex].name = workList[i]["tname"].ToString();
                             worldHash.Add(workList[i]);
-                            num++;
+                            worldIndex++;
                         }
                     }
                     else if (workList[i]["status"].ToString() == "9")
@@ -391,10 +391,10 @@ namespace MelvoBex.Dialog._11
                     using (StreamReader sr = new StreamReader(TempVar.ProjectPath + "\\ORG.tag", Encoding.UTF8))
                     {
                         string line;
-                        int num = 0;
+                        int lineIndex = 0;
                         while ((line = sr.ReadLine()) != null)
                         {
-                            switch (num)
+                            switch (lineIndex)
                             {
                                 case 0:
                                     gindex = line;
@@ -414,7 +414,7 @@ namespace MelvoBex.Dialog._11
                                     this.writertags = line;
                                     break;
                             }
-                            num++;
+                            lineIndex++;
                         }
                     }
                 }
@@ -463,10 +463,10 @@ namespace MelvoBex.Dialog._11
                         }
                     }
                     panelCheckedTag.Controls.Clear();
-                    int num = 0;
+                    int labelIndex = 0;
                     foreach (string item in checkBoxCheckedText)
                     {
-                        this.labelCheckedText[num].Text = item;
+                        this.labelCheckedText[labelIndex].Text = item;
                         if (item.Length > 3)
                         {
                             foreach (char ch in item)
@@ -484,13 +484,13 @@ namespace MelvoBex.Dialog._11
                                     countChinese += 1;
                                 }
                             }
-                            labelCheckedText[num].Width = (countEnglish + countNumber + countChinese * 2) * 7 + 25;
+                            labelCheckedText[labelIndex].Width = (countEnglish + countNumber + countChinese * 2) * 7 + 25;
                             countEnglish = 0;
                             countNumber = 0;
                             countChinese = 0;
                         }
-                        panelCheckedTag.Controls.Add(labelCheckedText[num]);
-                        num++;
+                        panelCheckedTag.Controls.Add(labelCheckedText[labelIndex]);
+                        labelIndex++;
                     }
                     for (i = 0; i < labelCheckedText.Length; i++)
                     {
@@ -693,7 +693,7 @@ namespace MelvoBex.Dialog._11
                 {
                     tagHash = MelvoBex.Root.WebClass.jsonItemToHash(result["data"].ToString(), true);
 
-                    int num = 0;
+                    int checkBoxIndex = 0;
                     tagCount = tagHash.Count;
                     checkBox = new CheckBox[tagCount];
                     for (int i = 0; i < checkBox.Length; i++)
@@ -707,9 +707,9 @@ namespace MelvoBex.Dialog._11
                     foreach (Hashtable item in tagHash)
                     {
                         servertags.Add(item["tname"].ToString());
-                        panelTag.Controls.Add(checkBox[num]);
-                        checkBox[num].Text = item["tname"].ToString();
-                        num++;
+                        panelTag.Controls.Add(checkBox[checkBoxIndex]);
+                        checkBox[checkBoxIndex].Text = item["tname"].ToString();
+                        checkBoxIndex++;
                     }
                     for (int i = 0; i < checkBox.Length; i++)
                     {
@@ -1547,10 +1547,10 @@ namespace MelvoBex.Dialog._11
                     }
                 }
                 this.panelCheckedTag.Controls.Clear();
-                int num = 0;
+                int labelIndex = 0;
                 foreach (string item in this.checkBoxCheckedText)
                 {
-                    this.labelCheckedText[num].Text = item;
+                    this.labelCheckedText[labelIndex].Text = item;
                     if (item.Length > 3)
                     {
                         foreach (char ch in item)
@@ -1568,13 +1568,13 @@ namespace MelvoBex.Dialog._11
                                 countChinese += 1;
                             }
                         }
-                        labelCheckedText[num].Width = (countEnglish + countNumber + countChinese * 2) * 7 + 25;
+                        labelCheckedText[labelIndex].Width = (countEnglish + countNumber + countChinese * 2) * 7 + 25;
                         countEnglish = 0;
                         countNumber = 0;
                         countChinese = 0;
                     }
-                    this.panelCheckedTag.Controls.Add(this.labelCheckedText[num]);
-                    num++;
+                    this.panelCheckedTag.Controls.Add(this.labelCheckedText[labelIndex]);
+                    labelIndex++;
                 }
                 for (int i = 0; i < this.labelCheckedText.Length; i++)
                 {

@@ -94,19 +94,19 @@ namespace MelvoBex.Dialog._9
                 // Tag carries the attempt number, starting at 0 from CloudOpen_Load. Failures at
                 // Tag 0, 1 and 2 retry with 1, 2 and 3; a failure at Tag 3 closes the dialog, so
                 // at most four requests are sent.
-                int num2 = Convert.ToInt32(((TaskEvent)taskEventFetchurl).Task.Tag.ToString());
-                if (num2 >= 3)
+                int attempt = Convert.ToInt32(((TaskEvent)taskEventFetchurl).Task.Tag.ToString());
+                if (attempt >= 3)
                 {
                     int num3 = (int)MessageBox.Show("网络连接异常，请重新打开", "提示");
                     this.Close();
                 }
                 else
                 {
-                    int num4 = num2 + 1;
+                    int nextAttempt = attempt + 1;
                     AsyncFetchurlTaskCloud fetchurlTaskCloud = new AsyncFetchurlTaskCloud();
                     fetchurlTaskCloud.eventError += new TaskEventHandler(this.aftDownProjectCount_eventError);
                     fetchurlTaskCloud.eventSuccess += new TaskEventHandler(this.aftDownProjectCount_eventSuccess);
-                    fetchurlTaskCloud.Tag = (object)num4;
+                    fetchurlTaskCloud.Tag = (object)nextAttempt;
                     fetchurlTaskCloud.load(WebClass.BASE_CG_URL + "/interapi/project/v1/list/get_projectlist_count?sessionid=" + TempVar.uInfo.SessionId + "&source=0", "", false);
                 }
             }
@@ -150,8 +150,8 @@ namespace MelvoBex.Dialog._9
             Hashtable hashtable = WebClass.jsonToHash(((TaskEventFetchurl)t).content);
             if (hashtable[(object)"status"] != null)
             {// 找到状态
-                int num1 = (int)WebClass.JPropertyToObj(hashtable[(object)"status"], typeof(int));
-                if (num1 == 1)
+                int status = (int)WebClass.JPropertyToObj(hashtable[(object)"status"], typeof(int));
+                if (status == 1)
                 {
                     // The version data is flattened into one text by stripping brackets and line
                     // breaks, with "," appended so every record ends in "},". For example
@@ -292,34 +292,34 @@ namespace MelvoBex.Dialog._9
 
         private void pictureBox1_Click(object sender, EventArgs e)
         {
-            bool flag = false;
+            bool found = false;
             if (this.tBSearchProject.Text.Trim() == "")
                 return;
-            string str1 = this.tBSearchProject.Text;
-            int length = str1.Length;
+            string query = this.tBSearchProject.Text;
+            int length = query.Length;
             for (int index = this.searchIndex; index < this.cloudProjceItem1.Items.Count; ++index)
             {
-                string str2 = ((itemEx)this.cloudProjceItem1.Items[index]).Name.ToString();
+                string itemName = ((itemEx)this.cloudProjceItem1.Items[index]).Name.ToString();
                 // The first pass is a prefix match from searchIndex onward; it hits only when the
                 // query equals the name's prefix fully lowercased or fully uppercased, so for
                 // "Demo" both "de" and "DE" match but "De" does not.
-                if (str2.Length >= length && (str2.Substring(0, length).ToLower() == str1 || str2.Substring(0, length).ToUpper() == str1))
+                if (itemName.Length >= length && (itemName.Substring(0, length).ToLower() == query || itemName.Substring(0, length).ToUpper() == query))
                 {
                     this.cloudProjceItem1.SelectedItems.Add(this.cloudProjceItem1.Items[index]);
                     // Resuming after the hit lets repeated Enter presses step to the next match;
                     // tBSearchProject_Leave resets this to 0.
                     this.searchIndex = index + 1;
-                    flag = true;
+                    found = true;
                     break;
                 }
             }
-            if (flag)
+            if (found)
                 return;
             // The fallback scans from the start with a case-sensitive substring test.
             for (int index = 0; index < this.cloudProjceItem1.Items.Count; ++index)
             {
-                string str2 = ((itemEx)this.cloudProjceItem1.Items[index]).Name.ToString();
-                if (str2.Contains(str1))
+                string itemName = ((itemEx)this.cloudProjceItem1.Items[index]).Name.ToString();
+                if (itemName.Contains(query))
                 {
                     this.cloudProjceItem1.SelectedItems.Add(this.cloudProjceItem1.Items[index]);
                     this.searchIndex = index + 1;

@@ -872,13 +872,13 @@ namespace MelvoBex.Dialog_F._11 {
                 tag_list = tag_list.TrimEnd('，');
                 string testt = tag_gindex + "\r\n" + tag_world + "\r\n" + tag_activity + "\r\n" + tag_list;
                 System.Text.UTF8Encoding u = new System.Text.UTF8Encoding();
-                string str2 = u.GetString(u.GetBytes(testt));
+                string tagFileText = u.GetString(u.GetBytes(testt));
 
                 if (File.Exists(TempVar.ProjectPath + "\\ORG.tag"))
                     File.Delete(TempVar.ProjectPath + "\\ORG.tag");
                 StreamWriter sw = new StreamWriter(TempVar.ProjectPath + "\\ORG.tag", false, Encoding.UTF8);
                 try {
-                    sw.WriteLine(str2);
+                    sw.WriteLine(tagFileText);
                 }
                 finally {
                     if (sw != null)
@@ -1404,8 +1404,8 @@ namespace MelvoBex.Dialog_F._11 {
             if (!File.Exists(path)) {
                 ProjectClass.MakeMapbin();
             }
-            bool flag = uploadShareFile(path, "data/map.bin", false, TempVar.Pdata.ProjectHard.ID, HeadVersion + 1);
-            if (!flag) {
+            bool uploaded = uploadShareFile(path, "data/map.bin", false, TempVar.Pdata.ProjectHard.ID, HeadVersion + 1);
+            if (!uploaded) {
                 string hash = RENVALOR.Utils.MD5(path);
                 if (hash == null) {
                     hash = string.Empty;
@@ -1421,14 +1421,14 @@ namespace MelvoBex.Dialog_F._11 {
                 param.Add("ver", "0");
                 ThreadMode.LogSvr.SendErrorLog(ProjectClass.ToolVersion, "打包：生成并上传Map.bin异常。", 1, url, param, "0", TempVar.uInfo.UID.ToString(), 1, false);
             }
-            return flag;
+            return uploaded;
         }
         public bool uploadSysFile(string message = "") {
             secd = new showMessage(showMsg); main.lblMessage.BeginInvoke(secd, message);
-            bool flag = false;
+            bool uploaded = false;
             //gamebin file
-            flag = uploadShareFile(TempVar.ProjectPath + @"\Data\Game.bin", "bin/Game.bin", true, "", 0, false);
-            if (!flag) {
+            uploaded = uploadShareFile(TempVar.ProjectPath + @"\Data\Game.bin", "bin/Game.bin", true, "", 0, false);
+            if (!uploaded) {
                 return false;
             }
             else {
@@ -1448,8 +1448,8 @@ namespace MelvoBex.Dialog_F._11 {
             string[] files_font = System.IO.Directory.GetFiles(TempVar.ProjectPath + @"\Font");
             foreach (var item in files_font) {
                 string sourceFileName = item;
-                flag = uploadShareFile(sourceFileName, "other/" + FileClass.getFileName(sourceFileName).ToLower(), true, "", 0);
-                if (!flag) {
+                uploaded = uploadShareFile(sourceFileName, "other/" + FileClass.getFileName(sourceFileName).ToLower(), true, "", 0);
+                if (!uploaded) {
                     String hash = RENVALOR.Utils.MD5(sourceFileName);
                     if (hash == null) {
                         hash = string.Empty;

@@ -118,8 +118,8 @@ namespace MelvoBex.Dialog_F._12
                 {
                     continue;
                 }
-                string[] array = this.main.listPars[i];
-                if (array != null && array[0].IndexOf("FL") != -1)
+                string[] condition = this.main.listPars[i];
+                if (condition != null && condition[0].IndexOf("FL") != -1)
                 {
                     return true;
                 }
@@ -195,42 +195,42 @@ namespace MelvoBex.Dialog_F._12
 
         public void showResult()
         {
-            string text = "";
+            string summary = "";
             // Joins the display texts with the connective. E.g. A and B under "or" give "A  或者
             // \n\nB". The trailing separator is removed afterwards.
-            string text2 = ((this.main.cboList.SelectedIndex == 0) ? "  或者 " : "  并且 ") + "\n\n";
+            string separator = ((this.main.cboList.SelectedIndex == 0) ? "  或者 " : "  并且 ") + "\n\n";
             for (int i = 0; i < this.main.listPars.Count; i++)
             {
-                text = text + this.main.listPars[i][5] + text2;
+                summary = summary + this.main.listPars[i][5] + separator;
             }
-            if (text != "")
+            if (summary != "")
             {
-                text = text.Remove(text.LastIndexOf(text2));
+                summary = summary.Remove(summary.LastIndexOf(separator));
             }
-            this.main.lblResult.Text = text;
+            this.main.lblResult.Text = summary;
         }
 
         public void makeEvent()
         {
-            string text = "";
-            int num = 4;
+            string summary = "";
+            int headerCount = 4;
             // The array is sized as the 4 header slots plus one slot per condition.
-            this.main.returnEvent.Parameter = new string[this.main.listPars.Count + num];
+            this.main.returnEvent.Parameter = new string[this.main.listPars.Count + headerCount];
             this.main.returnEvent.Parameter[0] = this.main.cboList.SelectedIndex.ToString();
             this.main.returnEvent.Parameter[1] = (this.main.chbElse.Checked ? "1" : "0");
             this.main.returnEvent.Parameter[3] = "" + this.main.listPars.Count;
             // The summary is built the same way as in showResult and stored in slot 2.
-            string text2 = (this.main.returnEvent.Parameter[0] == "0") ? "  或者 " : "  并且 ";
+            string separator = (this.main.returnEvent.Parameter[0] == "0") ? "  或者 " : "  并且 ";
             for (int i = 0; i < this.main.listPars.Count; i++)
             {
-                text = text + this.main.listPars[i][5] + text2;
-                this.main.returnEvent.Parameter[i + num] = arrayToStr(this.main.listPars[i]);
+                summary = summary + this.main.listPars[i][5] + separator;
+                this.main.returnEvent.Parameter[i + headerCount] = arrayToStr(this.main.listPars[i]);
             }
-            if (text != "")
+            if (summary != "")
             {
-                text = text.Remove(text.LastIndexOf(text2));
+                summary = summary.Remove(summary.LastIndexOf(separator));
             }
-            this.main.returnEvent.Parameter[2] = text;
+            this.main.returnEvent.Parameter[2] = summary;
             this.main.isOk = true;
             this.main.Close();
         }
@@ -252,8 +252,8 @@ namespace MelvoBex.Dialog_F._12
         {
             // Joins fields with '&' to match the Split in cInit. A field containing '&' would not
             // read back as the same fields.
-            string text = "&";
-            string text2 = "";
+            string separator = "&";
+            string joined = "";
             // A null or empty array gives an empty string.
             if (par == null || par.Length == 0)
             {
@@ -261,13 +261,13 @@ namespace MelvoBex.Dialog_F._12
             }
             for (int i = 0; i < par.Length; i++)
             {
-                text2 = text2 + par[i] + text;
+                joined = joined + par[i] + separator;
             }
-            if (text2 != "")
+            if (joined != "")
             {
-                text2 = text2.Remove(text2.LastIndexOf(text));
+                joined = joined.Remove(joined.LastIndexOf(separator));
             }
-            return text2;
+            return joined;
         }
     }
 }

@@ -109,20 +109,20 @@ namespace MelvoBex.Dialog_F._4
 		/// </summary>
 		public void cInit()
 		{
-			int num = Convert.ToInt32(main.main_event.Parameter[3]);
-			int num2 = Convert.ToInt32(main.main_event.Parameter[4]);
+			int x = Convert.ToInt32(main.main_event.Parameter[3]);
+			int y = Convert.ToInt32(main.main_event.Parameter[4]);
 			if (main.main_event.Parameter[2] == "0")
 			{
-				main.z_x.Value = num;
-				main.z_y.Value = num2;
+				main.z_x.Value = x;
+				main.z_y.Value = y;
 			}
 			else
 			{
 				main.rdoUseVar.Checked = true;
-				main.n_x.setText(string.Format("{0:D3}", num + 1) + ":" + TempVar.Pdata.GameVar.Data[num].Name, false, -1);
-				main.n_x.returns = new string[2] { num.ToString(), "" };
-				main.n_y.setText(string.Format("{0:D3}", num2 + 1) + ":" + TempVar.Pdata.GameVar.Data[num2].Name, false, -1);
-				main.n_y.returns = new string[2] { num2.ToString(), "" };
+				main.n_x.setText(string.Format("{0:D3}", x + 1) + ":" + TempVar.Pdata.GameVar.Data[x].Name, false, -1);
+				main.n_x.returns = new string[2] { x.ToString(), "" };
+				main.n_y.setText(string.Format("{0:D3}", y + 1) + ":" + TempVar.Pdata.GameVar.Data[y].Name, false, -1);
+				main.n_y.returns = new string[2] { y.ToString(), "" };
 			}
 			main.zoom_x.Value = Convert.ToInt32(main.main_event.Parameter[5]);
 			main.zoom_y.Value = Convert.ToInt32(main.main_event.Parameter[6]);
@@ -210,9 +210,9 @@ namespace MelvoBex.Dialog_F._4
 		/// </summary>
 		public void getImage()
 		{
-			int num = (int)((itemEx)main.dataList1.SelectedItem).Tag;
-			string text = FileClass.getSubFileName(main.hash[num].ToString());
-			currentImage = ImageClass.SpeedLoadImageEx(main.hash[num].ToString());
+			int key = (int)((itemEx)main.dataList1.SelectedItem).Tag;
+			string fileName = FileClass.getSubFileName(main.hash[key].ToString());
+			currentImage = ImageClass.SpeedLoadImageEx(main.hash[key].ToString());
 			if (bgView == null) getBGView();
 			if (currentImage == null)
 			{
@@ -220,7 +220,7 @@ namespace MelvoBex.Dialog_F._4
 				int index = 0;
 				try
 				{
-					index = Convert.ToInt32(text) + 1;
+					index = Convert.ToInt32(fileName) + 1;
 					strView = new ViewportBitmap(ImageClass.MakeStringImage(index), 0, 0);
 					if(strView != null && bgView != null) strView.setXY((int)main.z_x.Value + bgView.x, (int)main.z_y.Value + bgView.y,1f,0,0);
 					if (main.panelAnchor.Enabled) main.panelAnchor.Enabled = false;
@@ -417,8 +417,8 @@ namespace MelvoBex.Dialog_F._4
 			// the current ones.
 			if (isAdd && main.dataList1.SelectedIndex < main.dataList1.Items.Count - 1)
 			{
-				int num = Convert.ToInt32(((itemEx)main.dataList1.SelectedItem).Tag.ToString());
-				main.main_event.Parameter = (string[])ProjectClass.DeepCopy(((itemEx)main.hash[num]).Tag);
+				int key = Convert.ToInt32(((itemEx)main.dataList1.SelectedItem).Tag.ToString());
+				main.main_event.Parameter = (string[])ProjectClass.DeepCopy(((itemEx)main.hash[key]).Tag);
 			}
 			if (main.dataList1.SelectedIndex >= main.dataList1.Items.Count - 1)
 			{
@@ -429,32 +429,32 @@ namespace MelvoBex.Dialog_F._4
 			else
 			{
 				main.pic_ID.Enabled = false;
-				int num2 = Convert.ToInt32(main.main_event.Parameter[3]);
-				int num3 = Convert.ToInt32(main.main_event.Parameter[4]);
+				int x = Convert.ToInt32(main.main_event.Parameter[3]);
+				int y = Convert.ToInt32(main.main_event.Parameter[4]);
 				if (isAdd)
 				{
 					if (main.main_event.Parameter[2] == "0")
 					{
 						main.rdoUseValue.Checked = true;
-						main.z_x.Value = num2;
-						main.z_y.Value = num3;
+						main.z_x.Value = x;
+						main.z_y.Value = y;
 					}
 					else
 					{
 						main.rdoUseVar.Checked = true;
 						main.z_x.Value = main.z_y.Value = 0;
-						main.n_x.setText(string.Format("{0:D3}", num2 + 1) + ":" + TempVar.Pdata.GameVar.Data[num2].Name, false, -1);
-						main.n_x.returns = new string[2] { num2.ToString(), "" };
-						main.n_y.setText(string.Format("{0:D3}", num3 + 1) + ":" + TempVar.Pdata.GameVar.Data[num3].Name, false, -1);
-						main.n_y.returns = new string[2] { num3.ToString(), "" };
+						main.n_x.setText(string.Format("{0:D3}", x + 1) + ":" + TempVar.Pdata.GameVar.Data[x].Name, false, -1);
+						main.n_x.returns = new string[2] { x.ToString(), "" };
+						main.n_y.setText(string.Format("{0:D3}", y + 1) + ":" + TempVar.Pdata.GameVar.Data[y].Name, false, -1);
+						main.n_y.returns = new string[2] { y.ToString(), "" };
 					}
 				}
 				else
 				{
 					if (main.rdoUseValue.Checked)
 					{
-						main.z_x.Value = num2;
-						main.z_y.Value = num3;
+						main.z_x.Value = x;
+						main.z_y.Value = y;
 						main.panelAnchor.Enabled = true;
 						main.picPre.Enabled = true;
 					}
@@ -481,13 +481,13 @@ namespace MelvoBex.Dialog_F._4
 			getBitmap();
 			if (bitmap != null)
 			{
-				float num = (float)bitmap.Width * zoom;
-				float num2 = (float)bitmap.Height * zoom;
+				float width = (float)bitmap.Width * zoom;
+				float height = (float)bitmap.Height * zoom;
 				// Centering offsets of the scaled canvas in the box, also used for mouse hit
 				// tests.
-				d_x = (main.picPre.Width - (int)num) / 2;
-				d_y = (main.picPre.Height - (int)num2) / 2;
-				g.DrawImage(bitmap, d_x, d_y, num, num2);
+				d_x = (main.picPre.Width - (int)width) / 2;
+				d_y = (main.picPre.Height - (int)height) / 2;
+				g.DrawImage(bitmap, d_x, d_y, width, height);
 				g.FillRectangle(new SolidBrush(Color.FromArgb(150, 255, 150, 60)), new Rectangle(0, 0, d_x, main.picPre.Height));
 				g.FillRectangle(new SolidBrush(Color.FromArgb(150, 255, 150, 60)), new Rectangle(d_x + (int)((float)bitmap.Width * zoom), d_y, d_x, main.picPre.Height - d_y));
 			}
