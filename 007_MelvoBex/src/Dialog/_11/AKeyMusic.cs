@@ -972,9 +972,9 @@ namespace MelvoBex.Dialog._11 {
                                     // starting at index 9, so k = 0, 1, 2 reaches 9, 11 and 13.
                                     // The choice count is the second '|' field of Parameter[0],
                                     // and Convert.ToInt32 throws if that field is not a number.
-                                    int num = 9 + (k * 2);
-                                    if (eventcmd.Parameter[num].IndexOf(newText1) != -1)
-                                        eventcmd.Parameter[num] = eventcmd.Parameter[num].Replace(newText1, newText2);
+                                    int choiceIndex = 9 + (k * 2);
+                                    if (eventcmd.Parameter[choiceIndex].IndexOf(newText1) != -1)
+                                        eventcmd.Parameter[choiceIndex] = eventcmd.Parameter[choiceIndex].Replace(newText1, newText2);
                                 }
                             }
                         } else if (eventcmd.Code == DataStructure.EventCommand.EventID.选项优化_101_2020) {
@@ -983,9 +983,9 @@ namespace MelvoBex.Dialog._11 {
                                 // In 选项优化_101_2020 the choice count is Parameter[0], and each
                                 // choice takes three slots starting at index 15, so k = 0, 1, 2
                                 // reaches 15, 18 and 21.
-                                int num = 15 + (k * 3);
-                                if (eventcmd.Parameter[num].IndexOf(newText1) != -1)
-                                    eventcmd.Parameter[num] = eventcmd.Parameter[num].Replace(newText1, newText2);
+                                int choiceIndex = 15 + (k * 3);
+                                if (eventcmd.Parameter[choiceIndex].IndexOf(newText1) != -1)
+                                    eventcmd.Parameter[choiceIndex] = eventcmd.Parameter[choiceIndex].Replace(newText1, newText2);
                             }
                         } else if (eventcmd.Code == DataStructure.EventCommand.EventID.脚本__49) {
                             // Script events fall under the choice scope, and their Parameter[1] is

@@ -123,7 +123,7 @@ namespace MelvoBex.Dialog._11
         {
             // Counts processed text commands, not list positions, so skipped commands do not
             // advance the bar.
-            int num = 0;//防止进度条超出100%
+            int doneCount = 0;//防止进度条超出100%
             for (int i = 0; i < list.Count; i++)
             {
                 EventCommand em = list[i];
@@ -145,7 +145,7 @@ namespace MelvoBex.Dialog._11
                 }
                 //修改版式
                 EventCommand ex = changeText(em, map.IsHard);
-                num++;
+                doneCount++;
                 //自动新建下一段
                 if (map.IsHard && ex != null)
                 {
@@ -157,10 +157,10 @@ namespace MelvoBex.Dialog._11
                 }
                 if (isShowBar)
                 {
-                    setBar(getV(num), num);
+                    setBar(getV(doneCount), doneCount);
                 }
             }
-            if (isShowBar && num != count)
+            if (isShowBar && doneCount != count)
                 setBar(getV(count), count);
         }
         /// <summary>
@@ -168,7 +168,7 @@ namespace MelvoBex.Dialog._11
         /// </summary>
         void changeListText(List<int> index, MapInfo map)
         {
-            int num = 0;
+            int doneCount = 0;
             for (int i = 0; i < map.List.Count; i++)
             {
                 // Only commands whose positions in currentMap.List were passed in are processed.
@@ -192,7 +192,7 @@ namespace MelvoBex.Dialog._11
                 }
                 //修改版式
                 EventCommand ex = changeText(em, map.IsHard);
-                num++;
+                doneCount++;
                 //自动新建下一段
                 if (map.IsHard && ex != null)
                 {
@@ -208,9 +208,9 @@ namespace MelvoBex.Dialog._11
                     index.Add(i + 1);
                     count++;
                 }
-                 setBar(getV(num), num);
+                 setBar(getV(doneCount), doneCount);
             }
-            if (num != count)
+            if (doneCount != count)
                 setBar(getV(count), count);
         }
         private void btnClose_Click(object sender, EventArgs e)
@@ -395,19 +395,19 @@ namespace MelvoBex.Dialog._11
                     string s = new_text.Substring(i, 1);
                     if (Regex.IsMatch(s, checkStr))
                     {
-                        string str1 = new_text.Substring(0, i + 1);
-                        H = message.GetTextDrawHeight(this.CreateGraphics(), str1);
+                        string keptText = new_text.Substring(0, i + 1);
+                        H = message.GetTextDrawHeight(this.CreateGraphics(), keptText);
                         if (H <= height)
                         {
-                            string str2 = new_text.Substring(i + 1);
+                            string remainder = new_text.Substring(i + 1);
                             // A tail of a single character or a bare line break is not split off.
-                            if (str2.Length == 1 || str2 == @"\n")
+                            if (remainder.Length == 1 || remainder == @"\n")
                                 continue;
-                            new_text = new_text.Replace(str2, "");
+                            new_text = new_text.Replace(remainder, "");
                             // The remainder goes into a deep copy of this command, so face and
                             // other parameters carry over.
                             ex = (EventCommand)ProjectClass.DeepCopy(em);
-                            ex.Parameter[2] = str2;
+                            ex.Parameter[2] = remainder;
                             isMoreRow = false;
                             break;
                         }

@@ -525,12 +525,12 @@ namespace MelvoBex.Dialog._13
         void aft_DownNetFiles_eventError(TaskEvent t)
         {
             AsyncFetchurlTask aft = (AsyncFetchurlTask)(t as TaskEventFetchurl).Task;
-            object[] obj = (object[])aft.Tag;
-            if (obj == null || obj.Length < 4) return;
-            int errorCount = Convert.ToInt32(obj[0]);
-            int pageNum = Convert.ToInt32(obj[1]);
-            int pageSize = Convert.ToInt32(obj[2]);
-            int leftnum = Convert.ToInt32(obj[3]);
+            object[] tagValues = (object[])aft.Tag;
+            if (tagValues == null || tagValues.Length < 4) return;
+            int errorCount = Convert.ToInt32(tagValues[0]);
+            int pageNum = Convert.ToInt32(tagValues[1]);
+            int pageSize = Convert.ToInt32(tagValues[2]);
+            int leftnum = Convert.ToInt32(tagValues[3]);
 
             if (!(errorCount < 3)) return;
             errorCount++;

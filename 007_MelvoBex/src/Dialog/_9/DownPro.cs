@@ -456,8 +456,8 @@ namespace MelvoBex.Dialog._9
             }
             TaskEventCloudOpen csdt = (TaskEventCloudOpen)t;
             downFileTaskList.Remove((AsyncFetchurlTaskCloud)csdt.Task);
-            int num = Convert.ToInt32(((AsyncFetchurlTaskCloud)csdt.Task).Tag.ToString());
-            if (num >= 3)
+            int attempt = Convert.ToInt32(((AsyncFetchurlTaskCloud)csdt.Task).Tag.ToString());
+            if (attempt >= 3)
             {
                 successCount++;
                 string savePath = isNew ? getSaveName(csdt.FileName) : getFileSaveName(csdt.FileName.Replace('/', '\\'));
@@ -468,7 +468,7 @@ namespace MelvoBex.Dialog._9
             }
             else
             {
-                num++;
+                attempt++;
                 AsyncFetchurlTaskCloud task = new AsyncFetchurlTaskCloud();
                 if (isNew)
                 {
@@ -480,7 +480,7 @@ namespace MelvoBex.Dialog._9
                     task.eventError += new RENVALOR.AsyncTaskEvent.TaskEventHandler(aftDownFile_eventError);
                     task.eventSuccess += new RENVALOR.AsyncTaskEvent.TaskEventHandler(aftDownFile_eventSuccess);
                 }
-                task.Tag = num;
+                task.Tag = attempt;
                 task.load(csdt.URL, csdt.FileName, true);
                 downFileTaskList.Add(task);
             }
@@ -623,8 +623,8 @@ namespace MelvoBex.Dialog._9
         {
             List<FileItem> list = new List<FileItem>();
             ReadData rd = new ReadData(bt);
-            int num = rd.ReadInt();
-            for (int i = 0; i < num; i++)
+            int count = rd.ReadInt();
+            for (int i = 0; i < count; i++)
             {
                 try
                 {

@@ -223,9 +223,9 @@ namespace MelvoBex.Dialog_F._1
                         //取消已选中的
                         if (main.FileData.SelectedRows.Count != 0)
                             main.FileData.SelectedRows[0].Selected = false;
-                        foreach (object obj in main.FileData.Rows)
+                        foreach (object row in main.FileData.Rows)
                         {
-                            dgvr = (DataGridViewRow)obj;
+                            dgvr = (DataGridViewRow)row;
                             if (names.IndexOf(dgvr.Cells["fileName"].Value.ToString()) != -1)
                                 dgvr.Selected = true;
                         }
@@ -240,9 +240,9 @@ namespace MelvoBex.Dialog_F._1
                         //取消已选中的
                         if (main.missionData.SelectedRows.Count != 0)
                             main.missionData.SelectedRows[0].Selected = false;
-                        foreach (object obj in main.missionData.Rows)
+                        foreach (object row in main.missionData.Rows)
                         {
-                            dgvr = (DataGridViewRow)obj;
+                            dgvr = (DataGridViewRow)row;
                             if (names.IndexOf(dgvr.Cells["key"].Value.ToString()) != -1)
                                 dgvr.Selected = true;
                         }

@@ -166,9 +166,9 @@ namespace MelvoBex.Dialog_F._1
 
                 //实名登录必须10.29开始(不审核也开，审核就跳转至完善信息界面，同样需要进行实名登录)
                 CvUser(false);
-                object[] obj = WebClass.GetPutUrl("/interapi/sso/v2/user/real_name_system_login?");
-                string url = obj[0].ToString();
-                string ip = obj[1].ToString();
+                object[] urlParam = WebClass.GetPutUrl("/interapi/sso/v2/user/real_name_system_login?");
+                string url = urlParam[0].ToString();
+                string ip = urlParam[1].ToString();
                 Hashtable hashtable = new Hashtable();
                 hashtable["username"] = WebClass.StrToHex(main.tbUserName.Text);
                 hashtable["password"] = WebClass.StrToHex(main.tbPassword.Text);
@@ -803,9 +803,9 @@ namespace MelvoBex.Dialog_F._1
             try
             {
                 // 获取验证码的sid和验证码图片
-                object[] obj1 = WebClass.GetPutUrl("/interapi/sso/v1/user/get_code_sid?");
-                string url1 = obj1[0].ToString();
-                string ip1 = obj1[1].ToString();
+                object[] urlParam = WebClass.GetPutUrl("/interapi/sso/v1/user/get_code_sid?");
+                string url1 = urlParam[0].ToString();
+                string ip1 = urlParam[1].ToString();
                 Hashtable hashtable1 = new Hashtable();
                 hashtable1["username"] = WebClass.StrToHex(main.tbUserName.Text);
                 string output1 = WebClass.GetPutAction(hashtable1, url1);
@@ -816,9 +816,9 @@ namespace MelvoBex.Dialog_F._1
                     // 以上取验证码的sid
                     this.sid = WebClass.jsonToHash(hashtable2["data"].ToString())["sid"].ToString();
                     // 以下取验证码图片
-                    obj1 = WebClass.GetPutUrl("/interapi/sso/v1/user/get_code_pic?");
-                    url1 = obj1[0].ToString();
-                    ip1 = obj1[1].ToString();
+                    urlParam = WebClass.GetPutUrl("/interapi/sso/v1/user/get_code_pic?");
+                    url1 = urlParam[0].ToString();
+                    ip1 = urlParam[1].ToString();
                     hashtable1 = new Hashtable();
                     hashtable1["username"] = WebClass.StrToHex(main.tbUserName.Text);
                     hashtable1["sid"] = this.sid;

@@ -1074,8 +1074,8 @@ namespace MelvoBex.Dialog_F._11
                             }
                             else
                             {
-                                int num = Convert.ToInt32(halfHash[str].ToString()) + 1;
-                                halfHash[str] = num;
+                                int useCount = Convert.ToInt32(halfHash[str].ToString()) + 1;
+                                halfHash[str] = useCount;
                             }
                         }
                     }
@@ -1090,8 +1090,8 @@ namespace MelvoBex.Dialog_F._11
                             }
                             else
                             {
-                                int num = Convert.ToInt32(halfHash[str].ToString()) + 1;
-                                halfHash[str] = num;
+                                int useCount = Convert.ToInt32(halfHash[str].ToString()) + 1;
+                                halfHash[str] = useCount;
                             }
                         }
                     }
@@ -1100,12 +1100,12 @@ namespace MelvoBex.Dialog_F._11
             int count = 0;
             foreach (string key in halfHash.Keys)
             {
-                int num = Convert.ToInt32(halfHash[key].ToString());
+                int useCount = Convert.ToInt32(halfHash[key].ToString());
                 // The most used image wins. On a tie the first key reached in Hashtable order is
                 // kept, and that order is not fixed.
-                if (num > count)
+                if (useCount > count)
                 {
-                    count = num;
+                    count = useCount;
                     half = key;
                 }
             }

@@ -141,11 +141,11 @@ namespace MelvoBex.Dialog_F._2
         {
             // Seeded with the current count. A confirmed value resizes the list and rebuilds the
             // pages.
-            NumberDialog num = new NumberDialog(strList.Count);
-            num.ShowDialog();
-            if (num.ok)
+            NumberDialog numberDialog = new NumberDialog(strList.Count);
+            numberDialog.ShowDialog();
+            if (numberDialog.ok)
             {
-                gStr.setMax(num.num);
+                gStr.setMax(numberDialog.num);
                 BindGroup();
                 setAppEnabled();
             }

@@ -167,11 +167,11 @@ namespace MelvoBex.Dialog_F._2
         {
             // The number dialog is seeded with the current count. On confirm the list is resized
             // and the pages are rebuilt.
-            NumberDialog num = new NumberDialog(varList.Count);
-            num.ShowDialog();
-            if (num.ok)
+            NumberDialog numberDialog = new NumberDialog(varList.Count);
+            numberDialog.ShowDialog();
+            if (numberDialog.ok)
             {
-                gVar.setMax(num.num);
+                gVar.setMax(numberDialog.num);
                 BindGroup();
                 setAppEnabled();
             }

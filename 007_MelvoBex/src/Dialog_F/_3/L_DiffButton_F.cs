@@ -151,17 +151,17 @@ namespace MelvoBex.Dialog_F._3
             int start = this.main.dataList1.SelectedIndex;
             if (this.main.txtBtnSelect.returns == null || this.main.dataList1.Items.Count >= 65)
                 return;
-            int num = 0;
+            int buttonIndex = 0;
             try
             {
-                num = Convert.ToInt32(this.main.txtBtnSelect.returns[0]);
+                buttonIndex = Convert.ToInt32(this.main.txtBtnSelect.returns[0]);
             }
             catch
             {
             }
-            AvgButton btn = TempVar.Pdata.System.Buttons[num];
+            AvgButton btn = TempVar.Pdata.System.Buttons[buttonIndex];
             // A new branch starts at the button's default X and Y.
-            this.parmList.Add(new itemEx(string.Concat(num, ",", btn.X, ",", btn.Y), this.getMax() + 1));
+            this.parmList.Add(new itemEx(string.Concat(buttonIndex, ",", btn.X, ",", btn.Y), this.getMax() + 1));
             this.main.indexList.Add(this.getMax() + 1);
             // The placeholder row becomes the new branch and a fresh last row is appended. At 64
             // rows that row is the limit marker.
@@ -195,26 +195,26 @@ namespace MelvoBex.Dialog_F._3
                 this.Add();
                 return;
             }
-            int num = Convert.ToInt32(this.main.txtBtnSelect.returns[0]);
+            int buttonIndex = Convert.ToInt32(this.main.txtBtnSelect.returns[0]);
             string[] fenqi = this.parmList[start].Name.Split(new char[]
 			{
 				','
 			});
             // Only the button index changes. The stored X and Y are kept.
-            this.parmList[start] = new itemEx(string.Concat(num, ",", fenqi[1], ",", fenqi[2]), fenqi[0]);
-            string text = this.main.txtBtnSelect.returns[1];
-            this.main.dataList1.setListMsg(start, text);
+            this.parmList[start] = new itemEx(string.Concat(buttonIndex, ",", fenqi[1], ",", fenqi[2]), fenqi[0]);
+            string buttonName = this.main.txtBtnSelect.returns[1];
+            this.main.dataList1.setListMsg(start, buttonName);
         }
 
         public void makeEvent()
         {
             // The command's parameters are rebuilt from parmList in display order.
-            string[] array = new string[this.parmList.Count];
+            string[] parameters = new string[this.parmList.Count];
             for (int i = 0; i < this.parmList.Count; i++)
             {
-                array[i] = this.parmList[i].Name;
+                parameters[i] = this.parmList[i].Name;
             }
-            this.main.returnEvent.Parameter = array;
+            this.main.returnEvent.Parameter = parameters;
             this.main.isok = true;
             this.main.Close();
         }
