@@ -180,22 +180,22 @@ namespace MelvoBex.Dialog._9
 			if (bitmap1.Width == TempVar.Pdata.Screen_hash.Width && bitmap1.Height == TempVar.Pdata.Screen_hash.Height && 
 				bitmap2.Width == TempVar.Pdata.Screen_hash.Width && bitmap2.Height == TempVar.Pdata.Screen_hash.Height){
 				getXYWH(bitmap1, bitmap2);
-				Bitmap bitmap_1 = new Bitmap(clipW, clipH, bitmap1.PixelFormat); 
-				Bitmap bitmap_2 = new Bitmap(clipW, clipH, bitmap2.PixelFormat); 
-				Graphics graphics_1 = Graphics.FromImage(bitmap_1);
-				Graphics graphics_2= Graphics.FromImage(bitmap_2);
+				Bitmap clipped1 = new Bitmap(clipW, clipH, bitmap1.PixelFormat); 
+				Bitmap clipped2 = new Bitmap(clipW, clipH, bitmap2.PixelFormat); 
+				Graphics clipGraphics1 = Graphics.FromImage(clipped1);
+				Graphics clipGraphics2= Graphics.FromImage(clipped2);
 				
-				graphics_1.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
+				clipGraphics1.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
 				// A negative offset moves the crop origin to 0,0. With clipX 100 and clipY 50,
 				// source pixel (100,50) lands at (0,0) of the clipW by clipH bitmap.
-				graphics_1.DrawImage(bitmap1, clipX * -1, clipY * -1, TempVar.Pdata.Screen_hash.Width, TempVar.Pdata.Screen_hash.Height);
-				graphics_2.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
-				graphics_2.DrawImage(bitmap2, clipX * -1, clipY * -1, TempVar.Pdata.Screen_hash.Width, TempVar.Pdata.Screen_hash.Height);
+				clipGraphics1.DrawImage(bitmap1, clipX * -1, clipY * -1, TempVar.Pdata.Screen_hash.Width, TempVar.Pdata.Screen_hash.Height);
+				clipGraphics2.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
+				clipGraphics2.DrawImage(bitmap2, clipX * -1, clipY * -1, TempVar.Pdata.Screen_hash.Width, TempVar.Pdata.Screen_hash.Height);
 				
-				ImageClass.SaveImagePng(bitmap_1, s1);
-				ImageClass.SaveImagePng(bitmap_2, s2);
-				bitmap_1.Dispose();
-				bitmap_2.Dispose();
+				ImageClass.SaveImagePng(clipped1, s1);
+				ImageClass.SaveImagePng(clipped2, s2);
+				clipped1.Dispose();
+				clipped2.Dispose();
 				// The loop below reuses the same clip fields, so buttons sharing a file get the
 				// same rectangle and shift.
 				changeData(index);
@@ -210,12 +210,12 @@ namespace MelvoBex.Dialog._9
 					s3 = shareMove ? s4 : s3;
 					Bitmap bitmap3 = (Bitmap)ImageClass.loadImage(s3);
 					if (bitmap3 != null && bitmap3.Width == TempVar.Pdata.Screen_hash.Width && bitmap3.Height == TempVar.Pdata.Screen_hash.Height) {
-						bitmap_1 = new Bitmap(clipW, clipH, bitmap3.PixelFormat); 
-						graphics_1 = Graphics.FromImage(bitmap_1);
-						graphics_1.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
-						graphics_1.DrawImage(bitmap3, clipX * -1, clipY * -1, TempVar.Pdata.Screen_hash.Width, TempVar.Pdata.Screen_hash.Height);
-						ImageClass.SaveImagePng(bitmap_1, s3);
-						bitmap_1.Dispose();
+						clipped1 = new Bitmap(clipW, clipH, bitmap3.PixelFormat); 
+						clipGraphics1 = Graphics.FromImage(clipped1);
+						clipGraphics1.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
+						clipGraphics1.DrawImage(bitmap3, clipX * -1, clipY * -1, TempVar.Pdata.Screen_hash.Width, TempVar.Pdata.Screen_hash.Height);
+						ImageClass.SaveImagePng(clipped1, s3);
+						clipped1.Dispose();
 						bitmap3.Dispose();
 					}
 					changeData(i);

@@ -2061,30 +2061,30 @@ namespace MelvoBex.Dialog_F._11 {
                 // count fields used below.
                 getArgsInfo();
                 word = ProjectClass.wordCount();
-                string args_1 = WebClass.StrToHex(Convert.ToString(HeadVersion + 1)) + "&" +               //"21"为第几版
+                string baseArgs = WebClass.StrToHex(Convert.ToString(HeadVersion + 1)) + "&" +               //"21"为第几版
                     WebClass.StrToHex(ProjectClass.ProjectSize().ToString()) + "&" +           //"12"为kb
                     WebClass.StrToHex(TempVar.Pdata.Story_tree.ProjectName) + "&" +            //"earth"为工程名
                     WebClass.StrToHex(TempVar.Pdata.DataVersion.ToString()) + "&" +            //"32"为数据机制版本
                     WebClass.StrToHex(gameUrl) + "&" +          //游戏地址
                     "" + "&" + WebClass.StrToHex("test8.22") + "&" + WebClass.StrToHex(word.ToString());
-                string args_2 = args_1;
+                string postArgs = baseArgs;
                 // Text of 100 characters or more is cut into 100-character pieces. Each piece is
                 // hex-encoded and appended after a single '&' with no separator between pieces.
                 // For example, 250 characters give pieces of 100, 100 and 50.
                 if (allText.Length >= 100) {
-                    args_2 += ("&");
+                    postArgs += ("&");
                     int index = 0;
                     while (allText.Length - index > 0) {
                         //分割成百份
                         string temp = allText.Substring(index, allText.Length - index >= 100 ? 100 : allText.Length - index);
                         index += (allText.Length - index >= 100 ? 100 : allText.Length - index);
-                        args_2 += WebClass.StrToHex(temp);
+                        postArgs += WebClass.StrToHex(temp);
                     }
                 }
                 else {
-                    args_2 = args_1 + "&" + WebClass.StrToHex(allText);
+                    postArgs = baseArgs + "&" + WebClass.StrToHex(allText);
                 }
-                args_2 += ("&" + WebClass.StrToHex(TempVar.Pdata.System.CG.CGs.Count.ToString()) + "&" +
+                postArgs += ("&" + WebClass.StrToHex(TempVar.Pdata.System.CG.CGs.Count.ToString()) + "&" +
                     WebClass.StrToHex(TempVar.Pdata.System.BGM.BGMs.Count.ToString()) + "&" +
                     WebClass.StrToHex(picCount.ToString()) + "&" +
                     WebClass.StrToHex(faceCount.ToString()) + "&" +
@@ -2093,7 +2093,7 @@ namespace MelvoBex.Dialog_F._11 {
                     WebClass.StrToHex(bgsCount.ToString()) + "&" +
                     WebClass.StrToHex(seCount.ToString()) + "&" +
                     WebClass.StrToHex(voiceCount.ToString()));
-                byte[] htDownData = RENVALOR.Utils.PutUrl(url, Encoding.UTF8.GetBytes(args_2));
+                byte[] htDownData = RENVALOR.Utils.PutUrl(url, Encoding.UTF8.GetBytes(postArgs));
 
                 string buff = Encoding.UTF8.GetString(htDownData);
                 Hashtable ht = WebClass.jsonToHash(buff);
