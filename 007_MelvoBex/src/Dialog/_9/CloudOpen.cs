@@ -44,7 +44,7 @@ namespace MelvoBex.Dialog._9
         /// the placeholder.
         /// </summary>
         private string showText = "搜索工程";
-        private IContainer components = (IContainer)null;
+        private IContainer components = null;
 
         public CloudOpen()
         {
@@ -57,7 +57,7 @@ namespace MelvoBex.Dialog._9
             AsyncFetchurlTaskCloud fetchurlTaskCloud = new AsyncFetchurlTaskCloud();
             fetchurlTaskCloud.eventError += new TaskEventHandler(this.aftDownProjectCount_eventError);
             fetchurlTaskCloud.eventSuccess += new TaskEventHandler(this.aftDownProjectCount_eventSuccess);
-            fetchurlTaskCloud.Tag = (object)0;
+            fetchurlTaskCloud.Tag = 0;
             fetchurlTaskCloud.load(WebClass.BASE_CG_URL + "/interapi/project/v1/list/get_projectlist_count?sessionid=" + TempVar.uInfo.SessionId + "&source=0", "", false);
         }
 
@@ -65,10 +65,10 @@ namespace MelvoBex.Dialog._9
         {
             Hashtable hashtable1 = WebClass.jsonToHash(((TaskEventFetchurl)t).content.ToString());
             // A reply whose ret is not "1" goes down the same retry path as a network error.
-            if (hashtable1[(object)"ret"] != null && hashtable1[(object)"ret"].ToString() == "1")
+            if (hashtable1["ret"] != null && hashtable1["ret"].ToString() == "1")
             {
                 // The data field is itself JSON text and is parsed a second time to read count.
-                int count = Convert.ToInt32(WebClass.jsonToHash(hashtable1[(object)"data"].ToString())[(object)"count"].ToString());
+                int count = Convert.ToInt32(WebClass.jsonToHash(hashtable1["data"].ToString())["count"].ToString());
                 this.cloudProjceItem1.init(count);
             }
             else
@@ -94,7 +94,7 @@ namespace MelvoBex.Dialog._9
                 // Tag carries the attempt number, starting at 0 from CloudOpen_Load. Failures at
                 // Tag 0, 1 and 2 retry with 1, 2 and 3; a failure at Tag 3 closes the dialog, so
                 // at most four requests are sent.
-                int attempt = Convert.ToInt32(((TaskEvent)taskEventFetchurl).Task.Tag.ToString());
+                int attempt = Convert.ToInt32(taskEventFetchurl.Task.Tag.ToString());
                 if (attempt >= 3)
                 {
                     int num3 = (int)MessageBox.Show("网络连接异常，请重新打开", "提示");
@@ -106,7 +106,7 @@ namespace MelvoBex.Dialog._9
                     AsyncFetchurlTaskCloud fetchurlTaskCloud = new AsyncFetchurlTaskCloud();
                     fetchurlTaskCloud.eventError += new TaskEventHandler(this.aftDownProjectCount_eventError);
                     fetchurlTaskCloud.eventSuccess += new TaskEventHandler(this.aftDownProjectCount_eventSuccess);
-                    fetchurlTaskCloud.Tag = (object)nextAttempt;
+                    fetchurlTaskCloud.Tag = nextAttempt;
                     fetchurlTaskCloud.load(WebClass.BASE_CG_URL + "/interapi/project/v1/list/get_projectlist_count?sessionid=" + TempVar.uInfo.SessionId + "&source=0", "", false);
                 }
             }
@@ -148,9 +148,9 @@ namespace MelvoBex.Dialog._9
         private void downVers_eventSuccess(TaskEvent t)
         {
             Hashtable hashtable = WebClass.jsonToHash(((TaskEventFetchurl)t).content);
-            if (hashtable[(object)"status"] != null)
+            if (hashtable["status"] != null)
             {// 找到状态
-                int status = (int)WebClass.JPropertyToObj(hashtable[(object)"status"], typeof(int));
+                int status = (int)WebClass.JPropertyToObj(hashtable["status"], typeof(int));
                 if (status == 1)
                 {
                     // The version data is flattened into one text by stripping brackets and line
@@ -158,7 +158,7 @@ namespace MelvoBex.Dialog._9
                     // `{"version":"2"},{"version":"3"}` becomes
                     // `{"version":"2"},{"version":"3"},`, which splits into two records lacking
                     // their closing brace and one empty piece that is skipped.
-                    string str = hashtable[(object)"data"].ToString().Replace("{[", "").Replace("]}", "").Replace("[", "").Replace("]", "").Replace("\r\n", "") + ",";
+                    string str = hashtable["data"].ToString().Replace("{[", "").Replace("]}", "").Replace("[", "").Replace("]", "").Replace("\r\n", "") + ",";
                     foreach (string input in Regex.Split(str, "},"))
                     {
                         if (!(input == ""))
@@ -171,13 +171,13 @@ namespace MelvoBex.Dialog._9
 
                                 if (hashtable.Count != 0)
                                 {
-                                    string sVer = hashtable2[(object)"version"].ToString(); //版本号
-                                    string sdate = hashtable2[(object)"create_time"].ToString();
-                                    string sGameIndex = hashtable2[(object)"gindex"].ToString(); //gameIndex
+                                    string sVer = hashtable2["version"].ToString(); //版本号
+                                    string sdate = hashtable2["create_time"].ToString();
+                                    string sGameIndex = hashtable2["gindex"].ToString(); //gameIndex
                                     // pmode 0 gives true, so btnRun builds
                                     // "game/<gindex>/ver/<version>"; any other pmode gives
                                     // "game/debug/<gindex>/ver/<version>".
-                                    bool sPmode = Convert.ToInt32(hashtable2[(object)"pmode"].ToString()) == 0; // pMode
+                                    bool sPmode = Convert.ToInt32(hashtable2["pmode"].ToString()) == 0; // pMode
 
                                     ProjectItem2 item = new ProjectItem2(this.currentPI.Guid
                                         , this.currentPI.ProjectName
@@ -287,7 +287,7 @@ namespace MelvoBex.Dialog._9
         {
             if (e.KeyCode != Keys.Return)
                 return;
-            this.pictureBox1_Click(sender, (EventArgs)e);
+            this.pictureBox1_Click(sender, e);
         }
 
         private void pictureBox1_Click(object sender, EventArgs e)
@@ -355,7 +355,7 @@ namespace MelvoBex.Dialog._9
 
         private void InitializeComponent()
         {
-            this.components = (IContainer)new Container();
+            this.components = new Container();
             this.btnOpen = new Button();
             this.btnRun = new Button();
             this.panel2 = new Panel();
@@ -389,7 +389,7 @@ namespace MelvoBex.Dialog._9
             this.btnRun.Text = "运行";
             this.btnRun.UseVisualStyleBackColor = true;
             this.btnRun.Click += new EventHandler(this.btnRun_Click);
-            this.panel2.Controls.Add((Control)this.cloudProjceItem1);
+            this.panel2.Controls.Add(this.cloudProjceItem1);
             this.panel2.Location = new Point(12, 48);
             this.panel2.Margin = new Padding(1);
             this.panel2.Name = "panel2";
@@ -408,7 +408,7 @@ namespace MelvoBex.Dialog._9
             this.cloudProjceItem1.Size = new Size(235, 327);
             this.cloudProjceItem1.TabIndex = 0;
             this.cloudProjceItem1.SelectedIndexChanged += new EventHandler(this.cloudProjceItem1_SelectedIndexChanged);
-            this.panel3.Controls.Add((Control)this.cloudProjectItemC1);
+            this.panel3.Controls.Add(this.cloudProjectItemC1);
             this.panel3.Location = new Point(251, 27);
             this.panel3.Name = "panel3";
             this.panel3.Size = new Size(231, 348);
@@ -429,8 +429,8 @@ namespace MelvoBex.Dialog._9
             this.cloudProjectItemC1.SelectedIndexChanged += new EventHandler(this.cloudProjectItemC1_SelectedIndexChanged);
             this.contextMenuStrip1.Items.AddRange(new ToolStripItem[2]
             {
-        (ToolStripItem) this.toolOpen,
-        (ToolStripItem) this.toolRun
+        this.toolOpen,
+        this.toolRun
             });
             this.contextMenuStrip1.Name = "contextMenuStrip1";
             this.contextMenuStrip1.Size = new Size(125, 48);
@@ -475,7 +475,7 @@ namespace MelvoBex.Dialog._9
             this.tBSearchProject.Leave += new EventHandler(this.tBSearchProject_Leave);
             this.pictureBox1.BackColor = Color.OldLace;
             this.pictureBox1.Cursor = Cursors.Hand;
-            this.pictureBox1.Image = (Image)Properties.Resources.fangdajing;
+            this.pictureBox1.Image = Properties.Resources.fangdajing;
             this.pictureBox1.Location = new Point(226, 29);
             this.pictureBox1.Name = "pictureBox1";
             this.pictureBox1.Size = new Size(18, 18);
@@ -485,15 +485,15 @@ namespace MelvoBex.Dialog._9
             this.AutoScaleDimensions = new SizeF(6f, 12f);
             this.AutoScaleMode = AutoScaleMode.Font;
             this.ClientSize = new Size(494, 409);
-            this.Controls.Add((Control)this.pictureBox1);
-            this.Controls.Add((Control)this.tBSearchProject);
-            this.Controls.Add((Control)this.panel2);
-            this.Controls.Add((Control)this.panel3);
-            this.Controls.Add((Control)this.label1);
-            this.Controls.Add((Control)this.label2);
-            this.Controls.Add((Control)this.btnRun);
-            this.Controls.Add((Control)this.btnOpen);
-            this.Controls.Add((Control)this.cbhDownStory);
+            this.Controls.Add(this.pictureBox1);
+            this.Controls.Add(this.tBSearchProject);
+            this.Controls.Add(this.panel2);
+            this.Controls.Add(this.panel3);
+            this.Controls.Add(this.label1);
+            this.Controls.Add(this.label2);
+            this.Controls.Add(this.btnRun);
+            this.Controls.Add(this.btnOpen);
+            this.Controls.Add(this.cbhDownStory);
             this.FormBorderStyle = FormBorderStyle.FixedSingle;
             this.MaximizeBox = false;
             this.MinimizeBox = false;

@@ -721,7 +721,7 @@ namespace MelvoBex.Dialog._9
                 IFormatter aFormatter = new BinaryFormatter();
                 using (Stream aFileStream = new FileStream(FileName, FileMode.Open, FileAccess.Read, FileShare.Read))
                 {
-                    Obj = (object)aFormatter.Deserialize(aFileStream);
+                    Obj = aFormatter.Deserialize(aFileStream);
                     aFileStream.Close();
                 }
             }

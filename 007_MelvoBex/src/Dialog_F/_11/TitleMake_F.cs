@@ -664,9 +664,9 @@ namespace MelvoBex.Dialog_F._11
         {
             try
             {
-                if ((object)this.main.pictureBoxEx1.SelectedItem == null) return;
-                ImageViewEx imgView = (object)this.main.pictureBoxEx1.SelectedItem as ImageViewEx;
-                if ((object)imgView == null) return;
+                if (this.main.pictureBoxEx1.SelectedItem == null) return;
+                ImageViewEx imgView = this.main.pictureBoxEx1.SelectedItem as ImageViewEx;
+                if (imgView == null) return;
                 // isInit is true while the panels are filled from the selection, so the
                 // value-changed handlers (setFont, setHalfPos, rdoHalfSelfChange) return early and
                 // do not write the values back. The catch resets it so a failure cannot leave
@@ -721,8 +721,8 @@ namespace MelvoBex.Dialog_F._11
         /// </summary>
         public void mouseMoveEx()
         {
-            ImageViewEx ctrl = (object)main.pictureBoxEx1.SelectedItem as ImageViewEx;
-            if ((object)ctrl == null) return;
+            ImageViewEx ctrl = main.pictureBoxEx1.SelectedItem as ImageViewEx;
+            if (ctrl == null) return;
             if (ctrl is TextImageEx)
             {
                 TextImageEx textex = (TextImageEx)ctrl;
