@@ -1063,7 +1063,7 @@ namespace MelvoBex.Dialog_F._11
                     // is 1, 2 or 23. Only 11-parameter forms count, or longer ones whose 12th
                     // parameter is "0". Code 402 is counted the same way when its name is not
                     // empty.
-                    if ((int)line.Code == 400 && line.Parameter[0] != "1" && line.Parameter[0] != "2" && line.Parameter[0] != "23")
+                    if (line.Code == EventCommand.EventID.xs显示图片 && line.Parameter[0] != "1" && line.Parameter[0] != "2" && line.Parameter[0] != "23")
                     {
                         if (line.Parameter.Length == 11 || (line.Parameter.Length > 12 && line.Parameter[11] == "0"))
                         {
@@ -1079,7 +1079,7 @@ namespace MelvoBex.Dialog_F._11
                             }
                         }
                     }
-                    if ((int)line.Code == 402 && line.Parameter[0] != "1" && line.Parameter[0] != "2" && line.Parameter[0] != "23")
+                    if (line.Code == EventCommand.EventID.yd移动图片 && line.Parameter[0] != "1" && line.Parameter[0] != "2" && line.Parameter[0] != "23")
                     {
                         string str = line.Parameter[1];
                         if (str != "")
