@@ -85,7 +85,7 @@ namespace MelvoBex.Dialog._9
             // Checked before SessionId is read, since a logged-out session leaves uInfo null.
             if (TempVar.uInfo == null)
             {
-                int num1 = (int)MessageBox.Show("连接中断，请重新登录打开", "提示");
+                MessageBox.Show("连接中断，请重新登录打开", "提示");
                 this.Close();
             }
             else
@@ -97,7 +97,7 @@ namespace MelvoBex.Dialog._9
                 int attempt = Convert.ToInt32(taskEventFetchurl.Task.Tag.ToString());
                 if (attempt >= 3)
                 {
-                    int num3 = (int)MessageBox.Show("网络连接异常，请重新打开", "提示");
+                    MessageBox.Show("网络连接异常，请重新打开", "提示");
                     this.Close();
                 }
                 else
@@ -216,7 +216,7 @@ namespace MelvoBex.Dialog._9
             ProjectItem2 tag = (ProjectItem2)((itemEx)this.cloudProjectItemC1.SelectedItem).Tag;
             if (TempVar.uInfo == null)
             {
-                int num = (int)MessageBox.Show("连接中断，请重新登录打开", "提示");
+                MessageBox.Show("连接中断，请重新登录打开", "提示");
                 this.Close();
             }
             else
@@ -239,7 +239,7 @@ namespace MelvoBex.Dialog._9
                 if (guid2 == "-1")
                 {
                     DownPro downPro = new DownPro(uid, guid2, "", projectDir, true, this.currentPI, this.cbhDownStory.Checked);
-                    int num1 = (int)downPro.ShowDialog();
+                    downPro.ShowDialog();
                     // The dialog stays open when the download did not finish, so the user can pick
                     // again.
                     if (!downPro.isOk)
@@ -249,7 +249,7 @@ namespace MelvoBex.Dialog._9
                 else
                 {
                     DownPro downPro = new DownPro(uid, guid2, version2, projectDir, false, this.currentPI, this.cbhDownStory.Checked);
-                    int num1 = (int)downPro.ShowDialog();
+                    downPro.ShowDialog();
                     if (!downPro.isOk)
                         return;
                     this.Close();
