@@ -63,12 +63,12 @@ namespace MelvoBex.Dialog._9
 
         private void aftDownProjectCount_eventSuccess(TaskEvent t)
         {
-            Hashtable hashtable1 = WebClass.jsonToHash(((TaskEventFetchurl)t).content.ToString());
+            Hashtable reply = WebClass.jsonToHash(((TaskEventFetchurl)t).content.ToString());
             // A reply whose ret is not "1" goes down the same retry path as a network error.
-            if (hashtable1["ret"] != null && hashtable1["ret"].ToString() == "1")
+            if (reply["ret"] != null && reply["ret"].ToString() == "1")
             {
                 // The data field is itself JSON text and is parsed a second time to read count.
-                int count = Convert.ToInt32(WebClass.jsonToHash(hashtable1["data"].ToString())["count"].ToString());
+                int count = Convert.ToInt32(WebClass.jsonToHash(reply["data"].ToString())["count"].ToString());
                 this.cloudProjceItem1.init(count);
             }
             else
@@ -167,17 +167,17 @@ namespace MelvoBex.Dialog._9
                             {
                                 // Put back the "}" consumed by the split; any record that fails to
                                 // parse or lacks a field is dropped by the empty catch.
-                                Hashtable hashtable2 = WebClass.jsonToHash(input + "}");
+                                Hashtable record = WebClass.jsonToHash(input + "}");
 
                                 if (hashtable.Count != 0)
                                 {
-                                    string sVer = hashtable2["version"].ToString(); //版本号
-                                    string sdate = hashtable2["create_time"].ToString();
-                                    string sGameIndex = hashtable2["gindex"].ToString(); //gameIndex
+                                    string sVer = record["version"].ToString(); //版本号
+                                    string sdate = record["create_time"].ToString();
+                                    string sGameIndex = record["gindex"].ToString(); //gameIndex
                                     // pmode 0 gives true, so btnRun builds
                                     // "game/<gindex>/ver/<version>"; any other pmode gives
                                     // "game/debug/<gindex>/ver/<version>".
-                                    bool sPmode = Convert.ToInt32(hashtable2["pmode"].ToString()) == 0; // pMode
+                                    bool sPmode = Convert.ToInt32(record["pmode"].ToString()) == 0; // pMode
 
                                     ProjectItem2 item = new ProjectItem2(this.currentPI.Guid
                                         , this.currentPI.ProjectName

@@ -410,10 +410,10 @@ namespace MelvoBex.Dialog_F._1
             if (hashtable["data"] != null)
             {
                 string output = hashtable["data"].ToString();
-                Hashtable hashtable1 = WebClass.jsonToHash(output);
-                int times = Convert.ToInt32(hashtable1["times"].ToString());//次数
-                int limit = Convert.ToInt32(hashtable1["limit"].ToString());//每次数
-                int split = Convert.ToInt32(hashtable1["leftnum"].ToString());//最后一次条数
+                Hashtable data = WebClass.jsonToHash(output);
+                int times = Convert.ToInt32(data["times"].ToString());//次数
+                int limit = Convert.ToInt32(data["limit"].ToString());//每次数
+                int split = Convert.ToInt32(data["leftnum"].ToString());//最后一次条数
                 int leftnum = 0;
                 for (int i = 0; i < times; i++)
                 {
@@ -806,23 +806,23 @@ namespace MelvoBex.Dialog_F._1
                 object[] urlParam = WebClass.GetPutUrl("/interapi/sso/v1/user/get_code_sid?");
                 string url1 = urlParam[0].ToString();
                 string ip1 = urlParam[1].ToString();
-                Hashtable hashtable1 = new Hashtable();
-                hashtable1["username"] = WebClass.StrToHex(main.tbUserName.Text);
-                string output1 = WebClass.GetPutAction(hashtable1, url1);
+                Hashtable requestParams = new Hashtable();
+                requestParams["username"] = WebClass.StrToHex(main.tbUserName.Text);
+                string output1 = WebClass.GetPutAction(requestParams, url1);
                 byte[] result1 = RENVALOR.Utils.PutUrl(ip1, Encoding.UTF8.GetBytes(output1));
-                Hashtable hashtable2 = WebClass.jsonToHash(Encoding.Default.GetString(result1));
-                if (hashtable2["ret"].ToString() == "1")
+                Hashtable reply = WebClass.jsonToHash(Encoding.Default.GetString(result1));
+                if (reply["ret"].ToString() == "1")
                 {
                     // 以上取验证码的sid
-                    this.sid = WebClass.jsonToHash(hashtable2["data"].ToString())["sid"].ToString();
+                    this.sid = WebClass.jsonToHash(reply["data"].ToString())["sid"].ToString();
                     // 以下取验证码图片
                     urlParam = WebClass.GetPutUrl("/interapi/sso/v1/user/get_code_pic?");
                     url1 = urlParam[0].ToString();
                     ip1 = urlParam[1].ToString();
-                    hashtable1 = new Hashtable();
-                    hashtable1["username"] = WebClass.StrToHex(main.tbUserName.Text);
-                    hashtable1["sid"] = this.sid;
-                    output1 = WebClass.GetPutAction(hashtable1, url1);
+                    requestParams = new Hashtable();
+                    requestParams["username"] = WebClass.StrToHex(main.tbUserName.Text);
+                    requestParams["sid"] = this.sid;
+                    output1 = WebClass.GetPutAction(requestParams, url1);
                     return ImageClass.getImageFromPutUrl(ip1, Encoding.UTF8.GetBytes(output1));
                 }
                 else

@@ -1067,31 +1067,31 @@ namespace MelvoBex.Dialog_F._11
                     {
                         if (line.Parameter.Length == 11 || (line.Parameter.Length > 12 && line.Parameter[11] == "0"))
                         {
-                            string str = line.Parameter[1];
-                            if (halfHash[str] == null)
+                            string imageName = line.Parameter[1];
+                            if (halfHash[imageName] == null)
                             {
-                                halfHash.Add(str, 1);
+                                halfHash.Add(imageName, 1);
                             }
                             else
                             {
-                                int useCount = Convert.ToInt32(halfHash[str].ToString()) + 1;
-                                halfHash[str] = useCount;
+                                int useCount = Convert.ToInt32(halfHash[imageName].ToString()) + 1;
+                                halfHash[imageName] = useCount;
                             }
                         }
                     }
                     if (line.Code == EventCommand.EventID.yd移动图片 && line.Parameter[0] != "1" && line.Parameter[0] != "2" && line.Parameter[0] != "23")
                     {
-                        string str = line.Parameter[1];
-                        if (str != "")
+                        string imageName = line.Parameter[1];
+                        if (imageName != "")
                         {
-                            if (halfHash[str] == null)
+                            if (halfHash[imageName] == null)
                             {
-                                halfHash.Add(str, 1);
+                                halfHash.Add(imageName, 1);
                             }
                             else
                             {
-                                int useCount = Convert.ToInt32(halfHash[str].ToString()) + 1;
-                                halfHash[str] = useCount;
+                                int useCount = Convert.ToInt32(halfHash[imageName].ToString()) + 1;
+                                halfHash[imageName] = useCount;
                             }
                         }
                     }
