@@ -215,7 +215,7 @@ namespace MelvoBex.Dialog._4
 			// Example: a 694-pixel-wide preview and a 960-pixel bitmap give zoom ≈ 0.723; a
 			// 640-pixel bitmap would give 1.08, which is capped to 1.
 			zoom = (float)BrowsePic.Width / (float)bitmap.Width;
-			if ((double)zoom > 1.0)
+			if (zoom > 1.0)
 			{
 				zoom = 1f;
 			}

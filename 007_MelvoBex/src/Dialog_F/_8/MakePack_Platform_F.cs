@@ -136,7 +136,7 @@ namespace MelvoBex.Dialog_F._8
                 // Statuses 0, 7, 8 and 9 are resting states, so the start button is enabled.
                 // Anything from 1 to 6 means a job is already running, so polling resumes through
                 // timer1.
-                if ((int)status == 0 || (int)status == 7 || (int)status == 8 || (int)status == 9)
+                if (status == 0 || status == 7 || status == 8 || status == 9)
                 {
                     main.btnStart.Text = status == 0 ? "游戏打包" : "再次打包";
                     if (status == 7)
@@ -166,7 +166,7 @@ namespace MelvoBex.Dialog_F._8
                 else
                 {
                     int waitCount = 0;
-                    if ((int)status == 1)
+                    if (status == 1)
                         waitCount = status_value[1];
                     if (status >= 0)
                     {
