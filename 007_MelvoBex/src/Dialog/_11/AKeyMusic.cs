@@ -43,8 +43,8 @@ namespace MelvoBex.Dialog._11 {
             // color keeps the project's string as stored. Only textColor1 is re-encoded, through
             // ColorToString with false, the same flag the text-colour picker uses.
             color = MelvoBex.Root.TempVar.Pdata.System.FontColor_MSG;
-            Color color1 = Game.Game_Message.StringToColor(color);
-            textColor1 = Game.Game_Message.ColorToString(color1, false);
+            Color fontColor = Game.Game_Message.StringToColor(color);
+            textColor1 = Game.Game_Message.ColorToString(fontColor, false);
             picTextColor.BackColor = picColor.BackColor = Game.Game_Message.StringToColor(color);
             picColor.Refresh();
             picTextColor.Refresh();
@@ -87,10 +87,10 @@ namespace MelvoBex.Dialog._11 {
 
             // The selected map goes to whichever list shows it: eventListHard takes the event
             // list, and eventListEasy2 takes the MapInfo.
-            MapInfo mapInfo1 = TempVar.MainForm.storyTree.function.getSelectMapInfo();
-            if (mapInfo1 != null) {
-                if (mapInfo1.IsHard) TempVar.MainForm.eventPanel.eventListHard.function.setTag(mapInfo1.List, true);
-                else TempVar.MainForm.eventPanel.eventListEasy2.function.setTag(mapInfo1, true);
+            MapInfo selectedMap = TempVar.MainForm.storyTree.function.getSelectMapInfo();
+            if (selectedMap != null) {
+                if (selectedMap.IsHard) TempVar.MainForm.eventPanel.eventListHard.function.setTag(selectedMap.List, true);
+                else TempVar.MainForm.eventPanel.eventListEasy2.function.setTag(selectedMap, true);
             }
             ProjectClass.setUnSaveText();
             MessageBox.Show("修改音乐后辍名完成~", "提示");
@@ -176,11 +176,11 @@ namespace MelvoBex.Dialog._11 {
             // The project is marked unsaved and the lists are retagged only when at least one
             // reference changed.
             if (count > 0) {
-                MapInfo mapInfo1 = TempVar.MainForm.storyTree.function.getSelectMapInfo();
-                if (mapInfo1 != null) {
-                    if (mapInfo1.IsHard) TempVar.MainForm.eventPanel.eventListHard.function.setTag(mapInfo1.List, true);
+                MapInfo selectedMap = TempVar.MainForm.storyTree.function.getSelectMapInfo();
+                if (selectedMap != null) {
+                    if (selectedMap.IsHard) TempVar.MainForm.eventPanel.eventListHard.function.setTag(selectedMap.List, true);
                     else {
-                        TempVar.MainForm.eventPanel.eventListEasy2.function.setTag(mapInfo1, true);
+                        TempVar.MainForm.eventPanel.eventListEasy2.function.setTag(selectedMap, true);
                     }
                 }
                 ProjectClass.setUnSaveText();
@@ -292,10 +292,10 @@ namespace MelvoBex.Dialog._11 {
             }
             #endregion
 
-            MapInfo mapInfo1 = TempVar.MainForm.storyTree.function.getSelectMapInfo();
-            if (mapInfo1 != null) {
-                if (mapInfo1.IsHard) TempVar.MainForm.eventPanel.eventListHard.function.setTag(mapInfo1.List, true);
-                else TempVar.MainForm.eventPanel.eventListEasy2.function.setTag(mapInfo1, true);
+            MapInfo selectedMap = TempVar.MainForm.storyTree.function.getSelectMapInfo();
+            if (selectedMap != null) {
+                if (selectedMap.IsHard) TempVar.MainForm.eventPanel.eventListHard.function.setTag(selectedMap.List, true);
+                else TempVar.MainForm.eventPanel.eventListEasy2.function.setTag(selectedMap, true);
             }
             ProjectClass.setUnSaveText();
             MessageBox.Show("修改图片后辍名完成~", "提示");
@@ -419,11 +419,11 @@ namespace MelvoBex.Dialog._11 {
             #endregion
 
             if (count > 0) {
-                MapInfo mapInfo1 = TempVar.MainForm.storyTree.function.getSelectMapInfo();
-                if (mapInfo1 != null) {
-                    if (mapInfo1.IsHard) TempVar.MainForm.eventPanel.eventListHard.function.setTag(mapInfo1.List, true);
+                MapInfo selectedMap = TempVar.MainForm.storyTree.function.getSelectMapInfo();
+                if (selectedMap != null) {
+                    if (selectedMap.IsHard) TempVar.MainForm.eventPanel.eventListHard.function.setTag(selectedMap.List, true);
                     else {
-                        TempVar.MainForm.eventPanel.eventListEasy2.function.setTag(mapInfo1, true);
+                        TempVar.MainForm.eventPanel.eventListEasy2.function.setTag(selectedMap, true);
                     }
                 }
                 ProjectClass.setUnSaveText();
@@ -515,10 +515,10 @@ namespace MelvoBex.Dialog._11 {
             if (count == 0) {
                 MessageBox.Show("未找到图片相关事件，无修改。", "提示");
             } else {
-                MapInfo mapInfo1 = TempVar.MainForm.storyTree.function.getSelectMapInfo();
-                if (mapInfo1 != null) {
-                    if (mapInfo1.IsHard) {
-                        TempVar.MainForm.eventPanel.eventListHard.function.setTag(mapInfo1.List, true);
+                MapInfo selectedMap = TempVar.MainForm.storyTree.function.getSelectMapInfo();
+                if (selectedMap != null) {
+                    if (selectedMap.IsHard) {
+                        TempVar.MainForm.eventPanel.eventListHard.function.setTag(selectedMap.List, true);
                     }
                 }
                 ProjectClass.setUnSaveText();
@@ -646,10 +646,10 @@ namespace MelvoBex.Dialog._11 {
                 }
             }
             if (count > 0) {
-                MapInfo mapInfo1 = TempVar.MainForm.storyTree.function.getSelectMapInfo();
-                if (mapInfo1 != null) {
-                    if (mapInfo1.IsHard) TempVar.MainForm.eventPanel.eventListHard.function.setTag(mapInfo1.List, true);
-                    else TempVar.MainForm.eventPanel.eventListEasy2.function.setTag(mapInfo1, true);
+                MapInfo selectedMap = TempVar.MainForm.storyTree.function.getSelectMapInfo();
+                if (selectedMap != null) {
+                    if (selectedMap.IsHard) TempVar.MainForm.eventPanel.eventListHard.function.setTag(selectedMap.List, true);
+                    else TempVar.MainForm.eventPanel.eventListEasy2.function.setTag(selectedMap, true);
                 }
                 ProjectClass.setUnSaveText();
                 MessageBox.Show("修改姓名颜色完成~ 共修改 " + count + "项。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -702,10 +702,10 @@ namespace MelvoBex.Dialog._11 {
                     }
                 }
                 if (count > 0) {
-                    MapInfo mapInfo1 = TempVar.MainForm.storyTree.function.getSelectMapInfo();
+                    MapInfo selectedMap = TempVar.MainForm.storyTree.function.getSelectMapInfo();
                     // Only an easy-mode selected map is retagged here.
-                    if (mapInfo1 != null && !mapInfo1.IsHard) {
-                        TempVar.MainForm.eventPanel.eventListEasy2.function.setTag(mapInfo1, true);
+                    if (selectedMap != null && !selectedMap.IsHard) {
+                        TempVar.MainForm.eventPanel.eventListEasy2.function.setTag(selectedMap, true);
                     }
                     ProjectClass.setUnSaveText();
                     MessageBox.Show("修改文本颜色完成~ 共修改 " + count + "项。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -731,11 +731,11 @@ namespace MelvoBex.Dialog._11 {
                     TempVar.MainForm.eventPanel.eventListEasy2.function.setTag(mapInfo, true);
                 }
             }
-            MapInfo mapInfo1 = TempVar.MainForm.storyTree.function.getSelectMapInfo();
-            if (mapInfo1 != null) {
-                if (mapInfo1.IsHard) TempVar.MainForm.eventPanel.eventListHard.function.setTag(mapInfo1.List, true);
+            MapInfo selectedMap = TempVar.MainForm.storyTree.function.getSelectMapInfo();
+            if (selectedMap != null) {
+                if (selectedMap.IsHard) TempVar.MainForm.eventPanel.eventListHard.function.setTag(selectedMap.List, true);
                 else {
-                    TempVar.MainForm.eventPanel.eventListEasy2.function.setTag(mapInfo1, true);
+                    TempVar.MainForm.eventPanel.eventListEasy2.function.setTag(selectedMap, true);
                 }
             }
             ProjectClass.setUnSaveText();
@@ -862,11 +862,11 @@ namespace MelvoBex.Dialog._11 {
                         TempVar.MainForm.eventPanel.eventListEasy2.function.setTag(mapInfo, true);
                     }
                 }
-                MapInfo mapInfo1 = TempVar.MainForm.storyTree.function.getSelectMapInfo();
-                if (mapInfo1 != null) {
-                    if (mapInfo1.IsHard) TempVar.MainForm.eventPanel.eventListHard.function.setTag(mapInfo1.List, true);
+                MapInfo selectedMap = TempVar.MainForm.storyTree.function.getSelectMapInfo();
+                if (selectedMap != null) {
+                    if (selectedMap.IsHard) TempVar.MainForm.eventPanel.eventListHard.function.setTag(selectedMap.List, true);
                     else {
-                        TempVar.MainForm.eventPanel.eventListEasy2.function.setTag(mapInfo1, true);
+                        TempVar.MainForm.eventPanel.eventListEasy2.function.setTag(selectedMap, true);
                     }
                 }
                 ProjectClass.setUnSaveText();
@@ -892,11 +892,11 @@ namespace MelvoBex.Dialog._11 {
                     TempVar.MainForm.eventPanel.eventListEasy2.function.setTag(mapInfo, true);
                 }
             }
-            MapInfo mapInfo1 = TempVar.MainForm.storyTree.function.getSelectMapInfo();
-            if (mapInfo1 != null) {
-                if (mapInfo1.IsHard) TempVar.MainForm.eventPanel.eventListHard.function.setTag(mapInfo1.List, true);
+            MapInfo selectedMap = TempVar.MainForm.storyTree.function.getSelectMapInfo();
+            if (selectedMap != null) {
+                if (selectedMap.IsHard) TempVar.MainForm.eventPanel.eventListHard.function.setTag(selectedMap.List, true);
                 else {
-                    TempVar.MainForm.eventPanel.eventListEasy2.function.setTag(mapInfo1, true);
+                    TempVar.MainForm.eventPanel.eventListEasy2.function.setTag(selectedMap, true);
                 }
             }
             ProjectClass.setUnSaveText();
@@ -919,11 +919,11 @@ namespace MelvoBex.Dialog._11 {
                     TempVar.MainForm.eventPanel.eventListEasy2.function.setTag(mapInfo, true);
                 }
             }
-            MapInfo mapInfo1 = TempVar.MainForm.storyTree.function.getSelectMapInfo();
-            if (mapInfo1 != null) {
-                if (mapInfo1.IsHard) TempVar.MainForm.eventPanel.eventListHard.function.setTag(mapInfo1.List, true);
+            MapInfo selectedMap = TempVar.MainForm.storyTree.function.getSelectMapInfo();
+            if (selectedMap != null) {
+                if (selectedMap.IsHard) TempVar.MainForm.eventPanel.eventListHard.function.setTag(selectedMap.List, true);
                 else {
-                    TempVar.MainForm.eventPanel.eventListEasy2.function.setTag(mapInfo1, true);
+                    TempVar.MainForm.eventPanel.eventListEasy2.function.setTag(selectedMap, true);
                 }
             }
             ProjectClass.setUnSaveText();
@@ -931,10 +931,10 @@ namespace MelvoBex.Dialog._11 {
         }
 
         private void btnReplace_Click(object sender, EventArgs e) {
-            string newText1 = txtSearchText.Text;
+            string searchText = txtSearchText.Text;
             // String.Replace throws ArgumentException for an empty search string, so an empty
             // search has to be stopped here, before any event is touched.
-            if (newText1 == "") {
+            if (searchText == "") {
                 MessageBox.Show("替换内容不能为空哦~", "提示");
                 return;
             }
@@ -942,12 +942,12 @@ namespace MelvoBex.Dialog._11 {
                 MessageBox.Show("请选择替换范围~", "提示");
                 return;
             }
-            string newText2 = txtReplace.Text;
+            string replaceText = txtReplace.Text;
             if (DialogResult.Cancel == MessageBox.Show("确定将\n" +
             (chbDiff.Checked ? "[文字选项] " : "") +
             (chbText.Checked ? "[文本内容] " : "") +
             (chbName.Checked ? "[姓名]" : "") +
-            "中\n   内容：【" + newText1 + "】\n替换为：【" + newText2 + "】 ？", "替换", MessageBoxButtons.OKCancel, MessageBoxIcon.Question)) {
+            "中\n   内容：【" + searchText + "】\n替换为：【" + replaceText + "】 ？", "替换", MessageBoxButtons.OKCancel, MessageBoxIcon.Question)) {
                 return;
             }
             for (int i = 0; i < TempVar.Pdata.Story_tree.List.Count; i++) {
@@ -959,8 +959,8 @@ namespace MelvoBex.Dialog._11 {
                             for (int k = 0; k < eventcmd.Parameter.Length; k++) {
                                 // Every parameter of an old-style choice event is searched, not
                                 // only its text slots.
-                                if (eventcmd.Parameter[k].IndexOf(newText1) != -1)
-                                    eventcmd.Parameter[k] = eventcmd.Parameter[k].Replace(newText1, newText2);
+                                if (eventcmd.Parameter[k].IndexOf(searchText) != -1)
+                                    eventcmd.Parameter[k] = eventcmd.Parameter[k].Replace(searchText, replaceText);
                             }
                         } else if (eventcmd.Code == DataStructure.EventCommand.EventID.选项__101_2018) {
                             string[] pars = eventcmd.Parameter[0].Split('|');
@@ -973,8 +973,8 @@ namespace MelvoBex.Dialog._11 {
                                     // The choice count is the second '|' field of Parameter[0],
                                     // and Convert.ToInt32 throws if that field is not a number.
                                     int choiceIndex = 9 + (k * 2);
-                                    if (eventcmd.Parameter[choiceIndex].IndexOf(newText1) != -1)
-                                        eventcmd.Parameter[choiceIndex] = eventcmd.Parameter[choiceIndex].Replace(newText1, newText2);
+                                    if (eventcmd.Parameter[choiceIndex].IndexOf(searchText) != -1)
+                                        eventcmd.Parameter[choiceIndex] = eventcmd.Parameter[choiceIndex].Replace(searchText, replaceText);
                                 }
                             }
                         } else if (eventcmd.Code == DataStructure.EventCommand.EventID.选项优化_101_2020) {
@@ -984,37 +984,37 @@ namespace MelvoBex.Dialog._11 {
                                 // choice takes three slots starting at index 15, so k = 0, 1, 2
                                 // reaches 15, 18 and 21.
                                 int choiceIndex = 15 + (k * 3);
-                                if (eventcmd.Parameter[choiceIndex].IndexOf(newText1) != -1)
-                                    eventcmd.Parameter[choiceIndex] = eventcmd.Parameter[choiceIndex].Replace(newText1, newText2);
+                                if (eventcmd.Parameter[choiceIndex].IndexOf(searchText) != -1)
+                                    eventcmd.Parameter[choiceIndex] = eventcmd.Parameter[choiceIndex].Replace(searchText, replaceText);
                             }
                         } else if (eventcmd.Code == DataStructure.EventCommand.EventID.脚本__49) {
                             // Script events fall under the choice scope, and their Parameter[1] is
                             // searched.
-                            if (eventcmd.Parameter[1].IndexOf(newText1) != -1)
-                                eventcmd.Parameter[1] = eventcmd.Parameter[1].Replace(newText1, newText2);
+                            if (eventcmd.Parameter[1].IndexOf(searchText) != -1)
+                                eventcmd.Parameter[1] = eventcmd.Parameter[1].Replace(searchText, replaceText);
                         }
                     }
                     if (chbText.Checked) {
                         // Dialogue text is Parameter[2], and the speaker name (below) is
                         // Parameter[0].
                         if (eventcmd.Code == DataStructure.EventCommand.EventID.对话__16)
-                            eventcmd.Parameter[2] = eventcmd.Parameter[2].Replace(newText1, newText2);
+                            eventcmd.Parameter[2] = eventcmd.Parameter[2].Replace(searchText, replaceText);
                     }
                     if (chbName.Checked) {
                         if (eventcmd.Code == DataStructure.EventCommand.EventID.对话__16)
-                            eventcmd.Parameter[0] = eventcmd.Parameter[0].Replace(newText1, newText2);
+                            eventcmd.Parameter[0] = eventcmd.Parameter[0].Replace(searchText, replaceText);
                     }
                 }
                 if (!map.IsHard) {
                     TempVar.MainForm.eventPanel.eventListEasy2.function.setTag(map, true);
                 }
             }
-            MapInfo mapInfo1 = TempVar.MainForm.storyTree.function.getSelectMapInfo();
-            if (mapInfo1 != null) {
-                if (mapInfo1.IsHard) {
-                    TempVar.MainForm.eventPanel.eventListHard.function.setTag(mapInfo1.List, true);
+            MapInfo selectedMap = TempVar.MainForm.storyTree.function.getSelectMapInfo();
+            if (selectedMap != null) {
+                if (selectedMap.IsHard) {
+                    TempVar.MainForm.eventPanel.eventListHard.function.setTag(selectedMap.List, true);
                 } else {
-                    TempVar.MainForm.eventPanel.eventListEasy2.function.setTag(mapInfo1, true);
+                    TempVar.MainForm.eventPanel.eventListEasy2.function.setTag(selectedMap, true);
                 }
             }
             ProjectClass.setUnSaveText();
@@ -1042,11 +1042,11 @@ namespace MelvoBex.Dialog._11 {
                         TempVar.MainForm.eventPanel.eventListEasy2.function.setTag(mapInfo, true);
                     }
                 }
-                MapInfo mapInfo1 = TempVar.MainForm.storyTree.function.getSelectMapInfo();
-                if (mapInfo1 != null) {
-                    if (mapInfo1.IsHard) TempVar.MainForm.eventPanel.eventListHard.function.setTag(mapInfo1.List, true);
+                MapInfo selectedMap = TempVar.MainForm.storyTree.function.getSelectMapInfo();
+                if (selectedMap != null) {
+                    if (selectedMap.IsHard) TempVar.MainForm.eventPanel.eventListHard.function.setTag(selectedMap.List, true);
                     else {
-                        TempVar.MainForm.eventPanel.eventListEasy2.function.setTag(mapInfo1, true);
+                        TempVar.MainForm.eventPanel.eventListEasy2.function.setTag(selectedMap, true);
                     }
                 }
                 ProjectClass.setUnSaveText();
@@ -1072,11 +1072,11 @@ namespace MelvoBex.Dialog._11 {
                     TempVar.MainForm.eventPanel.eventListEasy2.function.setTag(mapInfo, true);
                 }
             }
-            MapInfo mapInfo1 = TempVar.MainForm.storyTree.function.getSelectMapInfo();
-            if (mapInfo1 != null) {
-                if (mapInfo1.IsHard) TempVar.MainForm.eventPanel.eventListHard.function.setTag(mapInfo1.List, true);
+            MapInfo selectedMap = TempVar.MainForm.storyTree.function.getSelectMapInfo();
+            if (selectedMap != null) {
+                if (selectedMap.IsHard) TempVar.MainForm.eventPanel.eventListHard.function.setTag(selectedMap.List, true);
                 else {
-                    TempVar.MainForm.eventPanel.eventListEasy2.function.setTag(mapInfo1, true);
+                    TempVar.MainForm.eventPanel.eventListEasy2.function.setTag(selectedMap, true);
                 }
             }
             ProjectClass.setUnSaveText();
@@ -1100,9 +1100,9 @@ namespace MelvoBex.Dialog._11 {
                 }
             }
             if (count > 0) {
-                MapInfo mapInfo1 = TempVar.MainForm.storyTree.function.getSelectMapInfo();
-                if (mapInfo1 != null) {
-                    if (mapInfo1.IsHard) TempVar.MainForm.eventPanel.eventListHard.function.setTag(mapInfo1.List, true);
+                MapInfo selectedMap = TempVar.MainForm.storyTree.function.getSelectMapInfo();
+                if (selectedMap != null) {
+                    if (selectedMap.IsHard) TempVar.MainForm.eventPanel.eventListHard.function.setTag(selectedMap.List, true);
                 }
                 ProjectClass.setUnSaveText();
                 MessageBox.Show("清除系统注释完成~ 共 " + count + "项。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -1132,11 +1132,11 @@ namespace MelvoBex.Dialog._11 {
                         TempVar.MainForm.eventPanel.eventListEasy2.function.setTag(mapInfo, true);
                     }
                 }
-                MapInfo mapInfo1 = TempVar.MainForm.storyTree.function.getSelectMapInfo();
-                if (mapInfo1 != null) {
-                    if (mapInfo1.IsHard) TempVar.MainForm.eventPanel.eventListHard.function.setTag(mapInfo1.List, true);
+                MapInfo selectedMap = TempVar.MainForm.storyTree.function.getSelectMapInfo();
+                if (selectedMap != null) {
+                    if (selectedMap.IsHard) TempVar.MainForm.eventPanel.eventListHard.function.setTag(selectedMap.List, true);
                     else {
-                        TempVar.MainForm.eventPanel.eventListEasy2.function.setTag(mapInfo1, true);
+                        TempVar.MainForm.eventPanel.eventListEasy2.function.setTag(selectedMap, true);
                     }
                 }
                 ProjectClass.setUnSaveText();
