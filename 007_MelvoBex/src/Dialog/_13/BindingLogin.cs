@@ -473,7 +473,7 @@ namespace MelvoBex.Dialog._13
                     Hashtable datah = WebClass.jsonToHash(data);
 
                     int times = Convert.ToInt32(datah["times"].ToString());
-                    int count1 = Convert.ToInt32(datah["limit"].ToString());
+                    int pageSize = Convert.ToInt32(datah["limit"].ToString());
                     int last = Convert.ToInt32(datah["leftnum"].ToString());
 
                     int leftnum = 0;
@@ -485,8 +485,8 @@ namespace MelvoBex.Dialog._13
 
                         int pageNum = i + 1;
                         if (pageNum == times) leftnum = last;
-                        aft_DownNetFiles.Tag = new object[] { 0, pageNum, count1, leftnum };
-                        aft_DownNetFiles.load(WebClass.GetDownFileUrl(pageNum, count1, leftnum), false, false, "");
+                        aft_DownNetFiles.Tag = new object[] { 0, pageNum, pageSize, leftnum };
+                        aft_DownNetFiles.load(WebClass.GetDownFileUrl(pageNum, pageSize, leftnum), false, false, "");
                         Listaft_DownNetFiles.Add(aft_DownNetFiles);
                     }
                 }
