@@ -158,8 +158,8 @@ namespace MelvoBex.Dialog._9
                     // `{"version":"2"},{"version":"3"}` becomes
                     // `{"version":"2"},{"version":"3"},`, which splits into two records lacking
                     // their closing brace and one empty piece that is skipped.
-                    string str = hashtable["data"].ToString().Replace("{[", "").Replace("]}", "").Replace("[", "").Replace("]", "").Replace("\r\n", "") + ",";
-                    foreach (string input in Regex.Split(str, "},"))
+                    string records = hashtable["data"].ToString().Replace("{[", "").Replace("]}", "").Replace("[", "").Replace("]", "").Replace("\r\n", "") + ",";
+                    foreach (string input in Regex.Split(records, "},"))
                     {
                         if (!(input == ""))
                         {
@@ -264,8 +264,8 @@ namespace MelvoBex.Dialog._9
             ProjectItem2 tag = (ProjectItem2)((itemEx)this.cloudProjectItemC1.SelectedItem).Tag;
             if (tag.GameIndex2 == null)
                 return;
-            string str = TempVar.base66Url + ("game/" + (tag.IsPmode2 ? "" : "debug/"));
-            WebClass.openNetwork(str + tag.GameIndex2 + "/ver/" + tag.Version2, this.Handle);
+            string gameUrlPrefix = TempVar.base66Url + ("game/" + (tag.IsPmode2 ? "" : "debug/"));
+            WebClass.openNetwork(gameUrlPrefix + tag.GameIndex2 + "/ver/" + tag.Version2, this.Handle);
         }
 
         private void cloudProjectItemC1_SelectedIndexChanged(object sender, EventArgs e)
