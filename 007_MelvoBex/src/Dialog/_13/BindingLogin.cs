@@ -473,7 +473,7 @@ namespace MelvoBex.Dialog._13
                     Hashtable datah = WebClass.jsonToHash(data);
 
                     int times = Convert.ToInt32(datah["times"].ToString());
-                    int count1 = Convert.ToInt32(datah["limit"].ToString());
+                    int pageSize = Convert.ToInt32(datah["limit"].ToString());
                     int last = Convert.ToInt32(datah["leftnum"].ToString());
 
                     int leftnum = 0;
@@ -485,8 +485,8 @@ namespace MelvoBex.Dialog._13
 
                         int pageNum = i + 1;
                         if (pageNum == times) leftnum = last;
-                        aft_DownNetFiles.Tag = new object[] { 0, pageNum, count1, leftnum };
-                        aft_DownNetFiles.load(WebClass.GetDownFileUrl(pageNum, count1, leftnum), false, false, "");
+                        aft_DownNetFiles.Tag = new object[] { 0, pageNum, pageSize, leftnum };
+                        aft_DownNetFiles.load(WebClass.GetDownFileUrl(pageNum, pageSize, leftnum), false, false, "");
                         Listaft_DownNetFiles.Add(aft_DownNetFiles);
                     }
                 }
@@ -525,12 +525,12 @@ namespace MelvoBex.Dialog._13
         void aft_DownNetFiles_eventError(TaskEvent t)
         {
             AsyncFetchurlTask aft = (AsyncFetchurlTask)(t as TaskEventFetchurl).Task;
-            object[] obj = (object[])aft.Tag;
-            if (obj == null || obj.Length < 4) return;
-            int errorCount = Convert.ToInt32(obj[0]);
-            int pageNum = Convert.ToInt32(obj[1]);
-            int pageSize = Convert.ToInt32(obj[2]);
-            int leftnum = Convert.ToInt32(obj[3]);
+            object[] tagValues = (object[])aft.Tag;
+            if (tagValues == null || tagValues.Length < 4) return;
+            int errorCount = Convert.ToInt32(tagValues[0]);
+            int pageNum = Convert.ToInt32(tagValues[1]);
+            int pageSize = Convert.ToInt32(tagValues[2]);
+            int leftnum = Convert.ToInt32(tagValues[3]);
 
             if (!(errorCount < 3)) return;
             errorCount++;

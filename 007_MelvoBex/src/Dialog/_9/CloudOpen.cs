@@ -44,7 +44,7 @@ namespace MelvoBex.Dialog._9
         /// the placeholder.
         /// </summary>
         private string showText = "搜索工程";
-        private IContainer components = (IContainer)null;
+        private IContainer components = null;
 
         public CloudOpen()
         {
@@ -57,18 +57,18 @@ namespace MelvoBex.Dialog._9
             AsyncFetchurlTaskCloud fetchurlTaskCloud = new AsyncFetchurlTaskCloud();
             fetchurlTaskCloud.eventError += new TaskEventHandler(this.aftDownProjectCount_eventError);
             fetchurlTaskCloud.eventSuccess += new TaskEventHandler(this.aftDownProjectCount_eventSuccess);
-            fetchurlTaskCloud.Tag = (object)0;
+            fetchurlTaskCloud.Tag = 0;
             fetchurlTaskCloud.load(WebClass.BASE_CG_URL + "/interapi/project/v1/list/get_projectlist_count?sessionid=" + TempVar.uInfo.SessionId + "&source=0", "", false);
         }
 
         private void aftDownProjectCount_eventSuccess(TaskEvent t)
         {
-            Hashtable hashtable1 = WebClass.jsonToHash(((TaskEventFetchurl)t).content.ToString());
+            Hashtable reply = WebClass.jsonToHash(((TaskEventFetchurl)t).content.ToString());
             // A reply whose ret is not "1" goes down the same retry path as a network error.
-            if (hashtable1[(object)"ret"] != null && hashtable1[(object)"ret"].ToString() == "1")
+            if (reply["ret"] != null && reply["ret"].ToString() == "1")
             {
                 // The data field is itself JSON text and is parsed a second time to read count.
-                int count = Convert.ToInt32(WebClass.jsonToHash(hashtable1[(object)"data"].ToString())[(object)"count"].ToString());
+                int count = Convert.ToInt32(WebClass.jsonToHash(reply["data"].ToString())["count"].ToString());
                 this.cloudProjceItem1.init(count);
             }
             else
@@ -85,7 +85,7 @@ namespace MelvoBex.Dialog._9
             // Checked before SessionId is read, since a logged-out session leaves uInfo null.
             if (TempVar.uInfo == null)
             {
-                int num1 = (int)MessageBox.Show("连接中断，请重新登录打开", "提示");
+                MessageBox.Show("连接中断，请重新登录打开", "提示");
                 this.Close();
             }
             else
@@ -94,19 +94,19 @@ namespace MelvoBex.Dialog._9
                 // Tag carries the attempt number, starting at 0 from CloudOpen_Load. Failures at
                 // Tag 0, 1 and 2 retry with 1, 2 and 3; a failure at Tag 3 closes the dialog, so
                 // at most four requests are sent.
-                int num2 = Convert.ToInt32(((TaskEvent)taskEventFetchurl).Task.Tag.ToString());
-                if (num2 >= 3)
+                int attempt = Convert.ToInt32(taskEventFetchurl.Task.Tag.ToString());
+                if (attempt >= 3)
                 {
-                    int num3 = (int)MessageBox.Show("网络连接异常，请重新打开", "提示");
+                    MessageBox.Show("网络连接异常，请重新打开", "提示");
                     this.Close();
                 }
                 else
                 {
-                    int num4 = num2 + 1;
+                    int nextAttempt = attempt + 1;
                     AsyncFetchurlTaskCloud fetchurlTaskCloud = new AsyncFetchurlTaskCloud();
                     fetchurlTaskCloud.eventError += new TaskEventHandler(this.aftDownProjectCount_eventError);
                     fetchurlTaskCloud.eventSuccess += new TaskEventHandler(this.aftDownProjectCount_eventSuccess);
-                    fetchurlTaskCloud.Tag = (object)num4;
+                    fetchurlTaskCloud.Tag = nextAttempt;
                     fetchurlTaskCloud.load(WebClass.BASE_CG_URL + "/interapi/project/v1/list/get_projectlist_count?sessionid=" + TempVar.uInfo.SessionId + "&source=0", "", false);
                 }
             }
@@ -148,18 +148,18 @@ namespace MelvoBex.Dialog._9
         private void downVers_eventSuccess(TaskEvent t)
         {
             Hashtable hashtable = WebClass.jsonToHash(((TaskEventFetchurl)t).content);
-            if (hashtable[(object)"status"] != null)
+            if (hashtable["status"] != null)
             {// 找到状态
-                int num1 = (int)WebClass.JPropertyToObj(hashtable[(object)"status"], typeof(int));
-                if (num1 == 1)
+                int status = (int)WebClass.JPropertyToObj(hashtable["status"], typeof(int));
+                if (status == 1)
                 {
                     // The version data is flattened into one text by stripping brackets and line
                     // breaks, with "," appended so every record ends in "},". For example
                     // `{"version":"2"},{"version":"3"}` becomes
                     // `{"version":"2"},{"version":"3"},`, which splits into two records lacking
                     // their closing brace and one empty piece that is skipped.
-                    string str = hashtable[(object)"data"].ToString().Replace("{[", "").Replace("]}", "").Replace("[", "").Replace("]", "").Replace("\r\n", "") + ",";
-                    foreach (string input in Regex.Split(str, "},"))
+                    string records = hashtable["data"].ToString().Replace("{[", "").Replace("]}", "").Replace("[", "").Replace("]", "").Replace("\r\n", "") + ",";
+                    foreach (string input in Regex.Split(records, "},"))
                     {
                         if (!(input == ""))
                         {
@@ -167,17 +167,17 @@ namespace MelvoBex.Dialog._9
                             {
                                 // Put back the "}" consumed by the split; any record that fails to
                                 // parse or lacks a field is dropped by the empty catch.
-                                Hashtable hashtable2 = WebClass.jsonToHash(input + "}");
+                                Hashtable record = WebClass.jsonToHash(input + "}");
 
                                 if (hashtable.Count != 0)
                                 {
-                                    string sVer = hashtable2[(object)"version"].ToString(); //版本号
-                                    string sdate = hashtable2[(object)"create_time"].ToString();
-                                    string sGameIndex = hashtable2[(object)"gindex"].ToString(); //gameIndex
+                                    string sVer = record["version"].ToString(); //版本号
+                                    string sdate = record["create_time"].ToString();
+                                    string sGameIndex = record["gindex"].ToString(); //gameIndex
                                     // pmode 0 gives true, so btnRun builds
                                     // "game/<gindex>/ver/<version>"; any other pmode gives
                                     // "game/debug/<gindex>/ver/<version>".
-                                    bool sPmode = Convert.ToInt32(hashtable2[(object)"pmode"].ToString()) == 0; // pMode
+                                    bool sPmode = Convert.ToInt32(record["pmode"].ToString()) == 0; // pMode
 
                                     ProjectItem2 item = new ProjectItem2(this.currentPI.Guid
                                         , this.currentPI.ProjectName
@@ -216,7 +216,7 @@ namespace MelvoBex.Dialog._9
             ProjectItem2 tag = (ProjectItem2)((itemEx)this.cloudProjectItemC1.SelectedItem).Tag;
             if (TempVar.uInfo == null)
             {
-                int num = (int)MessageBox.Show("连接中断，请重新登录打开", "提示");
+                MessageBox.Show("连接中断，请重新登录打开", "提示");
                 this.Close();
             }
             else
@@ -239,7 +239,7 @@ namespace MelvoBex.Dialog._9
                 if (guid2 == "-1")
                 {
                     DownPro downPro = new DownPro(uid, guid2, "", projectDir, true, this.currentPI, this.cbhDownStory.Checked);
-                    int num1 = (int)downPro.ShowDialog();
+                    downPro.ShowDialog();
                     // The dialog stays open when the download did not finish, so the user can pick
                     // again.
                     if (!downPro.isOk)
@@ -249,7 +249,7 @@ namespace MelvoBex.Dialog._9
                 else
                 {
                     DownPro downPro = new DownPro(uid, guid2, version2, projectDir, false, this.currentPI, this.cbhDownStory.Checked);
-                    int num1 = (int)downPro.ShowDialog();
+                    downPro.ShowDialog();
                     if (!downPro.isOk)
                         return;
                     this.Close();
@@ -264,8 +264,8 @@ namespace MelvoBex.Dialog._9
             ProjectItem2 tag = (ProjectItem2)((itemEx)this.cloudProjectItemC1.SelectedItem).Tag;
             if (tag.GameIndex2 == null)
                 return;
-            string str = TempVar.base66Url + ("game/" + (tag.IsPmode2 ? "" : "debug/"));
-            WebClass.openNetwork(str + tag.GameIndex2 + "/ver/" + tag.Version2, this.Handle);
+            string gameUrlPrefix = TempVar.base66Url + ("game/" + (tag.IsPmode2 ? "" : "debug/"));
+            WebClass.openNetwork(gameUrlPrefix + tag.GameIndex2 + "/ver/" + tag.Version2, this.Handle);
         }
 
         private void cloudProjectItemC1_SelectedIndexChanged(object sender, EventArgs e)
@@ -287,39 +287,39 @@ namespace MelvoBex.Dialog._9
         {
             if (e.KeyCode != Keys.Return)
                 return;
-            this.pictureBox1_Click(sender, (EventArgs)e);
+            this.pictureBox1_Click(sender, e);
         }
 
         private void pictureBox1_Click(object sender, EventArgs e)
         {
-            bool flag = false;
+            bool found = false;
             if (this.tBSearchProject.Text.Trim() == "")
                 return;
-            string str1 = this.tBSearchProject.Text;
-            int length = str1.Length;
+            string query = this.tBSearchProject.Text;
+            int length = query.Length;
             for (int index = this.searchIndex; index < this.cloudProjceItem1.Items.Count; ++index)
             {
-                string str2 = ((itemEx)this.cloudProjceItem1.Items[index]).Name.ToString();
+                string itemName = ((itemEx)this.cloudProjceItem1.Items[index]).Name.ToString();
                 // The first pass is a prefix match from searchIndex onward; it hits only when the
                 // query equals the name's prefix fully lowercased or fully uppercased, so for
                 // "Demo" both "de" and "DE" match but "De" does not.
-                if (str2.Length >= length && (str2.Substring(0, length).ToLower() == str1 || str2.Substring(0, length).ToUpper() == str1))
+                if (itemName.Length >= length && (itemName.Substring(0, length).ToLower() == query || itemName.Substring(0, length).ToUpper() == query))
                 {
                     this.cloudProjceItem1.SelectedItems.Add(this.cloudProjceItem1.Items[index]);
                     // Resuming after the hit lets repeated Enter presses step to the next match;
                     // tBSearchProject_Leave resets this to 0.
                     this.searchIndex = index + 1;
-                    flag = true;
+                    found = true;
                     break;
                 }
             }
-            if (flag)
+            if (found)
                 return;
             // The fallback scans from the start with a case-sensitive substring test.
             for (int index = 0; index < this.cloudProjceItem1.Items.Count; ++index)
             {
-                string str2 = ((itemEx)this.cloudProjceItem1.Items[index]).Name.ToString();
-                if (str2.Contains(str1))
+                string itemName = ((itemEx)this.cloudProjceItem1.Items[index]).Name.ToString();
+                if (itemName.Contains(query))
                 {
                     this.cloudProjceItem1.SelectedItems.Add(this.cloudProjceItem1.Items[index]);
                     this.searchIndex = index + 1;
@@ -355,7 +355,7 @@ namespace MelvoBex.Dialog._9
 
         private void InitializeComponent()
         {
-            this.components = (IContainer)new Container();
+            this.components = new Container();
             this.btnOpen = new Button();
             this.btnRun = new Button();
             this.panel2 = new Panel();
@@ -389,7 +389,7 @@ namespace MelvoBex.Dialog._9
             this.btnRun.Text = "运行";
             this.btnRun.UseVisualStyleBackColor = true;
             this.btnRun.Click += new EventHandler(this.btnRun_Click);
-            this.panel2.Controls.Add((Control)this.cloudProjceItem1);
+            this.panel2.Controls.Add(this.cloudProjceItem1);
             this.panel2.Location = new Point(12, 48);
             this.panel2.Margin = new Padding(1);
             this.panel2.Name = "panel2";
@@ -408,7 +408,7 @@ namespace MelvoBex.Dialog._9
             this.cloudProjceItem1.Size = new Size(235, 327);
             this.cloudProjceItem1.TabIndex = 0;
             this.cloudProjceItem1.SelectedIndexChanged += new EventHandler(this.cloudProjceItem1_SelectedIndexChanged);
-            this.panel3.Controls.Add((Control)this.cloudProjectItemC1);
+            this.panel3.Controls.Add(this.cloudProjectItemC1);
             this.panel3.Location = new Point(251, 27);
             this.panel3.Name = "panel3";
             this.panel3.Size = new Size(231, 348);
@@ -429,8 +429,8 @@ namespace MelvoBex.Dialog._9
             this.cloudProjectItemC1.SelectedIndexChanged += new EventHandler(this.cloudProjectItemC1_SelectedIndexChanged);
             this.contextMenuStrip1.Items.AddRange(new ToolStripItem[2]
             {
-        (ToolStripItem) this.toolOpen,
-        (ToolStripItem) this.toolRun
+        this.toolOpen,
+        this.toolRun
             });
             this.contextMenuStrip1.Name = "contextMenuStrip1";
             this.contextMenuStrip1.Size = new Size(125, 48);
@@ -475,7 +475,7 @@ namespace MelvoBex.Dialog._9
             this.tBSearchProject.Leave += new EventHandler(this.tBSearchProject_Leave);
             this.pictureBox1.BackColor = Color.OldLace;
             this.pictureBox1.Cursor = Cursors.Hand;
-            this.pictureBox1.Image = (Image)Properties.Resources.fangdajing;
+            this.pictureBox1.Image = Properties.Resources.fangdajing;
             this.pictureBox1.Location = new Point(226, 29);
             this.pictureBox1.Name = "pictureBox1";
             this.pictureBox1.Size = new Size(18, 18);
@@ -485,15 +485,15 @@ namespace MelvoBex.Dialog._9
             this.AutoScaleDimensions = new SizeF(6f, 12f);
             this.AutoScaleMode = AutoScaleMode.Font;
             this.ClientSize = new Size(494, 409);
-            this.Controls.Add((Control)this.pictureBox1);
-            this.Controls.Add((Control)this.tBSearchProject);
-            this.Controls.Add((Control)this.panel2);
-            this.Controls.Add((Control)this.panel3);
-            this.Controls.Add((Control)this.label1);
-            this.Controls.Add((Control)this.label2);
-            this.Controls.Add((Control)this.btnRun);
-            this.Controls.Add((Control)this.btnOpen);
-            this.Controls.Add((Control)this.cbhDownStory);
+            this.Controls.Add(this.pictureBox1);
+            this.Controls.Add(this.tBSearchProject);
+            this.Controls.Add(this.panel2);
+            this.Controls.Add(this.panel3);
+            this.Controls.Add(this.label1);
+            this.Controls.Add(this.label2);
+            this.Controls.Add(this.btnRun);
+            this.Controls.Add(this.btnOpen);
+            this.Controls.Add(this.cbhDownStory);
             this.FormBorderStyle = FormBorderStyle.FixedSingle;
             this.MaximizeBox = false;
             this.MinimizeBox = false;

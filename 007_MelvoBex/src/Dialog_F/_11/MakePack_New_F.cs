@@ -872,13 +872,13 @@ namespace MelvoBex.Dialog_F._11 {
                 tag_list = tag_list.TrimEnd('，');
                 string testt = tag_gindex + "\r\n" + tag_world + "\r\n" + tag_activity + "\r\n" + tag_list;
                 System.Text.UTF8Encoding u = new System.Text.UTF8Encoding();
-                string str2 = u.GetString(u.GetBytes(testt));
+                string tagFileText = u.GetString(u.GetBytes(testt));
 
                 if (File.Exists(TempVar.ProjectPath + "\\ORG.tag"))
                     File.Delete(TempVar.ProjectPath + "\\ORG.tag");
                 StreamWriter sw = new StreamWriter(TempVar.ProjectPath + "\\ORG.tag", false, Encoding.UTF8);
                 try {
-                    sw.WriteLine(str2);
+                    sw.WriteLine(tagFileText);
                 }
                 finally {
                     if (sw != null)
@@ -1404,8 +1404,8 @@ namespace MelvoBex.Dialog_F._11 {
             if (!File.Exists(path)) {
                 ProjectClass.MakeMapbin();
             }
-            bool flag = uploadShareFile(path, "data/map.bin", false, TempVar.Pdata.ProjectHard.ID, HeadVersion + 1);
-            if (!flag) {
+            bool uploaded = uploadShareFile(path, "data/map.bin", false, TempVar.Pdata.ProjectHard.ID, HeadVersion + 1);
+            if (!uploaded) {
                 string hash = RENVALOR.Utils.MD5(path);
                 if (hash == null) {
                     hash = string.Empty;
@@ -1421,14 +1421,14 @@ namespace MelvoBex.Dialog_F._11 {
                 param.Add("ver", "0");
                 ThreadMode.LogSvr.SendErrorLog(ProjectClass.ToolVersion, "打包：生成并上传Map.bin异常。", 1, url, param, "0", TempVar.uInfo.UID.ToString(), 1, false);
             }
-            return flag;
+            return uploaded;
         }
         public bool uploadSysFile(string message = "") {
             secd = new showMessage(showMsg); main.lblMessage.BeginInvoke(secd, message);
-            bool flag = false;
+            bool uploaded = false;
             //gamebin file
-            flag = uploadShareFile(TempVar.ProjectPath + @"\Data\Game.bin", "bin/Game.bin", true, "", 0, false);
-            if (!flag) {
+            uploaded = uploadShareFile(TempVar.ProjectPath + @"\Data\Game.bin", "bin/Game.bin", true, "", 0, false);
+            if (!uploaded) {
                 return false;
             }
             else {
@@ -1448,8 +1448,8 @@ namespace MelvoBex.Dialog_F._11 {
             string[] files_font = System.IO.Directory.GetFiles(TempVar.ProjectPath + @"\Font");
             foreach (var item in files_font) {
                 string sourceFileName = item;
-                flag = uploadShareFile(sourceFileName, "other/" + FileClass.getFileName(sourceFileName).ToLower(), true, "", 0);
-                if (!flag) {
+                uploaded = uploadShareFile(sourceFileName, "other/" + FileClass.getFileName(sourceFileName).ToLower(), true, "", 0);
+                if (!uploaded) {
                     String hash = RENVALOR.Utils.MD5(sourceFileName);
                     if (hash == null) {
                         hash = string.Empty;
@@ -2061,30 +2061,30 @@ namespace MelvoBex.Dialog_F._11 {
                 // count fields used below.
                 getArgsInfo();
                 word = ProjectClass.wordCount();
-                string args_1 = WebClass.StrToHex(Convert.ToString(HeadVersion + 1)) + "&" +               //"21"为第几版
+                string baseArgs = WebClass.StrToHex(Convert.ToString(HeadVersion + 1)) + "&" +               //"21"为第几版
                     WebClass.StrToHex(ProjectClass.ProjectSize().ToString()) + "&" +           //"12"为kb
                     WebClass.StrToHex(TempVar.Pdata.Story_tree.ProjectName) + "&" +            //"earth"为工程名
                     WebClass.StrToHex(TempVar.Pdata.DataVersion.ToString()) + "&" +            //"32"为数据机制版本
                     WebClass.StrToHex(gameUrl) + "&" +          //游戏地址
                     "" + "&" + WebClass.StrToHex("test8.22") + "&" + WebClass.StrToHex(word.ToString());
-                string args_2 = args_1;
+                string postArgs = baseArgs;
                 // Text of 100 characters or more is cut into 100-character pieces. Each piece is
                 // hex-encoded and appended after a single '&' with no separator between pieces.
                 // For example, 250 characters give pieces of 100, 100 and 50.
                 if (allText.Length >= 100) {
-                    args_2 += ("&");
+                    postArgs += ("&");
                     int index = 0;
                     while (allText.Length - index > 0) {
                         //分割成百份
                         string temp = allText.Substring(index, allText.Length - index >= 100 ? 100 : allText.Length - index);
                         index += (allText.Length - index >= 100 ? 100 : allText.Length - index);
-                        args_2 += WebClass.StrToHex(temp);
+                        postArgs += WebClass.StrToHex(temp);
                     }
                 }
                 else {
-                    args_2 = args_1 + "&" + WebClass.StrToHex(allText);
+                    postArgs = baseArgs + "&" + WebClass.StrToHex(allText);
                 }
-                args_2 += ("&" + WebClass.StrToHex(TempVar.Pdata.System.CG.CGs.Count.ToString()) + "&" +
+                postArgs += ("&" + WebClass.StrToHex(TempVar.Pdata.System.CG.CGs.Count.ToString()) + "&" +
                     WebClass.StrToHex(TempVar.Pdata.System.BGM.BGMs.Count.ToString()) + "&" +
                     WebClass.StrToHex(picCount.ToString()) + "&" +
                     WebClass.StrToHex(faceCount.ToString()) + "&" +
@@ -2093,7 +2093,7 @@ namespace MelvoBex.Dialog_F._11 {
                     WebClass.StrToHex(bgsCount.ToString()) + "&" +
                     WebClass.StrToHex(seCount.ToString()) + "&" +
                     WebClass.StrToHex(voiceCount.ToString()));
-                byte[] htDownData = RENVALOR.Utils.PutUrl(url, Encoding.UTF8.GetBytes(args_2));
+                byte[] htDownData = RENVALOR.Utils.PutUrl(url, Encoding.UTF8.GetBytes(postArgs));
 
                 string buff = Encoding.UTF8.GetString(htDownData);
                 Hashtable ht = WebClass.jsonToHash(buff);

@@ -664,9 +664,9 @@ namespace MelvoBex.Dialog_F._11
         {
             try
             {
-                if ((object)this.main.pictureBoxEx1.SelectedItem == null) return;
-                ImageViewEx imgView = (object)this.main.pictureBoxEx1.SelectedItem as ImageViewEx;
-                if ((object)imgView == null) return;
+                if (this.main.pictureBoxEx1.SelectedItem == null) return;
+                ImageViewEx imgView = this.main.pictureBoxEx1.SelectedItem as ImageViewEx;
+                if (imgView == null) return;
                 // isInit is true while the panels are filled from the selection, so the
                 // value-changed handlers (setFont, setHalfPos, rdoHalfSelfChange) return early and
                 // do not write the values back. The catch resets it so a failure cannot leave
@@ -721,8 +721,8 @@ namespace MelvoBex.Dialog_F._11
         /// </summary>
         public void mouseMoveEx()
         {
-            ImageViewEx ctrl = (object)main.pictureBoxEx1.SelectedItem as ImageViewEx;
-            if ((object)ctrl == null) return;
+            ImageViewEx ctrl = main.pictureBoxEx1.SelectedItem as ImageViewEx;
+            if (ctrl == null) return;
             if (ctrl is TextImageEx)
             {
                 TextImageEx textex = (TextImageEx)ctrl;
@@ -1063,35 +1063,35 @@ namespace MelvoBex.Dialog_F._11
                     // is 1, 2 or 23. Only 11-parameter forms count, or longer ones whose 12th
                     // parameter is "0". Code 402 is counted the same way when its name is not
                     // empty.
-                    if ((int)line.Code == 400 && line.Parameter[0] != "1" && line.Parameter[0] != "2" && line.Parameter[0] != "23")
+                    if (line.Code == EventCommand.EventID.xs显示图片 && line.Parameter[0] != "1" && line.Parameter[0] != "2" && line.Parameter[0] != "23")
                     {
                         if (line.Parameter.Length == 11 || (line.Parameter.Length > 12 && line.Parameter[11] == "0"))
                         {
-                            string str = line.Parameter[1];
-                            if (halfHash[str] == null)
+                            string imageName = line.Parameter[1];
+                            if (halfHash[imageName] == null)
                             {
-                                halfHash.Add(str, 1);
+                                halfHash.Add(imageName, 1);
                             }
                             else
                             {
-                                int num = Convert.ToInt32(halfHash[str].ToString()) + 1;
-                                halfHash[str] = num;
+                                int useCount = Convert.ToInt32(halfHash[imageName].ToString()) + 1;
+                                halfHash[imageName] = useCount;
                             }
                         }
                     }
-                    if ((int)line.Code == 402 && line.Parameter[0] != "1" && line.Parameter[0] != "2" && line.Parameter[0] != "23")
+                    if (line.Code == EventCommand.EventID.yd移动图片 && line.Parameter[0] != "1" && line.Parameter[0] != "2" && line.Parameter[0] != "23")
                     {
-                        string str = line.Parameter[1];
-                        if (str != "")
+                        string imageName = line.Parameter[1];
+                        if (imageName != "")
                         {
-                            if (halfHash[str] == null)
+                            if (halfHash[imageName] == null)
                             {
-                                halfHash.Add(str, 1);
+                                halfHash.Add(imageName, 1);
                             }
                             else
                             {
-                                int num = Convert.ToInt32(halfHash[str].ToString()) + 1;
-                                halfHash[str] = num;
+                                int useCount = Convert.ToInt32(halfHash[imageName].ToString()) + 1;
+                                halfHash[imageName] = useCount;
                             }
                         }
                     }
@@ -1100,12 +1100,12 @@ namespace MelvoBex.Dialog_F._11
             int count = 0;
             foreach (string key in halfHash.Keys)
             {
-                int num = Convert.ToInt32(halfHash[key].ToString());
+                int useCount = Convert.ToInt32(halfHash[key].ToString());
                 // The most used image wins. On a tie the first key reached in Hashtable order is
                 // kept, and that order is not fixed.
-                if (num > count)
+                if (useCount > count)
                 {
-                    count = num;
+                    count = useCount;
                     half = key;
                 }
             }
