@@ -12,17 +12,17 @@ namespace MelvoBex.Root
         /// <returns>如果存在则返回大于等于零的数值表示索引值，如果为负数则不存在</returns>
         public static int FindBytesIndexInByteList(List<byte[]> _list, byte[] _bytes)
         {
-            int num = -1;
+            int index = -1;
             string md5 = FileClass.GetMD5HashFromByte(_bytes);
             for (int i = 0; i < _list.Count; i++)
             {
                 if (FileClass.GetMD5HashFromByte(_list[i]) == md5)
                 {
-                    num = i;
+                    index = i;
                     break;
                 }
             }
-            return num;
+            return index;
         }
         /// <summary>
         /// 字符串到字节数组
