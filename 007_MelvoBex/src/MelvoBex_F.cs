@@ -252,17 +252,17 @@ namespace MelvoBex
                 // FileItems order. With N = 100, the header is bytes 4..103 and the first file
                 // starts at offset 104.
                 byte[] bMall = Properties.Resources.mall;
-                byte[] ex1 = new byte[4];
-                Array.Copy(bMall, 0, ex1, 0, ex1.Length);
-                int zt = BitConverter.ToInt32(ex1, 0);
-                byte[] ex2 = new byte[zt];
-                Array.Copy(bMall, 4, ex2, 0, ex2.Length);
-                OUPItem op = new OUPItem(new ReadData(ex2));
-                // now is the offset of the first file body, which is 4 + N. exx holds the same
+                byte[] lengthBytes = new byte[4];
+                Array.Copy(bMall, 0, lengthBytes, 0, lengthBytes.Length);
+                int headerLength = BitConverter.ToInt32(lengthBytes, 0);
+                byte[] headerBytes = new byte[headerLength];
+                Array.Copy(bMall, 4, headerBytes, 0, headerBytes.Length);
+                OUPItem op = new OUPItem(new ReadData(headerBytes));
+                // now is the offset of the first file body, which is 4 + N. bodyBytes holds the same
                 // tail bytes, but the loop below reads the bodies straight out of bMall.
-                int now = ex1.Length + ex2.Length;
-                byte[] exx = new byte[bMall.Length - now];
-                Array.Copy(bMall, now, exx, 0, exx.Length);
+                int now = lengthBytes.Length + headerBytes.Length;
+                byte[] bodyBytes = new byte[bMall.Length - now];
+                Array.Copy(bMall, now, bodyBytes, 0, bodyBytes.Length);
                 //读取文件哦
                 String sc = Application.StartupPath + @"\Mall\";
                 FileClass.BulidDir(sc);
