@@ -730,7 +730,7 @@ namespace MelvoBex
             // if at least one was found.
             foreach (var item in PcClass.GetAllSystemFontSize())
             {
-                float v=(float)item;
+                float v=item;
                 if (v > 12)
                 {
                     info += "【字体大小非默认数值】\n";

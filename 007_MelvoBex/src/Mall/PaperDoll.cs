@@ -1335,7 +1335,7 @@ namespace MelvoBex.Mall
             if (this.bufferBitmap == null) return;            
             // Centered horizontally. Example: with a 260x241 panel and a 318x540 canvas, scale is
             // about 0.446, so the image is drawn 142 wide at x of about 59.
-            e.Graphics.DrawImage(this.bufferBitmap, (float)(panelBottom.Width / 2 - bufferBitmap.Width * scale*1.0F/2), 0f, bufferBitmap.Width * scale * 1.0f, bufferBitmap.Height * scale * 1.0f);
+            e.Graphics.DrawImage(this.bufferBitmap, panelBottom.Width / 2 - bufferBitmap.Width * scale*1.0F/2, 0f, bufferBitmap.Width * scale * 1.0f, bufferBitmap.Height * scale * 1.0f);
 
 
             foreach (ImageButton ib in imgBtns)

@@ -734,7 +734,7 @@ namespace MelvoBex.Music_Cut
                                     lblpA_t.Visible = true;
                                     // Seconds are mapped onto the 556-pixel timeline: 90.25 s of a
                                     // 180 s track gives 278.
-                                    int location = (int)((double)(this.cut_pA * 556 / audioFileReader.TotalTime.TotalSeconds));
+                                    int location = (int)(this.cut_pA * 556 / audioFileReader.TotalTime.TotalSeconds);
                                     lblpA_t.Location = (location) > 503 ?
                                                      new Point((491 + 2), 240)
                                                      :
