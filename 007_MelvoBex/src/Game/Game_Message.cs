@@ -67,8 +67,7 @@ namespace MelvoBex.Game
         }
         public static string removeColors(string text)
         {
-            string s = Regex.Replace(text, @"\\[Cc]\[(?<1>([0-9]+,[0-9]+,[0-9]+))]", "");
-            return s;
+            return Regex.Replace(text, @"\\[Cc]\[(?<1>([0-9]+,[0-9]+,[0-9]+))]", "");
         }
         public static string textToNull(string text)
         {

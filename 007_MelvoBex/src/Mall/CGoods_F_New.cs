@@ -542,8 +542,7 @@ namespace MelvoBex.Mall {
         /// <param name="e"></param>
         /// <returns></returns>
         public string getName(ListViewItemMouseHoverEventArgs e) {
-            string str = "";
-            return str;
+            return "";
         }
 
         /// <summary>

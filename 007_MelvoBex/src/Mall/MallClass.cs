@@ -175,8 +175,7 @@ namespace MelvoBex.Mall
             {
                 // Sorting uses only order_id; equal order_ids keep no guaranteed order under
                 // List.Sort.
-                int i = (s1.order_id.CompareTo(s2.order_id));
-                return i;
+                return s1.order_id.CompareTo(s2.order_id);
             }
             public int CompareTo(Category s)
             {

@@ -128,8 +128,7 @@ namespace MelvoBex.Root
             string str = res.Substring(firstPos, thirdPos + 1);
 
             QQCallBack tmp = JsonHelper.ParseFromJson<QQCallBack>(str);
-            string tmpString = tmp.openid;
-            return tmpString;
+            return tmp.openid;
 
         }
 

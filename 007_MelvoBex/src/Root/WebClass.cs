@@ -157,8 +157,7 @@ namespace MelvoBex.Root
                 ret.Append(b[i].ToString("x2"));
             }
 
-            string re = ret.ToString();
-            return re;
+            return ret.ToString();
         }
         #endregion
 

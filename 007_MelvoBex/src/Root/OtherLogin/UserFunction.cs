@@ -18,8 +18,7 @@ namespace MelvoBex.Root.OtherLogin
             // A null from PutUrl leads to null here instead of an empty string.
             if (data != null)
             {
-                var re =  System.Text.Encoding.UTF8.GetString(data);
-                return re;
+                return System.Text.Encoding.UTF8.GetString(data);
             }
             return null;
         }

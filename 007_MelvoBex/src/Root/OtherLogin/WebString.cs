@@ -18,8 +18,7 @@ namespace MelvoBex.Root.OtherLogin
 
             // Reads the stored TimeStamp field rather than the timeStamp argument.
             string str = RENVALOR.Utils.InterfaceStringToJson(content, TimeStamp);
-            string final = "auth=" + Utils.SetStringToBase64(str);
-            return final;
+            return "auth=" + Utils.SetStringToBase64(str);
         }
 
         public static string GetFinalInterface(string baseInterface)
@@ -35,8 +34,7 @@ namespace MelvoBex.Root.OtherLogin
             // follows "sign=", and the unsorted parameters come after an '&'.
             string temp = Utils.GetSortString(otherStr) + Key;
             string tempMd5 = Utils.MD5FromString(temp);
-            string final = baseInterface + tempMd5 + "&" + otherStr;
-            return final;
+            return baseInterface + tempMd5 + "&" + otherStr;
         }
 
         private static string GetTimeStamp()
@@ -54,16 +52,14 @@ namespace MelvoBex.Root.OtherLogin
         {
            
             string baseInterFace = WebClass.BASE_CG + "interapi/sso/v2/user/user_quick_login?sign=";
-            string final = GetFinalInterface(baseInterFace);
-            return final;
+            return GetFinalInterface(baseInterFace);
         }
 
         public static string GetOtherLoginBindingInterFace()
         {
 
             string baseInterFace = WebClass.BASE_CG + "interapi/sso/v2/user/user_quick_binding?sign=";
-            string final = GetFinalInterface(baseInterFace);
-            return final;
+            return GetFinalInterface(baseInterFace);
         }
 
         public static string GetOtherLoginContent(string openid, string faceName, int otherLoginType)
@@ -71,8 +67,7 @@ namespace MelvoBex.Root.OtherLogin
             // openid and faceName are hex-encoded, while stype and source go in as plain numbers.
             string final =
                 "openid="+RENVALOR.Utils.HexEncode(openid)+"&facename="+RENVALOR.Utils.HexEncode(faceName)+"&stype=" + otherLoginType + "&source=0";
-            string result = GetFinalContent(final, TimeStamp);
-            return result;
+            return GetFinalContent(final, TimeStamp);
 
         }
 
@@ -84,8 +79,7 @@ namespace MelvoBex.Root.OtherLogin
             // given.
             final = string.Format("username={0}&password={1}&cv={2}&nickname={3}&openid={4}&facename={5}&stype={6}&btype={7}&source=0", 
                 RENVALOR.Utils.HexEncode(username),RENVALOR.Utils.HexEncode(password),toolVersion,nickname,openid,facename,stype,btype);
-            string result = GetFinalContent(final, TimeStamp);
-            return result;
+            return GetFinalContent(final, TimeStamp);
 
         }
     }
