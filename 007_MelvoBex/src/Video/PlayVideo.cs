@@ -111,25 +111,25 @@ namespace MelvoBex.Video
 
         private void btnOk_Click(object sender, EventArgs e)
         {
-            string str = TempVar.ProjectPath + "\\Graphics\\";
+            string graphicsDir = TempVar.ProjectPath + "\\Graphics\\";
             // Removes the project Graphics prefix so the stored path is relative; a path that is
-            // already relative passes through unchanged and str + str2 still rebuilds the full
-            // path.
-            string str2 = (this.txtBtnVideo.returns == null) ? "" : this.txtBtnVideo.returns[0].Replace(str, "");
-            if ((this.txtBtnVideo.returns == null) || (!System.IO.File.Exists(str + str2)))
+            // already relative passes through unchanged and graphicsDir + videoPath still rebuilds
+            // the full path.
+            string videoPath = (this.txtBtnVideo.returns == null) ? "" : this.txtBtnVideo.returns[0].Replace(graphicsDir, "");
+            if ((this.txtBtnVideo.returns == null) || (!System.IO.File.Exists(graphicsDir + videoPath)))
             {
                 MessageBox.Show("请选择要播放的视频。", "提示");
             }
             else
             {
-                FileInfo fileInfo = new FileInfo(str + str2);
+                FileInfo fileInfo = new FileInfo(graphicsDir + videoPath);
                 // 5242880 bytes is 5 × 1024 × 1024, the 5 MB limit shown in label15.
                 if (fileInfo.Length > 5242880L)
                 {
                     MessageBox.Show("请选择小于5M的视频，请免影响各端使用", "提示");
                     return;
                 }
-                this.main_evet.Parameter[0] = str2;
+                this.main_evet.Parameter[0] = videoPath;
                 this.main_evet.Parameter[1] = this.rdoXYVar.Checked ? "1" : "0";
                 // In variable mode the button's first return value is stored instead of the
                 // literal; InitCon reads it back with Convert.ToInt32, so it must be numeric.
