@@ -52,7 +52,7 @@ namespace MelvoBex.Root
             if (addressList.Count < 2) return null;
             string address = addressList[1].ToString();
             if (string.IsNullOrEmpty(address)) return null;
-            string tt = "";
+            string code = "";
             if (address.Contains("code"))
             {
 
@@ -71,8 +71,8 @@ namespace MelvoBex.Root
                 {
                     secondPos = secondPos - firstPos;
                 }
-                tt = address.Substring(firstPos + 1, secondPos - 1);
-                return tt;
+                code = address.Substring(firstPos + 1, secondPos - 1);
+                return code;
             }
             return null;
         }
@@ -93,7 +93,7 @@ namespace MelvoBex.Root
             }
             if (string.IsNullOrEmpty(accessTokenAddress)) return null;
 
-            string tt = "";
+            string accessToken = "";
             int firstPos;
             int secondPos;
             int thirdPos;
@@ -107,9 +107,9 @@ namespace MelvoBex.Root
             if (firstPos < secondPos)
             {
                 thirdPos = secondPos - firstPos - 1;
-                tt = accessTokenAddress.Substring(firstPos + 1, thirdPos);
+                accessToken = accessTokenAddress.Substring(firstPos + 1, thirdPos);
             }
-            return tt;
+            return accessToken;
         }
 
         public string GetQQOpenID(string Access_token)
