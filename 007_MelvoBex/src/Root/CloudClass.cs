@@ -259,9 +259,9 @@ namespace MelvoBex.Root
             int position = 0;
             for (; position != length; )
             {
-                byte[] bb = length-position > 8192 ? new byte[8192] : new byte[length-position];
-                Array.Copy(data, position, bb, 0, bb.Length);
-                position += request.send_body(bb);
+                byte[] chunk = length-position > 8192 ? new byte[8192] : new byte[length-position];
+                Array.Copy(data, position, chunk, 0, chunk.Length);
+                position += request.send_body(chunk);
                 yield return position;//获得进度
             }
             {
@@ -272,9 +272,9 @@ namespace MelvoBex.Root
                 }
                 else
                 {
-                    string ssx = request.sock_readLine();
+                    string errorLine = request.sock_readLine();
                     request.sock.Close();
-                    throw new Exception(ssx);
+                    throw new Exception(errorLine);
                 }
             }
         }
@@ -356,24 +356,24 @@ namespace MelvoBex.Root
                 this.sock.Close();
             }
             //该方法只生成资源的资源路径部分的字符串
-            private string make_request_url(string rp, Hashtable ra)
+            private string make_request_url(string resourcePath, Hashtable resourceArgs)
             {
-                string rs = "";
-                rs += "/";
-                rs = rp == null ? rs : rs + rp;
-                if ((ra != null) && ra.Count > 0)
+                string url = "";
+                url += "/";
+                url = resourcePath == null ? url : url + resourcePath;
+                if ((resourceArgs != null) && resourceArgs.Count > 0)
                 {
                     string prefix = "";
-                    foreach (DictionaryEntry itm in ra)
+                    foreach (DictionaryEntry itm in resourceArgs)
                     {
                         prefix = prefix + "&" + Uri.EscapeDataString(itm.Key.ToString());
                         if (itm.Value != null)
                             prefix = prefix + "=" + Uri.EscapeDataString(itm.Value.ToString());
                     }
                     prefix = "?" + prefix.Substring(1);
-                    rs += prefix;
+                    url += prefix;
                 }
-                return rs;
+                return url;
             }
 
             //分离header数组
@@ -420,15 +420,15 @@ namespace MelvoBex.Root
             }
             private string canonicalized_resource()
             {
-                string rs = "";
+                string resource = "";
                 if (this.bucketname == null)
                 {
-                    rs = "/";
-                    return rs;
+                    resource = "/";
+                    return resource;
                 }
                 else
                 {
-                    return rs = "/" + this.bucketname + "/" + (this.resource_path == null ? "" : this.resource_path);
+                    return resource = "/" + this.bucketname + "/" + (this.resource_path == null ? "" : this.resource_path);
                 }
             }
             //生成签名
@@ -445,8 +445,8 @@ namespace MelvoBex.Root
                 sign += "\n";
                 sign += canonicalized_oss_headers(); //x-oss-header
                 sign += canonicalized_resource(); //资源的bucket名称及object名称
-                KeyedHashAlgorithm ss = new HMACSHA1();
-                return HMACSign(Encoding.UTF8.GetBytes(sign), ACCESS_SECRET, ss);
+                KeyedHashAlgorithm hmac = new HMACSHA1();
+                return HMACSign(Encoding.UTF8.GetBytes(sign), ACCESS_SECRET, hmac);
             }
 
             //发送header
@@ -548,9 +548,9 @@ namespace MelvoBex.Root
                 {
                     len = sock.Receive(bytes);
                     bl.Add(bytes[0]);
-                    string ss = Encoding.UTF8.GetString(bytes);
-                    if (IsFinish && ss == "\n") break;
-                    if (ss == "\r") IsFinish = true;
+                    string character = Encoding.UTF8.GetString(bytes);
+                    if (IsFinish && character == "\n") break;
+                    if (character == "\r") IsFinish = true;
                 }
                 return (Encoding.UTF8.GetString(bl.ToArray()));
             }
