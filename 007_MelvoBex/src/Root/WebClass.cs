@@ -118,12 +118,12 @@ namespace MelvoBex.Root
         public static string GetEncryption(string baseRequrl, string key)
         {
             string URL = baseRequrl;
-            string psot = URL.Split('?')[1];// 以？开始到最后
+            string query = URL.Split('?')[1];// 以？开始到最后
             Dictionary<string, string> para = new Dictionary<string, string>();
             List<string> parakeys = new List<string>();
 
             //分割？后面的参数 并添加到字典
-            foreach (string pair1 in psot.Split('&'))
+            foreach (string pair1 in query.Split('&'))
             {
                 para.Add(pair1.Split('=')[0], pair1.Split('=')[1]);
             }
@@ -145,12 +145,12 @@ namespace MelvoBex.Root
             }
 
             //给已经拼凑好的参数字符串加入秘钥
-            string stringit = "";
-            stringit = pairs + key;
+            string pairsWithKey = "";
+            pairsWithKey = pairs + key;
 
             //用MD5加密
             MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
-            byte[] b = md5.ComputeHash(Encoding.Default.GetBytes(stringit));
+            byte[] b = md5.ComputeHash(Encoding.Default.GetBytes(pairsWithKey));
             StringBuilder ret = new StringBuilder();
             for (int i = 0; i < b.Length; i++)
             {
@@ -1369,12 +1369,12 @@ namespace MelvoBex.Root
 
         #region 签名
         //时间戳
-        public static double GetTimeStamp(bool bflag = true)
+        public static double GetTimeStamp(bool inSeconds = true)
         {
             //以1970年1月1日为基点，得到服务器时间戳
             TimeSpan ts = DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, 0);
             double ret;
-            if (bflag)//判断是否精确到秒
+            if (inSeconds)//判断是否精确到秒
             {
                 ret = ts.TotalSeconds;
             }
