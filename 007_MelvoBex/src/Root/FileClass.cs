@@ -55,7 +55,7 @@ namespace MelvoBex.Root
                 // first CopyFile fails inside its own catch and the copy goes on.
                 BulidDir(toDir);
                 string f;
-                string f1;
+                string fileName;
                 string[] Files = Directory.GetFiles(FormDir);
                 for (int i = 0; i < Files.Length; i++)
                 {
@@ -63,10 +63,10 @@ namespace MelvoBex.Root
                     // The slice keeps the leading separator, so the joined target holds a doubled
                     // separator, e.g. "out\\\a.png". Windows path parsing usually accepts this.
                     // Under Mono the listed name follows a '/'.
-                    f1 = f.Substring(f.LastIndexOfAny(new[] { '\\', '/' }));
+                    fileName = f.Substring(f.LastIndexOfAny(new[] { '\\', '/' }));
                     // CopyFile returns false on failure rather than throwing, so one failed file
                     // does not stop the loop and this method still returns true.
-                    CopyFile(f, toDir + "\\" + f1);
+                    CopyFile(f, toDir + "\\" + fileName);
                 }
                 // Subfolders are copied too (a stock title picture sits in Background\1).
                 foreach (string d in Directory.GetDirectories(FormDir))
@@ -519,10 +519,10 @@ namespace MelvoBex.Root
                 temp = msg.Substring(0, 1);
                 // The weighting depends on the system ANSI code page. A character taking more than
                 // one byte there counts as 2; so does a character that cannot be mapped.
-                byte[] te = Encoding.Default.GetBytes(temp);
-                if (te != null)
+                byte[] charBytes = Encoding.Default.GetBytes(temp);
+                if (charBytes != null)
                 {
-                    if (te.Length > 1)
+                    if (charBytes.Length > 1)
                         r += 2;
                     else
                         r++;
@@ -549,8 +549,8 @@ namespace MelvoBex.Root
             {
                 string temp;
                 temp = msg.Substring(i, 1);
-                byte[] te = Encoding.Default.GetBytes(temp);
-                if (te.Length > 1)
+                byte[] charBytes = Encoding.Default.GetBytes(temp);
+                if (charBytes.Length > 1)
                     r += 2;
                 else
                     r++;
@@ -829,20 +829,20 @@ namespace MelvoBex.Root
                 {
                     //按设定的大小分段复制
                     byte[] b = new byte[SectSize];
-                    int sumc = 0;
+                    int copied = 0;
                     // Each block is written with the bytes Read returned; the loop ends on their sum.
-                    while (sumc <= (int)Former.Length - SectSize)
+                    while (copied <= (int)Former.Length - SectSize)
                     {
                         r = Former.Read(b, 0, SectSize);
                         toFormer.Write(b, 0, r);
                         toFormer.Flush();
                         // The target position is realigned to the source after each block.
                         toFormer.Position = Former.Position;
-                        sumc = sumc + r;
+                        copied = copied + r;
                     }
                     // The remainder is whatever is left after the full blocks. For example, a
                     // 2500-byte file with SectSize 1024 copies 1024 + 1024, then 452.
-                    r = (int)Former.Length - sumc;
+                    r = (int)Former.Length - copied;
                     r = Former.Read(b, 0, r);
                     Former.Flush();
                     toFormer.Write(b, 0, r);
