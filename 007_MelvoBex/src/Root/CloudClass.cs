@@ -469,8 +469,7 @@ namespace MelvoBex.Root
             }
             public int send_body(byte[] data)
             {
-                int write_length2 = this.sock.Send(data, data.Length, SocketFlags.None);
-                return write_length2;
+                return this.sock.Send(data, data.Length, SocketFlags.None);
             }
             /// <summary>
             /// 获取响应头
