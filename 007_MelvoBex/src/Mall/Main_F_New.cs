@@ -1461,10 +1461,10 @@ namespace MelvoBex.Mall
             UpdateMax(type);
 
             // In classify mode, the target item cfgid is located in GList so its page and offset
-            // can be selected. If it is not found, jj ends at the count of non-null goods.
+            // can be selected. If it is not found, goodIndex ends at the count of non-null goods.
             if (isClassify&&GList!=null&&GList.Count>0)
             {
-                int jj = 0;
+                int goodIndex = 0;
                 foreach (MallClassNew.Good g in GList)
                 {
                     if (g != null)
@@ -1473,10 +1473,10 @@ namespace MelvoBex.Mall
                         {
                             break;
                         }
-                        jj++;
+                        goodIndex++;
                     }
                 }
-                     allIndex=jj;
+                     allIndex=goodIndex;
                      selectOffset = GList == null || GList.Count <= 0 ? 0 : (allIndex) % main.pGoods_New1.MAX_PAGE;
                      selectPage = GList == null || GList.Count <= 0 ? 0 : (allIndex) / main.pGoods_New1.MAX_PAGE;
             }
