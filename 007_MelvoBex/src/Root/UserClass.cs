@@ -233,13 +233,13 @@ namespace MelvoBex.Root{
             } catch { }
         }
         /// <summary>
-        /// key1 is an achievement name and key2 a counter name. A missing achievement or counter
-        /// leaves value unchanged. A non-numeric counter throws FormatException.
+        /// A missing achievement or counter leaves value unchanged. A non-numeric counter throws
+        /// FormatException.
         /// </summary>
-        public static void setValue(string key1,string key2) {
-            Achievement a=SelectAchievement(key1);
+        public static void setValue(string achievementName,string counterName) {
+            Achievement a=SelectAchievement(achievementName);
             if (a == null) return;
-            object temp=AchievementNum[key2];
+            object temp=AchievementNum[counterName];
             if (temp == null) return;
             a.value =Convert.ToInt32( temp.ToString());
         }
