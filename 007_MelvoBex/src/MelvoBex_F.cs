@@ -562,11 +562,11 @@ namespace MelvoBex
         private void aft_adPic_eventSuccess(TaskEvent t)
         {
             TaskEventFetchurlRaw tef = (TaskEventFetchurlRaw)t;
-            Image pu = ImageClass.BytesToBitmap(tef.content);
+            Image adImage = ImageClass.BytesToBitmap(tef.content);
             TempVar.UserTR.AdImageMd5 = FileClass.GetMD5HashFromByte(tef.content);
             ThreadMode.ResCache.Add_Image(TempVar.UserTR.AdImageMd5, tef.content);
             string url = tef.Task.Tag.ToString();
-            OrangeAD adw = new OrangeAD(url,pu);
+            OrangeAD adw = new OrangeAD(url,adImage);
             adw.ShowDialog();
         }
 
