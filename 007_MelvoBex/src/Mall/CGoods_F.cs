@@ -683,10 +683,10 @@ namespace MelvoBex.Mall {
         internal static bool BackupUI(UIClass x) {
             // The timestamp makes each backup folder name unique, so earlier backups are never
             // overwritten.
-            string da = String.Format("{0:yyyy_MM_dd_HH-mm_ss_ffff}", DateTime.Now);
+            string timeStamp = String.Format("{0:yyyy_MM_dd_HH-mm_ss_ffff}", DateTime.Now);
             //备份
             FileClass.BulidDir(TempVar.Pdata.Project_path + "\\橙光UI备份");
-            string path = TempVar.Pdata.Project_path + "\\橙光UI备份\\橙光UI备份_"+da;
+            string path = TempVar.Pdata.Project_path + "\\橙光UI备份\\橙光UI备份_"+timeStamp;
             // The current Button, UI and System folders are copied into the backup only when the
             // backup .oui file was written.
             bool e = x.MakerUI(path + ".oui", "备份", new Bitmap(960, 540), null, null);
