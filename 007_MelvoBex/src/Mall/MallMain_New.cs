@@ -200,10 +200,10 @@ namespace MelvoBex.Mall
         #region panelMin鼠标事件及状态
         private bool MinMoveIn = false;
         /// <summary>
-        /// i1 is drawn while the pointer is over the button and i2 otherwise.
+        /// minHoverImage is drawn while the pointer is over the button and minImage otherwise.
         /// </summary>
-        private Image i1 = Properties.Resources.mall_Min1_1;
-        private Image i2 = Properties.Resources.mall_Min1_2;
+        private Image minHoverImage = Properties.Resources.mall_Min1_1;
+        private Image minImage = Properties.Resources.mall_Min1_2;
         /// <summary>
         /// 最小化，单击事件
         /// </summary>
@@ -243,11 +243,11 @@ namespace MelvoBex.Mall
         {
             if (MinMoveIn)
             {
-                e.Graphics.DrawImage(i1, 0, 0, i1.Width, i1.Height);
+                e.Graphics.DrawImage(minHoverImage, 0, 0, minHoverImage.Width, minHoverImage.Height);
             }
             else
             {
-                e.Graphics.DrawImage(i2, 0, 0, i2.Width, i2.Height);
+                e.Graphics.DrawImage(minImage, 0, 0, minImage.Width, minImage.Height);
             }
 
         }
@@ -262,13 +262,13 @@ namespace MelvoBex.Mall
         /// </summary>
         private bool MaxClicked = false;
         /// <summary>
-        /// i3/i4 are the maximize images and i5/i6 the restore images. MaxClicked picks the pair,
-        /// and MaxMoveIn picks the hover image within it.
+        /// MaxClicked picks the maximize pair (maxHoverImage, maxImage) or the restore pair
+        /// (restoreHoverImage, restoreImage), and MaxMoveIn picks the hover image within it.
         /// </summary>
-        Image i3 = Properties.Resources.mall_Max1_1;
-        Image i4 = Properties.Resources.mall_Max1_2;
-        Image i5 = Properties.Resources.mall_Nal1_1;
-        Image i6 = Properties.Resources.mall_Nal1_2;
+        Image maxHoverImage = Properties.Resources.mall_Max1_1;
+        Image maxImage = Properties.Resources.mall_Max1_2;
+        Image restoreHoverImage = Properties.Resources.mall_Nal1_1;
+        Image restoreImage = Properties.Resources.mall_Nal1_2;
 
         private void panelMax_MouseClick(object sender, MouseEventArgs e)
         {
@@ -370,19 +370,19 @@ namespace MelvoBex.Mall
         {
             if (!MaxClicked && MaxMoveIn)
             {
-                e.Graphics.DrawImage(i3, 0, 0, i3.Width, i3.Height);
+                e.Graphics.DrawImage(maxHoverImage, 0, 0, maxHoverImage.Width, maxHoverImage.Height);
             }
             else if (!MaxClicked && !MaxMoveIn)
             {
-                e.Graphics.DrawImage(i4, 0, 0, i4.Width, i4.Height);
+                e.Graphics.DrawImage(maxImage, 0, 0, maxImage.Width, maxImage.Height);
             }
             else if (MaxClicked && MaxMoveIn)
             {
-                e.Graphics.DrawImage(i5, 0, 0, i5.Width, i5.Height);
+                e.Graphics.DrawImage(restoreHoverImage, 0, 0, restoreHoverImage.Width, restoreHoverImage.Height);
             }
             else
             {
-                e.Graphics.DrawImage(i6, 0, 0, i6.Width, i6.Height);
+                e.Graphics.DrawImage(restoreImage, 0, 0, restoreImage.Width, restoreImage.Height);
             }
         }
         #endregion
@@ -392,10 +392,10 @@ namespace MelvoBex.Mall
         /// </summary>
         private bool CloseMoveIn = false;
         /// <summary>
-        /// i7 is the hover image and i8 the normal one.
+        /// closeHoverImage is the hover image and closeImage the normal one.
         /// </summary>
-        Image i7 = Properties.Resources.mall_Close1_1;
-        Image i8 = Properties.Resources.mall_Close1_2;
+        Image closeHoverImage = Properties.Resources.mall_Close1_1;
+        Image closeImage = Properties.Resources.mall_Close1_2;
         /// <summary>
         /// 干掉窗体
         /// </summary>
@@ -428,11 +428,11 @@ namespace MelvoBex.Mall
         {
             if (CloseMoveIn)
             {
-                e.Graphics.DrawImage(i7, 0, 0, i7.Width, i7.Height);
+                e.Graphics.DrawImage(closeHoverImage, 0, 0, closeHoverImage.Width, closeHoverImage.Height);
             }
             else
             {
-                e.Graphics.DrawImage(i8, 0, 0, i8.Width, i8.Height);
+                e.Graphics.DrawImage(closeImage, 0, 0, closeImage.Width, closeImage.Height);
             }
         }
         #endregion
