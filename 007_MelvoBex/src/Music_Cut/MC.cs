@@ -1100,10 +1100,10 @@ namespace MelvoBex.Music_Cut
 
         private void panelClose_Paint(object sender, PaintEventArgs e)
         {
-            e.Graphics.DrawImage(i1, 0, 0, i1.Width, i1.Height);
+            e.Graphics.DrawImage(closeImage, 0, 0, closeImage.Width, closeImage.Height);
         }
 
-        private Image i1 = Resources.pack_Close1_2;
+        private Image closeImage = Resources.pack_Close1_2;
         private void panelClose_MouseClick(object sender, MouseEventArgs e)
         {
             if (this.waveOut != null && this.audioFileReader != null)
