@@ -95,12 +95,12 @@ namespace MelvoBex.Mall
             // gaps. Example: Width 400, box 1 at X 10 and every box 60 wide gives 400-10-60-180 =
             // 150, so each gap is 37.
             int cWidth = (main.Width - main.chbSize1.Location.X - main.chbSize1.Width - main.chbSize2.Width - main.chbSize3.Width - main.chbSize4.Width);
-            int dv = cWidth / 4;
-            main.chbSize2.Location = new System.Drawing.Point(dv + preX, main.chbSize1.Location.Y);
+            int gap = cWidth / 4;
+            main.chbSize2.Location = new System.Drawing.Point(gap + preX, main.chbSize1.Location.Y);
             preX = main.chbSize2.Location.X + main.chbSize2.Width;
-            main.chbSize3.Location = new System.Drawing.Point(dv + preX, main.chbSize1.Location.Y);
+            main.chbSize3.Location = new System.Drawing.Point(gap + preX, main.chbSize1.Location.Y);
             preX = main.chbSize3.Location.X + main.chbSize3.Width;
-            main.chbSize4.Location = new System.Drawing.Point(dv + preX, main.chbSize1.Location.Y);
+            main.chbSize4.Location = new System.Drawing.Point(gap + preX, main.chbSize1.Location.Y);
 
             main.btnDown.Location = new Point(main.btnDown.Location.X, main.btnDown.Location.Y - 25);
             isChanging = true;
