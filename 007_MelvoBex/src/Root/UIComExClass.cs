@@ -1793,15 +1793,15 @@ namespace MelvoBex.Root
         /// 制造包文件
         /// </summary>
         /// <param name="f"></param>
-        /// <param name="ap"></param>
+        /// <param name="offset"></param>
         /// <returns></returns>
-        public static UIInput.FileItem makerItems(string f, ref long ap)
+        public static UIInput.FileItem makerItems(string f, ref long offset)
         {
             string filetype = FileClass.getFileNameType(f);
             string way = @"\" + filetype + @"\" + FileClass.getSubFileName(f);
             long len = FileClass.FileSizeByte(f);  //长度
-            long point = ap;
-            ap = ap + len;
+            long point = offset;
+            offset = offset + len;
             return new UIInput.FileItem(way, len, point);
         }
 
