@@ -1014,11 +1014,11 @@ namespace MelvoBex.Mall
             int idx = 0;
             bool t = false;
             string path = "";
-            int num = 0;
+            int checkedCount = 0;
             foreach (CheckBox cb in sizeCheck)
             {
                 if (!cb.Checked) continue;
-                num++;
+                checkedCount++;
                 t = true;
                 idx++;
                 string size = cb.Tag.ToString();
@@ -1045,7 +1045,7 @@ namespace MelvoBex.Mall
             }
             // With more than one file, the message names the portrait; with one, it names the
             // saved file.
-            if (num > 1)
+            if (checkedCount > 1)
             {
                 MessageBox.Show("生成立绘【" + txtNewName.Text + "】相关尺寸图片成功！>_<", "提示");
             }
