@@ -774,7 +774,7 @@ namespace MelvoBex.Mall_New
             }
 
             List<string> btnKey = new List<string>();
-            int num = 0;
+            int randomIndex = 0;
             try
             {
                 //首先获取按钮，分出部位
@@ -797,9 +797,9 @@ namespace MelvoBex.Mall_New
 
                     //随机数
                     if (btnKey.Count != 0)
-                        num = r.Next(btnKey.Count);//列表的部件个数随机
+                        randomIndex = r.Next(btnKey.Count);//列表的部件个数随机
                     //随机选中
-                    hash = (Hashtable)doll.hash[btnKey[num]];
+                    hash = (Hashtable)doll.hash[btnKey[randomIndex]];
                     string size = TempVar.Pdata.Screen_hash.Height + "";
                     // Falls back to 540 when this choice has no variant for the project height.
                     if (!hash.ContainsKey(size)) size = "540";//styleOfVerticalScreen
@@ -829,7 +829,7 @@ namespace MelvoBex.Mall_New
 
                         ItemDoll doll2 = new ItemDoll();
                         doll2.id = doll.id;
-                        doll2.name = btnKey[num];
+                        doll2.name = btnKey[randomIndex];
                         doll2.hash = hash;
                         selectItems[doll.id] = doll2;
                     }
