@@ -1014,11 +1014,11 @@ namespace MelvoBex.Mall
             int idx = 0;
             bool t = false;
             string path = "";
-            int num = 0;
+            int checkedCount = 0;
             foreach (CheckBox cb in sizeCheck)
             {
                 if (!cb.Checked) continue;
-                num++;
+                checkedCount++;
                 t = true;
                 idx++;
                 string size = cb.Tag.ToString();
@@ -1045,7 +1045,7 @@ namespace MelvoBex.Mall
             }
             // With more than one file, the message names the portrait; with one, it names the
             // saved file.
-            if (num > 1)
+            if (checkedCount > 1)
             {
                 MessageBox.Show("生成立绘【" + txtNewName.Text + "】相关尺寸图片成功！>_<", "提示");
             }
@@ -1335,7 +1335,7 @@ namespace MelvoBex.Mall
             if (this.bufferBitmap == null) return;            
             // Centered horizontally. Example: with a 260x241 panel and a 318x540 canvas, scale is
             // about 0.446, so the image is drawn 142 wide at x of about 59.
-            e.Graphics.DrawImage(this.bufferBitmap, (float)(panelBottom.Width / 2 - bufferBitmap.Width * scale*1.0F/2), 0f, bufferBitmap.Width * scale * 1.0f, bufferBitmap.Height * scale * 1.0f);
+            e.Graphics.DrawImage(this.bufferBitmap, panelBottom.Width / 2 - bufferBitmap.Width * scale*1.0F/2, 0f, bufferBitmap.Width * scale * 1.0f, bufferBitmap.Height * scale * 1.0f);
 
 
             foreach (ImageButton ib in imgBtns)

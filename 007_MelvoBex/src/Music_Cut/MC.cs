@@ -734,7 +734,7 @@ namespace MelvoBex.Music_Cut
                                     lblpA_t.Visible = true;
                                     // Seconds are mapped onto the 556-pixel timeline: 90.25 s of a
                                     // 180 s track gives 278.
-                                    int location = (int)((double)(this.cut_pA * 556 / audioFileReader.TotalTime.TotalSeconds));
+                                    int location = (int)(this.cut_pA * 556 / audioFileReader.TotalTime.TotalSeconds);
                                     lblpA_t.Location = (location) > 503 ?
                                                      new Point((491 + 2), 240)
                                                      :
@@ -1100,10 +1100,10 @@ namespace MelvoBex.Music_Cut
 
         private void panelClose_Paint(object sender, PaintEventArgs e)
         {
-            e.Graphics.DrawImage(i1, 0, 0, i1.Width, i1.Height);
+            e.Graphics.DrawImage(closeImage, 0, 0, closeImage.Width, closeImage.Height);
         }
 
-        private Image i1 = Resources.pack_Close1_2;
+        private Image closeImage = Resources.pack_Close1_2;
         private void panelClose_MouseClick(object sender, MouseEventArgs e)
         {
             if (this.waveOut != null && this.audioFileReader != null)
