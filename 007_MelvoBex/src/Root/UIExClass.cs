@@ -225,7 +225,7 @@ namespace MelvoBex.Root
                         if (c.Index > max) max = c.Index;
                 }
             }
-            if (type == CustomUIItem.controlType.string2)  //string
+            if (type == CustomUIItem.controlType.字符串)  //string
             {
                 foreach (CustomUIItem c in data.UiData.ControlList)
                 {

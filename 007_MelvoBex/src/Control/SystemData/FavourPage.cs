@@ -422,7 +422,7 @@ namespace MelvoBex.Control.SystemData
         /// <returns></returns>
         CustomUIItem GetStringComponent(int index, string color, int x = 0, int y = 0)
         {
-            CustomUIItem str_ctrl = new CustomUIItem(CustomUIItem.controlType.str);
+            CustomUIItem str_ctrl = new CustomUIItem(CustomUIItem.controlType.字符串);
             // The index is stored without a range check, so it must already be a valid GameStr
             // index.
             str_ctrl.Index = index;
