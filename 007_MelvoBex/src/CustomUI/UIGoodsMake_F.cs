@@ -704,7 +704,7 @@ namespace MelvoBex.CustomUI
             Rdata.X = cuitem.X + buyImageView.x - gx;
             Rdata.Y = cuitem.Y + buyImageView.y - gy;
             mainData.ControlList.Add(Rdata);
-            Rdata = new CustomUIItem(CustomUIItem.controlType.IntHeft);
+            Rdata = new CustomUIItem(CustomUIItem.controlType.变量);
             Rdata.Color = Game_Message.ColorToString(main.picColor.BackColor, true);
             Rdata.Index = cuitem.PricVarIndex;
             // Places the price number about two-thirds across the price label and 5 px left, so it
