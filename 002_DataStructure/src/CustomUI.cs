@@ -46,7 +46,7 @@ namespace DataStructure
 			Button = 按钮, button = 按钮, 按键 = 按钮, ImageButton = 按钮, event_button = 按钮, ShineButton = 按钮,
 			String = 字符串, Text = 字符串, 文字 = 字符串,
 			Var = 变量, 数值 = 变量, 数值滚动文本 = 变量,
-			Image = 图片, image = 图片, Pic = 图片, Picture = 图片, Graph = 图片, 自定义图片 = 图片, sImage = 图片, TextLabel = 图片,
+			Image = 图片, image = 图片, Pic = 图片, Picture = 图片, Graph = 图片, 自定义图片 = 图片, sImage = 图片,
 			Bar = 拖拽条, ValueBar = 拖拽条, valueBar = 拖拽条, 数值条 = 拖拽条, 条状进度条 = 拖拽条,
 			animation = 动画,
 			Checkbox = check_box, StateButton = check_box

@@ -698,7 +698,7 @@ namespace MelvoBex.CustomUI
             }
             UIExClass.makeEvent(Rdata, EventCommand.EventID.goto_ui, 0, 1, "", "", 0, 0, 0);
             mainData.ControlList.Add(Rdata);
-            Rdata = new CustomUIItem(CustomUIItem.controlType.TextLabel);
+            Rdata = new CustomUIItem(CustomUIItem.controlType.图片);
             Rdata.IsUserString = true;
             Rdata.StringIndex = cuitem.BuyedIndex;
             Rdata.X = cuitem.X + buyImageView.x - gx;
