@@ -1,4 +1,4 @@
-// Stand-in for the outside programs that the editor (007) starts; each is a host program of its own and is not
+// Stand-in for the outside programs that the editor (MelvoBex) starts; each is a host program of its own and is not
 // rebuilt here. The build makes this one program as OrangeSim.exe and copies it beside the editor under each name:
 //   OrangeSim.exe    the game runtime (Menu_F.oldTestGame through ProjectClass.OpenGame_EXE; DownPro copies it into
 //                    a downloaded project),

@@ -1,4 +1,4 @@
-// Stand-in for the product's hidden-string table (Support.StringTable, 009). It holds no strings:
+// Stand-in for the product's hidden-string table (Support.StringTable, Material.Proxy). It holds no strings:
 // every lookup gives an empty string. What depends on those strings is named in the README.
 namespace Support
 {

@@ -1,4 +1,4 @@
-// Stand-in for the product's hidden strings of Material.UI.Logic (011): the table StringTable.StringTable and the
+// Stand-in for the product's hidden strings of Material.UI.Logic: the table StringTable.StringTable and the
 // resources Properties.Resources.CDN*. It holds no strings: every lookup gives an empty string. What depends on
 // those strings is named in the README.
 namespace StringTable

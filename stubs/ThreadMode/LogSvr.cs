@@ -1,4 +1,4 @@
-// Stand-in for the error-report service behind ThreadMode.LogSvr (RENVALOR, 013): the report server is an
+// Stand-in for the error-report service behind ThreadMode.LogSvr (RENVALOR): the report server is an
 // outside host that this library doesn't name, so each report is appended as one line to ErrorLog.txt in the
 // tasks' cache folder (ResCache.getSavePath) instead of being sent.
 using System;

@@ -1,5 +1,5 @@
 #!/usr/bin/env python3
-"""Stand-in for the web services that the editor (007) and the material browser (008/009/005/003) call.
+"""Stand-in for the web services that the editor (MelvoBex) and the material browser (Material and its modules) call.
 
 A small local server (Python 3 standard library only), not the product's own services: accounts it stores,
 session ids it issues and checks, the signed upload flow and a path-style object store, the cloud disk and

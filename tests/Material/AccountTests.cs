@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Tests.Material
 {
-    /// <summary>The user module (014): sign-in, face and session lease against UrlInfo.SignIn/UserFace.</summary>
+    /// <summary>The user module (Material.User): sign-in, face and session lease against UrlInfo.SignIn/UserFace.</summary>
     public class AccountTests
     {
         static Account Account(LocalHttp http)

@@ -13,7 +13,7 @@ using Xunit;
 namespace Tests.Material
 {
     /// <summary>
-    /// The catalogue module (005) as the browser's controls drive it: templates from GlobalInfo
+    /// The catalogue module (Material.Logic) as the browser's controls drive it: templates from GlobalInfo
     /// (AppBaseUrl + AppUrlInfo.X, here pointed at a local listener), then one call per job.
     /// SysCache is process-wide, so every test uses ids of its own.
     /// </summary>

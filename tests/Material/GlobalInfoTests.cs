@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests.Material
 {
-    /// <summary>The browser's start-up state (009 GlobalInfo) in its two start modes.</summary>
+    /// <summary>The browser's start-up state (Material.Proxy's GlobalInfo) in its two start modes.</summary>
     public class GlobalInfoTests
     {
         static string B64(string s) { return Convert.ToBase64String(Encoding.UTF8.GetBytes(s)); }

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Tests.Material
 {
-    /// <summary>The search module (003) as the search panel drives it.</summary>
+    /// <summary>The search module (Material.Search) as the search panel drives it.</summary>
     public class QueryTests
     {
         static Category FirstCategory(int id)

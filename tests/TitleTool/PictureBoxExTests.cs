@@ -7,7 +7,7 @@ using Xunit;
 
 namespace TitleToolTests
 {
-    // The canvas as the editor (007) uses it: templates read without a window, and the title typed there.
+    // The canvas as the editor (MelvoBex) uses it: templates read without a window, and the title typed there.
     public class PictureBoxExTests
     {
         // A red background and the sample text groups of lengths 1 and 2, saved as a template.
