@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.IO;
-using System.Runtime.CompilerServices;
 using System.Security.Cryptography;
 using System.Text;
 using Newtonsoft.Json;
@@ -28,7 +27,6 @@ namespace CommunicationLibrary
 		/// The json to hash.
 		/// </summary>
 		/// <param name="json">Json.</param>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static Hashtable JsonToHash(string json)
         {
             // Empty or null input returns an empty table, never null; parse failures also fall
@@ -123,7 +121,6 @@ namespace CommunicationLibrary
 		/// </summary>
 		/// <returns>The MD5 encrypt.</returns>
 		/// <param name="strText">String text.</param>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static string MD5Encrypt(string strText)
         {
             // Text is encoded as ASCII, so non-ASCII characters hash as '?' and different strings
@@ -144,7 +141,6 @@ namespace CommunicationLibrary
         /// <summary>
         /// Md5加密 byte[]
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string MD5Encrypt(byte[] bytes)
         {
             // Any failure, including a null array, returns null instead of throwing, unlike the
@@ -173,7 +169,6 @@ namespace CommunicationLibrary
 		/// Packs little-endian: 0x12345678 gives {0x78, 0x56, 0x34, 0x12}; -1 gives four 0xFF
 		/// bytes.
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static byte[] ConvertIntToByteArray(int m)
         {
             byte[] arry = new byte[4];
@@ -192,7 +187,6 @@ namespace CommunicationLibrary
 		/// The get time stamp.
 		/// </summary>
 		/// <returns>The time stamp.</returns>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static string GetTimeStamp()
         {
             // Seconds since the Unix epoch in UTC, rounded to the nearest second by
@@ -206,7 +200,6 @@ namespace CommunicationLibrary
 		/// The write communication log.
 		/// </summary>
 		/// <param name="msg">Message.</param>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void WriteCommunicationLog(string msg)
         {
         }
@@ -218,7 +211,6 @@ namespace CommunicationLibrary
 		/// </summary>
 		/// <returns>The validate input str I.</returns>
 		/// <param name="str">String.</param>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool ValidateInputStrISIP(string str)
         {
 

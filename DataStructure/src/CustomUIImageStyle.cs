@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Runtime.CompilerServices;
 
 namespace DataStructure
 {
@@ -18,12 +17,10 @@ namespace DataStructure
         private int y;
         public int Index
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return _index;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 _index = value;
@@ -31,12 +28,10 @@ namespace DataStructure
         }
         public string ImagePath
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.imagePath;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.imagePath = value;
@@ -44,12 +39,10 @@ namespace DataStructure
         }
         public int X
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.x;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.x = value;
@@ -57,12 +50,10 @@ namespace DataStructure
         }
         public int Y
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.y;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.y = value;
@@ -72,14 +63,12 @@ namespace DataStructure
         /// Unlike the other constructors this one leaves _index unset, which still gives 0 by field
         /// default.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public CustomUIImageStyle()
         {
             imagePath = "";
             x = 0;
             y = 0;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public CustomUIImageStyle(string path, int x, int y)
         {
             this.Index = 0;
@@ -87,7 +76,6 @@ namespace DataStructure
             this.x = x;
             this.y = y;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public CustomUIImageStyle(ReadData read)
         {
             // Reads only path, x and y in the order writeData wrote them; any other field keeps
@@ -96,7 +84,6 @@ namespace DataStructure
             x = read.ReadInt();
             y = read.ReadInt();
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public byte[] writeData()
         {
             List<byte> temp = new List<byte>();

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 
 namespace DataStructure
 {
@@ -21,7 +20,6 @@ namespace DataStructure
         public int VarIndex;
         public string FontColor;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public byte[] writeData()
         {
             List<byte> temp = new List<byte>();
@@ -43,7 +41,6 @@ namespace DataStructure
         /// FontColor is left null here, so writeData receives a null string for a freshly created
         /// element.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public FloatButtonElementData(controlType type)
         {
             Type = type;
@@ -57,7 +54,6 @@ namespace DataStructure
         }
 
         //生成结构
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public FloatButtonElementData(ReadData read)
         {
             Type = (controlType)read.ReadInt();

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Runtime.CompilerServices;
 
 namespace DataStructure
 {
@@ -11,12 +10,10 @@ namespace DataStructure
         private FileName backPic;
         public AvgButtonIndex[] ButtonsEx
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return buttonsEx;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 buttonsEx = value;
@@ -27,12 +24,10 @@ namespace DataStructure
         private int[] bIndex;
         public FileName BackPic
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.backPic;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.backPic = value;
@@ -40,12 +35,10 @@ namespace DataStructure
         }
         public AvgButton[] Buttons
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.buttons;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.buttons = value;
@@ -53,18 +46,15 @@ namespace DataStructure
         }
         public int[] BIndex
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.bIndex;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.bIndex = value;
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public GameMenuData(AvgButton[] btns)
         {
             this.backPic = new FileName(FileName.DEF_TYPE, "delete/App032");
@@ -81,7 +71,6 @@ namespace DataStructure
             }
         }
         
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public GameMenuData(ReadData read)
         {
             // The leading int is the record length that ReadObj uses to cut out the nested
@@ -97,7 +86,6 @@ namespace DataStructure
             // are set and Buttons is null.
             bIndex = new int[] { 26, 27, 28, 29, 30, 31 };
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public byte[] writeData()
         {
             List<byte> temp = new List<byte>();

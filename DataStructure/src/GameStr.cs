@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Runtime.CompilerServices;
 
 namespace DataStructure
 {
@@ -11,12 +10,10 @@ namespace DataStructure
         private List<Str> data;
         public List<Str> Data
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return data;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 data = value;
@@ -25,7 +22,6 @@ namespace DataStructure
         /// <summary>
         /// A new table starts with 50 entries: two named ones followed by 48 empty slots.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public GameStr()
         {
             data = new List<Str>();
@@ -33,7 +29,6 @@ namespace DataStructure
         }
 
         
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public GameStr(ReadData read)
         {
             data = new List<Str>();
@@ -45,7 +40,6 @@ namespace DataStructure
                 data.Add(new Str(read.ReadObj(read.ReadInt())));
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public byte[] writeData()
         {
             List<byte> temp = new List<byte>();
@@ -65,12 +59,10 @@ namespace DataStructure
             private string value;
             public string Name
             {
-                [MethodImpl(MethodImplOptions.NoInlining)]
                 get
                 {
                     return name;
                 }
-                [MethodImpl(MethodImplOptions.NoInlining)]
                 set
                 {
                     this.name = value;
@@ -78,18 +70,15 @@ namespace DataStructure
             }
             public string Value
             {
-                [MethodImpl(MethodImplOptions.NoInlining)]
                 get
                 {
                     return this.value;
                 }
-                [MethodImpl(MethodImplOptions.NoInlining)]
                 set
                 {
                     this.value = value;
                 }
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             public override string ToString()
             {
                 return this.name;
@@ -98,21 +87,18 @@ namespace DataStructure
             /// The value comes first and the name second, the reverse of the order used when
             /// saving.
             /// </summary>
-            [MethodImpl(MethodImplOptions.NoInlining)]
             public Str(string v = "", string s = "")
             {
                 this.name = s;
                 this.value = v;
             }
             
-            [MethodImpl(MethodImplOptions.NoInlining)]
             public Str(ReadData read)
             {
                 // Read order is name then value, which must match writeData below.
                 this.name=read.ReadString();
                 this.value=read.ReadString();
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             public byte[] writeData()
             {
                 List<byte> temp = new List<byte>();
@@ -125,7 +111,6 @@ namespace DataStructure
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void DataInit()
         {
             data.Add(new Str("delete/sys016", "delete/sys016"));

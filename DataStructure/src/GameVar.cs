@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Runtime.CompilerServices;
 
 namespace DataStructure
 {
@@ -11,12 +10,10 @@ namespace DataStructure
         private List<var> data;
         public List<var> Data
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return data;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 data = value;
@@ -25,7 +22,6 @@ namespace DataStructure
         /// <summary>
         /// isEx only picks which name goes in slot 0; both layouts hold 50 entries with value 0.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public GameVar(bool isEx=false)
         {
             data = new List<var>();
@@ -40,7 +36,6 @@ namespace DataStructure
         }
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void dataInitEX()
         {
             data.Add(new var(0, "首页插图2"));
@@ -53,7 +48,6 @@ namespace DataStructure
         }
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void dataInit()
         {
             data.Add(new var(0, "delete/sys017"));
@@ -66,7 +60,6 @@ namespace DataStructure
         }
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public GameVar(ReadData read)
         {
             data = new List<var>();
@@ -77,7 +70,6 @@ namespace DataStructure
                 data.Add(new var(read.ReadObj(read.ReadInt())));
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public byte[] writeData()
         {
             List<byte> temp = new List<byte>();
@@ -96,12 +88,10 @@ namespace DataStructure
             private int value;
             public string Name
             {
-                [MethodImpl(MethodImplOptions.NoInlining)]
                 get
                 {
                     return name;
                 }
-                [MethodImpl(MethodImplOptions.NoInlining)]
                 set
                 {
                     this.name = value;
@@ -109,18 +99,15 @@ namespace DataStructure
             }
             public int Value
             {
-                [MethodImpl(MethodImplOptions.NoInlining)]
                 get
                 {
                     return this.value;
                 }
-                [MethodImpl(MethodImplOptions.NoInlining)]
                 set
                 {
                     this.value = value;
                 }
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             public override string ToString()
             {
                 return this.name;
@@ -128,21 +115,18 @@ namespace DataStructure
             /// <summary>
             /// Value comes first and name second; saved order is name then the int.
             /// </summary>
-            [MethodImpl(MethodImplOptions.NoInlining)]
             public var(int v = 0, string s = "")
             {
                 this.name = s;
                 this.value = v;
             }
             
-            [MethodImpl(MethodImplOptions.NoInlining)]
             public var(ReadData read)
             {
                 // Must stay in the same order as writeData: string name, then int value.
                 this.name = read.ReadString();
                 this.value = read.ReadInt();
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             public byte[] writeData()
             {
                 List<byte> temp = new List<byte>();

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Runtime.CompilerServices;
 
 namespace DataStructure
 {
@@ -13,12 +12,10 @@ namespace DataStructure
 
         public int Volume
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return volume;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 volume = value;
@@ -27,12 +24,10 @@ namespace DataStructure
 
         public FileName Name
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return name;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.name = value;
@@ -43,7 +38,6 @@ namespace DataStructure
         /// name is stored as given; writeData calls Name.writeData, so a null name throws when
         /// saving.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public MusicItem(FileName name,int volume)
         {
             this.name = name;
@@ -52,7 +46,6 @@ namespace DataStructure
 
         
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public MusicItem(ReadData read)
         {
             // The FileName is a nested length-prefixed block read before volume, matching the
@@ -60,7 +53,6 @@ namespace DataStructure
             name = new FileName(read.ReadObj(read.ReadInt()));
             volume = read.ReadInt();
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public byte[] writeData()
         {
             List<byte> temp = new List<byte>();

@@ -5,7 +5,6 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Net;
-using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Security.Cryptography;
 using System.Text;
@@ -47,7 +46,6 @@ namespace Material.Common
         /// <summary>
         /// Converted to hexadecimal .
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string ToHex(string value)
         {
             // Null or empty input gives an empty string.
@@ -70,7 +68,6 @@ namespace Material.Common
         /// <summary>
         /// Copy Object .
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static object DeepCopy(object obj)
         {
             if (obj == null)
@@ -95,7 +92,6 @@ namespace Material.Common
         /// <summary>
         /// Gets the check code MD5.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string GetStrMd5(byte[] bytes)
         {
             try
@@ -126,7 +122,6 @@ namespace Material.Common
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string GetOssUrl(string urlTemplate, string version)
         {
             string responseString;
@@ -175,7 +170,6 @@ namespace Material.Common
         /// <summary>
         /// Save byte array as a file
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool SaveBytesToFile(string fileFullPath, byte[] buffer)
         {
             bool ret;
@@ -199,7 +193,6 @@ namespace Material.Common
             return ret;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static byte[] GetFileToByte(string file)
         {
             try
@@ -223,7 +216,6 @@ namespace Material.Common
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool IsByteToFile(string file, byte[] bytes)
         {
             try
@@ -240,7 +232,6 @@ namespace Material.Common
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static Image GetImage(string path)
         {
 
@@ -319,7 +310,6 @@ namespace Material.Common
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static string SetFileName(string filename)
         {
             if (filename == null)
@@ -350,7 +340,6 @@ namespace Material.Common
 
         private static PixelFormat[] _indexedPixelFormats;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static bool CheckPixelFormatIndexed(PixelFormat imgPixelFormat)
         {
             // The table is built on first use; two threads arriving at once would both build it,
@@ -370,7 +359,6 @@ namespace Material.Common
             return false;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void JumpTo6RWeb(int id, IntPtr handle, string other = "")
         {
             // The extra text is appended after the query unchanged, so it must carry its own "&"
@@ -378,7 +366,6 @@ namespace Material.Common
             OpenNetwork(string.Format("http://tool.example/Home/Normal/frame?version_id={0}", id) + other, handle);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void OpenNetwork(string path, IntPtr handle)
         {
             // The verb "open" hands the path to the default handler for its scheme, a browser for

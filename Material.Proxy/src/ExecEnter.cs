@@ -4,7 +4,6 @@ using Material.LogicHead;
 using Material.SearchHead;
 using Material.UserHead;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using System.IO;
 using Support;
 
@@ -24,7 +23,6 @@ namespace Material.Proxy
 
         private static ExecEnter _execEnter;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static ExecEnter Create()
         {
             if (_execEnter == null)
@@ -35,7 +33,6 @@ namespace Material.Proxy
             return _execEnter;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private ExecEnter()
         {
             // Maps each module name to the full name of the type to create from it.
@@ -45,7 +42,6 @@ namespace Material.Proxy
             _assemblyKeyValueList.Add(StringTable.Get(116), StringTable.Get(132));
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private object GetFunctionHandle(string assemblyName)
         {
             // The path is built from the current working directory at call time, so a changed
@@ -82,7 +78,6 @@ namespace Material.Proxy
 
         public IBusiness BusinessFuncHandle
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 if (_businessFuncHandle == null)
@@ -98,7 +93,6 @@ namespace Material.Proxy
 
         public IUser UserFuncHandle
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 if (_userFuncHandle == null)
@@ -112,7 +106,6 @@ namespace Material.Proxy
 
         public IQuery QueryFuncHandle
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 if (_queryFuncHandle == null)

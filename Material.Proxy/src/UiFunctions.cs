@@ -6,7 +6,6 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using System.Runtime.CompilerServices;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Text;
@@ -22,13 +21,11 @@ namespace Material.Proxy
 	/// </summary>
 	public class UiFunctions
 	{
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static SizeF GetStringSize(Graphics g, string msg, Font font)
 		{
 			return g.MeasureString(msg, font);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static int GetResolutionWidth()
 		{
 			// Resolution must look like "width*height". With any other number of parts the
@@ -49,7 +46,6 @@ namespace Material.Proxy
 			return result;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static int GetResolutionHeight()
 		{
 			string[] parts = GlobalInfo.Resolution.Split(new char[]
@@ -68,7 +64,6 @@ namespace Material.Proxy
 			return result;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool CheckMusicType(string type)
 		{
 			return type == StringTable.Get(3142) || type == StringTable.Get(3152) || type == StringTable.Get(3160);
@@ -77,25 +72,21 @@ namespace Material.Proxy
 		// The three picture type codes are the hidden ones GetSaveFloder tests besides the music
 		// codes.
 		// Which is basic, model and background is assumed from that order (no string is decoded).
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static string GetBasicCateName()
 		{
 			return StringTable.Get(3312);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static string GetModelCateName()
 		{
 			return StringTable.Get(3324);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static string GetBackgroundCateName()
 		{
 			return StringTable.Get(3348);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static string GetBase64ToString(string base64)
 		{
 			byte[] bytes = Convert.FromBase64String(base64);
@@ -104,7 +95,6 @@ namespace Material.Proxy
 			return result;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static string SetStringToBase64(string content)
 		{
 			byte[] bytes = Encoding.UTF8.GetBytes(content);
@@ -113,7 +103,6 @@ namespace Material.Proxy
 			return result;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static string GetMusicTimeStr(int timeSeconds)
 		{
 			string result = StringTable.Get(3174);
@@ -124,7 +113,6 @@ namespace Material.Proxy
 			return result;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void SendMessage(string msg, InteractType type)
 		{
 			// Datagram layout: 4-byte type, 4-byte payload length, then UTF-8 payload, using
@@ -166,7 +154,6 @@ namespace Material.Proxy
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void SaveCategorySelectStatus(int firstCategoryID, int secondCategoryID, int thirdCategoryID)
 		{
 			string tempPath = Path.GetTempPath();
@@ -200,7 +187,6 @@ namespace Material.Proxy
 			tempPath = null;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static int[] LoadCategorySelectStatus()
 		{
 			string tempPath = Path.GetTempPath();
@@ -248,7 +234,6 @@ namespace Material.Proxy
 			return result;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void CreateDirectory(string path)
 		{
 			if (!Directory.Exists(path))
@@ -257,7 +242,6 @@ namespace Material.Proxy
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static string GetNewNamePath(string oldPath)
 		{
 			string result = oldPath;
@@ -285,7 +269,6 @@ namespace Material.Proxy
 			return result;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static string GetEndFile(string file)
 		{
 			// With no match LastIndexOf gives -1, and +1 turns that into 0, so the whole string is
@@ -293,7 +276,6 @@ namespace Material.Proxy
 			return file.Substring(file.LastIndexOf(StringTable.Get(3298)) + 1);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static string GetFilePath(string file)
 		{
 			// With no separator the directory part is the empty string.
@@ -309,7 +291,6 @@ namespace Material.Proxy
 			return result;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static string GetFileName(string file)
 		{
 			string result;
@@ -324,7 +305,6 @@ namespace Material.Proxy
 			return result;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static string GetFileNameEx(string file)
 		{
 			string result;
@@ -340,7 +320,6 @@ namespace Material.Proxy
 			return result;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void SaveHashtableToFile(string filePath, Hashtable gidsTable)
 		{
 			FileStream fileStream = new FileStream(filePath, FileMode.Create);
@@ -352,7 +331,6 @@ namespace Material.Proxy
 			fileStream = null;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static Hashtable GetHashtableFromFile(string filePath)
 		{
 			FileStream fileStream = new FileStream(filePath, FileMode.Open);
@@ -369,7 +347,6 @@ namespace Material.Proxy
 			return result;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static string GetStringByLength(string msg, int length, bool isDot = false)
 		{
 			int width = 0;
@@ -412,7 +389,6 @@ namespace Material.Proxy
 			return result;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool ByteToFile(string file, byte[] bytes)
 		{
 			bool result;
@@ -434,7 +410,6 @@ namespace Material.Proxy
 			return result;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static string GetSaveFloder(string type)
 		{
 			string folder = GlobalInfo.ProjectRootDirectory;
@@ -475,7 +450,6 @@ namespace Material.Proxy
 			return folder;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static Image GetCacheImage(string md5)
 		{
 			Image result = null;
@@ -492,7 +466,6 @@ namespace Material.Proxy
 			return result;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static Bitmap GetBytesToBitmap(byte[] bytes)
 		{
 			Bitmap result;
@@ -526,7 +499,6 @@ namespace Material.Proxy
 			return result;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static Image GetImage(string path)
 		{
 			if (!File.Exists(path))
@@ -597,7 +569,6 @@ namespace Material.Proxy
 			return image;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static string SetFileName(string filename)
 		{
 			string result;
@@ -638,7 +609,6 @@ namespace Material.Proxy
 			return result;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static bool CheckPixelFormatIndexed(PixelFormat imgPixelFormat)
 		{
 			// The table is built on first use and reused after that.
@@ -667,7 +637,6 @@ namespace Material.Proxy
 			return false;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool SaveImageJpg(Image image, string path)
 		{
 			bool result;
@@ -686,7 +655,6 @@ namespace Material.Proxy
 			return result;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool SaveImagePng(Image image, string path)
 		{
 			bool result;
@@ -703,7 +671,6 @@ namespace Material.Proxy
 			return result;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static Bitmap ZoomBitmapEX(Image img, int width, int height)
 		{
 			Bitmap result;
@@ -738,7 +705,6 @@ namespace Material.Proxy
 			return result;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static Bitmap ZoomBitmap(Image img, float f)
 		{
 			Bitmap result;

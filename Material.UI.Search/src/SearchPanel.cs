@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
-using System.Runtime.CompilerServices;
 using System.Threading;
 using Material.Data;
 using Material.Proxy;
@@ -24,7 +23,6 @@ namespace Material.UI.Search
 
 			public Category category;
 
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			public int QueryCount()
 			{
 				int result;
@@ -66,7 +64,6 @@ namespace Material.UI.Search
 
 			public List<Goods> goodsList;
 
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			public List<object> QueryList()
 			{
 				List<object> result;
@@ -108,14 +105,12 @@ namespace Material.UI.Search
 
 		public Panel panel1;
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public SearchPanel()
 		{
 			this.components = null;
 			this.InitializeComponent();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public Task<int> SearchGoodsCount(object categoryObject, string type)
 		{
 			SearchPanel.SearchCountState countState = new SearchPanel.SearchCountState();
@@ -128,7 +123,6 @@ namespace Material.UI.Search
 			return Task.Run<int>(new Func<int>(countState.QueryCount));
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public Task<List<object>> SearchGoodsList(object categoryObject, string type, int countOfOnePage, int pageIndex)
 		{
 			SearchPanel.SearchListState listState = new SearchPanel.SearchListState();
@@ -142,7 +136,6 @@ namespace Material.UI.Search
 			return Task.Run<List<object>>(new Func<List<object>>(listState.QueryList));
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void SearchText_Leave(object sender, EventArgs e)
 		{
 			// Restores the unfocused look that InitializeComponent sets, so the two must stay in
@@ -152,7 +145,6 @@ namespace Material.UI.Search
 			this.SearchText.ForeColor = Color.Black;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void searchText_Enter(object sender, EventArgs e)
 		{
 			this.panel1.BackgroundImage = Resources.sou_输入时;
@@ -160,7 +152,6 @@ namespace Material.UI.Search
 			this.SearchText.ForeColor = Color.Black;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnPanelSearch(object sender, MouseEventArgs e)
 		{
 			// Copies the delegate first so a handler removed on another thread between the check
@@ -172,13 +163,11 @@ namespace Material.UI.Search
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void panelSearch_MouseClick(object sender, MouseEventArgs e)
 		{
 			this.OnPanelSearch(sender, e);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void SearchText_KeyDown(object sender, KeyEventArgs e)
 		{
 			if (e.KeyCode == Keys.Return)
@@ -191,7 +180,6 @@ namespace Material.UI.Search
 
 		public event MouseEventHandler SearchMouseClickEvent
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
 				// Lock-free add: retries Combine until no other thread changed the handler list
@@ -206,7 +194,6 @@ namespace Material.UI.Search
 				}
 				while (current != expected);
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
 				MouseEventHandler current = this.searchMouseClick;
@@ -221,7 +208,6 @@ namespace Material.UI.Search
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing && this.components != null)
@@ -231,7 +217,6 @@ namespace Material.UI.Search
 			base.Dispose(disposing);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void InitializeComponent()
 		{
 			this.SearchText = new TextBox();

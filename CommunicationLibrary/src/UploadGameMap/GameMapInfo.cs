@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 
 namespace CommunicationLibrary.UploadGameMap
 {
@@ -31,7 +30,6 @@ namespace CommunicationLibrary.UploadGameMap
         /// <summary>
         /// Initializes a new instance of the <see cref="GameMapInfo"/> class.
         /// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public GameMapInfo()
         {
 			// Without an explicit version, the default structure version string is used, the same
@@ -47,7 +45,6 @@ namespace CommunicationLibrary.UploadGameMap
 		/// </summary>
 		/// <param name="gameName">Game name.</param>
 		/// <param name="dataStruVer">Data stru ver.</param>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public GameMapInfo(string gameName,string dataStruVer)
         {
             GameName = gameName;
@@ -63,7 +60,6 @@ namespace CommunicationLibrary.UploadGameMap
 		/// <param name="dataStruVer">Data stru ver.</param>
 		/// <param name="gameIndex">Game index.</param>
 		/// <param name="gameVer">Game ver.</param>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public GameMapInfo(string gameName, string dataStruVer, int gameIndex, string gameVer)
         {
             GameName = gameName;
@@ -81,7 +77,6 @@ namespace CommunicationLibrary.UploadGameMap
 		/// <param name="gameName">Game name.</param>
 		/// <param name="gameIndex">Game index.</param>
 		/// <param name="gameVer">Game ver.</param>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public GameMapInfo(string gameName, int gameIndex, string gameVer)
         {
             GameName = gameName;
@@ -98,9 +93,7 @@ namespace CommunicationLibrary.UploadGameMap
 		/// <value>The name of the game.</value>
 		public string GameName
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return _gameName; }
-			[MethodImpl(MethodImplOptions.NoInlining)]
             set { _gameName = value; }
         }
 
@@ -110,9 +103,7 @@ namespace CommunicationLibrary.UploadGameMap
 		/// <value>The map data struct verion.</value>
         public string MapDataStructVerion
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return _mapDataStructVerion; }
-			[MethodImpl(MethodImplOptions.NoInlining)]
             set { _mapDataStructVerion = value; }
         }
 
@@ -122,9 +113,7 @@ namespace CommunicationLibrary.UploadGameMap
 		/// <value>The index of the game index num.</value>
         public int GameIndexNum
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return _gameIndexNum; }
-			[MethodImpl(MethodImplOptions.NoInlining)]
             set { _gameIndexNum = value; }
         }
 
@@ -134,9 +123,7 @@ namespace CommunicationLibrary.UploadGameMap
 		/// <value>The game version.</value>
         public string GameVersion
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return _gameVersion; }
-			[MethodImpl(MethodImplOptions.NoInlining)]
             set { _gameVersion = value; }
         }
 
@@ -148,9 +135,7 @@ namespace CommunicationLibrary.UploadGameMap
         {
             // The setter accepts null, so NodeList can be null after deserialization or assignment
             // even though the constructors never leave it so.
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return _nodeList; }
-			[MethodImpl(MethodImplOptions.NoInlining)]
             set { _nodeList = value; }
         }
     }

@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 
 namespace CommunicationLibrary.UploadGameMap
 {
@@ -30,7 +29,6 @@ namespace CommunicationLibrary.UploadGameMap
 		/// Parameterless constructor leaves every field null, for serializers and object
 		/// initializers.
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public MapNodeInfo()
         {
         }
@@ -42,7 +40,6 @@ namespace CommunicationLibrary.UploadGameMap
 		/// <param name="storyName">Story name.</param>
 		/// <param name="nodeContont">Node contont.</param>
 		/// <param name="typeInfo">Type info.</param>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public MapNodeInfo(string nodeId,string storyName,string nodeContont,string typeInfo)
         {
             // Values are stored as given, with no trimming or null check; nodeContont is the
@@ -59,9 +56,7 @@ namespace CommunicationLibrary.UploadGameMap
 		/// <value>The node identifier.</value>
         public string NodeId
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return _nodeId; }
-			[MethodImpl(MethodImplOptions.NoInlining)]
             set { _nodeId = value; }
         }
 
@@ -71,9 +66,7 @@ namespace CommunicationLibrary.UploadGameMap
 		/// <value>The name of the story.</value>
         public string StoryName
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return _storyName; }
-			[MethodImpl(MethodImplOptions.NoInlining)]
             set { _storyName = value; }
         }
 
@@ -83,9 +76,7 @@ namespace CommunicationLibrary.UploadGameMap
 		/// <value>The content of the node.</value>
         public string NodeContent
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return _NodeContent; }
-			[MethodImpl(MethodImplOptions.NoInlining)]
             set { _NodeContent = value; }
         }
 
@@ -95,9 +86,7 @@ namespace CommunicationLibrary.UploadGameMap
 		/// <value>The type of the node.</value>
         public string NodeType
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return _NodeType; }
-			[MethodImpl(MethodImplOptions.NoInlining)]
             set { _NodeType = value; }
         }
     }

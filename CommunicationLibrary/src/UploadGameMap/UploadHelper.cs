@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
-using System.Runtime.CompilerServices;
 using System.Text;
 using System.Threading;
 
@@ -29,7 +28,6 @@ namespace CommunicationLibrary.UploadGameMap
         /// </summary>
         public string StatusCode
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return statusCode; }
         }
 
@@ -56,7 +54,6 @@ namespace CommunicationLibrary.UploadGameMap
         /// <summary>
         /// 构造
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public UploadHelper()
         {
             statusCode = string.Empty;
@@ -72,7 +69,6 @@ namespace CommunicationLibrary.UploadGameMap
         /// <param name="jsonData"></param>
         /// <param name="gameIndex"></param>
         /// <param name="gameVer"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void UploadJsonData(string jsonData,int gameIndex,string gameVer,int uId)
         {
             // Failing this check only records DATA_DENGROUS. The background work still starts
@@ -96,7 +92,6 @@ namespace CommunicationLibrary.UploadGameMap
         /// <param name="jsonData"></param>
         /// <param name="gameIndex"></param>
         /// <param name="gameVer"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void UploadJsonData(string jsonData, int gameIndex, string gameVer, string dataStruVer, int uId)
         {
             // Same checks as the other overload. Failing them only marks the status and does not
@@ -123,7 +118,6 @@ namespace CommunicationLibrary.UploadGameMap
         /// 实际工作部分
         /// </summary>
         /// <param name="data"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void RealWork(object data)
         {
             try
@@ -177,7 +171,6 @@ namespace CommunicationLibrary.UploadGameMap
         /// 解析Json数据
         /// </summary>
         /// <param name="jsonData"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void AnalysisJsonData(string jsonData)
         {
             if (string.IsNullOrEmpty(jsonData))
@@ -274,7 +267,6 @@ namespace CommunicationLibrary.UploadGameMap
         /// </summary>
         /// <param name="paramData"></param>
         /// <param name="eventCode"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetNodeContentByParamer(string paramData,string eventCode)
         {
             // Each branch splits the parameter text and takes one field. It drops that field's
@@ -337,7 +329,6 @@ namespace CommunicationLibrary.UploadGameMap
         /// 验证事件类型
         /// </summary>
         /// <param name="jsonParam"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool ValidateEventParamCodeType(string jsonParam,string idendentCode)
         {
             if (string.IsNullOrEmpty(jsonParam)) return false;
@@ -358,7 +349,6 @@ namespace CommunicationLibrary.UploadGameMap
         /// 解析老地图格式
         /// </summary>
         /// <param name="jsonData"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void AnalysisOldJsonData(string jsonData)
         {
         }
@@ -366,7 +356,6 @@ namespace CommunicationLibrary.UploadGameMap
         /// 解析新自定义格式
         /// </summary>
         /// <param name="jsonData"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void AnalysisNewJsonData(string jsonData)
         {
         }
@@ -375,7 +364,6 @@ namespace CommunicationLibrary.UploadGameMap
         /// 生成二进制
         /// </summary>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private List<byte> WriteBinanryFile()
         {
             if (mainData != null)
@@ -399,7 +387,6 @@ namespace CommunicationLibrary.UploadGameMap
         /// <summary>
         /// 把对象序列化成二进制
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private List<byte> ConvertObjectToBinaneryData()
         {
             List<byte> reDataList = new List<byte>();
@@ -478,7 +465,6 @@ namespace CommunicationLibrary.UploadGameMap
         /// 上传源json数据
         /// </summary>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private List<byte> ConvertObjectToJsonData()
         {
             List<byte> reDataList = new List<byte>();
@@ -496,7 +482,6 @@ namespace CommunicationLibrary.UploadGameMap
         /// <summary>
         /// 上传二进制数据方法
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void UploadData(List<byte> tempDataList)
         {
             WebClient myWebClient = new WebClient();
@@ -546,7 +531,6 @@ namespace CommunicationLibrary.UploadGameMap
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void MyWebClient_UploadDataCompleted(Object sender, UploadDataCompletedEventArgs e)
         {
             // Success sets RESULT_CODE_GSDEFAULT, which is the only status that stops Dispose from
@@ -568,7 +552,6 @@ namespace CommunicationLibrary.UploadGameMap
         /// <summary>
         /// 上传文件主方法
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void UploadFile()
         {
             WebClient myWebClient = new WebClient();
@@ -588,7 +571,6 @@ namespace CommunicationLibrary.UploadGameMap
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void MyWebClient_UploadFileCompleted(Object sender, UploadFileCompletedEventArgs e)
         {
             if (e.Error != null)
@@ -605,7 +587,6 @@ namespace CommunicationLibrary.UploadGameMap
         #endregion
 
         #region 资源回收
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Dispose()
         {
             // 写本地log文件

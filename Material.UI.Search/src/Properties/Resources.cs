@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Globalization;
 using System.Resources;
-using System.Runtime.CompilerServices;
 
 namespace Material.UI.Search.Properties
 {
@@ -12,7 +11,6 @@ namespace Material.UI.Search.Properties
 	[DebuggerNonUserCode]
 	internal class Resources
 	{
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal Resources()
 		{
 		}
@@ -20,7 +18,6 @@ namespace Material.UI.Search.Properties
 		[EditorBrowsable(EditorBrowsableState.Advanced)]
 		internal static ResourceManager ResourceManager
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				if (object.ReferenceEquals(Resources.resourceMan, null))
@@ -47,7 +44,6 @@ namespace Material.UI.Search.Properties
 
 		internal static Bitmap fangdajing
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				object obj = Resources.ResourceManager.GetObject("fangdajing", Resources.resourceCulture);
@@ -57,7 +53,6 @@ namespace Material.UI.Search.Properties
 
 		internal static Bitmap sou_moren
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				object obj = Resources.ResourceManager.GetObject("sou_moren", Resources.resourceCulture);
@@ -67,7 +62,6 @@ namespace Material.UI.Search.Properties
 
 		internal static Bitmap sou_输入时
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				object obj = Resources.ResourceManager.GetObject("sou_输入时", Resources.resourceCulture);
