@@ -128,7 +128,7 @@ namespace MelvoBex.Root
         private static Boolean isMusic(EventCommand emd)
         {
             if (emd == null) return false;
-            return (int)emd.Code == 501 || (int)emd.Code == 504 || (int)emd.Code == 502 || (int)emd.Code == 503;
+            return emd.Code == EventCommand.EventID.bf播放背景音乐 || emd.Code == EventCommand.EventID.bf播放背景音效 || emd.Code == EventCommand.EventID.bf播放音效 || emd.Code == EventCommand.EventID.bf播放语音;
         }
 
         public static void CommpressFile()

@@ -1005,7 +1005,7 @@ namespace MelvoBex.Dialog_F._8
                 for (int j = 0; j < maps[i].List.Count; j++)
                 {
                     //若有剧情跳转，则检测下一个地图
-                    if ((int)maps[i].List[j].Code == 206)
+                    if (maps[i].List[j].Code == EventCommand.EventID.tz跳转剧情)
                     {
                         break;
                     }
