@@ -9,10 +9,11 @@ namespace Material
     static class Program
     {
         /// <summary>
-        /// The editor starts the browser with these eight arguments, in this order; started without them, the
-        /// browser runs on its own ("game_main") and reads its saved settings.
+        /// The editor starts the browser with these seven arguments, in this order, and the password (base64) as the
+        /// first line of its standard input; started without them, the browser runs on its own ("game_main") and
+        /// reads its saved settings.
         /// </summary>
-        private static readonly string[] EditorParamNames = { "UserName", "Password", "UID", "SessionID", "project_version", "ResourceManager_Root", "Resolution", "URL" };
+        private static readonly string[] EditorParamNames = { "UserName", "UID", "SessionID", "project_version", "ResourceManager_Root", "Resolution", "URL" };
 
         [DllImport("user32.dll")]
         public static extern bool ReleaseCapture();
@@ -35,6 +36,7 @@ namespace Material
                 {
                     paramList[EditorParamNames[i]] = args[i];
                 }
+                paramList["Password"] = Console.In.ReadLine();
             }
             GlobalInfo.Load(paramList);
 

@@ -5,7 +5,7 @@
 //   OranGirl.exe     the guide character (MelvoBex_F.OrangeGirlInit, with the editor's right, bottom and handle),
 //   Achievement.exe  the achievement window (MelvoBex_F.CloseMainForm only ends it),
 //   Update2.exe      the self-updater (MelvoBex_F.updateVersion, with the versions to fetch),
-//   mtrl.exe         the material store tool (Menu_F.supermarket starts it from Mall\ with eight arguments).
+//   mtrl.exe         the material store tool (Menu_F.supermarket starts it from Mall\ with seven arguments).
 //   hh.exe           the help viewer (Menu_F.showHelpText, with "<editor folder>/ORG.chm::<topic>").
 // It prints its name and arguments and ends. On Linux no window message of theirs reaches the editor, and Mono lists
 // them as mono-sgen, so the editor could not end one that stayed.

@@ -915,11 +915,12 @@ namespace MelvoBex.Control_F
                 if (File.Exists(Application.StartupPath + "\\Mall\\mtrl.exe"))
                 {
                     // The arguments are separated by spaces. Only the project path is quoted,
-                    // because it may contain spaces. The user name and password go as Base64 so
-                    // that spaces and quotes in them do not split the argument list, and the
-                    // screen size is sent as width*height, for example 960*540.
-                    string exeParam = string.Format("{0} {1} {2} {3} {4} \"{5}\" {6} {7}",
-                        Utils.SetStringToBase64(TempVar.uInfo.UserName), Utils.SetStringToBase64(TempVar.uInfo.PassWord),
+                    // because it may contain spaces. The user name goes as Base64 so that spaces
+                    // and quotes in it do not split the argument list, and the screen size is sent
+                    // as width*height, for example 960*540. The password, as Base64, goes as the
+                    // first line of the tool's standard input, which other processes cannot read.
+                    string exeParam = string.Format("{0} {1} {2} {3} \"{4}\" {5} {6}",
+                        Utils.SetStringToBase64(TempVar.uInfo.UserName),
                         TempVar.uInfo.UID, TempVar.uInfo.SessionId, ProjectClass.ToolVersion, TempVar.Pdata.Project_path,
                         String.Format("{0}*{1}", TempVar.Pdata.Screen_hash.Width, TempVar.Pdata.Screen_hash.Height),
                         WebClass.BASE_CG_URL);
@@ -930,10 +931,14 @@ namespace MelvoBex.Control_F
                             FileName = Application.StartupPath + "\\Mall\\mtrl.exe",
                             WorkingDirectory = Application.StartupPath + "\\Mall",
                             CreateNoWindow = true,
-                            Arguments = exeParam
+                            Arguments = exeParam,
+                            UseShellExecute = false,
+                            RedirectStandardInput = true
                         }
                     };
                     ps.Start();
+                    ps.StandardInput.WriteLine(Utils.SetStringToBase64(TempVar.uInfo.PassWord));
+                    ps.StandardInput.Close();
                     // Only one background communication thread is started per session. Later
                     // launches of mtrl.exe reuse it, and as a background thread it does not keep
                     // the editor open on exit.

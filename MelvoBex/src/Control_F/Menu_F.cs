@@ -911,12 +911,13 @@ namespace MelvoBex.Control_F
             {
                 if (File.Exists(Application.StartupPath + "\\Mall\\mtrl.exe"))
                 {
-                    // Eight space-separated arguments. Only the project path is quoted, so the
-                    // other values must not contain spaces. Name and password are Base64-encoded,
-                    // and the resolution is sent as "W*H", e.g. "960*540". TempVar.uInfo must not
-                    // be null here.
-                    string parameters = string.Format("{0} {1} {2} {3} {4} \"{5}\" {6} {7}",
-                                                                    TempVar.uInfo.UserName.SetStringToBase64(),TempVar.uInfo.PassWord.SetStringToBase64(),
+                    // Seven space-separated arguments. Only the project path is quoted, so the
+                    // other values must not contain spaces. The name is Base64-encoded, and the
+                    // resolution is sent as "W*H", e.g. "960*540". The password, Base64-encoded,
+                    // goes as the first line of the tool's standard input, where no other process
+                    // can read it as it can a command line. TempVar.uInfo must not be null here.
+                    string parameters = string.Format("{0} {1} {2} {3} \"{4}\" {5} {6}",
+                                                                    TempVar.uInfo.UserName.SetStringToBase64(),
                                                                     TempVar.uInfo.UID, TempVar.uInfo.SessionId, ProjectClass.ToolVersion,
                                                                     TempVar.Pdata.Project_path,
                                                                     string.Format("{0}*{1}", TempVar.Pdata.Screen_hash.Width, TempVar.Pdata.Screen_hash.Height),WebClass.BASE_CG_URL
@@ -929,9 +930,13 @@ namespace MelvoBex.Control_F
                             WorkingDirectory = Application.StartupPath + "\\Mall",
                             CreateNoWindow = true,
                             Arguments = parameters,
+                            UseShellExecute = false,
+                            RedirectStandardInput = true,
                         }
                     };
                     s.Start();
+                    s.StandardInput.WriteLine(TempVar.uInfo.PassWord.SetStringToBase64());
+                    s.StandardInput.Close();
 
                     // The communication thread is started once per process. It is a background
                     // thread, so it does not keep the tool alive after the main window closes.
