@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Security.Cryptography;
 using System.Text;
 using System.Xml;
 
@@ -226,7 +227,7 @@ namespace Material.Proxy
 
                 _isUserExist = GetContentFromBase64(GetConfigValue("userInfo/IsUserExist")) == "true";
                 _currentUserInfo.UserName = GetContentFromBase64(GetConfigValue("userInfo/UserName"));
-                _currentUserInfo.Password = GetContentFromBase64(GetConfigValue("userInfo/Password"));
+                _currentUserInfo.Password = GetContentFromProtected(GetConfigValue("userInfo/Password"));
                 _currentUserInfo.UID = GetContentFromBase64(GetConfigValue("userInfo/UID"));
                 _currentUserInfo.SessionID = GetContentFromBase64(GetConfigValue("userInfo/SessionID"));
                 _currentUserInfo.FaceFullPath = GetContentFromBase64(GetConfigValue("userInfo/FaceFullPath"));
@@ -320,6 +321,46 @@ namespace Material.Proxy
             return result;
         }
 
+        /// <summary>
+        /// The password is kept encrypted for the current user (DPAPI), not in plain base64 that anyone can reverse.
+        /// </summary>
+        private static string SetContentToProtected(string srcContent)
+        {
+            string result;
+
+            if (string.IsNullOrEmpty(srcContent))
+            {
+                result = string.Empty;
+            }
+            else
+            {
+                byte[] protectedBytes = ProtectedData.Protect(Encoding.UTF8.GetBytes(srcContent), null, DataProtectionScope.CurrentUser);
+                result = Convert.ToBase64String(protectedBytes);
+            }
+
+            return result;
+        }
+
+        /// <summary>
+        /// A config written before the password was encrypted holds it in plain base64; that is still read.
+        /// </summary>
+        private static string GetContentFromProtected(string base64Content)
+        {
+            string result;
+
+            try
+            {
+                result = string.IsNullOrEmpty(base64Content) ? string.Empty
+                    : Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(base64Content), null, DataProtectionScope.CurrentUser));
+            }
+            catch (CryptographicException)
+            {
+                result = GetContentFromBase64(base64Content);
+            }
+
+            return result;
+        }
+
         private static void WriteConfig()
         {
             /*创建xml模板*/
@@ -330,7 +371,7 @@ namespace Material.Proxy
             content.Append("<ProjectRootDirectory xval=\"" + SetContentToBase64(GlobalInfo.ProjectRootDirectory) + "\"/>");
             content.Append("<userInfo><IsUserExist xval=\"" + SetContentToBase64(GlobalInfo.IsUserExist ? "true" : "false") + "\"/>");
             content.Append("<UserName xval=\"" + SetContentToBase64(GlobalInfo.CurrentUserInfo.UserName) + "\"/>");
-            content.Append("<Password xval=\"" + SetContentToBase64(GlobalInfo.CurrentUserInfo.Password) + "\"/>");
+            content.Append("<Password xval=\"" + SetContentToProtected(GlobalInfo.CurrentUserInfo.Password) + "\"/>");
             content.Append("<UID xval=\"" + SetContentToBase64(GlobalInfo.CurrentUserInfo.UID) + "\"/>");
             content.Append("<SessionID xval=\"" + SetContentToBase64(GlobalInfo.CurrentUserInfo.SessionID) + "\"/>");
             content.Append("<FaceFullPath xval=\"" + SetContentToBase64(GlobalInfo.CurrentUserInfo.FaceFullPath) + "\"/>");

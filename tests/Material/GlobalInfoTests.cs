@@ -2,7 +2,10 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
+using System.Security.Cryptography;
 using System.Text;
+using System.Xml;
 using Material.Proxy;
 using Xunit;
 
@@ -54,12 +57,23 @@ namespace Tests.Material
                 Assert.True(GlobalInfo.IsUserExist);
                 Assert.Equal("小明", GlobalInfo.CurrentUserInfo.UserName);
                 Assert.Equal("9", GlobalInfo.CurrentUserInfo.UID);
+                Assert.Equal("pw", GlobalInfo.CurrentUserInfo.Password);
                 Assert.True(GlobalInfo.CurrentUserInfo.IsRemember);
                 Assert.False(GlobalInfo.CurrentUserInfo.IsAuto);
                 Assert.Equal("http://127.0.0.1:1", GlobalInfo.AppBaseUrl);
                 Assert.Equal("/top?uid={0}&sessionid={1}", GlobalInfo.AppUrlInfo.Category1);
                 foreach (string dir in new[] { "Audio/BGM", "Audio/SE", "Audio/Voice", "Graphics/Background", "Graphics/Face", "Graphics/Half", "Graphics/Mood", "Graphics/UI" })
                     Assert.True(Directory.Exists(Path.Combine(root, dir)), dir);
+
+                // Saved again, the remembered password is kept encrypted for this user, not in plain base64.
+                GlobalInfo.Save();
+                // The browser keeps the config open while it runs; the test closes it to read it.
+                ((Stream)typeof(GlobalInfo).GetField("_configFileStream", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Close();
+                XmlDocument saved = new XmlDocument();
+                saved.LoadXml(Encoding.UTF8.GetString(Convert.FromBase64String(File.ReadAllText(config))));
+                string password = saved.SelectSingleNode("root/userInfo/Password/@xval").Value;
+                Assert.NotEqual(B64("pw"), password);
+                Assert.Equal("pw", Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(password), null, DataProtectionScope.CurrentUser)));
             }
             finally
             {
