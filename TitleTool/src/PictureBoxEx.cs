@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Drawing.Drawing2D;
 using TitleTool.Model;
@@ -407,6 +408,7 @@ namespace TitleTool
             try
             {
                 BinaryFormatter binaryFormatter = new BinaryFormatter();
+                binaryFormatter.Binder = new LayoutBinder();
                 tdc = new TreeDataClass();
 
                 List<ImageView> list = (List<ImageView>)binaryFormatter.Deserialize(stream);  //反序列化读取对象 
@@ -424,6 +426,23 @@ namespace TitleTool
             finally
             {
                 stream.Close();
+            }
+        }
+
+        /// <summary>
+        /// Lets a saved file name only the types that SerializableChildren writes, so that a file from elsewhere
+        /// cannot make the formatter build objects of any other type.
+        /// </summary>
+        private class LayoutBinder : SerializationBinder
+        {
+            private static readonly Type[] layoutTypes = { typeof(List<ImageView>), typeof(ImageView), typeof(GroupImageView), typeof(TextImageView),
+                typeof(ImageEffectEnum), typeof(ItemContainerType), typeof(Bitmap), typeof(Font), typeof(FontStyle), typeof(GraphicsUnit), typeof(Color) };
+
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = Type.GetType(typeName + ", " + assemblyName);
+                if (Array.IndexOf(layoutTypes, type) < 0) throw new SerializationException(typeName);
+                return type;
             }
         }
 
