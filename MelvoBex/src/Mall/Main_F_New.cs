@@ -2085,7 +2085,7 @@ namespace MelvoBex.Mall
                     TempVar.Cache.Add_Msg("c_" + Tag[1] + "_" + Tag[0] + "_page_" + page, GList);
                     // The reply is shown only if the user still has the same category selected, so
                     // late replies only fill the cache.
-                    if (cid == cat.Id)
+                    if (Convert.ToInt32(Tag[0]) == cat.Id && Convert.ToInt32(Tag[1]) == cat.Parent_id)
                     {
                         isDataChanging = true;
                         // Later pages replace the grid items directly. Page 0 goes through the

@@ -126,6 +126,24 @@ namespace Tests.MelvoBex.Mall
         }
 
         [Fact]
+        public void GoodsReply_OfACategoryNoLongerChosen_OnlyFillsTheCache()
+        {
+            EditorHost.Run(() =>
+            {
+                MallMain_New store = Open();
+                ChooseTop(store, "背景");
+                Until(() => Goods(store).Contains("天空"));
+                string[] shown = Goods(store);
+                // 校园's goods reply comes in after 背景 was chosen and shown.
+                object cached = TempVar.Cache.Get_Msg("c_11_111_page_0");
+                store.function.QueryGoodsByCid(111, 11, store.pGoods_New1.MAX_PAGE);
+                Until(() => TempVar.Cache.Get_Msg("c_11_111_page_0") != cached);
+                Assert.Equal(shown, Goods(store));
+                Close(store);
+            });
+        }
+
+        [Fact]
         public void Search_ListsTheMatchingGoods()
         {
             EditorHost.Run(() =>
