@@ -850,7 +850,6 @@ namespace MelvoBex.Control_F
                     il.Images.AddRange(images);
                 }
                 rl.LargeImageList = il;
-                rl.Refresh();
 
                 asyncCacheTaskList.Clear();
                 for (int i = 0; i < resultList1.Count; i++)
@@ -867,6 +866,8 @@ namespace MelvoBex.Control_F
                     ac.load("", resultList1[i]["resmd5"].ToString(), true);
                 }
                 selectedPack.Add(new PackItem("", "【更多素材】", "", ""));
+
+                rl.Refresh();
             }
             else if (target.IndexOf("BGM") != -1 || target.IndexOf("SE") != -1)
             {
