@@ -243,22 +243,23 @@ namespace MelvoBex.AnimationMaker
                             uploadHelper.ImageByteData.RemoveAt(deleteindex[0]);
                         }
                     }
-                    if (actionsDataGrid.SelectedRows[0].Index + 1 < oaf.Actions.Count)
+                    for (int a = 0; a < oaf.Actions.Count; a++)
                     {
-                        // The next action's frames move down by the number of images removed, so
-                        // their Dataindex values still point at their images. Removing 3 images
-                        // turns index 7 into 4.
-                        for (int i = 0; i < oaf.Actions[actionsDataGrid.SelectedRows[0].Index + 1].Frames.Count; i++)
+                        // In every action, the frames whose image lay after the removed block move
+                        // down by the number of images removed, so their Dataindex values still
+                        // point at their images. Removing 3 images at 2 turns index 7 into 4.
+                        for (int i = 0; i < oaf.Actions[a].Frames.Count; i++)
                         {
-                            oaf.Actions[actionsDataGrid.SelectedRows[0].Index + 1].Frames[i].Dataindex -= deleteindex.Count;
-                            uploadHelper.Actions[actionsDataGrid.SelectedRows[0].Index + 1].Frames[i].Dataindex -= deleteindex.Count;
+                            if (oaf.Actions[a].Frames[i].Dataindex > deleteindex[0])
+                                oaf.Actions[a].Frames[i].Dataindex -= deleteindex.Count;
+                            if (uploadHelper.Actions[a].Frames[i].Dataindex > deleteindex[0])
+                                uploadHelper.Actions[a].Frames[i].Dataindex -= deleteindex.Count;
                         }
                     }
-                    // The Action is taken before removal so the same reference can then be removed
-                    // from uploadHelper.Actions.
-                    ORGAnimationFormat.Action deleteAction = oaf.Actions[actionsDataGrid.SelectedRows[0].Index];
+                    // uploadHelper holds its own copies of the actions, so its action is removed by
+                    // the same index.
                     oaf.Actions.Remove(oaf.Actions[actionsDataGrid.SelectedRows[0].Index]);
-                    uploadHelper.Actions.Remove(deleteAction);
+                    uploadHelper.Actions.RemoveAt(actionsDataGrid.SelectedRows[0].Index);
                     RefreshControls();
                 }
             }

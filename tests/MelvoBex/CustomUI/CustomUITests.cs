@@ -260,6 +260,71 @@ namespace Tests.MelvoBex.CustomUI
         }
 
         /// <summary>
+        /// The animation editor on a new animation of one single-frame action per colour (动作1,
+        /// 动作2, …), as the action editor adds them; gives the pictures.
+        /// </summary>
+        private static List<byte[]> actionsOfOne(out ManualForm mf, params System.Drawing.Color[] colours)
+        {
+            ORGAnimationFormat oaf = new ORGAnimationFormat();
+            OAFSaveAndUploaHelper helper = new OAFSaveAndUploaHelper();
+            List<byte[]> pictures = new List<byte[]>();
+            foreach (System.Drawing.Color c in colours)
+            {
+                System.Drawing.Bitmap b = new System.Drawing.Bitmap(8, 8);
+                using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(b)) g.Clear(c);
+                pictures.Add(ImageClass.BitmapToBytes(b, true));
+                oaf.AddAction("动作" + pictures.Count, new List<byte[]> { pictures[pictures.Count - 1] }, new List<int> { 3 });
+                helper.AddAction("动作" + pictures.Count, new List<byte[]> { pictures[pictures.Count - 1] }, new List<int> { 3 });
+            }
+            mf = new ManualForm(oaf, helper);
+            mf.Show();
+            return pictures;
+        }
+
+        private static void selectAction(ManualForm mf, int row)
+        {
+            DataGridView grid = Dialogs.DialogKit.Field<DataGridView>(mf, "actionsDataGrid");
+            grid.ClearSelection();
+            grid.Rows[row].Selected = true;
+        }
+
+        /// <summary>
+        /// The editor's animation and its upload helper hold these actions, in this order, each
+        /// showing its picture.
+        /// </summary>
+        private static void assertActions(ManualForm mf, string[] names, params byte[][] pictures)
+        {
+            ORGAnimationFormat oaf = Dialogs.DialogKit.Field<ORGAnimationFormat>(mf, "oaf");
+            Assert.Equal(names, oaf.Actions.Select(a => a.Name).ToArray());
+            Assert.Equal(pictures, oaf.Actions.Select((a, i) => oaf.GetImageBytes(i, 0)).ToArray());
+            Assert.Equal(pictures, mf.uploadHelper.Actions.Select(a => mf.uploadHelper.ImageByteData[a.Frames[0].Dataindex]).ToArray());
+        }
+
+        [Fact]
+        public void Animation_ActionDeleted_LeavesEveryOtherActionOnItsPicture()
+        {
+            EditorHost.Run(() =>
+            {
+                EditorHost.NewProject("动画");
+                // The first of three.
+                List<byte[]> p = actionsOfOne(out ManualForm mf, System.Drawing.Color.Red, System.Drawing.Color.Green, System.Drawing.Color.Blue);
+                selectAction(mf, 0);
+                Dialogs.DialogKit.Press(mf, "benDelete");
+                assertActions(mf, new[] { "动作2", "动作3" }, p[1], p[2]);
+                mf.Close();
+
+                // The second moved up, then deleted: its pictures came after the other's.
+                p = actionsOfOne(out mf, System.Drawing.Color.Red, System.Drawing.Color.Green);
+                selectAction(mf, 1);
+                Dialogs.DialogKit.Press(mf, "btnUpAction");
+                selectAction(mf, 0);
+                Dialogs.DialogKit.Press(mf, "benDelete");
+                assertActions(mf, new[] { "动作1" }, p[0]);
+                mf.Close();
+            });
+        }
+
+        /// <summary>
         /// A new show-animation dialog with Graphics\Oafs\ball.oaf (one action of one 8x8 frame)
         /// picked in its file box as Mono's file dialog gives it: joined to the folder with '/'.
         /// </summary>
