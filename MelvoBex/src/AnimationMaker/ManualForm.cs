@@ -909,7 +909,7 @@ namespace MelvoBex.AnimationMaker
                     oaf.Actions.RemoveAt(i - 1);
                     uploadHelper.Actions.RemoveAt(i - 1);
                     oaf.Actions.Insert(i, moveacion);
-                    uploadHelper.Actions.Insert(i, moveacion);
+                    uploadHelper.Actions.Insert(i, (ORGAnimationFormat.Action)ProjectClass.DeepCopy(moveacion));
                     break;
                 }
                
@@ -941,7 +941,7 @@ namespace MelvoBex.AnimationMaker
                     oaf.Actions.RemoveAt(i);
                     uploadHelper.Actions.RemoveAt(i);
                     oaf.Actions.Insert(i + 1, moveacion);
-                    uploadHelper.Actions.Insert(i + 1, moveacion);
+                    uploadHelper.Actions.Insert(i + 1, (ORGAnimationFormat.Action)ProjectClass.DeepCopy(moveacion));
                     break;
                 }
 

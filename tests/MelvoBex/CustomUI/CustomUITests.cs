@@ -321,6 +321,16 @@ namespace Tests.MelvoBex.CustomUI
                 Dialogs.DialogKit.Press(mf, "benDelete");
                 assertActions(mf, new[] { "动作1" }, p[0]);
                 mf.Close();
+
+                // The first of four, after the last was moved up: the moved action's pictures
+                // shift once.
+                p = actionsOfOne(out mf, System.Drawing.Color.Red, System.Drawing.Color.Green, System.Drawing.Color.Blue, System.Drawing.Color.Yellow);
+                selectAction(mf, 3);
+                Dialogs.DialogKit.Press(mf, "btnUpAction");
+                selectAction(mf, 0);
+                Dialogs.DialogKit.Press(mf, "benDelete");
+                assertActions(mf, new[] { "动作2", "动作4", "动作3" }, p[1], p[3], p[2]);
+                mf.Close();
             });
         }
 
