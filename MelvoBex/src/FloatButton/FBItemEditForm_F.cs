@@ -111,8 +111,8 @@ namespace MelvoBex.FloatButton
 		}
 			
 		/// <summary>
-		/// The row joins FBIEList only when the editor reports isOk. The data element is appended
-		/// to ElementList either way, and ImageInit draws the preview from ElementList.
+		/// The row joins FBIEList, and its data element ElementList, only when the editor reports
+		/// isOk. ImageInit draws the preview from ElementList.
 		/// </summary>
 		public void Btn_AddPic_Click(object sender, EventArgs e)
 		{
@@ -132,8 +132,8 @@ namespace MelvoBex.FloatButton
 				{
 					main.FBIEList.Add(fbie);
 					fbed.Image = fbie.Image.Replace(TempVar.ProjectPath + "\\Graphics\\Other\\","");
+					main.Main.data.ElementList.Add(fbed);
 				}
-				main.Main.data.ElementList.Add(fbed);
 				RefreshElements();
 				ImageInit();
 			}
@@ -154,8 +154,8 @@ namespace MelvoBex.FloatButton
 				if(es.isOk)
 				{
 					main.FBIEList.Add(fbie);
+					main.Main.data.ElementList.Add(fbed);
 				}
-				main.Main.data.ElementList.Add(fbed);
 				RefreshElements();
 				ImageInit();
 			}
@@ -176,8 +176,8 @@ namespace MelvoBex.FloatButton
 				if(ev.isOk)
 				{
 					main.FBIEList.Add(fbie);
+					main.Main.data.ElementList.Add(fbed);
 				}
-				main.Main.data.ElementList.Add(fbed);
 				RefreshElements();
 				ImageInit();
 			}
@@ -205,15 +205,15 @@ namespace MelvoBex.FloatButton
 					fbed.VarIndex = Convert.ToInt32(fbie.VarIndex);
 					fbed.X = fbie.X;
 					fbed.Y = fbie.Y;
+					main.Main.data.ElementList.Add(fbed);
 				}
-				main.Main.data.ElementList.Add(fbed);
 				RefreshElements();
 				ImageInit();
 			}
 		}
 		/// <summary>
-		/// Removes only the first selected row. ElementList is left as it is; btnOk_Click rebuilds
-		/// it from FBIEList.
+		/// Removes only the first selected row, and its data element from ElementList, which the
+		/// preview is drawn from; btnOk_Click rebuilds ElementList from FBIEList.
 		/// </summary>
 		public void btnRemove_Click(object sender, EventArgs e)
 		{
@@ -221,11 +221,13 @@ namespace MelvoBex.FloatButton
 			{
 				if(main.FBIEList[i].IsSelect)
 				{
+					main.Main.data.ElementList.Remove(main.FBIEList[i].ElementInfo);
 					main.FBIEList.Remove(main.FBIEList[i]);
 					break;
 				}
 			}
 			RefreshElements();
+			ImageInit();
 		}
 		public void ElementEdit_Closing(object sender,FormClosingEventArgs e)
 		{

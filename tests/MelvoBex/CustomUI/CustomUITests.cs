@@ -174,6 +174,34 @@ namespace Tests.MelvoBex.CustomUI
         }
 
         [Fact]
+        public void FloatButton_ElementsRemovedOrCancelled_AreLeftOutOfTheButton()
+        {
+            EditorHost.Run(() =>
+            {
+                EditorHost.NewProject("悬浮");
+                FBEditForm form = new FBEditForm();
+                form.Show();
+                FBControlItem item = new FBControlItem(new List<FBControlItem>(), form);
+                FBItemEditForm edit = new FBItemEditForm(item);
+                edit.Show();
+                // A string added and removed again, then one cancelled in its editor, more times
+                // than a button holds elements.
+                for (int i = 0; i < edit.MaxItem; i++)
+                {
+                    OnModal<EStr>(Ok);
+                    edit.function.Btn_AddStr_Click(null, EventArgs.Empty);
+                    edit.function.btnRemove_Click(null, EventArgs.Empty);
+                    OnModal<EStr>(es => ((Button)es.CancelButton).PerformClick());
+                    edit.function.Btn_AddStr_Click(null, EventArgs.Empty);
+                }
+                Assert.Empty(edit.FBIEList);
+                Assert.Empty(item.data.ElementList);
+                edit.Close();
+                form.Close();
+            });
+        }
+
+        [Fact]
         public void Animation_MadeOfImages_IsSavedAsOafAndOafxAndOpensAgain()
         {
             EditorHost.Run(() =>
