@@ -396,6 +396,23 @@ namespace Tests.MelvoBex.CustomUI
         }
 
         [Fact]
+        public void Animation_NamedByAStringForTheEvent_IsStored()
+        {
+            EditorHost.Run(() =>
+            {
+                EventListTests.showMap(true);
+                P_ShowOAF d = new P_ShowOAF(EventClass.getDeep(), 3, false);
+                d.Show();
+                ((RadioButton)d.Controls.Find("radioButton4", true)[0]).Checked = true;
+                ((Button)d.AcceptButton).PerformClick();
+                Assert.True(d.ok);
+                Assert.Equal("1", d.main_evet.Parameter[11]);
+                Assert.Equal("0", d.main_evet.Parameter[12]);
+                Assert.Equal("", d.main_evet.Parameter[1]);
+            });
+        }
+
+        [Fact]
         public void Animation_SavedUnderANewNameFromTheEvent_ReloadsWithItsActionsAndShowsOnTheStage()
         {
             EditorHost.Run(() =>

@@ -432,9 +432,10 @@ namespace MelvoBex.Dialog._11
             }
             if(unSelectCount == this.actionsDataGrid.RowCount && actionsDataGrid.RowCount>0)
                 MessageBox.Show("亲，您还没选任何动作哦>_<");
-            // With no ticked action the event is set to null while ok still becomes true, so
-            // callers must check main_evet as well as ok.
-            if (!isSelect)
+            // With a file picture and no ticked action the event is set to null while ok still
+            // becomes true, so callers must check main_evet as well as ok. A string picture names
+            // its file only when played, so it needs no ticked action.
+            if (!isSelect && radioButton3.Checked)
             {
                 // isSelect is only ever set true, never reset to false.
                 main_evet = null;
