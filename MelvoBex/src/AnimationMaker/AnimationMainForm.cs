@@ -32,6 +32,11 @@ namespace MelvoBex.AnimationMaker {
             InitializeComponent();
             Icon = Resources.TOOL_ICO;
             ORGAnimationFormat source = _oaf;
+            // Every frame of every action, in order, is kept as its picture's bytes with its wait.
+            frames = new List<makeFrame>();
+            foreach (ORGAnimationFormat.Action action in source.Actions)
+                foreach (ORGAnimationFormat.Frame frame in action.Frames)
+                    frames.Add(new makeFrame(source.ImageByteData[frame.Dataindex], frame.Waitframe));
             step = 3;
             mode = 3;
             button1.ForeColor = Color.Black;
@@ -70,6 +75,11 @@ namespace MelvoBex.AnimationMaker {
             if (ofd.ShowDialog() == DialogResult.OK) {
                 string _path = ofd.FileName;
                 if (ofd.FileName.Contains(".oaf")) {
+                    ORGAnimationFormat source = new ORGAnimationFormat(_path);
+                    frames = new List<makeFrame>();
+                    foreach (ORGAnimationFormat.Action action in source.Actions)
+                        foreach (ORGAnimationFormat.Frame frame in action.Frames)
+                            frames.Add(new makeFrame(source.ImageByteData[frame.Dataindex], frame.Waitframe));
                     changeStep1_2();
                 }
                 else if (ofd.FileName.Contains(".gif")) {

@@ -287,6 +287,21 @@ namespace Tests.MelvoBex.CustomUI
             });
         }
 
+        [Fact]
+        public void Animation_OpenedInTheFrameMaker_ShowsEachFrameWithItsWait()
+        {
+            EditorHost.Run(() =>
+            {
+                List<byte[]> pictures = actionOfTwo(out ORGAnimationFormat oaf, out OAFSaveAndUploaHelper helper);
+                AnimationMainForm f = new AnimationMainForm(oaf);
+                f.Show();
+                List<AnimationMainForm.makeFrame> frames = Dialogs.DialogKit.Field<List<AnimationMainForm.makeFrame>>(f, "frames");
+                Assert.Equal(pictures, frames.Select(m => m.Bytes).ToArray());
+                Assert.Equal(new[] { "3", "5" }, Dialogs.DialogKit.Field<List<FrameControl>>(f, "showcontrols").Select(c => c.txbFrame.Text).ToArray());
+                f.Close();
+            });
+        }
+
         /// <summary>
         /// The animation editor on a new animation of one single-frame action per colour (动作1,
         /// 动作2, …), as the action editor adds them; gives the pictures.
