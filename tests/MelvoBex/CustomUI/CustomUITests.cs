@@ -174,6 +174,34 @@ namespace Tests.MelvoBex.CustomUI
         }
 
         [Fact]
+        public void FloatButton_ElementsRemovedOrCancelled_AreLeftOutOfTheButton()
+        {
+            EditorHost.Run(() =>
+            {
+                EditorHost.NewProject("悬浮");
+                FBEditForm form = new FBEditForm();
+                form.Show();
+                FBControlItem item = new FBControlItem(new List<FBControlItem>(), form);
+                FBItemEditForm edit = new FBItemEditForm(item);
+                edit.Show();
+                // A string added and removed again, then one cancelled in its editor, more times
+                // than a button holds elements.
+                for (int i = 0; i < edit.MaxItem; i++)
+                {
+                    OnModal<EStr>(Ok);
+                    edit.function.Btn_AddStr_Click(null, EventArgs.Empty);
+                    edit.function.btnRemove_Click(null, EventArgs.Empty);
+                    OnModal<EStr>(es => ((Button)es.CancelButton).PerformClick());
+                    edit.function.Btn_AddStr_Click(null, EventArgs.Empty);
+                }
+                Assert.Empty(edit.FBIEList);
+                Assert.Empty(item.data.ElementList);
+                edit.Close();
+                form.Close();
+            });
+        }
+
+        [Fact]
         public void Animation_MadeOfImages_IsSavedAsOafAndOafxAndOpensAgain()
         {
             EditorHost.Run(() =>
@@ -259,6 +287,96 @@ namespace Tests.MelvoBex.CustomUI
             });
         }
 
+        [Fact]
+        public void Animation_OpenedInTheFrameMaker_ShowsEachFrameWithItsWait()
+        {
+            EditorHost.Run(() =>
+            {
+                List<byte[]> pictures = actionOfTwo(out ORGAnimationFormat oaf, out OAFSaveAndUploaHelper helper);
+                AnimationMainForm f = new AnimationMainForm(oaf);
+                f.Show();
+                List<AnimationMainForm.makeFrame> frames = Dialogs.DialogKit.Field<List<AnimationMainForm.makeFrame>>(f, "frames");
+                Assert.Equal(pictures, frames.Select(m => m.Bytes).ToArray());
+                Assert.Equal(new[] { "3", "5" }, Dialogs.DialogKit.Field<List<FrameControl>>(f, "showcontrols").Select(c => c.txbFrame.Text).ToArray());
+                f.Close();
+            });
+        }
+
+        /// <summary>
+        /// The animation editor on a new animation of one single-frame action per colour (动作1,
+        /// 动作2, …), as the action editor adds them; gives the pictures.
+        /// </summary>
+        private static List<byte[]> actionsOfOne(out ManualForm mf, params System.Drawing.Color[] colours)
+        {
+            ORGAnimationFormat oaf = new ORGAnimationFormat();
+            OAFSaveAndUploaHelper helper = new OAFSaveAndUploaHelper();
+            List<byte[]> pictures = new List<byte[]>();
+            foreach (System.Drawing.Color c in colours)
+            {
+                System.Drawing.Bitmap b = new System.Drawing.Bitmap(8, 8);
+                using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(b)) g.Clear(c);
+                pictures.Add(ImageClass.BitmapToBytes(b, true));
+                oaf.AddAction("动作" + pictures.Count, new List<byte[]> { pictures[pictures.Count - 1] }, new List<int> { 3 });
+                helper.AddAction("动作" + pictures.Count, new List<byte[]> { pictures[pictures.Count - 1] }, new List<int> { 3 });
+            }
+            mf = new ManualForm(oaf, helper);
+            mf.Show();
+            return pictures;
+        }
+
+        private static void selectAction(ManualForm mf, int row)
+        {
+            DataGridView grid = Dialogs.DialogKit.Field<DataGridView>(mf, "actionsDataGrid");
+            grid.ClearSelection();
+            grid.Rows[row].Selected = true;
+        }
+
+        /// <summary>
+        /// The editor's animation and its upload helper hold these actions, in this order, each
+        /// showing its picture.
+        /// </summary>
+        private static void assertActions(ManualForm mf, string[] names, params byte[][] pictures)
+        {
+            ORGAnimationFormat oaf = Dialogs.DialogKit.Field<ORGAnimationFormat>(mf, "oaf");
+            Assert.Equal(names, oaf.Actions.Select(a => a.Name).ToArray());
+            Assert.Equal(pictures, oaf.Actions.Select((a, i) => oaf.GetImageBytes(i, 0)).ToArray());
+            Assert.Equal(pictures, mf.uploadHelper.Actions.Select(a => mf.uploadHelper.ImageByteData[a.Frames[0].Dataindex]).ToArray());
+        }
+
+        [Fact]
+        public void Animation_ActionDeleted_LeavesEveryOtherActionOnItsPicture()
+        {
+            EditorHost.Run(() =>
+            {
+                EditorHost.NewProject("动画");
+                // The first of three.
+                List<byte[]> p = actionsOfOne(out ManualForm mf, System.Drawing.Color.Red, System.Drawing.Color.Green, System.Drawing.Color.Blue);
+                selectAction(mf, 0);
+                Dialogs.DialogKit.Press(mf, "benDelete");
+                assertActions(mf, new[] { "动作2", "动作3" }, p[1], p[2]);
+                mf.Close();
+
+                // The second moved up, then deleted: its pictures came after the other's.
+                p = actionsOfOne(out mf, System.Drawing.Color.Red, System.Drawing.Color.Green);
+                selectAction(mf, 1);
+                Dialogs.DialogKit.Press(mf, "btnUpAction");
+                selectAction(mf, 0);
+                Dialogs.DialogKit.Press(mf, "benDelete");
+                assertActions(mf, new[] { "动作1" }, p[0]);
+                mf.Close();
+
+                // The first of four, after the last was moved up: the moved action's pictures
+                // shift once.
+                p = actionsOfOne(out mf, System.Drawing.Color.Red, System.Drawing.Color.Green, System.Drawing.Color.Blue, System.Drawing.Color.Yellow);
+                selectAction(mf, 3);
+                Dialogs.DialogKit.Press(mf, "btnUpAction");
+                selectAction(mf, 0);
+                Dialogs.DialogKit.Press(mf, "benDelete");
+                assertActions(mf, new[] { "动作2", "动作4", "动作3" }, p[1], p[3], p[2]);
+                mf.Close();
+            });
+        }
+
         /// <summary>
         /// A new show-animation dialog with Graphics\Oafs\ball.oaf (one action of one 8x8 frame)
         /// picked in its file box as Mono's file dialog gives it: joined to the folder with '/'.
@@ -289,6 +407,23 @@ namespace Tests.MelvoBex.CustomUI
                 EditorHost.Answer(DialogResult.OK);
                 ((Button)d.AcceptButton).PerformClick();
                 Assert.Equal("Oafs\\ball.oaf", d.main_evet.Parameter[1]);
+            });
+        }
+
+        [Fact]
+        public void Animation_NamedByAStringForTheEvent_IsStored()
+        {
+            EditorHost.Run(() =>
+            {
+                EventListTests.showMap(true);
+                P_ShowOAF d = new P_ShowOAF(EventClass.getDeep(), 3, false);
+                d.Show();
+                ((RadioButton)d.Controls.Find("radioButton4", true)[0]).Checked = true;
+                ((Button)d.AcceptButton).PerformClick();
+                Assert.True(d.ok);
+                Assert.Equal("1", d.main_evet.Parameter[11]);
+                Assert.Equal("0", d.main_evet.Parameter[12]);
+                Assert.Equal("", d.main_evet.Parameter[1]);
             });
         }
 
