@@ -92,7 +92,8 @@ namespace MelvoBex.Music_Cut
                 // The reader is opened only to read the total length and is then closed again;
                 // playback reopens the file from lblOpen.Tag.
                 InitWaveOut(musicName);
-                labTotalTime.Text = TimerFormat(audioFileReader.TotalTime);
+                if (audioFileReader != null)
+                    labTotalTime.Text = TimerFormat(audioFileReader.TotalTime);
                 totalTime = labTotalTime.Text;
                 CloseWaveOut();
             }
@@ -125,7 +126,8 @@ namespace MelvoBex.Music_Cut
                     labCurrentTime.Text = "00:00:00.000";// 当前位置
                     this.lblRed.Location = new Point(4, 0);
                     InitWaveOut(Openfile.FileName);
-                    labTotalTime.Text = TimerFormat(audioFileReader.TotalTime);
+                    if (audioFileReader != null)
+                        labTotalTime.Text = TimerFormat(audioFileReader.TotalTime);
                     totalTime = labTotalTime.Text;
                     CloseWaveOut();
                 }

@@ -8,6 +8,7 @@ using MelvoBex.Control;
 using MelvoBex.Dialog._11;
 using MelvoBex.Dialog._5;
 using MelvoBex.Dialog._9;
+using MelvoBex.Music_Cut;
 using MelvoBex.Root;
 using Xunit;
 using static DataStructure.EventCommand;
@@ -16,7 +17,7 @@ using static Tests.MelvoBex.Dialogs.DialogKit;
 namespace Tests.MelvoBex.Dialogs
 {
     /// <summary>
-    /// The one-key tools: text layout, batch processing, button optimising.
+    /// The one-key tools: text layout, batch processing, button optimising; the MP3 cutter.
     /// </summary>
     [Collection("editor")]
     public class ToolTests
@@ -230,6 +231,34 @@ namespace Tests.MelvoBex.Dialogs
                 finally { if (!Closed(d)) d.Close(); }
                 Assert.True(File.Exists(Path.Combine(folder, "b130.png")));
                 Assert.False(File.Exists(Path.Combine(folder, "old.png")));
+            });
+        }
+
+        [Fact]
+        public void Mp3Cutter_GivenAFileThatIsNoMp3_SaysSoAndStaysOpen()
+        {
+            EditorHost.Run(() =>
+            {
+                string bad = Path.Combine(EditorHost.NewProject("剪切"), "Audio", "bad.mp3");
+                File.WriteAllText(bad, "not a sound");
+                MC mc;
+                using (AnswerBoxes(DialogResult.OK))                // the reader's error
+                    mc = new MC(bad);                               // opened on the file
+                mc.Show();
+                try
+                {
+                    using (AnswerBoxes(DialogResult.OK))
+                    using (OnModal<Form>(f =>                           // Mono's file dialog: the file typed in, 打开
+                    {
+                        FileDialog open = Field<FileDialog>(f, "owner");
+                        Field<ComboBox>(open, "fileNameComboBox").Text = bad;
+                        Press(open, "openSaveButton");
+                    }))
+                        Press(mc, "button2");                           // the file picked with 打开
+                    Assert.Equal(bad, Field<Label>(mc, "lblOpen").Tag);
+                    Assert.False(Closed(mc));
+                }
+                finally { mc.Close(); }
             });
         }
     }
