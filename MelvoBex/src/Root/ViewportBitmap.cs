@@ -525,15 +525,15 @@ namespace MelvoBex.Root
             int dw = temp.Width - width;
             if (Math.Abs(dh) > Math.Abs(dw))
             { 
-                height = (int)(width * HW);
+                width = (int)(height * WH);
             }
             else
             { 
-                width = (int)(height * WH);
+                height = (int)(width * HW);
             }
             // Corner and edge drags move x and y in ChangeSizeOrPoint; after the ratio correction
-            // the layer is re-anchored to the opposite corner or to the original top-left, taken
-            // from the rectangle saved before the change.
+            // the layer is re-anchored to the opposite corner or edge, or to the original top-left,
+            // taken from the rectangle saved before the change.
             PointCheck(temp, zoom,d_x,d_y);
         }
 
@@ -691,12 +691,12 @@ namespace MelvoBex.Root
                     y = rect.Y;
                     break;
                 case 5:
-                    x = rect.X;
+                    x = rect.Right - width;
                     y = rect.Y;
                     break;
                 case 6:
                     x = rect.X;
-                    y = rect.Y;
+                    y = rect.Bottom - height;
                     break;
                 case 7:
                     x = rect.X;

@@ -89,6 +89,54 @@ namespace Tests.MelvoBex.Controls
         }
 
         [Fact]
+        public void SaveThumbnail_DraggedByItsBottomOrLeftEdge_GrowsInBothSizesAndKeepsTheOtherEdge()
+        {
+            EditorHost.Run(() =>
+            {
+                EditorHost.NewProject("缩略图");
+                SystemWin win = new SystemWin(0);
+                win.Show();
+                win.tabControl1.SelectedIndex = 6;
+                File file = win.Controls.Find("file1", true).OfType<File>().Single();
+                file.chbShowPic.Checked = true;
+                ViewportBitmap pic = DialogKit.Field<ViewportBitmap[]>(file.function, "minPicV")[0];
+                float zoom = DialogKit.Field<float>(file.function, "zoom");
+                int d_x = DialogKit.Field<int>(file.function, "d_x");
+                int width = pic.width, height = pic.height, top = pic.y;
+                // The save page's thumbnail keeps its proportions. The middle of its bottom edge, pressed and dragged 20 pixels down.
+                int x = d_x + (int)((pic.x + pic.width / 2) * zoom), y = (int)((pic.y + pic.height) * zoom);
+                mouse(file.pictureBox1, "OnMouseDown", x, y);
+                mouse(file.pictureBox1, "OnMouseMove", x, y + 20);
+                mouse(file.pictureBox1, "OnMouseUp", x, y + 20);
+                Assert.True(pic.height > height);
+                Assert.True(pic.width > width);
+                Assert.Equal(top, pic.y);
+
+                // Then the middle of its left edge, dragged left 10 and then 20 pixels: the right
+                // edge stays.
+                width = pic.width;
+                height = pic.height;
+                int right = pic.x + pic.width;
+                x = d_x + (int)(pic.x * zoom) + 1;
+                y = (int)((pic.y + pic.height / 2) * zoom);
+                mouse(file.pictureBox1, "OnMouseDown", x, y);
+                mouse(file.pictureBox1, "OnMouseMove", x - 10, y);
+                mouse(file.pictureBox1, "OnMouseMove", x - 20, y);
+                mouse(file.pictureBox1, "OnMouseUp", x - 20, y);
+                Assert.Equal(right, pic.x + pic.width);
+                Assert.InRange(pic.width - width, (int)(19 / zoom), (int)(21 / zoom));
+                Assert.True(pic.height > height);
+                win.Close();
+            });
+        }
+
+        private static void mouse(System.Windows.Forms.Control c, string on, int x, int y)
+        {
+            typeof(System.Windows.Forms.Control).GetMethod(on, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(c, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
+        }
+
+        [Fact]
         public void MessagePreview_ItsSettingsPanelTakesClicks()
         {
             EditorHost.Run(() =>
