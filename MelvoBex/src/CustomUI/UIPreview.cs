@@ -206,6 +206,13 @@ namespace MelvoBex.CustomUI
         }
         private void btnOk_Click(object sender, EventArgs e)
         {
+            int n;
+            foreach (PreviewItem item in dataList)
+                if (item.Type == "变量" && !int.TryParse(item.Value, out n))
+                {
+                    MessageBox.Show("变量" + item.ShowIndex + "的预览值须为整数", "提示");
+                    return;
+                }
             Form preF = new Form();
             preF.Text="UI预览--"+mainUIData.Name;
             // The window and the bitmap use the same screen size, so the background maps
@@ -246,8 +253,8 @@ namespace MelvoBex.CustomUI
                     if (item.IsUserIndex == true)
                     {
                         // A user-chosen index is 1-based. A value of 3 selects button 2, and 0 or
-                        // less gives -1 and the error image. Non-integer text makes
-                        // Convert.ToInt32 throw FormatException.
+                        // less gives -1 and the error image. btnOk_Click has refused non-integer
+                        // text.
                         pic_index = Convert.ToInt32(getVarValue(1, item.Index))-1;
                     }
                     else

@@ -121,6 +121,35 @@ namespace Tests.MelvoBex.CustomUI
         }
 
         [Fact]
+        public void CustomScreen_PreviewOfAVariableNumber_RefusesATypedValueThatIsNoInteger()
+        {
+            EditorHost.Run(() =>
+            {
+                EditorHost.NewProject("预览");
+                CustomUIData ui = TempVar.Pdata.System.CUIList[0];
+                ui.ControlList.Add(new CustomUIItem(CustomUIItem.controlType.数值) { IsUserIndex = true, Index = 0 });
+                UIPreview up = new UIPreview(ui);
+                up.Show();
+                try
+                {
+                    // The window that opens (the preview, or the message refusing the value) is closed.
+                    bool shown = false;
+                    DataGridViewCell value = up.dgvUIData.Rows[0].Cells["colValue"];
+                    value.Value = "1.5";
+                    using (Dialogs.DialogKit.OnModal<Form>(f => { shown = f.Text.StartsWith("UI预览"); f.Close(); }))
+                        Dialogs.DialogKit.Press(up, "btnOk");
+                    Assert.False(shown);
+                    // An integer is drawn.
+                    value.Value = "2";
+                    using (Dialogs.DialogKit.OnModal<Form>(f => { shown = f.Text.StartsWith("UI预览"); f.Close(); }))
+                        Dialogs.DialogKit.Press(up, "btnOk");
+                    Assert.True(shown);
+                }
+                finally { up.Close(); }
+            });
+        }
+
+        [Fact]
         public void MallScreen_ANewSecondRunNumber_GetsTheIndexOfItsOwnEntry()
         {
             // As UIMake_F gives a goods item its second-run number when the mall screen is made.
