@@ -44,8 +44,8 @@ namespace MelvoBex.Control
             txtInput.Text = s;
             text = s;
             main = ai;
-            switchOff();
             init();
+            switchOff();
         }
 
         public TagTextbox(AuditInfo ai)
@@ -62,8 +62,8 @@ namespace MelvoBex.Control
             txtInput.Text = s;
             text = s;
             main_N = mp_N;
-            switchOff();
             init();
+            switchOff();
         }
 
         public TagTextbox(MakePack_New mp_N)

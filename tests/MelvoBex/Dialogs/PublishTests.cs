@@ -370,6 +370,23 @@ namespace Tests.MelvoBex.Dialogs
         }
 
         [Fact]
+        public void WorkTags_AGivenTagThatNamesACategory_IsRefused()
+        {
+            EditorHost.Run(() =>
+            {
+                AuditInfo a = new AuditInfo("");
+                try
+                {
+                    global::MelvoBex.Control.TagTextbox tag;
+                    using (AnswerBoxes(DialogResult.OK, 5))         // 该标签与所属大类重复了
+                        tag = new global::MelvoBex.Control.TagTextbox("古风", a);
+                    Assert.False(tag.Visible);
+                }
+                finally { a.Close(); }
+            });
+        }
+
+        [Fact]
         public void PublishOld_PacksForTheWebAndShowsTheAddress()
         {
             EditorHost.Run(() =>
