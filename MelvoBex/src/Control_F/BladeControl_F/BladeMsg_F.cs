@@ -138,9 +138,9 @@ namespace MelvoBex.Control_F.BladeControl_F
         /// </summary>
         public void setVarInput()
         {
-            // This looks up a stickLayer event to prefill M_VarInput, and the log below reads
+            // This looks up a value-input event to prefill M_VarInput, and the log below reads
             // Parameter[2] of the result.
-            Dialog._4.M_VarInput autoDia = new Dialog._4.M_VarInput(EventClass.getEventByCode(EventCommand.EventID.stickLayer, 0, -1), EventClass.getDeep());
+            Dialog._4.M_VarInput autoDia = new Dialog._4.M_VarInput(EventClass.getEventByCode(EventCommand.EventID.sz数值输入, 0, -1), EventClass.getDeep());
             autoDia.ShowDialog();
             if (autoDia.isok) EventClass.addEvent(autoDia.returnEvent, true, true);
             LogClass.AddLog(LogClass.操作类型.鼠标单击, "数值输入", logName + (autoDia.isok ? "增加事件" + autoDia.returnEvent.Parameter[2] : "取消"));
