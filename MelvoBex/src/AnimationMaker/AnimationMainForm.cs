@@ -32,11 +32,7 @@ namespace MelvoBex.AnimationMaker {
             InitializeComponent();
             Icon = Resources.TOOL_ICO;
             ORGAnimationFormat source = _oaf;
-            // Every frame of every action, in order, is kept as its picture's bytes with its wait.
-            frames = new List<makeFrame>();
-            foreach (ORGAnimationFormat.Action action in source.Actions)
-                foreach (ORGAnimationFormat.Frame frame in action.Frames)
-                    frames.Add(new makeFrame(source.ImageByteData[frame.Dataindex], frame.Waitframe));
+            frames = framesOf(source);
             step = 3;
             mode = 3;
             button1.ForeColor = Color.Black;
@@ -47,6 +43,18 @@ namespace MelvoBex.AnimationMaker {
             button3.BackColor = Color.Orange;
             bindControlsToPanelFrame();
             panelThird.BringToFront();
+        }
+
+        /// <summary>
+        /// Every frame of every action, in order, as its picture's bytes with its wait.
+        /// </summary>
+        private static List<makeFrame> framesOf(ORGAnimationFormat source)
+        {
+            List<makeFrame> list = new List<makeFrame>();
+            foreach (ORGAnimationFormat.Action action in source.Actions)
+                foreach (ORGAnimationFormat.Frame frame in action.Frames)
+                    list.Add(new makeFrame(source.ImageByteData[frame.Dataindex], frame.Waitframe));
+            return list;
         }
 
         #region Step控件响应
@@ -75,11 +83,7 @@ namespace MelvoBex.AnimationMaker {
             if (ofd.ShowDialog() == DialogResult.OK) {
                 string _path = ofd.FileName;
                 if (ofd.FileName.Contains(".oaf")) {
-                    ORGAnimationFormat source = new ORGAnimationFormat(_path);
-                    frames = new List<makeFrame>();
-                    foreach (ORGAnimationFormat.Action action in source.Actions)
-                        foreach (ORGAnimationFormat.Frame frame in action.Frames)
-                            frames.Add(new makeFrame(source.ImageByteData[frame.Dataindex], frame.Waitframe));
+                    frames = framesOf(new ORGAnimationFormat(_path));
                     changeStep1_2();
                 }
                 else if (ofd.FileName.Contains(".gif")) {
