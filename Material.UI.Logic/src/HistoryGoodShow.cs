@@ -37,6 +37,9 @@ namespace Material.UI.Logic
 
         private int _historyOfOnePage;
 
+        //当前显示的历史商品页码
+        private int _historyPageIndex;
+
         //历史商品总页数
         public int _historyPagesCount;
         //历史商品GID组
@@ -76,15 +79,15 @@ namespace Material.UI.Logic
         /// <param name="type"></param>
         public async Task Inite(object categoryObject, int currentPageIndex, string type)
         {
-            _historyPagesCount = 0;
             Category category = (Category)categoryObject;
             if (category == null) return;
-            // Asking again for the category already shown does nothing, so the grid is rebuilt
-            // only when the category changes. Because _historyPagesCount is reset above, it reads
-            // 0 after such a call.
-            if(category == null || category.ID == _firstCategoryId)
+            // Asking again for the page already shown (same category, page and type) does nothing,
+            // so the grid and its page count stay as they are.
+            if(category == null || (category.ID == _firstCategoryId && currentPageIndex == _historyPageIndex && type == _type))
                 return;
+            _historyPagesCount = 0;
             _firstCategoryId = category.ID;
+            _historyPageIndex = currentPageIndex;
 
             if (_dataList != null) _dataList.Clear();
             flowLayoutHistoryGood.Controls.Clear();

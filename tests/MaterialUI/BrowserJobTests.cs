@@ -141,6 +141,30 @@ namespace Tests.MaterialUI
         }
 
         [Fact]
+        public void History_ARefreshKeepsItsPages_AndAnotherTypeOfTheCategoryShowsItsOwnHistory()
+        {
+            Run(b =>
+            {
+                MainWindow w = b.Open();
+                GlobalInfo.HistoryGoodsGidsTable["1_WEB"] = "1002";
+                Call(w, "lblUserRecord_Click", null, EventArgs.Empty);
+                HistoryGoodShow history = Get<HistoryGoodShow>(w, "_historyGoodShow");
+                Control flow = Get<Control>(history, "flowLayoutHistoryGood");
+                Until(() => flow.Controls.Count == 1);
+
+                // The refresh reloads the first page of the history already shown and rebuilds the page bar from it.
+                Call(w, "pnlRefrush_MouseClick", null, null);
+                Until(() => !Get<bool>(w, "_isRefrush"));
+                Assert.Equal(1, history._historyPagesCount);
+                Assert.Contains(Get<Pagination>(w, "_pagination").panelPage1.Controls.Cast<Control>(), c => (int)c.Tag == 1);
+
+                System.Threading.Tasks.Task load = history.Inite(Get<Control>(w, "_firstCategoryLabel").Tag, 1, "se");
+                Until(() => load.IsCompleted);
+                Assert.Empty(flow.Controls);
+            });
+        }
+
+        [Fact]
         public void Search_FromTheHistoryView_ShowsTheFoundGoodsInTheGoodsView()
         {
             Run(b =>
