@@ -123,11 +123,10 @@ namespace CommunicationLibrary
 		/// <param name="strText">String text.</param>
 		public static string MD5Encrypt(string strText)
         {
-            // Text is encoded as ASCII, so non-ASCII characters hash as '?' and different strings
-            // can give the same digest.
+            // Text is encoded as UTF-8, the encoding the signed packets are sent in.
             MD5 md5 = new MD5CryptoServiceProvider();
                 //把字符串放到byte数组中  
-                var dev = md5.ComputeHash(Encoding.ASCII.GetBytes(strText));
+                var dev = md5.ComputeHash(Encoding.UTF8.GetBytes(strText));
                 //byte转换为字符串  
                 StringBuilder builder = new StringBuilder();
                 // Each of the 16 digest bytes is formatted with the same format string, so the

@@ -73,6 +73,14 @@ namespace Tests.CommunicationLibrary
                 server.Stop();
             }
         }
+
+        [Fact]
+        public void SignsNonAsciiTextByItsUtf8Bytes()
+        {
+            // The Msg of an event packet is signed as text and sent as UTF-8.
+            Assert.Equal(global::CommunicationLibrary.CommonTools.MD5Encrypt(Encoding.UTF8.GetBytes("雨声")), global::CommunicationLibrary.CommonTools.MD5Encrypt("雨声"));
+            Assert.NotEqual(global::CommunicationLibrary.CommonTools.MD5Encrypt("雨声"), global::CommunicationLibrary.CommonTools.MD5Encrypt("风声"));
+        }
     }
 
     public class UploadHelperTests
