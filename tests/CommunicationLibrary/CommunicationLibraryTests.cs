@@ -132,6 +132,20 @@ namespace Tests.CommunicationLibrary
         }
 
         [Fact]
+        public void AnEmptyGameVersionIsRefused_AndNothingIsUploaded()
+        {
+            using (var http = new LocalHttp((r, b) => (200, "")))
+            {
+                var up = new UploadHelper();
+                up.BaseUrl = http.Url + ApplicationConst.THE_POST_URL;
+                up.UploadJsonData(StoryTreeJson(), 3, "", 42);
+                LocalHttp.WaitFor(() => http.Requests.Count > 0, 2000);
+                Assert.Empty(http.Requests);
+                Assert.Equal(ApplicationConst.DATA_DENGROUS, up.StatusCode);
+            }
+        }
+
+        [Fact]
         public void FailedUploadIsLoggedOnDispose()
         {
             var up = new UploadHelper();

@@ -71,11 +71,11 @@ namespace CommunicationLibrary.UploadGameMap
         /// <param name="gameVer"></param>
         public void UploadJsonData(string jsonData,int gameIndex,string gameVer,int uId)
         {
-            // Failing this check only records DATA_DENGROUS. The background work still starts
-            // below, and any status it sets later replaces this one.
+            // Failing this check records DATA_DENGROUS and uploads nothing.
             if (string.IsNullOrEmpty(jsonData) || gameIndex <= 0 || string.IsNullOrEmpty(gameVer) || uId < 0)
             {
                 statusCode = ApplicationConst.DATA_DENGROUS;
+                return;
             }
             userId = uId;
             mainData = new GameMapInfo("", gameIndex, gameVer);
@@ -94,11 +94,11 @@ namespace CommunicationLibrary.UploadGameMap
         /// <param name="gameVer"></param>
         public void UploadJsonData(string jsonData, int gameIndex, string gameVer, string dataStruVer, int uId)
         {
-            // Same checks as the other overload. Failing them only marks the status and does not
-            // stop the upload.
+            // Same checks as the other overload.
             if (string.IsNullOrEmpty(jsonData) || gameIndex <= 0 || string.IsNullOrEmpty(gameVer) || uId < 0)
             {
                 statusCode = ApplicationConst.DATA_DENGROUS;
+                return;
             }
             // An empty structure version falls back to DATA_STRUCE_VALUE. The other overload
             // passes an empty string instead.
