@@ -1083,7 +1083,7 @@ namespace Material.UI.Logic
         private void SetSizeSpan()
         {
             // Types not listed here keep the sizes from the previous binding.
-            if (_type == "人偶素材" || _type == "WEB")
+            if (_type == "人偶素材" || _type == "WEB" || _type == "VS_BACK")
             {
                 this._showItemSize = new Size(230, 132);
                 this._rowSpan = 6;

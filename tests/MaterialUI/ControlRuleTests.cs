@@ -1,7 +1,11 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Material.Data;
 using Material.Proxy;
 using Material.UI.Logic;
 using Material.UI.User;
@@ -42,6 +46,22 @@ namespace Tests.MaterialUI
             p.InitializeOfCustom(0, 0, false);
             Assert.Empty(Tags(p));
             Assert.Equal(0, p.pagSelected(Pagination.NEXT));
+            });
+        }
+
+        [Fact]
+        public void ResourcesShow_BoundFirstWithVsBackGoods_ListsThemInWideTiles()
+        {
+            Run(b =>
+            {
+                ResourcesShow list = new ResourcesShow();
+                Goods goods = new Goods(new Hashtable { { "gid", "1001" }, { "name", "森林" }, { "base_url", "x|" + Md5(Thumb) } });
+                var res = new List<GoodsResources> { new GoodsResources(new Hashtable { { "id", "100101" }, { "goods_id", "1001" }, { "resmd5", Md5(Thumb) }, { "extra", "ACTIVE_1_a.png" } }) };
+                System.Threading.Tasks.Task bind = list.BindResources(res, goods, "VS_BACK", 1);
+                Until(() => bind.IsCompleted);
+                Assert.Null(bind.Exception);
+                Assert.Equal(new Size(230, 132), Get<Size>(list, "_showItemSize"));
+                Assert.Equal("共【1】项资源", Find(list, "lbl_countsMsg").Text);
             });
         }
 
