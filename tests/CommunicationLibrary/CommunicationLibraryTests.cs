@@ -73,6 +73,14 @@ namespace Tests.CommunicationLibrary
                 server.Stop();
             }
         }
+
+        [Fact]
+        public void SignsNonAsciiTextByItsUtf8Bytes()
+        {
+            // The Msg of an event packet is signed as text and sent as UTF-8.
+            Assert.Equal(global::CommunicationLibrary.CommonTools.MD5Encrypt(Encoding.UTF8.GetBytes("雨声")), global::CommunicationLibrary.CommonTools.MD5Encrypt("雨声"));
+            Assert.NotEqual(global::CommunicationLibrary.CommonTools.MD5Encrypt("雨声"), global::CommunicationLibrary.CommonTools.MD5Encrypt("风声"));
+        }
     }
 
     public class UploadHelperTests
@@ -120,6 +128,20 @@ namespace Tests.CommunicationLibrary
                 Assert.Equal("Forest", ((string)node["NodeContent"]).Trim());
                 Assert.Equal("206", (string)node["NodeType"]);
                 up.Dispose();
+            }
+        }
+
+        [Fact]
+        public void AnEmptyGameVersionIsRefused_AndNothingIsUploaded()
+        {
+            using (var http = new LocalHttp((r, b) => (200, "")))
+            {
+                var up = new UploadHelper();
+                up.BaseUrl = http.Url + ApplicationConst.THE_POST_URL;
+                up.UploadJsonData(StoryTreeJson(), 3, "", 42);
+                LocalHttp.WaitFor(() => http.Requests.Count > 0, 2000);
+                Assert.Empty(http.Requests);
+                Assert.Equal(ApplicationConst.DATA_DENGROUS, up.StatusCode);
             }
         }
 
