@@ -892,7 +892,7 @@ namespace MelvoBex.Music_Cut
         }
         /// <summary>
         /// isCutMusic means the cache segment is playing; isCutMusicPlayed means the first stop of
-        /// that preview has been seen.
+        /// that preview has been seen, or that none is coming.
         /// </summary>
         bool isCutMusic = false;
         bool isCutMusicPlayed = false;
@@ -1025,9 +1025,9 @@ namespace MelvoBex.Music_Cut
                 if (waveOut == null || audioFileReader == null)
                 {
                     InitWaveOut(lblOpen.Tag.ToString());
-                    // This is set only when the player had to be created here, so the next
-                    // PlaybackStopped is taken as the end of the preview rather than as its first
-                    // stop.
+                    // This is set when the player had to be created here, or below when it was
+                    // already stopped: closing it then raises no stop, so the next PlaybackStopped
+                    // is taken as the end of the preview rather than as its first stop.
                     isCutMusicPlayed = true;
                     if (waveOut == null || audioFileReader == null)
                     {
@@ -1035,6 +1035,8 @@ namespace MelvoBex.Music_Cut
                         return;
                     }
                 }
+                else if (waveOut.PlaybackState == PlaybackState.Stopped)
+                    isCutMusicPlayed = true;
                 FileStream fs = new FileStream(
                     MelvoBex.Root.TempVar.Cache.getSavePath() + "剪切音乐文件缓存.mp3",
                     FileMode.Create,
