@@ -181,6 +181,14 @@ namespace MelvoBex.AnimationMaker {
         }
 
         void RefreshShowPanel() {
+            // The old frame controls and their thumbnails were made for this panel alone, so they
+            // are disposed; showBit and the frame bytes stay.
+            foreach (FrameControl old in showcontrols) {
+                Image thumb = old.pbShow.Image;
+                old.Dispose();
+                if (thumb != null)
+                    thumb.Dispose();
+            }
             showcontrols.Clear();
             panelFrames.Controls.Clear();
 
@@ -195,7 +203,8 @@ namespace MelvoBex.AnimationMaker {
                 FrameControl frameCtrl = new FrameControl();
                 // The thumbnail is decoded again from the stored bytes and scaled to the box.
                 // showBit only supplies the null check and the path tag.
-                frameCtrl.pbShow.Image = ImageClass.AutoChangeBitmap(ImageClass.BytesToBitmap(oaf.GetImageBytes(actionIndex, i)), frameCtrl.pbShow.Size);
+                using (Bitmap decoded = ImageClass.BytesToBitmap(oaf.GetImageBytes(actionIndex, i)))
+                    frameCtrl.pbShow.Image = ImageClass.AutoChangeBitmap(decoded, frameCtrl.pbShow.Size);
                 frameCtrl.pbShow.Image.Tag = oaf.GetImageBytes(actionIndex, i);
                 frameCtrl.pbShow.Tag = showBit[i].Tag;
                 frameCtrl.txbFrame.Text = oaf.Actions[actionIndex].Frames[i].Waitframe.ToString();

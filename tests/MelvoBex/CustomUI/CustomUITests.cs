@@ -317,6 +317,22 @@ namespace Tests.MelvoBex.CustomUI
         }
 
         [Fact]
+        public void Action_PanelBuiltAgain_DisposesTheOldFramesAndTheirThumbnails()
+        {
+            EditorHost.Run(() =>
+            {
+                ActionMakerForm am = actionOfTwo();
+                List<FrameControl> old = new List<FrameControl>(Dialogs.DialogKit.Field<List<FrameControl>>(am, "showcontrols"));
+                List<System.Drawing.Image> thumbs = old.Select(c => c.pbShow.Image).ToList();
+                Dialogs.DialogKit.Press(am, "btnChangeSpeed");     // 2倍速: the panel is built again
+                Assert.All(old, c => Assert.True(c.IsDisposed));
+                Assert.All(thumbs, t => Assert.Throws<ArgumentException>(() => t.Width));
+                Assert.All(Dialogs.DialogKit.Field<List<FrameControl>>(am, "showcontrols"), c => Assert.NotEqual(0, c.pbShow.Image.Width));
+                am.Close();
+            });
+        }
+
+        [Fact]
         public void Animation_OpenedInTheFrameMaker_ShowsEachFrameWithItsWait()
         {
             EditorHost.Run(() =>
