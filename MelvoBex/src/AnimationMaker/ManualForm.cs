@@ -59,6 +59,11 @@ namespace MelvoBex.AnimationMaker
             // form saves.
             oaf =(ORGAnimationFormat) ProjectClass.DeepCopy(_oaf);
             uploadHelper = new OAFSaveAndUploaHelper();
+            // The helper starts with the animation's own actions, pictures and background, as one
+            // read from its file does, so each edit and delete finds the same lists in both.
+            uploadHelper.Actions = (List<ORGAnimationFormat.Action>)ProjectClass.DeepCopy(oaf.Actions);
+            uploadHelper.ImageByteData = new List<byte[]>(oaf.ImageByteData);
+            uploadHelper.BGImageData = oaf.BGImageData;
             RefreshControls();
             txtBgchoose.Text = "从oaf文件打开的动态图片";
             Inite();

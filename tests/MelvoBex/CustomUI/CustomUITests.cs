@@ -422,6 +422,30 @@ namespace Tests.MelvoBex.CustomUI
             });
         }
 
+        [Fact]
+        public void Animation_OpenedWithoutAnUploadHelper_ActionDeleted_LeavesTheOthersOnTheirPictures()
+        {
+            EditorHost.Run(() =>
+            {
+                EditorHost.NewProject("动画");
+                ORGAnimationFormat oaf = new ORGAnimationFormat();
+                List<byte[]> p = new List<byte[]>();
+                foreach (System.Drawing.Color c in new[] { System.Drawing.Color.Red, System.Drawing.Color.Green, System.Drawing.Color.Blue })
+                {
+                    System.Drawing.Bitmap b = new System.Drawing.Bitmap(8, 8);
+                    using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(b)) g.Clear(c);
+                    p.Add(ImageClass.BitmapToBytes(b, true));
+                    oaf.AddAction("动作" + p.Count, new List<byte[]> { p[p.Count - 1] }, new List<int> { 3 });
+                }
+                ManualForm mf = new ManualForm(oaf);     // as the animation list's 编辑 opens it
+                mf.Show();
+                selectAction(mf, 0);
+                Dialogs.DialogKit.Press(mf, "benDelete");
+                assertActions(mf, new[] { "动作2", "动作3" }, p[1], p[2]);
+                mf.Close();
+            });
+        }
+
         /// <summary>
         /// A new show-animation dialog with Graphics\Oafs\ball.oaf (one action of one 8x8 frame)
         /// picked in its file box as Mono's file dialog gives it: joined to the folder with '/'.
