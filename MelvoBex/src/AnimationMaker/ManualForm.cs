@@ -233,32 +233,31 @@ namespace MelvoBex.AnimationMaker
             }
             else
             {
-                // These are distinct image indexes; frames sharing one image count once.
+                // These are distinct image indexes; frames sharing one image count once, and an
+                // image another action also shows is not among them.
                 List<int> deleteindex = getDeleteImageIndex();
                 if (actionsDataGrid.SelectedRows.Count > 0)
                 {
-                    // This removes deleteindex.Count entries at the first frame's image index.
-                    // Later entries shift down after each removal, so this expects the action's
-                    // images to sit in one block starting there.
-                    for (int i = 0; i < deleteindex.Count;i++)
+                    // Each image is removed at its own index, the highest first, so the lower
+                    // indexes still name their images; the action's images need not sit in one
+                    // block.
+                    deleteindex.Sort();
+                    for (int i = deleteindex.Count - 1; i >= 0; i--)
                     {
-                        if ((oaf.ImageByteData.Count> deleteindex[0]||uploadHelper.ImageByteData.Count > deleteindex[0])&& deleteindex[0] >= 0)
-                        {
-                            oaf.ImageByteData.RemoveAt(deleteindex[0]);
-                            uploadHelper.ImageByteData.RemoveAt(deleteindex[0]);
-                        }
+                        if (oaf.ImageByteData.Count > deleteindex[i] && deleteindex[i] >= 0)
+                            oaf.ImageByteData.RemoveAt(deleteindex[i]);
+                        if (uploadHelper.ImageByteData.Count > deleteindex[i] && deleteindex[i] >= 0)
+                            uploadHelper.ImageByteData.RemoveAt(deleteindex[i]);
                     }
                     for (int a = 0; a < oaf.Actions.Count; a++)
                     {
-                        // In every action, the frames whose image lay after the removed block move
-                        // down by the number of images removed, so their Dataindex values still
-                        // point at their images. Removing 3 images at 2 turns index 7 into 4.
+                        // In every action, each frame moves down by the number of removed images
+                        // that lay before its own, so its Dataindex still points at its image.
+                        // Removing images 2 and 4 turns index 7 into 5 and 3 into 2.
                         for (int i = 0; i < oaf.Actions[a].Frames.Count; i++)
                         {
-                            if (oaf.Actions[a].Frames[i].Dataindex > deleteindex[0])
-                                oaf.Actions[a].Frames[i].Dataindex -= deleteindex.Count;
-                            if (uploadHelper.Actions[a].Frames[i].Dataindex > deleteindex[0])
-                                uploadHelper.Actions[a].Frames[i].Dataindex -= deleteindex.Count;
+                            oaf.Actions[a].Frames[i].Dataindex -= deleteindex.FindAll(d => d < oaf.Actions[a].Frames[i].Dataindex).Count;
+                            uploadHelper.Actions[a].Frames[i].Dataindex -= deleteindex.FindAll(d => d < uploadHelper.Actions[a].Frames[i].Dataindex).Count;
                         }
                     }
                     // uploadHelper holds its own copies of the actions, so its action is removed by
@@ -276,11 +275,14 @@ namespace MelvoBex.AnimationMaker
         /// <returns></returns>
         private List<int> getDeleteImageIndex()
         {
-            // The order follows first appearance, so index[0] is the first frame's image.
+            // The order follows first appearance. An image that a frame of another action also
+            // shows is left out, so that action keeps it.
             List<int> index = new List<int>();
             for (int i = 0; i < oaf.Actions[actionsDataGrid.SelectedRows[0].Index].Frames.Count;i++ )
             {
-                if (!index.Contains(oaf.Actions[actionsDataGrid.SelectedRows[0].Index].Frames[i].Dataindex))
+                if (!index.Contains(oaf.Actions[actionsDataGrid.SelectedRows[0].Index].Frames[i].Dataindex)
+                    && !oaf.Actions.Exists(a => a != oaf.Actions[actionsDataGrid.SelectedRows[0].Index]
+                        && a.Frames.Exists(f => f.Dataindex == oaf.Actions[actionsDataGrid.SelectedRows[0].Index].Frames[i].Dataindex)))
                         index.Add(oaf.Actions[actionsDataGrid.SelectedRows[0].Index].Frames[i].Dataindex);
             }
             return index;

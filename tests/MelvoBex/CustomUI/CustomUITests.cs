@@ -422,6 +422,60 @@ namespace Tests.MelvoBex.CustomUI
             });
         }
 
+        /// <summary>
+        /// The animation editor on 动作1 and 动作2 of these frames (each held 3), in the animation
+        /// and its upload helper as the action editor adds them; with swapFirst 动作1's frames are
+        /// in reverse order, as its 前移 leaves two frames.
+        /// </summary>
+        private static ManualForm twoActions(byte[][] first, byte[][] second, bool swapFirst)
+        {
+            ORGAnimationFormat oaf = new ORGAnimationFormat();
+            OAFSaveAndUploaHelper helper = new OAFSaveAndUploaHelper();
+            foreach (byte[][] frames in new[] { first, second })
+            {
+                oaf.AddAction("动作" + (oaf.Actions.Count + 1), frames.ToList(), frames.Select(f => 3).ToList());
+                helper.AddAction("动作" + (helper.Actions == null ? 1 : helper.Actions.Count + 1), frames.ToList(), frames.Select(f => 3).ToList());
+            }
+            if (swapFirst)
+            {
+                oaf.Actions[0].Frames.Reverse();
+                helper.Actions[0].Frames.Reverse();
+            }
+            ManualForm mf = new ManualForm(oaf, helper);
+            mf.Show();
+            return mf;
+        }
+
+        private static byte[] picture(System.Drawing.Color c)
+        {
+            System.Drawing.Bitmap b = new System.Drawing.Bitmap(8, 8);
+            using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(b)) g.Clear(c);
+            return ImageClass.BitmapToBytes(b, true);
+        }
+
+        [Fact]
+        public void Animation_ActionDeletedWhosePicturesAreNotOneBlock_LeavesTheOtherOnItsPicture()
+        {
+            EditorHost.Run(() =>
+            {
+                EditorHost.NewProject("动画");
+                byte[] red = picture(System.Drawing.Color.Red), blue = picture(System.Drawing.Color.Blue), green = picture(System.Drawing.Color.Green);
+                // 动作1's frames swapped, so its pictures run 1, 0 before 动作2's 2.
+                ManualForm mf = twoActions(new[] { red, blue }, new[] { green }, true);
+                selectAction(mf, 0);
+                Dialogs.DialogKit.Press(mf, "benDelete");
+                assertActions(mf, new[] { "动作2" }, green);
+                mf.Close();
+
+                // 动作2 also shows 动作1's picture.
+                mf = twoActions(new[] { red }, new[] { red, green }, false);
+                selectAction(mf, 1);
+                Dialogs.DialogKit.Press(mf, "benDelete");
+                assertActions(mf, new[] { "动作1" }, red);
+                mf.Close();
+            });
+        }
+
         [Fact]
         public void Animation_OpenedWithoutAnUploadHelper_ActionDeleted_LeavesTheOthersOnTheirPictures()
         {
