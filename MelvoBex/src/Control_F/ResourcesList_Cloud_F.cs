@@ -707,7 +707,8 @@ namespace MelvoBex.Control_F
             currentPackIndex = selectedIndex;
 
             // Success and error callbacks append to this field rather than to a local list.
-            // Replacing it here means only pages of the newly selected pack collect from now on.
+            // Replacing it here means only pages of the newly selected pack collect from now on:
+            // a page whose request carries an older list (Tag[4]) is dropped.
             resultList = new List<Hashtable>();
 
             string gid = selectedPack[selectedIndex].Id;
@@ -720,8 +721,8 @@ namespace MelvoBex.Control_F
                 aftGetRes.eventSuccess += new TaskEventHandler(aftGetRes_eventSuccess);
                 // Tag layout read back by both callbacks: [0] pack id used as cache key, [1]
                 // target folder path, [2] the item list that receives display names, [3] page
-                // number just requested.
-                aftGetRes.Tag = new object[4] { gid, target, selectedPack, pageNumber };
+                // number just requested, [4] the result list its pages collect into.
+                aftGetRes.Tag = new object[5] { gid, target, selectedPack, pageNumber, resultList };
                 aftGetRes.load(WebClass.BASE_CG_URL + "tool/category_good/get_resource_list?gid=" + gid + "&page=" + pageNumber, false, false);
             }
             else
@@ -734,6 +735,8 @@ namespace MelvoBex.Control_F
         private void aftGetRes_eventSuccess(TaskEvent t)
         {
             object[] pList = (object[])t.Task.Tag;
+            // A page of a pack that was left, or opened again since, is dropped.
+            if (!isInPack || pList[4] != resultList) return;
             TaskEventFetchurl e = (TaskEventFetchurl)t;
             var hash = WebClass.jsonToHash(e.content);
 
@@ -773,7 +776,7 @@ namespace MelvoBex.Control_F
                     aftGetRes.eventSuccess += new TaskEventHandler(aftGetRes_eventSuccess);
                     // Carries the same gid, target and list forward so the next page appends to
                     // the same result and is shown for the same pack.
-                    aftGetRes.Tag = new object[4] { pList[0], pList[1], pList[2], pageNumber };
+                    aftGetRes.Tag = new object[5] { pList[0], pList[1], pList[2], pageNumber, pList[4] };
                     aftGetRes.load(WebClass.BASE_CG_URL + "tool/category_good/get_resource_list?gid=" + pList[0].ToString() + "&page=" + pageNumber, false, false);
                 }
             }
@@ -782,6 +785,7 @@ namespace MelvoBex.Control_F
         private void aftGetRes_eventError(TaskEvent t)
         {
             object[] pList = (object[])t.Task.Tag;
+            if (!isInPack || pList[4] != resultList) return;
             // On a failed page, whatever pages already arrived are cached under the pack id.
             // Reopening the pack shows that partial list without fetching again until
             // updateDataCache clears the cache.

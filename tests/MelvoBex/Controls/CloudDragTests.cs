@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using MelvoBex.Control;
@@ -79,6 +80,34 @@ namespace Tests.MelvoBex.Controls
                 // Dropped again, the project file is used as it is.
                 rows.function.dragDrop(drop);
                 Assert.Equal(file, rows.function.getEasy(0).V_data.backBack.file_name);
+            });
+        }
+
+        [Fact]
+        public void PackOpened_WhileAnotherPacksPageIsOnItsWay_ListsOnlyItsOwnPictures()
+        {
+            EditorHost.Run(() =>
+            {
+                AsyncTaskManager.Instance().InitFromMainHandle(16, 0x777, EditorHost.Window.Handle, web.BaseUrl + "api/");
+                EditorHost.UseWeb(web.BaseUrl);
+                TempVar.Cache = new ResCache();
+                EventListTests.showMap(false);
+                ResourcesList_Cloud list = TempVar.MainForm.resourcesPlane.list;
+                // The packs other tests opened are fetched again.
+                list.rf.updateDataCache();
+                // 街景1 is opened; its page comes in while the window is busy, and before it is
+                // handled the user goes back and opens 天空.
+                list.Items[1].Selected = true;
+                list.rf.Double();
+                System.Threading.Thread.Sleep(500);
+                list.Items[1].Selected = false;
+                list.Items[0].Selected = true;
+                list.rf.Double();
+                list.Items[0].Selected = true;
+                list.rf.Double();
+                Func<string[]> shown = () => list.Items.Cast<ListViewItem>().Where(i => i.Tag != null).Select(i => ((object[])i.Tag)[1].ToString()).ToArray();
+                DialogKit.Until(() => shown().Contains("540_sky.png"));
+                Assert.Equal(new[] { "540_sky.png" }, shown());
             });
         }
 
