@@ -525,10 +525,9 @@ namespace MelvoBex.Control_F
             if (images[rl.Items.IndexOf((ListViewItem)e.Item)].Equals(MelvoBex.Properties.Resources.加载失败)) return;
             if (resPath.Contains("Background") || resPath.Contains("Half"))
             {
-                // The type is the second folder segment after the project path: for
-                // "...\Graphics\Background\a.png" it is "Background". A pack item's path is its
-                // cache file, so the drops take the kind from Tag[2] (getDragType).
-                type = path.Replace(TempVar.ProjectPath + "\\", "").Split('\\')[1];
+                // A pack item's path is its cache file, so the type is taken from its folder
+                // (Tag[2]) as the drops do (getDragType): "Graphics\Background" gives "Background".
+                type = ((object[])((ListViewItem)e.Item).Tag)[2].ToString().Replace("Graphics\\", "");
                 if (File.Exists(path))
                 {
                     try

@@ -84,6 +84,22 @@ namespace Tests.MelvoBex.Controls
         }
 
         [Fact]
+        public void CloudPicture_DraggedFromAPack_GivesTheSceneItsKind()
+        {
+            EditorHost.Run(() =>
+            {
+                ResourcesList_Cloud list = openStreet();
+                using (System.Windows.Forms.Timer escape = new System.Windows.Forms.Timer { Interval = 100 })
+                {
+                    escape.Tick += (s, a) => PostEscape(list);
+                    escape.Start();
+                    list.rf.DargStart(list, new ItemDragEventArgs(MouseButtons.Left, list.Items[1]), list);
+                }
+                Assert.Equal("Background", TempVar.MainForm.gameScene1.function.type);
+            });
+        }
+
+        [Fact]
         public void PackOpened_WhileAnotherPacksPageIsOnItsWay_ListsOnlyItsOwnPictures()
         {
             EditorHost.Run(() =>
