@@ -1885,13 +1885,14 @@ namespace MelvoBex.Mall
             {
                 string url = "";
 
+                // The count is scoped by the same type as the results query (SerachGoods).
                 if (searching)
                 {
-                    url = TempVar.cgUrl + "/tool/goods_search/get_search_count?uid=" + TempVar.uInfo.UID + "&sessionid=" + TempVar.uInfo.SessionId + "&search=" + serchText + "&belong_type=" + currentTitle3.Cate_name + "&cid=" + cate.Id;
+                    url = TempVar.cgUrl + "/tool/goods_search/get_search_count?uid=" + TempVar.uInfo.UID + "&sessionid=" + TempVar.uInfo.SessionId + "&search=" + serchText + "&belong_type=" + cate.Cate_name + "&cid=" + cate.Id;
                 }
                 else
                 {
-                    url = TempVar.cgUrl + "/tool/goods_search/get_search_count?uid=" + TempVar.uInfo.UID + "&sessionid=" + TempVar.uInfo.SessionId + "&search=" + serchText + "&belong_type=" + cate.Cate_name + "&cid=" + cate.Id;
+                    url = TempVar.cgUrl + "/tool/goods_search/get_search_count?uid=" + TempVar.uInfo.UID + "&sessionid=" + TempVar.uInfo.SessionId + "&search=" + serchText + "&belong_type=" + currentTitle3.Cate_name + "&cid=" + cate.Id;
                 }
                 RENVALOR.AsyncTask.AsyncFetchurlTask aftsCount = new RENVALOR.AsyncTask.AsyncFetchurlTask();
                 aftsCount.Tag = isCount;

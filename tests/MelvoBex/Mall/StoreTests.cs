@@ -160,6 +160,25 @@ namespace Tests.MelvoBex.Mall
         }
 
         [Fact]
+        public void Search_InAnotherTopCategory_CountsTheGoodsItLists()
+        {
+            EditorHost.Run(() =>
+            {
+                MallMain_New store = Open();
+                store.txtSearchText.Text = "街景";
+                store.function.searchGoods();
+                Until(() => store.lblShowText.Text.StartsWith("【街景】没有找到"));
+                // Still searching, 背景 is chosen: the same text is searched there.
+                ChooseTop(store, "背景");
+                Until(() => store.lblShowText.Text == "【街景】 搜索结果");
+                int size = store.pGoods_New1.MAX_PAGE;
+                Assert.Equal(Math.Min(12, size), Goods(store).Length);
+                Assert.Equal((12 + size - 1) / size, store.function.DataMax);
+                Close(store);
+            });
+        }
+
+        [Fact]
         public void Preview_ShowsTheBigPicture_AndDownloadWritesItIntoTheProject_AndHistoryListsIt()
         {
             EditorHost.Run(() =>
