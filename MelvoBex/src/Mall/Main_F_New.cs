@@ -1897,6 +1897,7 @@ namespace MelvoBex.Mall
                 RENVALOR.AsyncTask.AsyncFetchurlTask aftsCount = new RENVALOR.AsyncTask.AsyncFetchurlTask();
                 aftsCount.Tag = isCount;
                 aftsCount.eventSuccess+=new RENVALOR.AsyncTaskEvent.TaskEventHandler(AftSearchGCount_eventSuccess);
+                aftsCount.eventError += new RENVALOR.AsyncTaskEvent.TaskEventHandler(AftSearchGCount_eventError);
                 aftsCount.load(url, false, false, "");
             }
             catch
@@ -1939,6 +1940,18 @@ namespace MelvoBex.Mall
                 }
 
             }
+            else
+            {
+                AftSearchGCount_eventError(t);
+            }
+        }
+
+        /// <summary>
+        /// A failed or refused count ends the search, so the next one can start.
+        /// </summary>
+        private void AftSearchGCount_eventError(RENVALOR.AsyncTaskEvent.TaskEvent t)
+        {
+            isSearching = false;
         }
 
 

@@ -160,6 +160,31 @@ namespace Tests.MelvoBex.Mall
         }
 
         [Fact]
+        public void Search_AfterACountTheServiceRefused_ListsTheMatchingGoods()
+        {
+            EditorHost.Run(() =>
+            {
+                MallMain_New store = Open();
+                ChooseTop(store, "背景");
+                Until(() => Goods(store).Contains("天空"));
+                // The count of the first search is refused (its session is not known).
+                string session = TempVar.uInfo.SessionId;
+                TempVar.uInfo.SessionId = "lost";
+                store.txtSearchText.Text = "街景1";
+                store.function.searchGoods();
+                TempVar.uInfo.SessionId = session;
+                // Searched again once that reply is in, the goods are listed.
+                Until(() =>
+                {
+                    store.function.searchGoods();
+                    return store.lblShowText.Text == "【街景1】 搜索结果";
+                });
+                Assert.True(store.txtSearchText.Enabled);
+                Close(store);
+            });
+        }
+
+        [Fact]
         public void Search_InAnotherTopCategory_CountsTheGoodsItLists()
         {
             EditorHost.Run(() =>
