@@ -1068,8 +1068,9 @@ namespace MelvoBex.Mall
                 } 
                 PageIndex = currentPage;
 
+                // Past the head window (min != 0) a leading "…" comes first, as in updateLabeIndex.
                 if (currentPage == 0 || isUpdate)
-                    lBeSelect(page[currentPage + 2], true);
+                    lBeSelect(page[DataMax > pageShow && min != 0 ? currentPage - min + 3 : currentPage + 2], true);
             }
             else
             {

@@ -126,6 +126,22 @@ namespace Tests.MelvoBex.Mall
         }
 
         [Fact]
+        public void Pages_Redrawn_OnAPageBeyondTheFirstLabels_MarkThatPage()
+        {
+            EditorHost.Run(() =>
+            {
+                MallMain_New store = Open();
+                // A category of 20 pages, redrawn (as after maximizing) on its ninth page.
+                store.function.currentTitle3.Goods_count = store.pGoods_New1.MAX_PAGE * 20;
+                store.function.isUpdate = true;
+                store.function.MakerPGoodPage(8);
+                Assert.Equal(new[] { "9" }, store.panel_Package.Controls.OfType<Label>()
+                    .Where(l => l.Tag is int && (int)l.Tag >= 0 && l.ForeColor.ToArgb() == System.Drawing.Color.White.ToArgb()).Select(l => l.Text).ToArray());
+                Close(store);
+            });
+        }
+
+        [Fact]
         public void GoodsReply_OfACategoryNoLongerChosen_OnlyFillsTheCache()
         {
             EditorHost.Run(() =>
