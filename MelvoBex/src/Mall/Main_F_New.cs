@@ -1068,8 +1068,9 @@ namespace MelvoBex.Mall
                 } 
                 PageIndex = currentPage;
 
+                // Past the head window (min != 0) a leading "…" comes first, as in updateLabeIndex.
                 if (currentPage == 0 || isUpdate)
-                    lBeSelect(page[currentPage + 2], true);
+                    lBeSelect(page[DataMax > pageShow && min != 0 ? currentPage - min + 3 : currentPage + 2], true);
             }
             else
             {
@@ -1885,17 +1886,19 @@ namespace MelvoBex.Mall
             {
                 string url = "";
 
+                // The count is scoped by the same type as the results query (SerachGoods).
                 if (searching)
                 {
-                    url = TempVar.cgUrl + "/tool/goods_search/get_search_count?uid=" + TempVar.uInfo.UID + "&sessionid=" + TempVar.uInfo.SessionId + "&search=" + serchText + "&belong_type=" + currentTitle3.Cate_name + "&cid=" + cate.Id;
+                    url = TempVar.cgUrl + "/tool/goods_search/get_search_count?uid=" + TempVar.uInfo.UID + "&sessionid=" + TempVar.uInfo.SessionId + "&search=" + serchText + "&belong_type=" + cate.Cate_name + "&cid=" + cate.Id;
                 }
                 else
                 {
-                    url = TempVar.cgUrl + "/tool/goods_search/get_search_count?uid=" + TempVar.uInfo.UID + "&sessionid=" + TempVar.uInfo.SessionId + "&search=" + serchText + "&belong_type=" + cate.Cate_name + "&cid=" + cate.Id;
+                    url = TempVar.cgUrl + "/tool/goods_search/get_search_count?uid=" + TempVar.uInfo.UID + "&sessionid=" + TempVar.uInfo.SessionId + "&search=" + serchText + "&belong_type=" + currentTitle3.Cate_name + "&cid=" + cate.Id;
                 }
                 RENVALOR.AsyncTask.AsyncFetchurlTask aftsCount = new RENVALOR.AsyncTask.AsyncFetchurlTask();
                 aftsCount.Tag = isCount;
                 aftsCount.eventSuccess+=new RENVALOR.AsyncTaskEvent.TaskEventHandler(AftSearchGCount_eventSuccess);
+                aftsCount.eventError += new RENVALOR.AsyncTaskEvent.TaskEventHandler(AftSearchGCount_eventError);
                 aftsCount.load(url, false, false, "");
             }
             catch
@@ -1938,6 +1941,18 @@ namespace MelvoBex.Mall
                 }
 
             }
+            else
+            {
+                AftSearchGCount_eventError(t);
+            }
+        }
+
+        /// <summary>
+        /// A failed or refused count ends the search, so the next one can start.
+        /// </summary>
+        private void AftSearchGCount_eventError(RENVALOR.AsyncTaskEvent.TaskEvent t)
+        {
+            isSearching = false;
         }
 
 

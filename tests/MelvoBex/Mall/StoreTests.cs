@@ -126,6 +126,22 @@ namespace Tests.MelvoBex.Mall
         }
 
         [Fact]
+        public void Pages_Redrawn_OnAPageBeyondTheFirstLabels_MarkThatPage()
+        {
+            EditorHost.Run(() =>
+            {
+                MallMain_New store = Open();
+                // A category of 20 pages, redrawn (as after maximizing) on its ninth page.
+                store.function.currentTitle3.Goods_count = store.pGoods_New1.MAX_PAGE * 20;
+                store.function.isUpdate = true;
+                store.function.MakerPGoodPage(8);
+                Assert.Equal(new[] { "9" }, store.panel_Package.Controls.OfType<Label>()
+                    .Where(l => l.Tag is int && (int)l.Tag >= 0 && l.ForeColor.ToArgb() == System.Drawing.Color.White.ToArgb()).Select(l => l.Text).ToArray());
+                Close(store);
+            });
+        }
+
+        [Fact]
         public void GoodsReply_OfACategoryNoLongerChosen_OnlyFillsTheCache()
         {
             EditorHost.Run(() =>
@@ -155,6 +171,50 @@ namespace Tests.MelvoBex.Mall
                 store.function.searchGoods();
                 Until(() => store.lblShowText.Text == "【街景1】 搜索结果");
                 Assert.Equal(new[] { "街景1", "街景10", "街景11", "街景12" }.Take(store.pGoods_New1.MAX_PAGE), Goods(store));
+                Close(store);
+            });
+        }
+
+        [Fact]
+        public void Search_AfterACountTheServiceRefused_ListsTheMatchingGoods()
+        {
+            EditorHost.Run(() =>
+            {
+                MallMain_New store = Open();
+                ChooseTop(store, "背景");
+                Until(() => Goods(store).Contains("天空"));
+                // The count of the first search is refused (its session is not known).
+                string session = TempVar.uInfo.SessionId;
+                TempVar.uInfo.SessionId = "lost";
+                store.txtSearchText.Text = "街景1";
+                store.function.searchGoods();
+                TempVar.uInfo.SessionId = session;
+                // Searched again once that reply is in, the goods are listed.
+                Until(() =>
+                {
+                    store.function.searchGoods();
+                    return store.lblShowText.Text == "【街景1】 搜索结果";
+                });
+                Assert.True(store.txtSearchText.Enabled);
+                Close(store);
+            });
+        }
+
+        [Fact]
+        public void Search_InAnotherTopCategory_CountsTheGoodsItLists()
+        {
+            EditorHost.Run(() =>
+            {
+                MallMain_New store = Open();
+                store.txtSearchText.Text = "街景";
+                store.function.searchGoods();
+                Until(() => store.lblShowText.Text.StartsWith("【街景】没有找到"));
+                // Still searching, 背景 is chosen: the same text is searched there.
+                ChooseTop(store, "背景");
+                Until(() => store.lblShowText.Text == "【街景】 搜索结果");
+                int size = store.pGoods_New1.MAX_PAGE;
+                Assert.Equal(Math.Min(12, size), Goods(store).Length);
+                Assert.Equal((12 + size - 1) / size, store.function.DataMax);
                 Close(store);
             });
         }
