@@ -273,12 +273,13 @@ namespace MelvoBex.Root
             if (BGImageData != null) {
                 ValidateFileContains(BGImageData);
             }
+            // The reader takes every count, so an absent list is written as a count of 0.
+            WriteData.writeInt(oafFileByteList, Actions != null ? Actions.Count : 0);
             if (Actions != null && Actions.Count > 0) {
-                WriteData.writeInt(oafFileByteList, Actions.Count);
                 foreach (var item in Actions) {
                     WriteData.writeString(oafFileByteList, item.Name);
+                    WriteData.writeInt(oafFileByteList, item.Frames != null ? item.Frames.Count : 0);
                     if (item.Frames != null) {
-                        WriteData.writeInt(oafFileByteList, item.Frames.Count);
                         foreach (var subitem in item.Frames) {
                             WriteData.writeInt(oafFileByteList, subitem.Waitframe);
                             WriteData.writeInt(oafFileByteList, subitem.Dataindex);
@@ -286,8 +287,8 @@ namespace MelvoBex.Root
                     }
                 }
             }
+            WriteData.writeInt(oafFileByteList, ImageByteData != null ? ImageByteData.Count : 0);
             if (ImageByteData != null) {
-                WriteData.writeInt(oafFileByteList, ImageByteData.Count);
                 for (int i = 0; i < ImageByteData.Count; i++) {
                     ValidateFileContains(ImageByteData[i]);
                 }

@@ -257,6 +257,36 @@ namespace Tests.MelvoBex.CustomUI
         }
 
         /// <summary>
+        /// The .oafx stream the upload helper writes, read back as an .oafx is read.
+        /// </summary>
+        private static OAFSaveAndUploaHelper oafxReadBack(OAFSaveAndUploaHelper helper)
+        {
+            helper.SaveDataToByteArray();
+            OAFSaveAndUploaHelper read = new OAFSaveAndUploaHelper();
+            read.InitOAFData(helper.oafFileByteList.ToArray());
+            return read;
+        }
+
+        [Fact]
+        public void Oafx_OfAnAnimationWithoutActions_ReadsBackWithNoActions()
+        {
+            OAFSaveAndUploaHelper read = oafxReadBack(new OAFSaveAndUploaHelper { Name = "空", BGImageData = new byte[] { 1, 2, 3 } });
+            Assert.Equal("空", read.Name);
+            Assert.Empty(read.Actions);
+        }
+
+        [Fact]
+        public void Oafx_OfAnActionWithoutAFrameList_ReadsBackThatActionWithNoFrames()
+        {
+            OAFSaveAndUploaHelper helper = new OAFSaveAndUploaHelper { Name = "空帧", BGImageData = new byte[] { 1, 2, 3 } };
+            helper.Actions = new List<ORGAnimationFormat.Action> { new ORGAnimationFormat.Action("动作1", null), new ORGAnimationFormat.Action("动作2", null) };
+            helper.ImageByteData = new List<byte[]> { new byte[] { 4, 5, 6 } };
+            OAFSaveAndUploaHelper read = oafxReadBack(helper);
+            Assert.Equal(new[] { "动作1", "动作2" }, read.Actions.Select(a => a.Name).ToArray());
+            Assert.All(read.Actions, a => Assert.Empty(a.Frames));
+        }
+
+        /// <summary>
         /// An action "动作1" of two frames (red, blue) held 3 and 5 in a new animation and its upload
         /// helper, as the action editor adds images; gives the frames.
         /// </summary>
