@@ -32,7 +32,8 @@ namespace MelvoBex.Root
         #region 提交事件
         public bool ValidateFileContains(byte[] fileData)
 		{
-            if (fileData == null || fileData.Length <= 0) return false;
+            // Without data an empty name is written: the reader takes a name for each picture.
+            if (fileData == null || fileData.Length <= 0) { WriteData.writeString(oafFileByteList, ""); return false; }
             string fileMd5 = RENVALOR.Utils.MD5(fileData);
             if (picFileDic.ContainsKey(fileMd5)) {
                 WriteData.writeString(oafFileByteList, fileMd5);
@@ -65,7 +66,7 @@ namespace MelvoBex.Root
 
         public bool ValidateFileContains(System.IO.Stream fileStream)
 		{
-            if (fileStream == null || fileStream.Length <= 0) return false;
+            if (fileStream == null || fileStream.Length <= 0) return ValidateFileContains((byte[])null);
             byte[] tempByte = new byte[fileStream.Length];
             fileStream.Position = 0;
             int offset = 0, read;
@@ -270,9 +271,7 @@ namespace MelvoBex.Root
                 Name = @"示例工坊";
             }
             WriteData.writeString(oafFileByteList, Name);
-            if (BGImageData != null) {
-                ValidateFileContains(BGImageData);
-            }
+            ValidateFileContains(BGImageData);
             // The reader takes every count, so an absent list is written as a count of 0.
             WriteData.writeInt(oafFileByteList, Actions != null ? Actions.Count : 0);
             if (Actions != null && Actions.Count > 0) {

@@ -286,6 +286,28 @@ namespace Tests.MelvoBex.CustomUI
             Assert.All(read.Actions, a => Assert.Empty(a.Frames));
         }
 
+        [Fact]
+        public void Oafx_OfAnOafWithoutBackground_ReadsBackItsActions()
+        {
+            ORGAnimationFormat oaf = new ORGAnimationFormat { Name = "无底图" };
+            oaf.AddAction("动作1", new List<byte[]> { new byte[] { 4, 5, 6 } }, new List<int> { 3 });
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".oaf");
+            oaf.ToFile(file);
+            OAFSaveAndUploaHelper helper = new OAFSaveAndUploaHelper();
+            helper.InitOAFData(file);     // as the upgrade to .oafx reads an .oaf
+            OAFSaveAndUploaHelper read = oafxReadBack(helper);
+            Assert.Equal(new[] { 3 }, read.Actions.Single().Frames.Select(f => f.Waitframe).ToArray());
+        }
+
+        [Fact]
+        public void Oafx_OfAHelperNeverGivenABackground_ReadsBackItsActions()
+        {
+            OAFSaveAndUploaHelper helper = new OAFSaveAndUploaHelper { Name = "无底图" };
+            helper.AddAction("动作1", new List<byte[]> { new byte[] { 4, 5, 6 } }, new List<int> { 3 });
+            OAFSaveAndUploaHelper read = oafxReadBack(helper);
+            Assert.Equal(new[] { 3 }, read.Actions.Single().Frames.Select(f => f.Waitframe).ToArray());
+        }
+
         /// <summary>
         /// An action "动作1" of two frames (red, blue) held 3 and 5 in a new animation and its upload
         /// helper, as the action editor adds images; gives the frames.
