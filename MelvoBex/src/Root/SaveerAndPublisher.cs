@@ -109,17 +109,14 @@ namespace MelvoBex.Root
         /// 二进制文件保存
         /// </summary>
         /// <param name="filePath"></param>
+        /// <exception cref="IOException">the file could not be written</exception>
         public void SaveFile(string filePath) {
-			try
-			{
-                //文件名不正确/未选择游戏图包文件/未加入图片
-                if (string.IsNullOrEmpty(filePath) || filePath.IndexOf(".oafx") <= 0 || oafFileByteList.Count == 0)
-                    return;
-                WriteData.writeFile(oafFileByteList.ToArray(), filePath);
-                oafFileByteList.Clear();
-			}
-			catch
-			{}
+            //文件名不正确/未选择游戏图包文件/未加入图片
+            if (string.IsNullOrEmpty(filePath) || filePath.IndexOf(".oafx") <= 0 || oafFileByteList.Count == 0)
+                return;
+            if (!WriteData.writeFile(oafFileByteList.ToArray(), filePath))
+                throw new IOException("无法写入文件：" + filePath);
+            oafFileByteList.Clear();
         }
 		#endregion
 		#region 从文件中读取数据包，使之应用到运行环境

@@ -308,6 +308,16 @@ namespace Tests.MelvoBex.CustomUI
             Assert.Equal(new[] { 3 }, read.Actions.Single().Frames.Select(f => f.Waitframe).ToArray());
         }
 
+        [Fact]
+        public void Oafx_ThatCannotBeWritten_FailsTheSave()
+        {
+            actionOfTwo(out ORGAnimationFormat oaf, out OAFSaveAndUploaHelper helper);
+            helper.SaveDataToByteArray();
+            string notAFolder = Path.GetTempFileName();
+            Assert.Throws<IOException>(() => helper.SaveFile(Path.Combine(notAFolder, "眨眼.oafx")));
+            File.Delete(notAFolder);
+        }
+
         /// <summary>
         /// An action "动作1" of two frames (red, blue) held 3 and 5 in a new animation and its upload
         /// helper, as the action editor adds images; gives the frames.
