@@ -32,7 +32,8 @@ namespace MelvoBex.Root
         #region 提交事件
         public bool ValidateFileContains(byte[] fileData)
 		{
-            if (fileData == null || fileData.Length <= 0) return false;
+            // Without data an empty name is written: the reader takes a name for each picture.
+            if (fileData == null || fileData.Length <= 0) { WriteData.writeString(oafFileByteList, ""); return false; }
             string fileMd5 = RENVALOR.Utils.MD5(fileData);
             if (picFileDic.ContainsKey(fileMd5)) {
                 WriteData.writeString(oafFileByteList, fileMd5);
@@ -65,7 +66,7 @@ namespace MelvoBex.Root
 
         public bool ValidateFileContains(System.IO.Stream fileStream)
 		{
-            if (fileStream == null || fileStream.Length <= 0) return false;
+            if (fileStream == null || fileStream.Length <= 0) return ValidateFileContains((byte[])null);
             byte[] tempByte = new byte[fileStream.Length];
             fileStream.Position = 0;
             int offset = 0, read;
@@ -108,17 +109,14 @@ namespace MelvoBex.Root
         /// 二进制文件保存
         /// </summary>
         /// <param name="filePath"></param>
+        /// <exception cref="IOException">the file could not be written</exception>
         public void SaveFile(string filePath) {
-			try
-			{
-                //文件名不正确/未选择游戏图包文件/未加入图片
-                if (string.IsNullOrEmpty(filePath) || filePath.IndexOf(".oafx") <= 0 || oafFileByteList.Count == 0)
-                    return;
-                WriteData.writeFile(oafFileByteList.ToArray(), filePath);
-                oafFileByteList.Clear();
-			}
-			catch
-			{}
+            //文件名不正确/未选择游戏图包文件/未加入图片
+            if (string.IsNullOrEmpty(filePath) || filePath.IndexOf(".oafx") <= 0 || oafFileByteList.Count == 0)
+                return;
+            if (!WriteData.writeFile(oafFileByteList.ToArray(), filePath))
+                throw new IOException("无法写入文件：" + filePath);
+            oafFileByteList.Clear();
         }
 		#endregion
 		#region 从文件中读取数据包，使之应用到运行环境
@@ -270,15 +268,14 @@ namespace MelvoBex.Root
                 Name = @"示例工坊";
             }
             WriteData.writeString(oafFileByteList, Name);
-            if (BGImageData != null) {
-                ValidateFileContains(BGImageData);
-            }
+            ValidateFileContains(BGImageData);
+            // The reader takes every count, so an absent list is written as a count of 0.
+            WriteData.writeInt(oafFileByteList, Actions != null ? Actions.Count : 0);
             if (Actions != null && Actions.Count > 0) {
-                WriteData.writeInt(oafFileByteList, Actions.Count);
                 foreach (var item in Actions) {
                     WriteData.writeString(oafFileByteList, item.Name);
+                    WriteData.writeInt(oafFileByteList, item.Frames != null ? item.Frames.Count : 0);
                     if (item.Frames != null) {
-                        WriteData.writeInt(oafFileByteList, item.Frames.Count);
                         foreach (var subitem in item.Frames) {
                             WriteData.writeInt(oafFileByteList, subitem.Waitframe);
                             WriteData.writeInt(oafFileByteList, subitem.Dataindex);
@@ -286,8 +283,8 @@ namespace MelvoBex.Root
                     }
                 }
             }
+            WriteData.writeInt(oafFileByteList, ImageByteData != null ? ImageByteData.Count : 0);
             if (ImageByteData != null) {
-                WriteData.writeInt(oafFileByteList, ImageByteData.Count);
                 for (int i = 0; i < ImageByteData.Count; i++) {
                     ValidateFileContains(ImageByteData[i]);
                 }
