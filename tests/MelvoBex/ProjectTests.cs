@@ -208,6 +208,31 @@ namespace Tests.MelvoBex
         }
 
         [Fact]
+        public void SaveAs_WhenTheCopyCannotBeSaved_SaysSo()
+        {
+            EditorHost.Run(() =>
+            {
+                string dir = EditorHost.NewProject("另存未存");
+                string copy = Path.Combine(Path.GetDirectoryName(dir), "另存未存 - 副本");
+                Directory.CreateDirectory(copy);
+                File.WriteAllText(Path.Combine(copy, "Data"), "");   // a file where the copy's Data folder goes
+                List<string> files = FileClass.getFileList(TempVar.Pdata.Project_path, false).FindAll(f => !f.StartsWith("Data"));
+                List<string> said = new List<string>();
+                SaveOtherPro d = new SaveOtherPro(1, new object[] { files, copy });
+                try
+                {
+                    using (AnswerBoxes(DialogResult.OK, 30, said))
+                    {
+                        d.Show();
+                        Until(() => Closed(d));
+                    }
+                }
+                finally { if (!Closed(d)) d.Close(); }
+                Assert.Contains("保存失败！", said);
+            });
+        }
+
+        [Fact]
         public void Close_AsksAboutUnsavedChanges_AndCancelKeepsTheProject()
         {
             EditorHost.Run(() =>

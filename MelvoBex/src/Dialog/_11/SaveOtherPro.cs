@@ -107,12 +107,19 @@ namespace MelvoBex.Dialog._11
                         // The project path must point at the new folder before saveProject runs,
                         // so the save is written to the copy.
                         TempVar.Pdata.Project_path = TempVar.ProjectPath = path;
-                        ProjectClass.saveProject();
+                        if (!ProjectClass.saveProject()) MessageBox.Show(this, "保存失败！", this.Text);
                         this.Close();
                     }
                 }
             }
-            catch { }
+            catch (Exception ex)
+            {
+                // Only a failure on the window's thread is shown; an Invoke from the copy thread
+                // fails only once the window is gone.
+                if (Thread.CurrentThread == thread) return;
+                MessageBox.Show(this, ex.Message, this.Text);
+                this.Close();
+            }
         }
 
         protected override void Dispose(bool disposing)
