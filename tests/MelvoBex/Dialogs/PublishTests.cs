@@ -415,5 +415,46 @@ namespace Tests.MelvoBex.Dialogs
                 Assert.Contains("\"tags\": [\"奇幻\"]", File.ReadAllText(Path.Combine(web.DataDir, "state.json")));   // the tag reached the game
             });
         }
+
+        [Fact]
+        public void PublishOldIOS_AnUploadThatFails_IsReported_AndOkUploadsAgain()
+        {
+            EditorHost.Run(() =>
+            {
+                string dir = signedInWithProject("iOS参数");
+                string big = Path.Combine(dir, "big.png"), small = Path.Combine(dir, "small.png");
+                using (Bitmap b = new Bitmap(512, 512)) b.Save(big, ImageFormat.Png);
+                using (Bitmap b = new Bitmap(152, 152)) b.Save(small, ImageFormat.Png);
+                using (Bitmap b = new Bitmap(960, 540)) b.Save(Path.Combine(dir, "Graphics", "System", "web.jpg"), ImageFormat.Jpeg);   // the cover, the preview when none is added
+                TempVar.ios = null;
+                IOSParameter d = new IOSParameter();      // the old publish's 发布IOS端
+                d.Show();
+                try
+                {
+                    d.txtIconBig.Text = big;
+                    d.txtIconSmall.Text = small;
+                    d.txtDirecte.Text = "一个游戏。";
+                    d.txtDirecte.ForeColor = Color.Black;
+                    string api = MiniOSS.API_BASE_URL;
+                    MiniOSS.API_BASE_URL = "http://127.0.0.1:1/api/";   // the network is down
+                    List<string> said = new List<string>();
+                    using (AnswerBoxes(DialogResult.OK, 90, said))
+                    {
+                        Press(d, "btnOk");
+                        Until(() => said.Count > 0 && d.btnOk.Enabled);
+                        Assert.StartsWith("上传失败", said[0]);
+                        Assert.False(d.isOk);
+
+                        MiniOSS.API_BASE_URL = api;        // back up: 确定 once more
+                        Press(d, "btnOk");
+                        Until(() => Closed(d) || said.Count > 1, 60);
+                    }
+                    Assert.Single(said);
+                    Assert.True(d.isOk);
+                    Assert.Equal(TempVar.Pdata.Project_path + "\\Pack\\P_IOS\\Icons\\small-Icon-152.png", TempVar.ios.SmallIcon);
+                }
+                finally { if (!Closed(d)) d.Close(); }
+            });
+        }
     }
 }

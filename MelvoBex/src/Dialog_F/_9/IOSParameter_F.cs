@@ -206,8 +206,8 @@ namespace MelvoBex.Dialog_F._9
             clipPreviewImg();
             ToXMLFile();
             upLoad();
-            // Set before the uploads finish; setBar sets it again and closes the dialog once every
-            // upload succeeds.
+            // Set before the uploads finish; a failed upload clears it, and setBar sets it again
+            // and closes the dialog once every upload succeeds.
             main.isOk = true;
         }
 
@@ -262,9 +262,9 @@ namespace MelvoBex.Dialog_F._9
         {
             smallIconNames = new List<string>();
             string iconDir = BasePath + "Icons";
-            // Reassigns the field, so calling clipIcon twice on one instance would prefix the
-            // folder again.
-            smallIconNameTemp = iconDir + "\\" + smallIconNameTemp;
+            // Reassigns the field from its file name, so a second 确定 after a failed upload keeps
+            // the same path.
+            smallIconNameTemp = iconDir + "\\" + Root.FileClass.getFileName(smallIconNameTemp);
             if (main.chbChangeIcon.Checked && smallBit == null)
                 smallBit = (Bitmap)Root.ImageClass.loadImage(main.txtIconSmall.Text);
             foreach (clipItemEx item in imgSmallList)
@@ -285,7 +285,7 @@ namespace MelvoBex.Dialog_F._9
                 smallIconNames.Add(path);
             }
             bigIconName = iconDir + "\\" + imgBig.name;
-            bigIconNameTemp = iconDir + "\\" + bigIconNameTemp;
+            bigIconNameTemp = iconDir + "\\" + Root.FileClass.getFileName(bigIconNameTemp);
             if (main.chbChangeIcon.Checked && bigBit == null)
                 bigBit = (Bitmap)Root.ImageClass.loadImage(main.txtIconBig.Text);
             if (main.chbChangeIcon.Checked)
@@ -465,14 +465,13 @@ namespace MelvoBex.Dialog_F._9
 
         private void aut_task_eventError(TaskEvent t)
         {
-            DataStructure.itemEx item = (DataStructure.itemEx)t.Task.Tag;
-            // Each failure starts a fresh upload of the same file with no retry limit, so a file
-            // that never uploads keeps retrying and the dialog stays open.
-            AsyncUploadTask retry = new AsyncUploadTask();
-            retry.eventSuccess += new TaskEventHandler(aut_task_eventSuccess);
-            retry.eventError += new TaskEventHandler(aut_task_eventError);
-            retry.Tag = new DataStructure.itemEx(item.Name, item.Tag.ToString());
-            retry.upload(Root.TempVar.uInfo.SessionId, item.Name, item.Tag.ToString(), false);
+            // A failed upload ends the run: its first failure (isOk still set by ClickOk) is
+            // reported and the controls are enabled again, so 确定 starts the uploads anew.
+            if (!main.isOk)
+                return;
+            main.panel1.Enabled = main.btnOk.Enabled = true;
+            main.isOk = false;
+            MessageBox.Show("上传失败：" + ((TaskEventError)t).ErrMsg, "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
         }
 
         private void setBar(int value, string msg)
