@@ -76,7 +76,7 @@ namespace MelvoBex.Root
             }
         }
         /// <summary>
-        /// 获取某个bucket下的所有object
+        /// 获取某个bucket下的所有object（任一页读取失败时为null）
         /// </summary>
         /// <param name="bucketname"></param>
         /// <param name="prefix"></param>
@@ -88,6 +88,7 @@ namespace MelvoBex.Root
             while (true)
             {
                 object[] block = list_file(bucketname, 0x800/*最大一次性获取2048个对象*/, marker, prefix);
+                if (block == null) return null;
                 marker = (string)block[1];//nextmarker
                 List<OObject> cachelist = (List<OObject>)block[0];
                 olist.AddRange(cachelist);
@@ -96,7 +97,7 @@ namespace MelvoBex.Root
             return olist;
         }
         /// <summary>
-        /// 获取某个Bucket下的指定数量object
+        /// 获取某个Bucket下的指定数量object（请求失败时为null）
         /// </summary>
         /// <param name="bucketname"></param>
         /// <param name="max_keys"></param>
@@ -134,16 +135,16 @@ namespace MelvoBex.Root
                         string key = Regex.Replace(objmatch, keyp, "${1}");
                         string date = Regex.Replace(objmatch, datep, "${1}");
                         string etag = Regex.Replace(objmatch, etagp, "${1}");
-                        int size = Convert.ToInt32(Regex.Replace(objmatch, sizep, "${1}"));
+                        long size = Convert.ToInt64(Regex.Replace(objmatch, sizep, "${1}"));
                         olist.Add(new OObject(key, date, etag, size));
                     }
                     return new object[]{olist,next};
                 }
-                return new object[] { new List<OObject>(),"" };
+                return null;
             }
             catch
             {
-                return new object[] { new List<OObject>(), "" };
+                return null;
             }
         }
         /// <summary>
@@ -184,7 +185,7 @@ namespace MelvoBex.Root
         /// <returns></returns>
         public object[] get_file_length(string bucketname,string object_name)
         {
-            int c_length = -1;
+            long c_length = -1;
             Request req = null;
             try
             {
@@ -194,7 +195,7 @@ namespace MelvoBex.Root
                 C_Response response_header = req.recv_resp_header();
                 if (response_header.IsSuccess())
                 {
-                    c_length = Convert.ToInt32(response_header.header["Content-Length"]);
+                    c_length = Convert.ToInt64(response_header.header["Content-Length"]);
                 }
                 else
                 {
@@ -617,8 +618,8 @@ namespace MelvoBex.Root
             public string key;
             public string last_modified;
             public string etag;
-            public int size;
-            public OObject(string k, string l, string e, int s)
+            public long size;
+            public OObject(string k, string l, string e, long s)
             {
                 key = k;
                 last_modified = l;

@@ -4,6 +4,8 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using DataStructure;
@@ -18,6 +20,7 @@ using MelvoBex.Mall;
 using MelvoBex.Root;
 using CommunicationLibrary.SocketCommunication;
 using RENVALOR.OSS;
+using Tests.Common;
 using Tests.WebStandIn;
 using Xunit;
 using static Tests.MelvoBex.Dialogs.DialogKit;
@@ -168,6 +171,57 @@ namespace Tests.MelvoBex.Dialogs
                 Assert.True(d.isOk);
                 Assert.Equal(picture, File.ReadAllBytes(Path.Combine(dir, "Graphics", "Background", "shared.png")));
             });
+        }
+
+        /// <summary>
+        /// The listing of bucket "b" by CloudClass.list_file_all from an object store that answers its
+        /// first page with first and the page after marker "a" with second (null: a failed request).
+        /// </summary>
+        private static List<CloudClass.OObject> listed(string first, string second)
+        {
+            HttpListener http = new HttpListener();
+            string url = "http://127.0.0.1:" + LocalHttp.FreePort() + "/";
+            http.Prefixes.Add(url);
+            http.Start();
+            new Thread(() =>
+            {
+                while (http.IsListening)
+                {
+                    HttpListenerContext c;
+                    try { c = http.GetContext(); } catch { return; }
+                    string reply = c.Request.QueryString["marker"] == "a" ? second : first;
+                    byte[] body = Encoding.UTF8.GetBytes(reply ?? "");
+                    c.Response.StatusCode = reply == null ? 500 : 200;
+                    c.Response.ContentLength64 = body.Length;
+                    c.Response.OutputStream.Write(body, 0, body.Length);
+                    c.Response.Close();
+                }
+            }) { IsBackground = true }.Start();
+            string host = CloudClass.HOST;
+            CloudClass.HOST = url + "oss/";
+            try { return new CloudClass().list_file_all("b"); }
+            finally { CloudClass.HOST = host; http.Close(); }
+        }
+
+        private static string page(string key, string size, string next)
+        {
+            return "<ListBucketResult>" + (next == null ? "" : "<NextMarker>" + next + "</NextMarker>")
+                + "<Contents><Key>" + key + "</Key><LastModified>2024-01-01T00:00:00.000Z</LastModified><ETag>\"e\"</ETag><Size>" + size
+                + "</Size></Contents></ListBucketResult>";
+        }
+
+        [Fact]
+        public void CloudListing_WithAnObjectOver2GB_ListsEveryPage()
+        {
+            List<CloudClass.OObject> all = listed(page("big.bin", "3000000000", "a"), page("small.txt", "5", null));
+            Assert.Equal(new[] { "big.bin", "small.txt" }, all.Select(o => o.key));
+            Assert.Equal(3000000000L, all[0].size);
+        }
+
+        [Fact]
+        public void CloudListing_WhenALaterPageFails_IsNoListing()
+        {
+            Assert.Null(listed(page("one.txt", "5", "a"), null));
         }
 
         [Fact]
