@@ -35,6 +35,8 @@ namespace MelvoBex.Dialog_F._9
         /// </summary>
         private int total = 0;
         private int successCount = 0;
+        // The local files of this run that failed once and were sent again.
+        private List<string> resent = new List<string>();
 
         private delegate void Flush(int value, string msg);
 
@@ -403,6 +405,7 @@ namespace MelvoBex.Dialog_F._9
             // 18.
             total = (main.chbChangeIcon.Checked ? smallIconNames.Count + 1 : 0) + bigPreviewName.Count + smallPreviewNames.Count + 1;
             successCount = 0;
+            resent.Clear();
             // Every remote path goes under the project ID's ipa folder.
             string projectId = Root.TempVar.Pdata.ProjectHard.ID + "/ipa/";
             if (main.chbChangeIcon.Checked)
@@ -465,8 +468,20 @@ namespace MelvoBex.Dialog_F._9
 
         private void aut_task_eventError(TaskEvent t)
         {
-            // A failed upload ends the run: its first failure (isOk still set by ClickOk) is
-            // reported and the controls are enabled again, so 确定 starts the uploads anew.
+            DataStructure.itemEx item = (DataStructure.itemEx)t.Task.Tag;
+            // A failed file is uploaded once more. When it fails again the run ends: its first
+            // such failure (isOk still set by ClickOk) is reported and the controls are enabled
+            // again, so 确定 starts the uploads anew.
+            if (!resent.Contains(item.Name))
+            {
+                resent.Add(item.Name);
+                AsyncUploadTask retry = new AsyncUploadTask();
+                retry.eventSuccess += new TaskEventHandler(aut_task_eventSuccess);
+                retry.eventError += new TaskEventHandler(aut_task_eventError);
+                retry.Tag = new DataStructure.itemEx(item.Name, item.Tag.ToString());
+                retry.upload(Root.TempVar.uInfo.SessionId, item.Name, item.Tag.ToString(), false);
+                return;
+            }
             if (!main.isOk)
                 return;
             main.panel1.Enabled = main.btnOk.Enabled = true;
