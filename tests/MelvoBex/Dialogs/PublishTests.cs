@@ -510,5 +510,41 @@ namespace Tests.MelvoBex.Dialogs
                 finally { if (!Closed(d)) d.Close(); }
             });
         }
+
+        [Fact]
+        public void PublishOldAndroid_AnUploadThatFails_IsReported_AndOkUploadsAgain()
+        {
+            EditorHost.Run(() =>
+            {
+                string dir = signedInWithProject("安卓参数");
+                string shot = Path.Combine(dir, "shot.jpg");
+                using (Bitmap b = new Bitmap(960, 540)) b.Save(shot, ImageFormat.Jpeg);
+                AndroidParameter d = new AndroidParameter();      // the old publish's 发布安卓端
+                d.Show();
+                try
+                {
+                    d.txtName.Text = "安卓游戏";
+                    d.txtDirecte.Text = "一个游戏。";
+                    d.txtDirecte.ForeColor = Color.Black;
+                    d.previewPic1.AddItem(shot);
+                    string api = MiniOSS.API_BASE_URL;
+                    MiniOSS.API_BASE_URL = "http://127.0.0.1:1/api/";   // the network is down
+                    List<string> said = new List<string>();
+                    using (AnswerBoxes(DialogResult.OK, 90, said))
+                    {
+                        Press(d, "btnOK");
+                        Until(() => said.Count > 0 && d.btnOK.Enabled);
+                        Assert.StartsWith("上传失败", said[0]);
+
+                        MiniOSS.API_BASE_URL = api;        // back up: 确定 once more
+                        Press(d, "btnOK");
+                        Until(() => Closed(d) || said.Count > 1, 60);
+                    }
+                    Assert.Single(said);
+                    Assert.True(d.isOk);
+                }
+                finally { if (!Closed(d)) d.Close(); }
+            });
+        }
     }
 }

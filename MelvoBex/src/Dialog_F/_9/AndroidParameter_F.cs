@@ -19,6 +19,8 @@ namespace MelvoBex.Dialog_F._9
         private String BasePath = TempVar.Pdata.Project_path + @"\Pack\P_Android\";
         private int total = 3;
         private int successCount = 0;
+        // The local files of this run that failed once and were sent again.
+        private System.Collections.Generic.List<String> resent = new System.Collections.Generic.List<string>();
         private delegate void Flush(int value, String msg);
         private String gameIco = null;
         private System.Collections.Generic.List<String> imgNameList = new System.Collections.Generic.List<string>();
@@ -123,6 +125,7 @@ namespace MelvoBex.Dialog_F._9
             // Counters restart for each attempt so a previous run's successes are not counted
             // again.
             successCount = 0;
+            resent.Clear();
             String msg = "";
             if (!check(ref msg))
             {
@@ -185,9 +188,10 @@ namespace MelvoBex.Dialog_F._9
             setBar(count, FileClass.getSubFileName(((itemEx)t.Task.Tag).Name));
         }
         /// <summary>
-        /// A failed upload is reissued with the same local path and remote name and the same
-        /// handlers, so it repeats until it succeeds or the session is gone; the progress count
-        /// only rises on success.
+        /// A failed upload is reissued once with the same local path and remote name and the same
+        /// handlers; the progress count only rises on success. When it fails again the run ends:
+        /// the first such failure is reported and the controls are enabled again, so 确定 starts
+        /// the uploads anew.
         /// </summary>
         private void aut_task_eventError(TaskEvent t)
         {
@@ -195,11 +199,21 @@ namespace MelvoBex.Dialog_F._9
                 return;
             //重试
             itemEx item = (itemEx)t.Task.Tag;
-            AsyncUploadTask a = new AsyncUploadTask();
-            a.eventSuccess += new TaskEventHandler(aut_task_eventSuccess);
-            a.eventError += new TaskEventHandler(aut_task_eventError);
-            a.Tag = new itemEx(item.Name, item.Tag.ToString());
-            a.upload(TempVar.uInfo.SessionId, item.Name, item.Tag.ToString(), false);
+            if (!resent.Contains(item.Name))
+            {
+                resent.Add(item.Name);
+                AsyncUploadTask a = new AsyncUploadTask();
+                a.eventSuccess += new TaskEventHandler(aut_task_eventSuccess);
+                a.eventError += new TaskEventHandler(aut_task_eventError);
+                a.Tag = new itemEx(item.Name, item.Tag.ToString());
+                a.upload(TempVar.uInfo.SessionId, item.Name, item.Tag.ToString(), false);
+                return;
+            }
+            if (!main.panel1.Visible)
+                return;
+            main.panel1.Visible = false;
+            main.panel2.Enabled = main.btnOK.Enabled = true;
+            MessageBox.Show("上传失败：" + ((TaskEventError)t).ErrMsg, "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
         }
         private void setBar(int value, String msg)
         {
