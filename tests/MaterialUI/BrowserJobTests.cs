@@ -119,17 +119,28 @@ namespace Tests.MaterialUI
             });
         }
 
+        /// <summary>
+        /// Opens the browser with goods 1002 in the download history of category 1 (WEB), shows that history and
+        /// waits for its one tile.
+        /// </summary>
+        private static HistoryGoodShow ShowHistory(Browser b, out MainWindow w)
+        {
+            w = b.Open();
+            GlobalInfo.HistoryGoodsGidsTable["1_WEB"] = "1002";
+            Call(w, "lblUserRecord_Click", null, EventArgs.Empty);
+            HistoryGoodShow history = Get<HistoryGoodShow>(w, "_historyGoodShow");
+            Until(() => Get<Control>(history, "flowLayoutHistoryGood").Controls.Count == 1);
+            return history;
+        }
+
         [Fact]
         public void History_ShowsTheDownloadedGoods_AndItsButtonJumpsToItsCategoryPage()
         {
             Run(b =>
             {
-                MainWindow w = b.Open();
-                GlobalInfo.HistoryGoodsGidsTable["1_WEB"] = "1002";
-                Call(w, "lblUserRecord_Click", null, EventArgs.Empty);
-                HistoryGoodShow history = Get<HistoryGoodShow>(w, "_historyGoodShow");
+                MainWindow w;
+                HistoryGoodShow history = ShowHistory(b, out w);
                 Control flow = Get<Control>(history, "flowLayoutHistoryGood");
-                Until(() => flow.Controls.Count == 1);
                 HistoryGoodsPicture tile = (HistoryGoodsPicture)flow.Controls[0];
                 Assert.Equal(1002, ((Goods)tile.picGoodShow.Tag).ID);
 
@@ -145,12 +156,9 @@ namespace Tests.MaterialUI
         {
             Run(b =>
             {
-                MainWindow w = b.Open();
-                GlobalInfo.HistoryGoodsGidsTable["1_WEB"] = "1002";
-                Call(w, "lblUserRecord_Click", null, EventArgs.Empty);
-                HistoryGoodShow history = Get<HistoryGoodShow>(w, "_historyGoodShow");
+                MainWindow w;
+                HistoryGoodShow history = ShowHistory(b, out w);
                 Control flow = Get<Control>(history, "flowLayoutHistoryGood");
-                Until(() => flow.Controls.Count == 1);
 
                 // The refresh reloads the first page of the history already shown and rebuilds the page bar from it.
                 Call(w, "pnlRefrush_MouseClick", null, null);
@@ -169,11 +177,8 @@ namespace Tests.MaterialUI
         {
             Run(b =>
             {
-                MainWindow w = b.Open();
-                GlobalInfo.HistoryGoodsGidsTable["1_WEB"] = "1002";
-                Call(w, "lblUserRecord_Click", null, EventArgs.Empty);
-                HistoryGoodShow history = Get<HistoryGoodShow>(w, "_historyGoodShow");
-                Until(() => Get<Control>(history, "flowLayoutHistoryGood").Controls.Count == 1);
+                MainWindow w;
+                HistoryGoodShow history = ShowHistory(b, out w);
 
                 Get<SearchPanel>(w, "_searchPanel").SearchText.Text = "湖";
                 Call(w, "Search_MouseClick", null, null);

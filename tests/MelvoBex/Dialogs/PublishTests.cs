@@ -489,20 +489,7 @@ namespace Tests.MelvoBex.Dialogs
                     d.txtIconSmall.Text = small;
                     d.txtDirecte.Text = "一个游戏。";
                     d.txtDirecte.ForeColor = Color.Black;
-                    string api = MiniOSS.API_BASE_URL;
-                    MiniOSS.API_BASE_URL = "http://127.0.0.1:1/api/";   // the network is down
-                    List<string> said = new List<string>();
-                    using (AnswerBoxes(DialogResult.OK, 90, said))
-                    {
-                        Press(d, "btnOk");
-                        Until(() => said.Count > 0 && d.btnOk.Enabled);
-                        Assert.StartsWith("上传失败", said[0]);
-                        Assert.False(d.isOk);
-
-                        MiniOSS.API_BASE_URL = api;        // back up: 确定 once more
-                        Press(d, "btnOk");
-                        Until(() => Closed(d) || said.Count > 1, 60);
-                    }
+                    List<string> said = okFailsThenUploads(d, d.btnOk, () => Assert.False(d.isOk));
                     Assert.Single(said);
                     Assert.True(d.isOk);
                     Assert.Equal(TempVar.Pdata.Project_path + "\\Pack\\P_IOS\\Icons\\small-Icon-152.png", TempVar.ios.SmallIcon);
@@ -527,24 +514,36 @@ namespace Tests.MelvoBex.Dialogs
                     d.txtDirecte.Text = "一个游戏。";
                     d.txtDirecte.ForeColor = Color.Black;
                     d.previewPic1.AddItem(shot);
-                    string api = MiniOSS.API_BASE_URL;
-                    MiniOSS.API_BASE_URL = "http://127.0.0.1:1/api/";   // the network is down
-                    List<string> said = new List<string>();
-                    using (AnswerBoxes(DialogResult.OK, 90, said))
-                    {
-                        Press(d, "btnOK");
-                        Until(() => said.Count > 0 && d.btnOK.Enabled);
-                        Assert.StartsWith("上传失败", said[0]);
-
-                        MiniOSS.API_BASE_URL = api;        // back up: 确定 once more
-                        Press(d, "btnOK");
-                        Until(() => Closed(d) || said.Count > 1, 60);
-                    }
+                    List<string> said = okFailsThenUploads(d, d.btnOK, null);
                     Assert.Single(said);
                     Assert.True(d.isOk);
                 }
                 finally { if (!Closed(d)) d.Close(); }
             });
+        }
+
+        /// <summary>
+        /// Presses the publish dialog's 确定 while the network is down: the failure is said and 确定 comes back
+        /// (then afterFailure checks the rest). With the network back, 确定 once more, until the dialog closes or
+        /// something more is said. Gives what was said.
+        /// </summary>
+        private static List<string> okFailsThenUploads(Form d, Button ok, Action afterFailure)
+        {
+            string api = MiniOSS.API_BASE_URL;
+            MiniOSS.API_BASE_URL = "http://127.0.0.1:1/api/";   // the network is down
+            List<string> said = new List<string>();
+            using (AnswerBoxes(DialogResult.OK, 90, said))
+            {
+                Click(ok);
+                Until(() => said.Count > 0 && ok.Enabled);
+                Assert.StartsWith("上传失败", said[0]);
+                afterFailure?.Invoke();
+
+                MiniOSS.API_BASE_URL = api;        // back up: 确定 once more
+                Click(ok);
+                Until(() => Closed(d) || said.Count > 1, 60);
+            }
+            return said;
         }
     }
 }
