@@ -31,6 +31,7 @@ namespace Tests.Common
                     var (status, text) = handler(c.Request, body.ToArray());
                     var bytes = System.Text.Encoding.UTF8.GetBytes(text ?? "");
                     c.Response.StatusCode = status;
+                    c.Response.ContentLength64 = bytes.Length;
                     c.Response.OutputStream.Write(bytes, 0, bytes.Length);
                     c.Response.Close();
                 }

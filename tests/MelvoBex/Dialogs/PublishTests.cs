@@ -179,28 +179,17 @@ namespace Tests.MelvoBex.Dialogs
         /// </summary>
         private static List<CloudClass.OObject> listed(string first, string second)
         {
-            HttpListener http = new HttpListener();
-            string url = "http://127.0.0.1:" + LocalHttp.FreePort() + "/";
-            http.Prefixes.Add(url);
-            http.Start();
-            new Thread(() =>
+            using (LocalHttp http = new LocalHttp((r, body) =>
             {
-                while (http.IsListening)
-                {
-                    HttpListenerContext c;
-                    try { c = http.GetContext(); } catch { return; }
-                    string reply = c.Request.QueryString["marker"] == "a" ? second : first;
-                    byte[] body = Encoding.UTF8.GetBytes(reply ?? "");
-                    c.Response.StatusCode = reply == null ? 500 : 200;
-                    c.Response.ContentLength64 = body.Length;
-                    c.Response.OutputStream.Write(body, 0, body.Length);
-                    c.Response.Close();
-                }
-            }) { IsBackground = true }.Start();
-            string host = CloudClass.HOST;
-            CloudClass.HOST = url + "oss/";
-            try { return new CloudClass().list_file_all("b"); }
-            finally { CloudClass.HOST = host; http.Close(); }
+                string reply = r.QueryString["marker"] == "a" ? second : first;
+                return (reply == null ? 500 : 200, reply);
+            }))
+            {
+                string host = CloudClass.HOST;
+                CloudClass.HOST = http.Url + "oss/";
+                try { return new CloudClass().list_file_all("b"); }
+                finally { CloudClass.HOST = host; }
+            }
         }
 
         private static string page(string key, string size, string next)
